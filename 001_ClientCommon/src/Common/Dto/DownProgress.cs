@@ -1,0 +1,47 @@
+using System;
+using Common.Base.Enums;
+
+namespace Common.Dto
+{
+    /// <summary>
+    /// 下载进度
+    /// </summary>
+    [Serializable]
+    public class DownProgress : Model.DownInfoModel
+    {
+        /// <summary>
+        /// 每个下载项的下载百分比
+        /// </summary>
+        public double Percent { get; set; }
+
+        /// <summary>
+        /// 下载状态
+        /// </summary>
+        public DownIngEnum DownIng { get; set; }
+
+        /// <summary>
+        /// 下载中间过程的错误日志
+        /// </summary>
+        public string FailReason { get; set; }
+
+        /// <summary>
+        /// 保存下载的总大小
+        /// </summary>
+        public long DownSize { get; set; }
+
+        /// <summary>
+        /// 保存下载的总时间
+        /// </summary>
+        public long DownTime { get; set; }
+
+        /// <summary>
+        /// 暂停的次数，用于保存统计信息
+        /// </summary>
+        public int SuspendCount { get; set; }
+
+        /// <summary>
+        /// 是否人工直接删除了这个文件的下载（如果是，就不告诉SERVER失败，因为这是人工控制的，不是网络原因）
+        /// </summary>
+        public bool IsManualRemoveDown { get; set; } = false;
+    }
+}

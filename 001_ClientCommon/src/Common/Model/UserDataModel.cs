@@ -1,0 +1,110 @@
+using System;
+using System.Collections.Generic;
+
+namespace Common.Model
+{
+    /// <summary>
+    /// 用户登录模型
+    /// </summary>
+    [Serializable]
+    public class UserDataModel
+    {
+        /// <summary>
+        /// 用户姓名
+        /// </summary>
+        public string UserName { get; set; }
+        /// <summary>
+        /// 用户Id
+        /// </summary>
+        public string UserId { get; set; }
+        /// <summary>
+        /// 用户密码
+        /// </summary>
+        public string UserPwd { get; set; }
+        /// <summary>
+        /// 部门编码
+        /// </summary>
+        public string Code { get; set; }
+        /// <summary>
+        /// 用户头像
+        /// </summary>
+        public string Avatar { get; set; }
+        /// <summary>
+        /// 用户手机号
+        /// </summary>
+        public string UserTel { get; set; }
+        /// <summary>
+        /// 保存密码
+        /// </summary>
+        public bool IsRemberPwd { get; set; } = true;
+        /// <summary>
+        /// 最后登录时间
+        /// </summary>
+        public DateTime LastLoginTime { get; set; }
+
+        /// <summary>
+        /// 唯一编码，防止本地同登录项目文件冲突
+        /// </summary>
+        public string UniqueCode { get; set; }
+        /// <summary>
+        /// 用于本地缓存key
+        /// </summary>
+        public string LoginName { get; set; }
+
+        /// <summary>
+        /// 微信扫码关联 token 【注：表示当前操作用户】
+        /// </summary>
+        public string Token { get; set; }
+        /// <summary>
+        /// 用户优论号
+        /// </summary>
+        public string UserYoulunum { get; set; }
+        /// <summary>
+        /// 每天对多、充电桩免费分钟数
+        /// </summary>
+        public long DurationTime { get; set; }
+        /// <summary>
+        /// 最后一次微信绑定时间
+        /// </summary>
+        public DateTime LastWeChatBidingRemind { get; set; }
+    }
+    /// <summary>
+    /// API 请求
+    /// </summary>
+    public class UserDataResult: UserDataModel
+    {
+        /// <summary>
+        /// 接口返回数据
+        /// </summary>
+        public UserDataModel Data { get; set; }
+        /// <summary>
+        /// 请求接口之后，返回的信息
+        /// </summary>
+        public string Message { get; set; }
+        /// <summary>
+        /// 状态码
+        /// </summary>
+        public int StatusCode { get; set; }
+    }
+
+    /// <summary>
+    /// Pairs a user id with the machines registered to that user; nothing here keeps MachineCount
+    /// equal to the number of MachineSign entries, so code that relies on either must not assume
+    /// they agree.
+    /// </summary>
+    public class UserMachineExtend {
+        /// <summary>
+        /// Id
+        /// </summary>
+        public string UserId { get; set; }
+        /// <summary>
+        /// Uselog中的列
+        /// </summary>
+        public int MachineCount { get; set; }
+        /// <summary>
+        /// Starts out null rather than empty, so callers must check for null before counting or
+        /// adding a machine signature.
+        /// </summary>
+        public List<string> MachineSign { get; set; }
+    }
+}

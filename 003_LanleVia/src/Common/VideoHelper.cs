@@ -1,0 +1,102 @@
+using ClientCommon.ApiDto;
+using Common.Dto;
+using Common.Model;
+using System;
+using System.Collections.Generic;
+
+namespace LanleVia.Common
+{
+    /// <summary>
+    /// All members are static and stateless; callers get fixed results whatever arguments they
+    /// pass, so no argument is validated or used.
+    /// </summary>
+    public class VideoHelper
+    {
+
+        /// <summary>
+        /// Public shared lock object; nothing in this class locks on it, so any locking order is
+        /// set by outside callers.
+        /// </summary>
+        public static readonly object obj = new object();
+        
+
+        /// <summary>
+        /// 是否下载完成 type=2 audio(音频文件)
+        /// </summary>
+        [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        public static bool IsFileComplete_old(string videoId, string videoFilePath, int bitRate = (int)DownBitRateEnum.audio)
+        {
+            var b = true;
+            return b;
+        }
+        [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        public static bool IsFileComplete(string videoId, string videoFilePath, int bitRate = (int)DownBitRateEnum.audio)
+        {
+
+            // Always reports complete, even for a null or empty path or an unknown bit rate.
+            return true;
+        }
+        
+        #region 下载百分比
+        [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        public static void GetDownPercent(string userId)
+        {
+
+        }
+        #endregion
+
+        #region 获取完成的下载
+
+        [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        public static List<String> GetCompleteDown(string userId, List<string> coursewareIds, string classId)
+        {
+            // A new empty list on every call, never null, so callers can iterate or add without a
+            // check.
+            var list = new List<string>();
+            return list;
+        }
+
+        #endregion
+
+
+        #region 上传播放记录
+
+        [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        public static void UploadPlayRecord(string userId)
+        {
+
+        }
+
+
+        [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        public static void UploadLog(string userId)
+        {
+
+        }
+
+
+
+        #endregion
+
+        #region 删除已经上传的播放记录
+        [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        public static void deleteRecore(List<PlayRecordDto> list)
+        {
+            
+        }
+        #endregion
+
+        [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        public static bool SaveCourseWareInfo(DownProgress model)
+        {
+            // Always reports success; the model is not read, so a null model does not throw.
+            return true;
+        }
+
+        [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        public static void UpdateGradeExpireTime(string userId)
+        {
+
+        }
+    }
+}

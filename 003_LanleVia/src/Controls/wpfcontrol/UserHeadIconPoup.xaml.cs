@@ -1,0 +1,32 @@
+using System.Windows.Media.Animation;
+using Common.Service;
+using Common.Data;
+using System.Windows;
+using System.Windows.Controls;
+
+namespace LanleVia.Controls.wpfcontrol
+{
+    /// <summary>
+    /// UserHeadIconPoup.xaml 的交互逻辑
+    /// </summary>
+    public partial class UserHeadIconPoup : UserControl
+    {
+        private UserDataSQL userbll;
+        public UserHeadIconPoup()
+        {
+            // InitializeComponent must run first: it creates ExitLoginiconImage and ExitLoginLabel
+            // and attaches the Border click handler, so touching those fields earlier finds them
+            // null.
+            InitializeComponent();
+        }
+
+        /// <summary>
+        /// 边框鼠标左键按下事件
+        /// </summary>
+        /// <param name="sender"></param>
+        /// <param name="e"></param>
+        private void Border_MouseLeftButtonDown(object sender, System.Windows.Input.MouseButtonEventArgs e)
+        {
+        }
+    }
+}

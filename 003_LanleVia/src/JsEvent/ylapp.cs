@@ -1,0 +1,43 @@
+using System.Windows;
+
+namespace LanleVia.JsEvent
+{
+    /// <summary>
+    /// Object exposed to the verification page's script; the page reports its outcome by calling
+    /// postMessage.
+    /// </summary>
+    public class ylapp
+    {
+        private LanleVia.LoginFrm.CheckCode form;
+        private Login loginFrm;
+
+        public ylapp(LanleVia.LoginFrm.CheckCode form, Login login)
+        {
+            this.form = form;
+            this.loginFrm = login;
+        }
+
+        public void postMessage(string msg)
+        {
+            if (msg == "success")
+            {
+                // Handler is attached before Close so the login window closes only after the
+                // verification window has closed, marshalled to the WPF UI thread.
+                this.form.Closed += (c, b) => Application.Current.Dispatcher.Invoke(new System.Action(() =>
+                {
+                    this.CloseLogin();
+                }));
+                form.ShowInTaskbar = false;
+                form.Close();
+            }
+            else
+            {
+                // Any message other than "success" is shown to the user instead.
+                this.form.textBox1.Text = msg;
+            }
+        }
+
+        private void CloseLogin() =>
+            this.loginFrm.Close();
+    }
+}

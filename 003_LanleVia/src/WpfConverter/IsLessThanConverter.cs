@@ -1,0 +1,26 @@
+using System;
+
+
+using System.Windows.Data;
+using System.Globalization;
+
+namespace LanleVia.WpfConverter
+{
+	class IsLessThanConverter : IValueConverter
+	{
+		public static readonly object Instance = new IsLessThanConverter();
+		public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
+		{
+			// Both value and parameter must be boxed doubles; a string or int parameter from XAML
+			// fails the cast.
+			double tempValue = (double)parameter;
+			double tempValue2 = (double)value;
+			// Equal values give false.
+			return tempValue2 < tempValue;
+		}
+		public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture)
+		{
+			return null;
+		}
+	}
+}
