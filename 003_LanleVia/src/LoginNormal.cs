@@ -787,7 +787,7 @@ namespace LanleVia
             this.PasswordLoginPanel.Visible = true;
             this.PasswordLoginPanel.Location = this.passwordPanelLoaction;
 
-            this.PasswordLoginPanel.Parent = this.PasswordLoginBottomPanel;
+            this.PasswordLoginPanel.Parent = this;
             this.PasswordLoginPanel.Invalidate();
 
 
@@ -825,7 +825,7 @@ namespace LanleVia
 
             this.PasswordLoginPanel.Parent = null;
             this.PasswordLoginPanel.Invalidate();
-            this.PhonecodeLoginPanel.Parent = PhonecodeLoginBottomPanel;
+            this.PhonecodeLoginPanel.Parent = this;
             this.PhonecodeLoginPanel.Invalidate();
         }
 
@@ -1775,7 +1775,7 @@ namespace LanleVia
             // 
             // PasswordloginTab
             // 
-            this.PasswordloginTab.ImageToCenter = System.Drawing.Image.FromFile(System.IO.Path.Combine(System.Windows.Forms.Application.StartupPath, "ClientSkins\\Default\\Images\\Control\\Bujsah" +
+            this.PasswordloginTab.ImageToCenter = System.Drawing.Image.FromFile(System.IO.Path.Combine(System.Windows.Forms.Application.StartupPath, "ClientSkins", "Default", "Images", "Control", "Bujsah" +
         "utuu_Bangmima.png"));
             this.PasswordloginTab.IsDrawBorderIfSelect = true;
             this.PasswordloginTab.Location = new System.Drawing.Point(255, 219);

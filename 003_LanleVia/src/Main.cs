@@ -1,4 +1,3 @@
-using CSkin;
 using CefSharp;
 using CefSharp.WinForms;
 using global::Common;
@@ -7,13 +6,15 @@ using Microsoft.Win32;
 using Newtonsoft.Json;
 using LanleVia.Browser;
 using LanleVia.Common;
-using LanleVia.JsControl;
 using LanleVia.Properties;
 using QRCoder;
 using System;
+using System.Configuration;
+using System.Drawing;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Windows.Forms;
+using ClientCommon.Log;
 
 namespace LanleVia
 {
@@ -21,7 +22,7 @@ namespace LanleVia
 	{
 		public ChromiumWebBrowser webBrowser;
 
-		public CrBrowser crBrowser;
+		public CrBrowser2 crBrowser;
 
 		private bool isHasPopup;
 
@@ -49,6 +50,20 @@ namespace LanleVia
 			set;
 		}
 
+		/// <summary>
+		/// 当前登录用户，未登录时为 null
+		/// </summary>
+		public LoginUser LoginUser
+		{
+			get;
+			private set;
+		}
+
+		/// <summary>
+		/// 鼠标在其上时不改变窗体大小的面板
+		/// </summary>
+		public CCWin.SkinControl.SkinPanel sp;
+
 		public Main()
 		{
 			InitializeComponent( );
@@ -59,6 +74,7 @@ namespace LanleVia
 
 		private void Main_FormClosed( object sender , FormClosedEventArgs e )
 		{
+			this.notifyIcon1.Visible = false;
 		}
 
 		private void OnProgramStarted( object state , bool timeout )
@@ -67,6 +83,8 @@ namespace LanleVia
 
 		private void UIinitial( )
 		{
+			this.Version = Application.ProductVersion;
+			this.WindowSize( );
 		}
 
 		/// <summary>
@@ -87,6 +105,7 @@ namespace LanleVia
 
 		private void Main_Load( object sender , EventArgs e )
 		{
+			UIinitial( );
 		}
 
 		private void UpDateTime( )
@@ -115,10 +134,13 @@ namespace LanleVia
 
 		private void OnLoadError( object sender , LoadErrorEventArgs args )
 		{
+			Logger.Error( "页面加载失败 {} {} {}" , args.FailedUrl , args.ErrorCode , args.ErrorText );
 		}
 
 		public void ReLogin( )
 		{
+			this.LoginUser = null;
+			CheckUserLogin( );
 		}
 
 		private void OnBrowserAddressChanged( object sender , AddressChangedEventArgs args )
@@ -127,14 +149,38 @@ namespace LanleVia
 
 		private void CheckUserLogin( )
 		{
+			if (this.LoginUser == null)
+			{
+				var login = new LoginNormal( false , this );
+				login.Show( this );
+			}
+		}
+
+		/// <summary>
+		/// 登录成功：保存用户，显示主界面并打开首页
+		/// </summary>
+		public void UpdateLoginStateAndDisplayUser( LoginUser user )
+		{
+			this.LoginUser = user;
+			this.isHide = false;
+			this.Text = "示例客户端 - " + (user.Name ?? user.UserName);
+			this.notifyIcon1.Text = this.Text;
+			this.Show( );
+			this.WindowState = FormWindowState.Normal;
+			this.Activate( );
+			LoadUrl( ConfigurationManager.AppSettings["mainUrl"] + "?token=" + Uri.EscapeDataString( user.Token ?? "" ) );
 		}
 
 		private void notifyIcon1_MouseDoubleClick( object sender , MouseEventArgs e )
 		{
+			this.Show( );
+			this.WindowState = FormWindowState.Normal;
+			this.Activate( );
 		}
 
 		private void 退出ToolStripMenuItem_Click( object sender , EventArgs e )
 		{
+			close( );
 		}
 
 		private void pictureBox6_Click( object sender , EventArgs e )
@@ -142,19 +188,28 @@ namespace LanleVia
 		}
 
 		/// <summary>
-		/// With the body shown, close always returns true and isExitApplication has no effect.
+		/// Closes the window, and with isExitApplication ends the application too; always returns
+		/// true.
 		/// </summary>
 		public bool close( bool isExitApplication = true )
 		{
+			this.notifyIcon1.Visible = false;
+			this.Close( );
+			if (isExitApplication)
+			{
+				Application.Exit( );
+			}
 			return true;
 		}
 
 		public void closeWindows( bool isExitApplication = true )
 		{
+			close( isExitApplication );
 		}
 
 		private void Main_Shown( object sender , EventArgs e )
 		{
+			CheckUserLogin( );
 		}
 
 		private void LoopControl( Control control , ref List<Control> controlList )
@@ -163,10 +218,12 @@ namespace LanleVia
 
 		public void LoadUrl( string url )
 		{
+			this.webBrowser.Load( url );
 		}
 
 		public void ReLoad( )
 		{
+			this.webBrowser.Reload( );
 		}
 
 		protected override void Dispose( bool disposing )
@@ -183,6 +240,64 @@ namespace LanleVia
 
 		private void InitializeComponent( )
 		{
+			this.components = new System.ComponentModel.Container( );
+			this.webBrowser = new ChromiumWebBrowser( "" );
+			this.notifyIcon1 = new NotifyIcon( this.components );
+			this.contextMenuStrip1 = new ContextMenuStrip( this.components );
+			this.退出ToolStripMenuItem = new ToolStripMenuItem( );
+			this.toolTip1 = new ToolTip( this.components );
+			this.m_BackgroundWorker = new BackgroundWorker( );
+			this.contextMenuStrip1.SuspendLayout( );
+			this.SuspendLayout( );
+			// 
+			// webBrowser
+			// 
+			this.webBrowser.Dock = DockStyle.Fill;
+			this.webBrowser.Name = "webBrowser";
+			this.webBrowser.MenuHandler = new MenuHandler( );
+			this.webBrowser.LoadHandler = new LoadHandler( );
+			this.webBrowser.JsDialogHandler = new JsDialogHandler( );
+			this.webBrowser.FrameLoadEnd += new EventHandler<FrameLoadEndEventArgs>( this.OnFrameLoadEnd );
+			this.webBrowser.LoadingStateChanged += new EventHandler<LoadingStateChangedEventArgs>( this.OnLoadingStateChanged );
+			this.webBrowser.LoadError += new EventHandler<LoadErrorEventArgs>( this.OnLoadError );
+			this.webBrowser.AddressChanged += new EventHandler<AddressChangedEventArgs>( this.OnBrowserAddressChanged );
+			// 
+			// notifyIcon1
+			// 
+			this.notifyIcon1.ContextMenuStrip = this.contextMenuStrip1;
+			this.notifyIcon1.Icon = SystemIcons.Application;
+			this.notifyIcon1.Text = "示例客户端";
+			this.notifyIcon1.Visible = true;
+			this.notifyIcon1.MouseDoubleClick += new MouseEventHandler( this.notifyIcon1_MouseDoubleClick );
+			// 
+			// contextMenuStrip1
+			// 
+			this.contextMenuStrip1.Items.AddRange( new ToolStripItem[] { this.退出ToolStripMenuItem } );
+			this.contextMenuStrip1.Name = "contextMenuStrip1";
+			// 
+			// 退出ToolStripMenuItem
+			// 
+			this.退出ToolStripMenuItem.Name = "退出ToolStripMenuItem";
+			this.退出ToolStripMenuItem.Text = "退出";
+			this.退出ToolStripMenuItem.Click += new EventHandler( this.退出ToolStripMenuItem_Click );
+			// 
+			// m_BackgroundWorker
+			// 
+			this.m_BackgroundWorker.DoWork += new DoWorkEventHandler( this.DoWork );
+			// 
+			// Main
+			// 
+			this.ClientSize = new Size( 1280 , 800 );
+			this.Controls.Add( this.webBrowser );
+			this.FormBorderStyle = FormBorderStyle.None;
+			this.Name = "Main";
+			this.StartPosition = FormStartPosition.CenterScreen;
+			this.Text = "示例客户端";
+			this.FormClosed += new FormClosedEventHandler( this.Main_FormClosed );
+			this.Load += new EventHandler( this.Main_Load );
+			this.Shown += new EventHandler( this.Main_Shown );
+			this.contextMenuStrip1.ResumeLayout( false );
+			this.ResumeLayout( false );
 		}
 	}
 }

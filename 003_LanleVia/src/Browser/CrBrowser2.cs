@@ -8,7 +8,7 @@ using System.Windows.Forms;
 
 namespace LanleVia.Browser
 {
-    public class CrBrowser2
+    public partial class CrBrowser2 : Control
     {
         private BaseForm form;
         private ChromiumWebBrowser browser;

@@ -1,6 +1,5 @@
 using CefSharp;
 using CefSharp.Wpf;
-using LanleVia.Common.Manage;
 using System.Windows;
 
 namespace LanleVia.Common

@@ -1,5 +1,4 @@
 using CefSharp.Wpf;
-using LanleVia.Common.Manage;
 using System;
 using System.Runtime.InteropServices;
 using System.Windows;

@@ -8,7 +8,6 @@ using LanleVia.Properties;
 using System.Runtime.InteropServices;
 using System.ComponentModel;
 using Common.Model.MySpace;
-using Stylet;
 using ClientCommon;
 using Common.Model;
 using Utils;
@@ -21,7 +20,7 @@ using ToastNotifications.Enum;
 
 namespace LanleVia.Common
 {
-    public class MainBase : FormBase
+    public partial class MainBase : FormBase
     {
         /// <summary>
         /// 是否开始拖动窗体大小

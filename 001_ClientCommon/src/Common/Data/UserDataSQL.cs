@@ -1,6 +1,3 @@
-using AliOss;
-using Common.Function;
-using Common.Helper;
 using Common.Model;
 using System;
 using System.Collections.Generic;

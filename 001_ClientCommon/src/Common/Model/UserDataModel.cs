@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using Newtonsoft.Json;
 
 namespace Common.Model
 {
@@ -67,6 +68,29 @@ namespace Common.Model
         /// 最后一次微信绑定时间
         /// </summary>
         public DateTime LastWeChatBidingRemind { get; set; }
+
+        /// <summary>
+        /// 登录账号（同 UserName）
+        /// </summary>
+        [JsonIgnore]
+        public string username { get => UserName; set => UserName = value; }
+
+        /// <summary>
+        /// 令牌（同 Token）
+        /// </summary>
+        [JsonIgnore]
+        public string token { get => Token; set => Token = value; }
+
+        /// <summary>
+        /// 保存的密码（同 UserPwd）
+        /// </summary>
+        [JsonIgnore]
+        public string savepassword { get => UserPwd; set => UserPwd = value; }
+
+        /// <summary>
+        /// 登录接口返回的用户
+        /// </summary>
+        public LanleVia.LoginUser LoginUser { get; set; }
     }
     /// <summary>
     /// API 请求

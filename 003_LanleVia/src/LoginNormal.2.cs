@@ -1,0 +1,91 @@
+using System.Drawing;
+using System.Linq;
+using System.Windows.Forms;
+
+namespace LanleVia
+{
+    public partial class LoginNormal
+    {
+        private System.Windows.Forms.Panel PhonecodeLoginBottomPanel;
+        private System.Windows.Forms.PictureBox pictureBox7 = new System.Windows.Forms.PictureBox();
+
+        /// <summary>
+        /// 人脸登录是否通过
+        /// </summary>
+        private bool success;
+
+        /// <summary>
+        /// 默认皮肤：面板高度以窗体为准（登录按钮在窗体内），记下设计位置，先显示账号密码登录
+        /// </summary>
+        private void ReadSkinIni()
+        {
+            this.PasswordLoginPanel.Height = 700;
+            this.PhonecodeLoginPanel.Height = 700;
+            this.passwordPanelLoaction = this.PasswordLoginPanel.Location;
+            this.phonecodeImageCodeLocation = this.phonecodeimagecodePanel.Location;
+            this.PhonecodeLoginPanel.Visible = false;
+        }
+
+        /// <summary>
+        /// 关闭登录窗口
+        /// </summary>
+        private void CloseModel()
+        {
+            this.sendPhoneCodeTimer.Enabled = false;
+            this.UninstallHook();
+            this.Hide();
+        }
+
+        private FormTable GetMainForm()
+        {
+            return Application.OpenForms.OfType<FormTable>().FirstOrDefault();
+        }
+
+        private void passwordphoneBorder_Paint(object sender, PaintEventArgs e)
+        {
+            DrawBorder(this.passwordphoneBorder, e);
+        }
+
+        private void passwordloginpasswordBorder_Paint(object sender, PaintEventArgs e)
+        {
+            DrawBorder(this.passwordloginpasswordBorder, e);
+        }
+
+        private void imageverificationcodeBorder_Paint(object sender, PaintEventArgs e)
+        {
+            DrawBorder(this.imageverificationcodeBorder, e);
+        }
+
+        private void phonecodephoneBorder_Paint(object sender, PaintEventArgs e)
+        {
+            DrawBorder(this.phonecodephoneBorder, e);
+        }
+
+        private void phonecodeimagecodeBorderPanel_Paint(object sender, PaintEventArgs e)
+        {
+            DrawBorder(this.phonecodeimagecodeBorderPanel, e);
+        }
+
+        private void phonecodecodeBorder_Paint(object sender, PaintEventArgs e)
+        {
+            DrawBorder(this.phonecodecodeBorder, e);
+        }
+
+        private void phonecodesendbuttonBorder_Paint(object sender, PaintEventArgs e)
+        {
+            DrawBorder(this.phonecodesendbuttonBorder, e);
+        }
+
+        /// <summary>
+        /// 输入框边框：框内有焦点时为绿色
+        /// </summary>
+        private static void DrawBorder(Control panel, PaintEventArgs e)
+        {
+            var color = panel.ContainsFocus ? Color.FromArgb(139, 195, 28) : Color.FromArgb(220, 220, 220);
+            using (var pen = new Pen(color, 2))
+            {
+                e.Graphics.DrawRectangle(pen, 1, 1, panel.Width - 2, panel.Height - 2);
+            }
+        }
+    }
+}

@@ -1,0 +1,56 @@
+// Stand-in for the CCWin skin controls (see CCSkinMain.cs): each one derives from the matching
+// WinForms control and keeps the skin properties the program sets.
+using System.Drawing;
+using System.Windows.Forms;
+
+namespace CCWin.SkinControl
+{
+    public class SkinButton : Button
+    {
+        public Color BaseColor { get; set; }
+        public Color BorderColor { get; set; }
+        public int ConerRadius { get; set; }
+        public AnchorStyles CustomizableEdges { get; set; }
+        public Image DownBack { get; set; }
+        public Image MouseBack { get; set; }
+        public Image NormlBack { get; set; }
+        public bool IsDrawFocusRectangle { get; set; }
+    }
+
+    public class SkinCheckBox : CheckBox
+    {
+        public enum MarkStyleEnum { Default, CheckIcon }
+        public enum SkinCheckBoxAlignmentStyle { LeftAlignment, RightAlignment }
+
+        public Size MarkIconLocation { get; set; }
+        public Size MarkIconSize { get; set; }
+        public MarkStyleEnum MarkStyle { get; set; }
+        public SkinCheckBoxAlignmentStyle SkinCheckBoxAlignment { get; set; }
+        public Color SkinTxtColor { get; set; }
+        public Color DefaultCheckBoxColor { get; set; }
+        public Color MarkColor { get; set; }
+    }
+
+    public class SkinRadioButton : RadioButton
+    {
+        public bool DrawMotion { get; set; }
+        public Color SkinTxtColor { get; set; }
+    }
+
+    public class SkinComboBox : ComboBox
+    {
+    }
+
+    public class SkinTextBox : TextBox
+    {
+    }
+
+    public class SkinPanel : Panel
+    {
+        /// <summary>True while the mouse is over the panel.</summary>
+        public bool IsMouseHover { get; private set; }
+
+        protected override void OnMouseEnter(System.EventArgs e) { IsMouseHover = true; base.OnMouseEnter(e); }
+        protected override void OnMouseLeave(System.EventArgs e) { IsMouseHover = false; base.OnMouseLeave(e); }
+    }
+}
