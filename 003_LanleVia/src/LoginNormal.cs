@@ -218,7 +218,7 @@ namespace LanleVia
         /// <param name="isLoginError"></param>
         private void LoginFail(string msg, bool isLoginError = false)
         {
-            this.errprTip.Invoke((MethodInvoker)delegate ()
+            this.Invoke((MethodInvoker)delegate ()
             {
                 this.errprTip.Visible = true;
                 this.errprTip.Text = msg;
@@ -233,7 +233,7 @@ namespace LanleVia
         /// <param name="isLoginError"></param>
         private void PhoneLoginFail(string msg, bool isLoginError = false)
         {
-            this.PhoneLoginErrorTip.Invoke((MethodInvoker)delegate ()
+            this.Invoke((MethodInvoker)delegate ()
             {
                 this.PhoneLoginErrorTip.Visible = true;
                 this.PhoneLoginErrorTip.Text = msg;

@@ -7,7 +7,7 @@ namespace LanleVia.Server
     public static class Program
     {
         /// <summary>
-        /// Server.exe PORT [DATA_DIR]
+        /// Server.exe PORT [DATA_DIR [PARENT_PID]]: with PARENT_PID it ends when that process ends.
         /// </summary>
         public static void Main(string[] args)
         {
@@ -16,7 +16,22 @@ namespace LanleVia.Server
             var server = new StubServer(port, data);
             server.Start();
             Console.WriteLine("listening on " + server.BaseUrl + " with data " + data);
-            Thread.Sleep(Timeout.Infinite);
+            while (args.Length <= 2 || IsRunning(int.Parse(args[2])))
+            {
+                Thread.Sleep(1000);
+            }
+        }
+
+        private static bool IsRunning(int pid)
+        {
+            try
+            {
+                return !System.Diagnostics.Process.GetProcessById(pid).HasExited;
+            }
+            catch (ArgumentException)
+            {
+                return false;
+            }
         }
     }
 }
