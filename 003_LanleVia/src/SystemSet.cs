@@ -144,7 +144,7 @@ namespace LanleVia
 		/// </summary>
 		private void SystemSet_MouseMove(object sender, MouseEventArgs e)
 		{
-			if (this.IsMove)
+			if (this.IsMove && Environment.OSVersion.Platform == PlatformID.Win32NT)
 			{
 				SystemSet.ReleaseCapture();
 				// Sending 161 (WM_NCLBUTTONDOWN) with 2 (HTCAPTION) makes Windows treat the press
@@ -157,7 +157,7 @@ namespace LanleVia
 
 		private void button1_Click(object sender, EventArgs e)
 		{
-			this.close();
+			this.button3_Click(sender, e);
 		}
 
 		private void button2_Click(object sender, EventArgs e)
@@ -181,11 +181,20 @@ namespace LanleVia
 			// textBox3 sits beside the double-click label but is stored as ClickPotin.
 			this.model.DoubleClickZoom = this.textBox2.Text;
 			this.model.ClickPotin = this.textBox3.Text;
+			this.model.IsStartGpuAndOpengl = this.GpuAndOpenglButton.Checked;
+			this.model.IsStartDriect3d = this.Driect3dButton.Checked;
+			this.model.IsStartFFmepg = this.FFmepgButton.Checked;
+			this.bll.Update(this.model);
 			this.close();
 		}
 
 		private void SystemSet_Load(object sender, EventArgs e)
 		{
+			this.GpuAndOpenglButton.Checked = this.model.IsStartGpuAndOpengl;
+			this.Driect3dButton.Checked = this.model.IsStartDriect3d;
+			this.FFmepgButton.Checked = this.model.IsStartFFmepg;
+			this.textBox2.Text = this.model.DoubleClickZoom;
+			this.textBox3.Text = this.model.ClickPotin;
 		}
 
 		private void pictureBox1_Click(object sender, EventArgs e)
@@ -195,6 +204,7 @@ namespace LanleVia
 
 		public bool close()
 		{
+			base.Close();
 			return true;
 		}
 
@@ -444,6 +454,7 @@ namespace LanleVia
 			this.skinButton1.Size = new System.Drawing.Size(92, 31);
 			this.skinButton1.TabIndex = 137;
 			this.skinButton1.Text = "确定";
+			this.skinButton1.Click += new EventHandler(this.button3_Click);
 			this.label3.AutoSize = true;
 			this.label3.Font = new System.Drawing.Font("Microsoft YaHei UI", 10f);
 			this.label3.ForeColor = System.Drawing.Color.FromArgb(30, 29, 69);

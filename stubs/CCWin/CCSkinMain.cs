@@ -7,6 +7,7 @@ namespace CCWin
 {
     public class CCSkinMain : Form
     {
+        public Font CaptionFont { get; set; }
         public bool CaptionGradient { get; set; }
         public Color CaptionGradientColor { get; set; }
         public int CaptionHeight { get; set; }

@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Specialized;
 using System.Configuration;
 using System.IO;
 using System.Net;
@@ -17,7 +16,7 @@ namespace LanleVia.Tests
 {
     /// <summary>
     /// One server stand-in for the whole run, on a free port, with a fresh copy of its data; the
-    /// program's settings are pointed at it, and its local files go to a temporary folder.
+    /// program's settings are pointed at it, and its local files and database go to a temporary folder.
     /// </summary>
     public class ServerFixture : IDisposable
     {
@@ -32,13 +31,15 @@ namespace LanleVia.Tests
             CopyDirectory(Path.Combine(bin, "data"), Path.Combine(Folder, "data"));
             Server = new StubServer(port, Path.Combine(Folder, "data"));
             Server.Start();
-            // The program's settings (LanleVia.exe.config), with the server's address put in.
-            var settings = ConfigurationManager.AppSettings;
-            typeof(NameObjectCollectionBase).GetProperty("IsReadOnly", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(settings, false);
+            // The program's settings (LanleVia.exe.config), with the server's address put in. Mono builds
+            // ConfigurationManager.AppSettings anew from the loaded configuration at each read, so they go there.
+            var system = typeof(ConfigurationManager).GetProperty("ConfigurationSystem", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null);
+            var settings = ((Configuration)system.GetType().GetProperty("Configuration", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(system)).AppSettings.Settings;
             foreach (var add in XDocument.Load(Path.Combine(bin, "LanleVia.exe.config")).Descendants("appSettings").Elements("add"))
             {
-                settings[(string)add.Attribute("key")] = ((string)add.Attribute("value")).Replace("http://127.0.0.1:8800/", Server.BaseUrl);
+                settings.Add((string)add.Attribute("key"), ((string)add.Attribute("value")).Replace("http://127.0.0.1:8800/", Server.BaseUrl));
             }
+            settings["dataBaseFolder"].Value = Path.Combine(Folder, "db");
             Common.Constant.LocalCookpath = Path.Combine(Folder, "local") + Path.DirectorySeparatorChar;
             Common.Constant.userpath = Common.Constant.LocalCookpath + "user.json";
             Directory.CreateDirectory(Common.Constant.LocalCookpath);

@@ -124,8 +124,7 @@ namespace LanleVia.JsEvent
         /// </summary>
         public void SystemConfig()
         {
-            ClientCommon.WindowsApiUtil.WindowsApi.GetCursorPos(out var p);
-            new Dialog().ShowDialog(new PopConfig(p.X, p.Y));
+            form.Invoke(new MethodInvoker(delegate { new SystemSet().ShowDialog(form); }));
         }
 
         /// <summary>

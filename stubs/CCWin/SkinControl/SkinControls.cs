@@ -15,6 +15,8 @@ namespace CCWin.SkinControl
         public Image MouseBack { get; set; }
         public Image NormlBack { get; set; }
         public bool IsDrawFocusRectangle { get; set; }
+        public Color InnerBorderColor { get; set; }
+        public bool Palace { get; set; }
     }
 
     public class SkinCheckBox : CheckBox
@@ -29,6 +31,7 @@ namespace CCWin.SkinControl
         public Color SkinTxtColor { get; set; }
         public Color DefaultCheckBoxColor { get; set; }
         public Color MarkColor { get; set; }
+        public bool DrawMotion { get; set; }
     }
 
     public class SkinRadioButton : RadioButton

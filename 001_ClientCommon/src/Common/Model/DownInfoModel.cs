@@ -6,7 +6,7 @@ namespace Common.Model
     /// 下載信息
     /// </summary>
     [Serializable]
-    public class DownInfoModel
+    public partial class DownInfoModel
     {
 
         /// <summary>
@@ -353,5 +353,31 @@ namespace Common.Model
         /// 其它
         /// </summary>
         public String Other { get => _Other; set => _Other = value; }
+
+        private String _DoubleClickZoom;
+        /// <summary>
+        /// 雙擊時間段（點擊捕獲）
+        /// </summary>
+        public String DoubleClickZoom { get => _DoubleClickZoom; set => _DoubleClickZoom = value; }
+        private String _ClickPotin;
+        /// <summary>
+        /// 單擊時間段（點擊捕獲）
+        /// </summary>
+        public String ClickPotin { get => _ClickPotin; set => _ClickPotin = value; }
+        private bool _IsStartGpuAndOpengl;
+        /// <summary>
+        /// 錄屏方式：GPU和OpenGl
+        /// </summary>
+        public bool IsStartGpuAndOpengl { get => _IsStartGpuAndOpengl; set => _IsStartGpuAndOpengl = value; }
+        private bool _IsStartDriect3d;
+        /// <summary>
+        /// 錄屏方式：DX12錄制
+        /// </summary>
+        public bool IsStartDriect3d { get => _IsStartDriect3d; set => _IsStartDriect3d = value; }
+        private bool _IsStartFFmepg;
+        /// <summary>
+        /// 錄屏方式：FFmepg軟件錄制
+        /// </summary>
+        public bool IsStartFFmepg { get => _IsStartFFmepg; set => _IsStartFFmepg = value; }
     }
 }

@@ -1,0 +1,19 @@
+-- The local database's tables, created when the database file is first opened (DbHelper).
+
+-- 下载记录 (DownInfoSQL)
+CREATE TABLE IF NOT EXISTS bs_downinfo (
+    DownGuid TEXT, UserID TEXT, ClassID TEXT, CourseID TEXT, CoursewareId TEXT, SubjectId TEXT,
+    ModuleId TEXT, CourseModuleId TEXT, CatalogId TEXT, CtapId TEXT, Title TEXT, CoursewareTitle TEXT,
+    CatalogName TEXT, LocalCoursewareId TEXT, Context TEXT, SectionId TEXT, CtapStatus INT,
+    SortOrder INT, IsRead INT, IsFind INT, CourseType TEXT, Size INTEGER, StudyProgress INT,
+    IsMust INT, Status INT, FromType INT, ClassTypeId TEXT, ClassProgress INT, LocalPath TEXT,
+    LenthOfProgramme INT, IsPack INT DEFAULT 0
+);
+
+-- 系统设置, one row (SystemConfigSQL)
+CREATE TABLE IF NOT EXISTS bs_systemconfig (
+    Id INTEGER PRIMARY KEY, VideoUrl TEXT, FileUrl TEXT, UserId TEXT, IsStartUp BOOLEAN, ShowTip INT,
+    BitRate INT, DownCount INT, DecodeWay INT, VideoDriverWay INT, ProjectID TEXT, ClassID TEXT,
+    Other TEXT, DoubleClickZoom TEXT, ClickPotin TEXT, IsStartGpuAndOpengl BOOLEAN,
+    IsStartDriect3d BOOLEAN, IsStartFFmepg BOOLEAN
+);

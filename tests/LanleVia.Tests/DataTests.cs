@@ -1,0 +1,137 @@
+using System;
+using System.Windows.Forms;
+using Common.Data;
+using Common.Model;
+using Xunit;
+
+namespace LanleVia.Tests
+{
+    /// <summary>
+    /// The settings window and the download records, on the local database in the run's temporary folder.
+    /// </summary>
+    [Collection("app")]
+    public class DataTests
+    {
+        private static SystemSet Open()
+        {
+            return Ui.Run(() => { var f = new SystemSet(); f.Show(); return f; });
+        }
+
+        private static void Set(SystemSet form, string radio, string doubleClick, string click)
+        {
+            var radioButton = Ui.Field<RadioButton>(form, radio);
+            var capture = Ui.Field<CheckBox>(form, "skinCheckBox1");
+            Ui.Run(() => { radioButton.Checked = true; capture.Checked = true; });
+            Text(form, "textBox2", doubleClick);
+            Text(form, "textBox3", click);
+        }
+
+        private static void Text(SystemSet form, string box, string text)
+        {
+            var textBox = Ui.Field<Control>(form, box);
+            Ui.Run(() => textBox.Text = text);
+        }
+
+        private static void Click(SystemSet form, string button)
+        {
+            var control = Ui.Field<Button>(form, button);
+            Ui.Run(() => control.PerformClick());
+        }
+
+        private static bool IsChecked(SystemSet form, string radio)
+        {
+            var radioButton = Ui.Field<RadioButton>(form, radio);
+            return Ui.Run(() => radioButton.Checked);
+        }
+
+        private static string TextOf(SystemSet form, string box)
+        {
+            var textBox = Ui.Field<Control>(form, box);
+            return Ui.Run(() => textBox.Text);
+        }
+
+        [Fact]
+        public void SaveStoresRecordingModeAndShowsItOnReopen()
+        {
+            var form = Open();
+            Set(form, "FFmepgButton", "000300", "000100");
+            Click(form, "button1");
+            Assert.True(Ui.Run(() => form.IsDisposed));
+            var saved = new SystemConfigSQL().GetModel();
+            Assert.True(saved.IsStartFFmepg);
+            Assert.False(saved.IsStartDriect3d || saved.IsStartGpuAndOpengl);
+
+            form = Open();
+            Assert.True(IsChecked(form, "FFmepgButton"));
+            Assert.False(IsChecked(form, "GpuAndOpenglButton"));
+            Ui.Run(() => form.Close());
+        }
+
+        [Fact]
+        public void OkStoresClickTimingOnlyWhenBothAreSixCharactersAndShowsItOnReopen()
+        {
+            var form = Open();
+            Set(form, "Driect3dButton", "12345", "000200");
+            Click(form, "skinButton1");
+            Assert.False(Ui.Run(() => form.IsDisposed));
+            Assert.NotEqual("12345", ClientRun.SystemConfig.DoubleClickZoom);
+
+            Text(form, "textBox2", "000900");
+            Click(form, "skinButton1");
+            Assert.True(Ui.Run(() => form.IsDisposed));
+            var saved = new SystemConfigSQL().GetModel();
+            Assert.Equal("000900", saved.DoubleClickZoom);
+            Assert.Equal("000200", saved.ClickPotin);
+            Assert.True(saved.IsStartDriect3d);
+
+            form = Open();
+            Assert.Equal("000900", TextOf(form, "textBox2"));
+            Assert.Equal("000200", TextOf(form, "textBox3"));
+            Assert.True(IsChecked(form, "Driect3dButton"));
+            Ui.Run(() => form.Close());
+        }
+
+        [Fact]
+        public void CancelAndTitleBarCloseLeaveTheSettingsUnchanged()
+        {
+            var form = Open();
+            Set(form, "GpuAndOpenglButton", "000700", "000800");
+            Click(form, "button1");
+            foreach (var close in new Action<SystemSet>[] { f => Click(f, "button2"), f => Ui.Call(Ui.Field<PictureBox>(f, "pictureBoxTopClose"), "OnClick", EventArgs.Empty) })
+            {
+                form = Open();
+                Set(form, "Driect3dButton", "111111", "222222");
+                close(form);
+                Assert.True(Ui.Run(() => form.IsDisposed));
+                var saved = new SystemConfigSQL().GetModel();
+                Assert.Equal("000700", saved.DoubleClickZoom);
+                Assert.True(saved.IsStartGpuAndOpengl && !saved.IsStartDriect3d);
+                Assert.Equal("000800", ClientRun.SystemConfig.ClickPotin);
+            }
+        }
+
+        [Fact]
+        public void DownInfoSQLAddsFindsListsAndDeletesARecord()
+        {
+            var sql = new DownInfoSQL();
+            var model = new DownInfoModel { DownGuid = Guid.NewGuid().ToString(), UserId = "u1", ClassId = "c1", CoursewareId = "w1", CourseModulId = "m1", Title = "第一讲", CatalogName = "基础", CourseType = "必修", Size = 5000000000 };
+            Assert.True(sql.Add(model));
+            Assert.True(sql.Exist("w1", "c1", "u1", 0));
+            Assert.False(sql.Exist("w1", "c1", "u2", 0));
+
+            var all = sql.GetModelList("u1");
+            Assert.Single(all);
+            Assert.Equal("c1", all[0].ClassId);
+            Assert.Equal("m1", all[0].CourseModulId);
+            Assert.Equal(5000000000, all[0].Size);
+            Assert.Single(sql.GetModelList("u1", "c1", "必修"));
+            Assert.Single(sql.GetModelList("u1", "c1", "基础"));
+            Assert.Single(sql.GetModelList("u1", "c1", "全部"));
+            Assert.Empty(sql.GetModelList("u1", "c1", "选修"));
+
+            Assert.True(sql.Del(model.DownGuid));
+            Assert.False(sql.Exist("w1", "c1", "u1", 0));
+            Assert.Empty(sql.GetModelList("u1"));
+        }
+    }
+}
