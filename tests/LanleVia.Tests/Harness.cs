@@ -14,7 +14,7 @@ namespace LanleVia.Tests
     /// <summary>
     /// One server stand-in for the whole run, at the address of the tests' settings (the program's,
     /// with a port of this checkout's own), with a fresh copy of its data; the program's local files
-    /// go to a temporary folder.
+    /// go to a temporary folder, and its database starts empty.
     /// </summary>
     public class ServerFixture : IDisposable
     {
@@ -25,6 +25,9 @@ namespace LanleVia.Tests
             string bin = AppDomain.CurrentDomain.BaseDirectory;
             CopyDirectory(Path.Combine(bin, "data"), Path.Combine(Folder, "data"));
             Server = new ServerProcess(port, Path.Combine(Folder, "data"));
+            string database = Path.Combine(bin, ConfigurationManager.AppSettings["dataBaseFolder"]);
+            if (Directory.Exists(database))
+                Directory.Delete(database, true);
             Common.Constant.LocalCookpath = Path.Combine(Folder, "local") + Path.DirectorySeparatorChar;
             Common.Constant.userpath = Common.Constant.LocalCookpath + "user.json";
             Directory.CreateDirectory(Common.Constant.LocalCookpath);
