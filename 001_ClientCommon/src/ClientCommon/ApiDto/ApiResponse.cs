@@ -133,6 +133,11 @@ namespace ClientCommon.ApiDto
         public string captchaToken { get; set; }
 
         public string captchaValue { get; set; }
+
+        /// <summary>
+        /// 验证码图片（Base64）
+        /// </summary>
+        public string image { get; set; }
     }
 
     public class captchaTokenResponse
@@ -154,5 +159,10 @@ namespace ClientCommon.ApiDto
         public string isWeakPassword { get; set; }
 
         public string loginId { get; set; }
+
+        /// <summary>
+        /// 是否有已结课仍开放的视频
+        /// </summary>
+        public bool isEndHaveOpen { get; set; }
     }
 }

@@ -1,3 +1,4 @@
+using Newtonsoft.Json;
 using System.Collections.Generic;
 
 namespace ClientCommon.ApiDto
@@ -90,6 +91,25 @@ namespace ClientCommon.ApiDto
         public string classId { get; set; }
 
         public string ctapId { get; set; }
+
+        [JsonIgnore]
+        public string CoursewareId { get => coursewareId; set => coursewareId = value; }
+
+        [JsonIgnore]
+        public string ClassId { get => classId; set => classId = value; }
+
+        [JsonIgnore]
+        public string CtapId { get => ctapId; set => ctapId = value; }
+
+        public string ClassTypeId { get; set; }
+
+        public string SubjectId { get; set; }
+
+        public string ModulId { get; set; }
+
+        public string CoursemodulId { get; set; }
+
+        public string CourseId { get; set; }
     }
 
     public class UkRequest

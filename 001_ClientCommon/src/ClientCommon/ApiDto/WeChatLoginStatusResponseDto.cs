@@ -40,5 +40,10 @@ namespace ClientCommon.ApiDto
         /// 绑定方式（1：扫码 2：验证码）
         /// </summary>
         public string linkType { get; set; }
+
+        /// <summary>
+        /// 是否已绑定微信（Y/N）
+        /// </summary>
+        public string linkResult { get; set; }
     }
 }

@@ -16,6 +16,14 @@ namespace ClientCommon.Dto
         /// storage 本地缓存 cookis 客户端提供的参数
         /// </summary>
         public string ctype { get; set; }
+        /// <summary>
+        /// 参数（JSON）
+        /// </summary>
+        public string Params { get; set; }
+        /// <summary>
+        /// 参数名
+        /// </summary>
+        public string Name { get; set; }
     }
 
     /// <summary>

@@ -1,3 +1,5 @@
+using Newtonsoft.Json;
+
 namespace ClientCommon.Model
 {
     /// <summary>
@@ -9,6 +11,12 @@ namespace ClientCommon.Model
         /// Stays default(T) when nothing assigns it, e.g. null for reference types.
         /// </summary>
         public T data { get; set; }
+
+        /// <summary>
+        /// 返回数据（即 data）
+        /// </summary>
+        [JsonIgnore]
+        public T Data { get => data; set => data = value; }
 
         //错误提示
         public string errorTip { get; set; }
@@ -42,5 +50,9 @@ namespace ClientCommon.Model
         /// 时间戳长度13位,不是10位
         /// </summary>
         public string timestamp { get; set; }
+        /// <summary>
+        /// 状态码:0-成功
+        /// </summary>
+        public int Code { get; set; }
     }
 }

@@ -5,7 +5,7 @@ namespace ClientCommon.Model
     /// <summary>
     /// 离线登录模型类
     /// </summary>
-    public class UserOffLineLoginLogModel
+    public partial class UserOffLineLoginLogModel
     {
         /// <summary>
         /// Not [Serializable]; any persistence of this log goes through other means than binary

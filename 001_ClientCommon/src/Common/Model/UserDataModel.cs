@@ -88,6 +88,12 @@ namespace Common.Model
         public string savepassword { get => UserPwd; set => UserPwd = value; }
 
         /// <summary>
+        /// 用户Id（同 UserId）
+        /// </summary>
+        [JsonIgnore]
+        public string id { get => UserId; set => UserId = value; }
+
+        /// <summary>
         /// 登录接口返回的用户
         /// </summary>
         public LanleVia.LoginUser LoginUser { get; set; }

@@ -11,8 +11,8 @@ using ClientCommon.Api;
 using System.Threading;
 using System.Threading.Tasks;
 using System.Net.Http;
-using ClientCommon.CefSharpBrowser;
 using ClientCommon.Service;
+using ClientCommon.Log;
 using System.Runtime.CompilerServices;
 using System.Security.Cryptography.X509Certificates;
 
@@ -862,7 +862,7 @@ namespace ClientCommon.Helper
             };
             ApiClient.Instance.RequestPostByUserState(request, new Thread(() =>
             {
-                Logger.Instance.LogInFo("UploadPaperLineApi done");
+                Logger.Info("UploadPaperLineApi done");
             }));
         }
         #endregion
@@ -1403,7 +1403,7 @@ namespace ClientCommon.Helper
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static string GetUploadToken()
         {
-            ApiResult<UploadTokenDto> response = new ApiResult<UploadTokenDto>() { Code = -1 };
+            ApiResult<FileUploadTokenDto> response = new ApiResult<FileUploadTokenDto>() { Code = -1 };
             var request = new FileUploadApi.uploadToken
             {
                 Requestparams = new uploadTokenParams()
