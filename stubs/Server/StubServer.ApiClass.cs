@@ -1,0 +1,501 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Security.Cryptography;
+using Newtonsoft.Json.Linq;
+
+namespace LanleVia.Server
+{
+    /// <summary>
+    /// Stands in for the API server's class tree (ApiHelper's ClassLessonDetailApi, ClassLessonDrillExtendApi,
+    /// LockLessonNewApi, ClassLessonSelectiveCourseApi, CatalogApi, CoursewareInfo, UserCenterApi class
+    /// requests, DownLoadApi lists, live info): the user's classes of data/api/catalog.json, each level with
+    /// its study status, counts and lock state worked out from the records the client posted.
+    /// Courseware types: 1 document, 2 paper, 3 video, 4 live.
+    /// </summary>
+    public partial class StubServer
+    {
+        private List<JObject> ApiClasses(JObject user)
+        {
+            return ReadData("api/catalog.json")["classes"].Children<JObject>().Where(c => c["userIds"].Values<int>().Contains((int)user["id"])).ToList();
+        }
+
+        [Route("POST", "/api/UserCenterApi/newUserClassList")]
+        private Response ApiClassIds(Request request)
+        {
+            return ApiAuth(request, user =>
+            {
+                var data = ApiClasses(user).Select(c => new { classId = c["classId"], ctapId = c["ctapId"], classtypeId = c["classTypeId"], projectId = c["projectId"] }).ToList();
+                return ApiOk(new { data, count = data.Count });
+            });
+        }
+
+        [Route("POST", "/api/ClassLessonDetailApi/getNewUserClassList")]
+        private Response ApiClassList(Request request)
+        {
+            return ApiAuth(request, user =>
+            {
+                int size = (int?)ApiGet(request.Json, "pageSize") ?? 0, index = Math.Max((int?)ApiGet(request.Json, "pageIndex") ?? 1, 1);
+                var classes = ApiClasses(user);
+                var played = ApiPlayed(user);
+                var last = ApiMine("plays", user).LastOrDefault();
+                var data = classes.Skip(size > 0 ? (index - 1) * size : 0).Take(size > 0 ? size : classes.Count).Select(c =>
+                {
+                    var nodes = ApiNodes(user, new JObject { ["classId"] = c["classId"] });
+                    var counts = ApiCounts(user, nodes);
+                    var recent = nodes.FirstOrDefault(n => last != null && (string)n.Courseware["coursewareId"] == (string)last["coursewareId"])?.Courseware;
+                    return new
+                    {
+                        projectId = c["projectId"],
+                        projectName = ApiProject((string)c["projectId"])?["projectName"],
+                        classId = c["classId"],
+                        className = c["className"],
+                        classCoverpic = BaseUrl + c["classPicurl"],
+                        studentclassGift = "N",
+                        studentclassExpiredate = DateTime.Parse((string)c["expireDate"]),
+                        studentclassCreateddate = c["createdDate"],
+                        paperId = recent?["paperId"],
+                        coursewareId = recent?["coursewareId"],
+                        coursewareName = recent?["coursewareName"],
+                        coursewareType = recent?["coursewareType"],
+                        coursewareLiveurl = recent?["liveUrl"] == null ? null : BaseUrl + recent["liveUrl"],
+                        keepStudystatus = recent != null ? "Y" : "N",
+                        ucarCwcount = counts["totalCoursewareCount"],
+                        ucarLearnedcount = counts["learnedCoursewareCount"],
+                        ucarDurationcount = counts["learnedTime"],
+                        ucarRate = nodes.Count == 0 ? "0%" : (100 * (int)counts["learnedCoursewareCount"] / nodes.Count) + "%"
+                    };
+                }).ToList();
+                return ApiOk(new { data, count = classes.Count, classIds = string.Join(",", classes.Select(c => (string)c["classId"])) });
+            });
+        }
+
+        [Route("POST", "/api/UserCenterApi/classInfo")]
+        private Response ApiClassInfo(Request request)
+        {
+            return ApiAuth(request, user =>
+            {
+                var n = ApiNodes(user, request.Json).FirstOrDefault();
+                return n == null ? ApiFail(10020, "课件不存在") : ApiOk(new
+                {
+                    classId = n.Class["classId"], ctapId = n.Class["ctapId"], classtypeId = n.Class["classTypeId"], projectId = n.Class["projectId"], pypId = n.Class["pypId"],
+                    subjectId = n.Subject["subjectId"], subjectName = n.Subject["subjectName"], modulId = n.Module["modulId"], modulName = n.Module["modulName"],
+                    courseModulId = n.Course["courseModulId"], courseId = n.Course["courseId"], courseName = n.Course["courseName"]
+                });
+            });
+        }
+
+        [Route("POST", "/api/ClassLessonDetailApi/getClassSubjectMenuData")]
+        private Response ApiSubjects(Request request)
+        {
+            return ApiAuth(request, user =>
+            {
+                var nodes = ApiNodes(user, request.Json);
+                if (nodes.Count == 0) return ApiFail(10021, "班级不存在");
+                var cl = nodes[0].Class;
+                return ApiOk(new
+                {
+                    projectId = cl["projectId"], projectName = ApiProject((string)cl["projectId"])?["projectName"], pypId = cl["pypId"], classTypeId = cl["classTypeId"],
+                    subjectList = nodes.GroupBy(n => n.Subject).Select((g, i) => new { subjectId = g.Key["subjectId"], subjectName = g.Key["subjectName"], subjectSeq = (i + 1).ToString(), studyStatus = ApiStudyStatus(user, g) })
+                });
+            });
+        }
+
+        [Route("POST", "/api/ClassLessonDetailApi/getClassModulsData")]
+        private Response ApiModules(Request request)
+        {
+            return ApiAuth(request, user => ApiOk(ApiNodes(user, ApiGet(request.Json, "modulInfoList")?.FirstOrDefault()).GroupBy(n => n.Module).Select((g, i) => new
+            {
+                modulId = g.Key["modulId"], modulName = g.Key["modulName"], moduleStudyAdvice = g.Key["advice"], moduleUpdateTimeDesc = g.Key["updateDesc"],
+                modulSeq = i + 1, studyStatus = ApiStudyStatus(user, g)
+            })));
+        }
+
+        [Route("POST", "/api/ClassLessonDetailApi/getClassModulsInfo")]
+        private Response ApiCourses(Request request)
+        {
+            return ApiAuth(request, user => ApiOk(ApiNodes(user, ApiGet(request.Json, "classCourseInfo")).GroupBy(n => n.Course).Select((g, i) => new
+            {
+                courseModulId = g.Key["courseModulId"], courseId = g.Key["courseId"], courseName = g.Key["courseName"], courseElectiveStatus = "N", catalogShowStatus = "Y",
+                courseSeq = i + 1, courseScheduleStatus = ApiStudyStatus(user, g) == "passed" ? "Y" : "N", studyStatus = ApiStudyStatus(user, g)
+            })));
+        }
+
+        [Route("POST", "/api/ClassLessonDetailApi/getClassCourseCatlogList")]
+        private Response ApiCatalogs(Request request)
+        {
+            return ApiAuth(request, user => ApiOk(ApiNodes(user, ApiGet(request.Json, "classCatalogInfo")).GroupBy(n => n.Catalog).Select(g => new
+            {
+                catalogId = g.Key["catalogId"], catalogName = g.Key["catalogName"], catalogElectiveStatus = "N", studyStatus = ApiStudyStatus(user, g)
+            })));
+        }
+
+        [Route("POST", "/api/ClassLessonDetailApi/getClassCourseWareList")]
+        private Response ApiCoursewares(Request request)
+        {
+            return ApiAuth(request, user =>
+            {
+                var learned = ApiLearned(user);
+                var played = ApiPlayed(user);
+                var downloads = ApiMine("downloads", user).Select(d => (string)d["coursewareId"]).ToList();
+                return ApiOk(ApiNodes(user, ApiGet(request.Json, "classCourseWareInfo")).Select(n => n.Courseware).Select(cw => new
+                {
+                    coursewareId = cw["coursewareId"], coursewareName = cw["coursewareName"], coursewareDuration = cw["duration"],
+                    coursewareDownloadUrl = cw["url"] == null ? null : BaseUrl + cw["url"], vid = cw["vid"], coursewareVideoProvider = cw["provider"],
+                    coursewareLiveUrl = cw["liveUrl"] == null ? null : BaseUrl + cw["liveUrl"], teacherId = cw["teacherId"], teacherName = cw["teacherName"],
+                    paperId = cw["paperId"], coursewareElectiveStatus = "N", keepStatus = played.ContainsKey((string)cw["coursewareId"]) ? "Y" : "N",
+                    coursewareType = cw["coursewareType"], coursewareStartTime = cw["startTime"], coursewareEndTime = cw["endTime"],
+                    coursewareBeginState = ApiBeginState(cw), remindStatus = "N", remindStatusName = "未提醒",
+                    coursewareHandoutOnlineUrl = (string)cw["coursewareType"] == "1" ? BaseUrl + cw["url"] : null,
+                    downStatus = downloads.Contains((string)cw["coursewareId"]) ? 1 : 0,
+                    progress = learned(cw) ? 100.0 : Math.Min(99.0, 100.0 * (played.TryGetValue((string)cw["coursewareId"], out int s) ? s : 0) / Math.Max(1, (int)cw["duration"]))
+                }));
+            });
+        }
+
+        /// <summary>Live: 1 not begun, 2 on air, 3 ended; others 0.</summary>
+        private static string ApiBeginState(JObject cw)
+        {
+            if (cw["startTime"] == null) return "0";
+            return DateTime.Now < DateTime.Parse((string)cw["startTime"]) ? "1" : DateTime.Now <= DateTime.Parse((string)cw["endTime"]) ? "2" : "3";
+        }
+
+        [Route("POST", "/api/ClassLessonDrillExtendApi/getMosaicAchievementModulsData")]
+        private Response ApiModuleCounts(Request request)
+        {
+            return ApiAuth(request, user => ApiOk(ApiNodes(user, ApiGet(request.Json, "classInfoList")).GroupBy(n => n.Module).Select(g =>
+            {
+                var counts = ApiCounts(user, g);
+                counts.AddFirst(new JProperty("modulId", g.Key["modulId"]));
+                return counts;
+            })));
+        }
+
+        [Route("POST", "/api/ClassLessonDrillExtendApi/getClassCourseExtendData")]
+        private Response ApiCourseCounts(Request request)
+        {
+            return ApiAuth(request, user => ApiOk(ApiNodes(user, ApiGet(request.Json, "modulInfo")).GroupBy(n => n.Course).Select(g =>
+            {
+                var counts = ApiCounts(user, g);
+                counts.AddFirst(new JProperty("courseId", g.Key["courseId"]));
+                return counts;
+            })));
+        }
+
+        [Route("POST", "/api/LockLessonNewApi/getChapterAvalModules")]
+        private Response ApiModuleLocks(Request request)
+        {
+            return ApiAuth(request, user =>
+            {
+                var classNodes = ApiNodes(user, new JObject { ["classId"] = ApiStr(request.Json, "classId") });
+                var asked = ApiIds(ApiGet(request.Json, "modulInfoList"));
+                return ApiOk(classNodes.Select(n => n.Module).Distinct().Where(m => asked.Count == 0 || asked.Contains((string)m["modulId"])).Select(m =>
+                {
+                    var state = ApiLock(user, classNodes, m);
+                    state.AddFirst(new JProperty("modulId", m["modulId"]));
+                    return state;
+                }));
+            });
+        }
+
+        [Route("POST", "/api/ClassLessonSelectiveCourseApi/userClassModules")]
+        private Response ApiClassModules(Request request)
+        {
+            return ApiAuth(request, user =>
+            {
+                var classNodes = ApiNodes(user, request.Json);
+                return ApiOk(classNodes.GroupBy(n => n.Module).Select(g =>
+                {
+                    var state = ApiLock(user, classNodes, g.Key);
+                    return new
+                    {
+                        moduleId = g.Key["modulId"], moduleName = g.Key["modulName"], studyStatus = ApiStudyStatus(user, g),
+                        lockedStatus = state["lockedStatus"], frontModuleIds = state["frontModuleIds"], lockedTip = state["lockedTip"]
+                    };
+                }));
+            });
+        }
+
+        [Route("POST", "/api/ClassLessonDrillExtendApi/getChapterIdCoursewareExtendData")]
+        private Response ApiCoursewareCounts(Request request)
+        {
+            return ApiAuth(request, user =>
+            {
+                var filter = ApiGet(request.Json, "courseware");
+                var asked = ApiIds(ApiGet(filter, "coursewareInfos"));
+                var learned = ApiLearned(user);
+                var played = ApiPlayed(user);
+                return ApiOk(ApiNodes(user, filter).Select(n => n.Courseware).Where(cw => asked.Count == 0 || asked.Contains((string)cw["coursewareId"])).Select(cw =>
+                {
+                    string paperId = (string)cw["paperId"] ?? (string)cw["wisdomPaperId"];
+                    var sheets = paperId == null ? new List<JObject>() : ApiMine("sheets", user).Where(s => (string)s["paperId"] == paperId).ToList();
+                    var sheet = sheets.LastOrDefault();
+                    var paper = paperId == null ? null : ApiPaper(paperId);
+                    int seconds = played.TryGetValue((string)cw["coursewareId"], out int s) ? s : 0;
+                    return new
+                    {
+                        coursewareId = cw["coursewareId"], studyDuration = seconds,
+                        studyStatus = learned(cw) ? "passed" : seconds > 0 || sheet != null ? "blocked" : "waiting",
+                        knowledgeStarLevel = learned(cw) ? 3 : seconds > 0 ? 1 : 0, coursewareSource = cw["provider"],
+                        stagePaperId = paperId, stageAnswerSheetId = sheet?["answersheetId"], stageAnswerSheetStatus = sheet?["answersheetStatus"],
+                        coursewarePaperRecords = sheets.Count,
+                        coursewarePaper = paper == null ? null : new
+                        {
+                            paperId, questionTotal = ApiQuestions(paper).Count(), answerQuestionTotal = sheet?["answers"]?.Count(a => !string.IsNullOrEmpty((string)a["userAnswer"])) ?? 0,
+                            answerTimeType = "N", answerNumType = "N", answerStyle = paper["answerStyle"], subjectiveQuestionGradingMethod = "self",
+                            sysTimestamp = DateTimeOffset.Now.ToUnixTimeMilliseconds().ToString()
+                        }
+                    };
+                }));
+            });
+        }
+
+        [Route("POST", "/api/CoursewareInfo/getRelevantInfo")]
+        private Response ApiRelevantInfo(Request request)
+        {
+            return ApiAuth(request, user =>
+            {
+                var n = ApiNodes(user, request.Json).FirstOrDefault();
+                if (n == null) return ApiFail(10020, "课件不存在");
+                var inClass = ApiNodes(user, new JObject { ["classId"] = n.Class["classId"] });
+                Func<Func<ApiNode, JObject>, int> seq = level => inClass.Select(level).Distinct().ToList().IndexOf(level(n)) + 1;
+                return ApiOk(new
+                {
+                    modulId = n.Module["modulId"], courseId = n.Course["courseId"], catalogId = n.Catalog["catalogId"], modulName = n.Module["modulName"],
+                    courseName = n.Course["courseName"], catalogName = n.Catalog["catalogName"], classExpiredate = n.Class["expireDate"],
+                    classPicurl = BaseUrl + n.Class["classPicurl"], classId = n.Class["classId"], className = n.Class["className"],
+                    coursewareId = n.Courseware["coursewareId"], coursewareName = n.Courseware["coursewareName"],
+                    classCoursewareseq = seq(x => x.Courseware), projectId = n.Class["projectId"], modulSeq = seq(x => x.Module), courseSeq = seq(x => x.Course), catalogSeq = seq(x => x.Catalog)
+                });
+            });
+        }
+
+        [Route("POST", "/api/CatalogApi/catalog")]
+        private Response ApiCatalog(Request request)
+        {
+            return ApiAuth(request, user =>
+            {
+                var n = ApiNodes(user, request.Json).FirstOrDefault();
+                if (n == null) return ApiFail(10020, "课件不存在");
+                var learned = ApiLearned(user);
+                return ApiOk(new
+                {
+                    projectId = n.Class["projectId"], classId = n.Class["classId"], subjectId = n.Subject["subjectId"], className = n.Class["className"],
+                    modulId = n.Module["modulId"], courseModulId = n.Course["courseModulId"], courseId = n.Course["courseId"], modulName = n.Module["modulName"],
+                    courseName = n.Course["courseName"], classPicurl = BaseUrl + n.Class["classPicurl"],
+                    catalogs = n.Course["catalogs"].Select(ca => new
+                    {
+                        catalogName = ca["catalogName"], catalogId = ca["catalogId"], catalogPastperiod = ApiExpired(n.Class) ? "Y" : "N",
+                        coursewares = ca["coursewares"].Children<JObject>().Select((cw, i) => new
+                        {
+                            coursewareId = cw["coursewareId"], coursewareName = cw["coursewareName"], coursewareType = cw["coursewareType"],
+                            coursewareDownloadurl = cw["url"] == null ? null : BaseUrl + cw["url"], coursewareOnlineurl = cw["url"] == null ? null : BaseUrl + cw["url"],
+                            paperId = cw["paperId"], coursewareHandoutonlineurl = (string)cw["coursewareType"] == "1" ? BaseUrl + cw["url"] : null,
+                            coursewareElectivestatus = "N", coursewareGroupname = ca["catalogName"], studyStatus = learned(cw) ? "passed" : "waiting",
+                            coursewareHandoutpdfurl = ApiHandouts(cw).Select(h => BaseUrl + h["path"]).FirstOrDefault(),
+                            coursewareLiveurl = cw["liveUrl"] == null ? null : BaseUrl + cw["liveUrl"], catalogId = ca["catalogId"], catalogName = ca["catalogName"],
+                            cwCoursepreviousstatus = "N", subjectId = n.Subject["subjectId"], subjectName = n.Subject["subjectName"], SortId = i + 1,
+                            coursewareVideoprividers = cw["provider"], coursewareDuration = cw["duration"]
+                        })
+                    })
+                });
+            });
+        }
+
+        [Route("POST", "/api/CatalogApi/catalogVideo")]
+        private Response ApiCatalogVideos(Request request)
+        {
+            return ApiAuth(request, user =>
+            {
+                var learned = ApiLearned(user);
+                var downloads = ApiMine("downloads", user).Select(d => (string)d["coursewareId"]).ToList();
+                var videos = ApiNodes(user, request.Json).Select(n => n.Courseware).Where(cw => (string)cw["coursewareType"] == "3");
+                return ApiOk(new
+                {
+                    data = videos.Select((cw, i) => new
+                    {
+                        coursewareId = cw["coursewareId"], coursewareName = cw["coursewareName"], coursewareDownloadurl = BaseUrl + cw["url"], coursewareOnlineurl = BaseUrl + cw["url"],
+                        coursewareSeq = i + 1, coursewareVideoprividers = cw["provider"], downStatus = downloads.Contains((string)cw["coursewareId"]) ? 1 : 0, progress = learned(cw) ? 100 : 0
+                    })
+                });
+            });
+        }
+
+        /// <summary>The lecture files of a courseware: a document is its own, a video has its resources.</summary>
+        private static IEnumerable<JObject> ApiHandouts(JObject cw)
+        {
+            if ((string)cw["coursewareType"] == "1")
+                return new[] { new JObject { ["cowresourceId"] = "rs-" + cw["coursewareId"], ["name"] = cw["coursewareName"] + ".pdf", ["path"] = cw["url"] } };
+            return cw["resources"]?.Children<JObject>() ?? Enumerable.Empty<JObject>();
+        }
+
+        /// <summary>DownDocumentReponse: per chapter its documents (handoutList) and the videos' lecture files (coursewareHandouts), with size and MD5 of the file.</summary>
+        private object ApiDocuments(JObject user, List<ApiNode> nodes)
+        {
+            Func<ApiNode, JObject, object> file = (n, h) =>
+            {
+                var path = Path.Combine(DataDir, "www", (string)h["path"]);
+                byte[] bytes = File.Exists(path) ? File.ReadAllBytes(path) : new byte[0];
+                using (var md5 = MD5.Create())
+                    return new
+                    {
+                        coursewareId = n.Courseware["coursewareId"], coursewareName = n.Courseware["coursewareName"], coursewareType = n.Courseware["coursewareType"],
+                        cowresourcePath = BaseUrl + h["path"], cowresourceName = h["name"], cowresourceSize = bytes.Length.ToString(),
+                        cowresourcePathmd5 = BitConverter.ToString(md5.ComputeHash(bytes)).Replace("-", "").ToLowerInvariant(), cowresourceId = h["cowresourceId"]
+                    };
+            };
+            var first = nodes.FirstOrDefault();
+            return new
+            {
+                classId = first?.Class["classId"], modulId = first?.Module["modulId"], courseId = first?.Course["courseId"],
+                catalogInfos = nodes.GroupBy(n => n.Catalog).Select(g => new
+                {
+                    catalogId = g.Key["catalogId"], catalogName = g.Key["catalogName"],
+                    handoutList = g.Where(n => (string)n.Courseware["coursewareType"] == "1").SelectMany(n => ApiHandouts(n.Courseware).Select(h => file(n, h))),
+                    coursewareHandouts = g.Where(n => (string)n.Courseware["coursewareType"] != "1").SelectMany(n => ApiHandouts(n.Courseware).Select(h => file(n, h)))
+                })
+            };
+        }
+
+        [Route("POST", "/api/DownLoadApi/DownListApi")]
+        private Response ApiChapterDocuments(Request request)
+        {
+            return ApiAuth(request, user =>
+            {
+                var catalogs = ApiIds(ApiGet(request.Json, "catalogIds"));
+                return ApiOk(ApiDocuments(user, ApiNodes(user, request.Json).Where(n => catalogs.Contains((string)n.Catalog["catalogId"])).ToList()));
+            });
+        }
+
+        /// <summary>The documents of the course of a courseware, less the chapters already downloaded (catalogIds).</summary>
+        [Route("POST", "/api/ClassLessonDetailApi/downLoadListApi")]
+        private Response ApiCourseDocuments(Request request)
+        {
+            return ApiAuth(request, user =>
+            {
+                var n = ApiNodes(user, request.Json).FirstOrDefault();
+                if (n == null) return ApiFail(10020, "课件不存在");
+                var done = ApiIds(ApiGet(request.Json, "catalogIds"));
+                return ApiOk(ApiDocuments(user, ApiNodes(user, new JObject { ["classId"] = n.Class["classId"], ["courseId"] = n.Course["courseId"] })
+                    .Where(x => !done.Contains((string)x.Catalog["catalogId"])).ToList()));
+            });
+        }
+
+        /// <summary>The page images of a document: the PNG files in the folder named like the PDF.</summary>
+        [Route("POST", "/api/CourseWareDocumentConvertApi/PdfDocumentConvert")]
+        private Response ApiDocumentPages(Request request)
+        {
+            return ApiAuth(request, user =>
+            {
+                string path = (ApiStr(request.Json, "filePath") ?? "").Replace(BaseUrl, "");
+                string folder = Path.Combine(DataDir, "www", Path.ChangeExtension(path, null));
+                if (!Directory.Exists(folder)) return ApiFail(10022, "文档不存在");
+                var pages = Directory.GetFiles(folder, "*.png").Select(f => Path.GetFileNameWithoutExtension(f)).OrderBy(p => int.TryParse(p, out int i) ? i : 0);
+                return ApiOk(new { data = pages.Select(p => new { pageIndex = p, url = BaseUrl + Path.ChangeExtension(path, null) + "/" + p + ".png" }) });
+            });
+        }
+
+        [Route("POST", "/api/DownLoadApi/vedioLinkApi")]
+        private Response ApiVideoLink(Request request)
+        {
+            return ApiAuth(request, user =>
+            {
+                var n = ApiNodes(user, request.Json).FirstOrDefault(x => (string)x.Courseware["coursewareType"] == "3");
+                return n == null ? ApiFail(10020, "课件不存在") : ApiOk(new { videoAddress = BaseUrl + n.Courseware["url"] });
+            });
+        }
+
+        [Route("POST", "/api/LiveApi/liveAssistGetInfo")]
+        private Response ApiLiveInfo(Request request)
+        {
+            return ApiAuth(request, user =>
+            {
+                var cw = ApiNodes(user, request.Json).Select(n => n.Courseware).FirstOrDefault(x => (string)x["coursewareType"] == "4");
+                return cw == null ? ApiFail(10023, "直播不存在") : ApiOk(new
+                {
+                    title = cw["coursewareName"], coursewareLiveurl = BaseUrl + cw["liveUrl"], coursewareType = cw["coursewareType"], playrdMcc = "3",
+                    coursewareBeginstate = ApiBeginState(cw), source = cw["provider"], scheduleId = cw["scheduleId"], coursewareVideoprividers = cw["provider"]
+                });
+            });
+        }
+
+        [Route("POST", "/api/UserCenterApi/keyframe")]
+        private Response ApiKeyframes(Request request)
+        {
+            return ApiAuth(request, user =>
+            {
+                var cw = ApiNodes(user, new JObject { ["coursewareId"] = ApiStr(request.Json, "coursewareId") }).Select(n => n.Courseware).FirstOrDefault();
+                var sheets = ApiMine("sheets", user).ToList();
+                return ApiOk(new
+                {
+                    data = (cw?["keyframes"]?.Children<JObject>() ?? Enumerable.Empty<JObject>()).Select((k, i) => new
+                    {
+                        keyframeId = k["keyframeId"], keyframeName = k["keyframeName"], keyframeTime = k["keyframeTime"], paperId = k["paperId"], keyframeSeq = i + 1,
+                        answersheetStatus = sheets.LastOrDefault(s => (string)s["paperId"] == (string)k["paperId"])?["answersheetStatus"] ?? "N"
+                    })
+                });
+            });
+        }
+
+        [Route("POST", "/api/UserCenterApi/GradeExpire")]
+        [Route("POST", "/api/UserCenterApi/GradeExpireList")]
+        private Response ApiExpireDates(Request request)
+        {
+            return ApiAuth(request, user =>
+            {
+                var asked = ApiIds(ApiGet(request.Json, "classIdTypes"));
+                var data = ApiClasses(user).Where(c => asked.Count == 0 || asked.Contains((string)c["classId"])).Select(c => new { classId = c["classId"], studentclassExpiredate = c["expireDate"] }).ToList();
+                return ApiOk(new { data, count = data.Count });
+            });
+        }
+
+        [Route("POST", "/api/UserCenterApi/negotiatedRule")]
+        private Response ApiAgreement(Request request)
+        {
+            return ApiAuth(request, user =>
+            {
+                var cl = ApiClasses(user).FirstOrDefault(c => (string)c["classId"] == ApiStr(request.Json, "classId"));
+                var rule = cl?["agreement"];
+                return rule == null ? ApiFail(10021, "班级不存在") : ApiOk(new
+                {
+                    CourseAgreementRuleId = rule["ruleId"], AgreeStatus = rule["agreeStatus"], LookClient = rule["lookClient"], CameraStatus = rule["cameraStatus"],
+                    AgreementContent = rule["content"], IsSignStatus = ApiMine("agreements", user).Any(a => (string)a["classId"] == (string)cl["classId"]) ? "Y" : "N"
+                });
+            });
+        }
+
+        [Route("POST", "/api/OtherApi/classPeriodApi")]
+        private Response ApiClassPeriod(Request request)
+        {
+            return ApiAuth(request, user =>
+            {
+                var cl = ApiClasses(user).FirstOrDefault(c => (string)c["classId"] == ApiStr(request.Json, "classId"));
+                if (cl == null) return ApiFail(10021, "班级不存在");
+                var period = (JObject)cl["period"].DeepClone();
+                period["classId"] = cl["classId"];
+                return ApiOk(period);
+            });
+        }
+
+        [Route("POST", "/api/WisdomLearningApi/projectinfo")]
+        private Response ApiProjectInfo(Request request)
+        {
+            return ApiAuth(request, user =>
+            {
+                var project = ReadData("api/catalog.json")["projects"].FirstOrDefault(p => (string)p["projectId"] == ApiStr(request.Json, "projectId") || (string)p["projectSeocode"] == ApiStr(request.Json, "projectSeocode"));
+                return project == null ? ApiFail(10024, "项目不存在") : ApiOk(project);
+            });
+        }
+
+        [Route("POST", "/api/WisdomLearningApi/wisdomEnable")]
+        private Response ApiWisdomEnable(Request request)
+        {
+            return ApiAuth(request, user =>
+            {
+                var cl = ApiClasses(user).FirstOrDefault(c => (string)c["classId"] == ApiStr(request.Json, "classId"));
+                return cl == null ? ApiFail(10021, "班级不存在") : ApiOk(cl["wisdomTypes"].Values<string>().Contains(ApiStr(request.Json, "type")) ? "Y" : "N");
+            });
+        }
+    }
+}

@@ -1,0 +1,484 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Newtonsoft.Json.Linq;
+
+namespace LanleVia.Server
+{
+    /// <summary>
+    /// Stands in for the API server's papers (ApiHelper's UserCenterApi paper requests, PaperApi,
+    /// WisdomLearningApi, ccAnswerSheetList, CollectQuestionApi): papers of data/api/papers.json with
+    /// their sections and questions (types 1 single choice, 2 multiple choice, 3 true/false, 4 indefinite
+    /// choice, 5 subjective, 6 fill-in with blanks split by "|"), answer sheets scored on hand-in and
+    /// stored (userAnswers: a JSON array of {questionId, userAnswer}; answersheetStatus "Y" = handed in),
+    /// collected questions.
+    /// </summary>
+    public partial class StubServer
+    {
+        private class ApiQuestion
+        {
+            public JObject Section, Question;
+            public int Seq;
+        }
+
+        private JObject ApiPaper(string paperId)
+        {
+            return ReadData("api/papers.json").Children<JObject>().FirstOrDefault(p => (string)p["paperId"] == paperId);
+        }
+
+        private static IEnumerable<ApiQuestion> ApiQuestions(JObject paper)
+        {
+            int seq = 0;
+            return paper["sections"].Children<JObject>().SelectMany(s => s["questions"].Children<JObject>().Select(q => new ApiQuestion { Section = s, Question = q, Seq = ++seq })).ToList();
+        }
+
+        private IEnumerable<ApiQuestion> ApiAllQuestions()
+        {
+            return ReadData("api/papers.json").Children<JObject>().SelectMany(ApiQuestions);
+        }
+
+        /// <summary>right, wrong, none (not answered) or estimate (subjective, not scored).</summary>
+        private static string ApiDecide(JObject question, string answer)
+        {
+            if (string.IsNullOrWhiteSpace(answer)) return "none";
+            string right = (string)question["questionAnswer"];
+            switch ((string)question["questionType"])
+            {
+                case "5": return "estimate";
+                case "2":
+                case "4": return string.Concat(answer.ToUpperInvariant().Where(char.IsLetter).OrderBy(c => c)) == string.Concat(right.OrderBy(c => c)) ? "right" : "wrong";
+                case "6": return answer.Split('|').Select(a => a.Trim()).SequenceEqual(right.Split('|')) ? "right" : "wrong";
+                default: return string.Equals(answer.Trim(), right, StringComparison.OrdinalIgnoreCase) ? "right" : "wrong";
+            }
+        }
+
+        private static double ApiScore(JObject sheet)
+        {
+            return sheet["answers"].Where(a => (string)a["decide"] == "right").Sum(a => (double)a["score"]);
+        }
+
+        [Route("POST", "/api/UserCenterApi/paperAnswer")]
+        [Route("POST", "/api/WisdomLearningApi/wisdomAnswerResult")]
+        private Response ApiSubmitAnswer(Request request)
+        {
+            return ApiAuth(request, user =>
+            {
+                var paper = ApiPaper(ApiStr(request.Json, "paperId"));
+                if (paper == null) return ApiFail(10030, "试卷不存在");
+                var given = JArray.Parse(ApiStr(request.Json, "userAnswers") ?? "[]").ToDictionary(a => ApiStr(a, "questionId"), a => ApiStr(a, "userAnswer"));
+                var sheets = ApiRecords("sheets");
+                var sheet = sheets.Children<JObject>().FirstOrDefault(s => (string)s["answersheetId"] == ApiStr(request.Json, "answersheetId") && (int)s["userId"] == (int)user["id"]);
+                if (sheet == null)
+                {
+                    sheet = new JObject { ["answersheetId"] = Guid.NewGuid().ToString("N"), ["userId"] = user["id"], ["paperId"] = paper["paperId"], ["recordTime"] = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") };
+                    sheets.Add(sheet);
+                }
+                foreach (var name in new[] { "answersheetStatus", "answersheetDurationtime", "classUniquecode", "answersheetSourcetype", "projectCode", "classId", "modulId", "sourceId", "papertypeCode" })
+                    if (ApiGet(request.Json, name) != null) sheet[name] = ApiGet(request.Json, name);
+                sheet["modifiedTime"] = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
+                sheet["answers"] = new JArray(ApiQuestions(paper).Select(q =>
+                {
+                    string answer;
+                    given.TryGetValue((string)q.Question["questionId"], out answer);
+                    return new JObject
+                    {
+                        ["answersheetdetailId"] = sheet["answersheetId"] + "-" + q.Seq, ["questionId"] = q.Question["questionId"], ["userAnswer"] = answer,
+                        ["decide"] = ApiDecide(q.Question, answer), ["score"] = q.Question["score"], ["questionType"] = q.Question["questionType"]
+                    };
+                }));
+                sheet["score"] = ApiScore(sheet);
+                WriteData("api/records/sheets.json", sheets);
+                return ApiOk(new { answersheetId = sheet["answersheetId"], answerScore = sheet["score"] });
+            });
+        }
+
+        private JObject ApiSheet(JObject user, string answersheetId)
+        {
+            return ApiMine("sheets", user).FirstOrDefault(s => (string)s["answersheetId"] == answersheetId);
+        }
+
+        [Route("POST", "/api/UserCenterApi/paperInfo")]
+        private Response ApiPaperInfo(Request request)
+        {
+            return ApiAuth(request, user =>
+            {
+                var paper = ApiPaper(ApiStr(request.Json, "paperId"));
+                return paper == null ? ApiFail(10030, "试卷不存在") : ApiOk(new
+                {
+                    questionTotal = ApiQuestions(paper).Count(), examDuration = paper["examDuration"], paperName = paper["paperName"],
+                    paperScoretotal = ApiQuestions(paper).Sum(q => (double)q.Question["score"]), papertypeCode = paper["papertypeCode"],
+                    classUniquecode = ApiTree(user).Select(n => n.Class["classId"]).FirstOrDefault(), projectId = paper["projectId"],
+                    projectCode = ApiProject((string)paper["projectId"])?["projectCode"]
+                });
+            });
+        }
+
+        [Route("POST", "/api/UserCenterApi/paperQuestionCard")]
+        private Response ApiQuestionCard(Request request)
+        {
+            return ApiAuth(request, user =>
+            {
+                var paper = ApiPaper(ApiStr(request.Json, "paperId"));
+                if (paper == null) return ApiFail(10030, "试卷不存在");
+                var data = ApiQuestions(paper).Select(q => new
+                {
+                    paperquestiondetailId = paper["paperId"] + "-" + q.Question["questionId"], questionId = q.Question["questionId"],
+                    questionType = q.Question["questionType"], paperquestiondetailSeq = q.Seq, papersubjectId = q.Section["papersubjectId"]
+                }).ToList();
+                return ApiOk(new { count = data.Count, data });
+            });
+        }
+
+        [Route("POST", "/api/UserCenterApi/paperQuestionList")]
+        private Response ApiQuestionList(Request request)
+        {
+            return ApiAuth(request, user =>
+            {
+                var paper = ApiPaper(ApiStr(request.Json, "paperId"));
+                if (paper == null) return ApiFail(10030, "试卷不存在");
+                var ids = ApiIds(ApiGet(request.Json, "questionIds"));
+                var collects = ApiMine("collects", user).ToList();
+                var data = ApiQuestions(paper).Where(q => ids.Count == 0 || ids.Contains((string)q.Question["questionId"])).Select(q =>
+                {
+                    var collect = collects.FirstOrDefault(c => (string)c["collectContent"] == (string)q.Question["questionId"]);
+                    return new
+                    {
+                        paperquestiondetailId = paper["paperId"] + "-" + q.Question["questionId"], questionId = q.Question["questionId"], questionType = q.Question["questionType"],
+                        questionTitle = q.Question["questionTitle"], questionContent = q.Question["questionContent"], paperquestiondetailSeq = q.Seq,
+                        questionstemContent = q.Section["papersubjectMemo"], papersubjectId = q.Section["papersubjectId"], papersubjectType = q.Section["questionType"],
+                        papersubjectSeq = paper["sections"].ToList().IndexOf(q.Section) + 1, collectStatus = collect != null ? "Y" : "N",
+                        questionstemId = q.Section["papersubjectId"], collectId = collect?["recordId"]
+                    };
+                }).ToList();
+                return ApiOk(new { count = data.Count, data });
+            });
+        }
+
+        /// <summary>The sheet by section, with each answer's decision; answersheetdetailDecidestatus filters (right, wrong, none, estimate).</summary>
+        [Route("POST", "/api/UserCenterApi/paperAnswerBrief")]
+        private Response ApiAnswerBrief(Request request)
+        {
+            return ApiAuth(request, user =>
+            {
+                var sheet = ApiSheet(user, ApiStr(request.Json, "answersheetId"));
+                if (sheet == null) return ApiFail(10031, "答题记录不存在");
+                string decide = ApiStr(request.Json, "answersheetdetailDecidestatus");
+                var questions = ApiQuestions(ApiPaper((string)sheet["paperId"])).ToList();
+                var data = questions.GroupBy(q => q.Section).Select((g, i) => new
+                {
+                    papersubjectName = g.Key["papersubjectName"], questionType = g.Key["questionType"], papersubjectSeq = i + 1,
+                    papersubjectTotalscore = g.Sum(q => (double)q.Question["score"]),
+                    papersubjectAveragescore = g.Average(q => (double)q.Question["score"]), questionTotal = g.Count(), papersubjectMemo = g.Key["papersubjectMemo"],
+                    questionList = g.Select(q => new { q, a = sheet["answers"].First(a => (string)a["questionId"] == (string)q.Question["questionId"]) })
+                        .Where(x => string.IsNullOrEmpty(decide) || (string)x.a["decide"] == decide).Select(x => new
+                        {
+                            questionId = x.q.Question["questionId"], answersheetdetailDecidestatus = x.a["decide"], paperquestiondetailSeq = x.q.Seq,
+                            paperquestiondetailId = sheet["paperId"] + "-" + x.q.Question["questionId"], answersheetdetailAllowmodify = (string)sheet["answersheetStatus"] == "Y" ? "N" : "Y",
+                            answersheetdetailUseranswer = x.a["userAnswer"], answersheetdetailId = x.a["answersheetdetailId"]
+                        })
+                }).ToList();
+                return ApiOk(new { count = data.Count, data });
+            });
+        }
+
+        private object ApiSheetSummary(JObject sheet, JObject paper)
+        {
+            var answers = sheet["answers"].ToList();
+            int answered = answers.Count(a => (string)a["decide"] != "none"), right = answers.Count(a => (string)a["decide"] == "right");
+            int seconds = (int?)sheet["answersheetDurationtime"] ?? 0;
+            return new
+            {
+                paperId = paper["paperId"], paperName = paper["paperName"], papertypeId = paper["papertypeId"], papertypeName = paper["papertypeName"],
+                answersheetStatus = sheet["answersheetStatus"], answersheetId = sheet["answersheetId"], questionTotal = answers.Count,
+                answersheetRecorddate = sheet["modifiedTime"], answersheetDurationtime = seconds, answerRightprob = answers.Count == 0 ? 0 : Math.Round(100.0 * right / answers.Count, 2),
+                answersheetTotal = sheet["score"].ToString(), answerquestionTotal = answered, errorAnswerquestionTotal = answers.Count(a => (string)a["decide"] == "wrong"),
+                examDuration = paper["examDuration"], timeConvert = TimeSpan.FromSeconds(seconds).ToString(@"hh\:mm\:ss"), answerscore = sheet["score"].ToString(),
+                objerrorquestionTotal = answers.Count(a => (string)a["decide"] == "wrong")
+            };
+        }
+
+        [Route("POST", "/api/UserCenterApi/paperScore")]
+        private Response ApiPaperScore(Request request)
+        {
+            return ApiAuth(request, user =>
+            {
+                var ids = ApiIds(ApiGet(request.Json, "paperIds"));
+                var sheet = ApiMine("sheets", user).LastOrDefault(s => ids.Contains((string)s["paperId"]));
+                if (sheet == null) return ApiFail(10031, "答题记录不存在");
+                var paper = ApiPaper((string)sheet["paperId"]);
+                var answers = sheet["answers"].ToList();
+                var everyone = ApiRecords("sheets").Where(s => (string)s["paperId"] == (string)paper["paperId"]).Select(s => (double)s["score"]).ToList();
+                int seconds = (int?)sheet["answersheetDurationtime"] ?? 0;
+                return ApiOk(new
+                {
+                    answerScore = sheet["score"], answersheetDurationtime = seconds,
+                    rankingpassRate = Math.Round(100.0 * everyone.Count(s => s <= (double)sheet["score"]) / everyone.Count, 2),
+                    questionTotal = answers.Count, answerquestionTotal = answers.Count(a => (string)a["decide"] != "none"),
+                    rightquestionTotal = answers.Count(a => (string)a["decide"] == "right"),
+                    rightRate = Math.Round(100.0 * answers.Count(a => (string)a["decide"] == "right") / answers.Count, 2),
+                    paperScore = ApiQuestions(paper).Sum(q => (double)q.Question["score"]), examDurationtime = (int)paper["examDuration"] * 60,
+                    timeConvert = TimeSpan.FromSeconds(seconds).ToString(@"hh\:mm\:ss")
+                });
+            });
+        }
+
+        [Route("POST", "/api/UserCenterApi/paperAnswerSheet")]
+        private Response ApiAnswerSheets(Request request)
+        {
+            return ApiAuth(request, user =>
+            {
+                var ids = ApiIds(ApiGet(request.Json, "paperIds"));
+                string type = ApiStr(request.Json, "papertypeCode"), subject = ApiStr(request.Json, "subjectId");
+                int size = (int?)ApiGet(request.Json, "pageSize") ?? 10, index = Math.Max((int?)ApiGet(request.Json, "pageIndex") ?? 1, 1);
+                var list = ApiMine("sheets", user).Select(s => new { s, p = ApiPaper((string)s["paperId"]) })
+                    .Where(x => (ids.Count == 0 || ids.Contains((string)x.p["paperId"])) && (type == null || (string)x.p["papertypeCode"] == type) && (subject == null || (string)x.p["subjectId"] == subject))
+                    .Reverse().ToList();
+                var data = list.Skip((index - 1) * size).Take(size).Select(x =>
+                {
+                    var summary = JObject.FromObject(ApiSheetSummary(x.s, x.p));
+                    summary["subjectName"] = ReadData("api/catalog.json").SelectTokens("$..subjects[?(@.subjectId == '" + x.p["subjectId"] + "')].subjectName").FirstOrDefault();
+                    return summary;
+                }).ToList();
+                return ApiOk(new { count = list.Count, data });
+            });
+        }
+
+        [Route("POST", "/api/UserCenterApi/paper_question_parse")]
+        private Response ApiQuestionParse(Request request)
+        {
+            return ApiAuth(request, user =>
+            {
+                var ids = ApiIds(ApiGet(request.Json, "questionIds"));
+                var data = ApiAllQuestions().Where(q => ids.Contains((string)q.Question["questionId"])).Select(q => new
+                {
+                    questionId = q.Question["questionId"], questionAnswer = q.Question["questionAnswer"], questionAnswerparse = q.Question["questionAnswerparse"],
+                    questionApath = q.Question["questionApath"] ?? new JArray(), questionVpath = q.Question["questionVpath"] ?? new JArray()
+                }).ToList();
+                return ApiOk(new { count = data.Count, data });
+            });
+        }
+
+        /// <summary>The user's last sheet of a courseware's paper (none yet: no answerSheetId).</summary>
+        [Route("POST", "/api/PaperApi/paperAnswer")]
+        private Response ApiCoursewareSheet(Request request)
+        {
+            return ApiAuth(request, user =>
+            {
+                var paper = ApiPaper(ApiStr(request.Json, "paperId"));
+                if (paper == null) return ApiFail(10030, "试卷不存在");
+                var sheet = ApiMine("sheets", user).LastOrDefault(s => (string)s["paperId"] == (string)paper["paperId"]);
+                return ApiOk(new
+                {
+                    courewareId = ApiStr(request.Json, "coursewareId"), paperId = paper["paperId"], answerSheetId = sheet?["answersheetId"],
+                    answerSheetStatus = sheet?["answersheetStatus"] ?? "N", papertypeCode = paper["papertypeCode"], subjectId = paper["subjectId"],
+                    classUniquecode = ApiStr(request.Json, "classId")
+                });
+            });
+        }
+
+        [Route("POST", "/api/PaperApi/paperMultiInfo")]
+        private Response ApiPapers(Request request)
+        {
+            return ApiAuth(request, user =>
+            {
+                var ids = ApiIds(ApiGet(request.Json, "paperIds"));
+                var classOf = ApiTree(user).Where(n => n.Courseware["paperId"] != null).GroupBy(n => (string)n.Courseware["paperId"]).ToDictionary(g => g.Key, g => g.First().Class["classId"]);
+                var data = ids.Select(ApiPaper).Where(p => p != null).Select(p => new
+                {
+                    paperId = p["paperId"], classId = classOf.TryGetValue((string)p["paperId"], out JToken c) ? c : null, subjectId = p["subjectId"], paperName = p["paperName"],
+                    paperSummary = p["paperSummary"], paperMemo = p["paperMemo"], paperScoretotal = ApiQuestions(p).Sum(q => (double)q.Question["score"]),
+                    paperCreateddate = p["createdDate"], paperLockstatus = "N", paperAvlstatus = "Y", paperDelstatus = "N", paperPublicstatus = "Y",
+                    paperYear = p["paperYear"], papertypeCode = p["papertypeCode"], papertypeId = p["papertypeId"], examDuration = p["examDuration"]
+                }).ToList();
+                return ApiOk(new { count = data.Count, data });
+            });
+        }
+
+        [Route("POST", "/api/PaperApi/paperAuthenication")]
+        private Response ApiPaperStyle(Request request)
+        {
+            return ApiAuth(request, user =>
+            {
+                var paper = ApiPaper(ApiStr(request.Json, "paperId"));
+                return paper == null ? ApiFail(10030, "试卷不存在") : ApiOk(new { answerStyle = paper["answerStyle"] });
+            });
+        }
+
+        /// <summary>The paper of a courseware: its own (paper type) or its intelligent-study paper.</summary>
+        private string ApiCoursewarePaperId(JObject user, JToken filter)
+        {
+            var cw = ApiNodes(user, new JObject { ["classId"] = ApiStr(filter, "classId"), ["coursewareId"] = ApiStr(filter, "coursewareId") }).Select(n => n.Courseware).FirstOrDefault();
+            return (string)cw?["paperId"] ?? (string)cw?["wisdomPaperId"];
+        }
+
+        [Route("POST", "/api/WisdomLearningApi/coursewarePaper")]
+        private Response ApiWisdomPaper(Request request)
+        {
+            return ApiAuth(request, user => ApiOk(ApiCoursewarePaperId(user, request.Json)));
+        }
+
+        [Route("POST", "/api/WisdomLearningApi/queryPaperStatus")]
+        private Response ApiWisdomPaperStatus(Request request)
+        {
+            return ApiAuth(request, user =>
+            {
+                string paperId = ApiCoursewarePaperId(user, request.Json);
+                return ApiOk(ApiMine("sheets", user).Any(s => (string)s["paperId"] == paperId && (string)s["answersheetStatus"] == "Y") ? "Y" : "N");
+            });
+        }
+
+        [Route("POST", "/api/ClassLessonDrillExtendApi/newLoginAddnewCoursewareStudyStateMark")]
+        private Response ApiWisdomStates(Request request)
+        {
+            return ApiAuth(request, user =>
+            {
+                var done = new HashSet<string>(ApiMine("sheets", user).Where(s => (string)s["answersheetStatus"] == "Y").Select(s => (string)s["paperId"]));
+                return ApiOk(ApiIds(ApiGet(request.Json, "coursewareIds")).Select(id =>
+                {
+                    string paperId = ApiCoursewarePaperId(user, new JObject { ["classId"] = ApiStr(request.Json, "classId"), ["coursewareId"] = id });
+                    return new { coursewareId = id, paperStatus = paperId == null ? "0" : done.Contains(paperId) ? "2" : "1" };
+                }));
+            });
+        }
+
+        [Route("POST", "/api/WisdomLearningApi/coursewarePaperStatistics")]
+        private Response ApiWisdomStatistics(Request request)
+        {
+            return ApiAuth(request, user =>
+            {
+                string paperId = ApiCoursewarePaperId(user, request.Json);
+                var answers = ApiMine("sheets", user).Where(s => (string)s["paperId"] == paperId).SelectMany(s => s["answers"]).ToList();
+                int right = answers.Count(a => (string)a["decide"] == "right");
+                return ApiOk(new { answerstatisticsTotal = answers.Count, answerstatisticsRighttotal = right, answerstatisticsRightRate = answers.Count == 0 ? "0%" : Math.Round(100.0 * right / answers.Count, 2) + "%" });
+            });
+        }
+
+        /// <summary>A sheet's transcript, by question type.</summary>
+        [Route("POST", "/api/WisdomLearningApi/commonTranscript")]
+        private Response ApiTranscript(Request request)
+        {
+            return ApiAuth(request, user =>
+            {
+                var sheet = ApiSheet(user, ApiStr(request.Json, "answersheetId"));
+                if (sheet == null) return ApiFail(10031, "答题记录不存在");
+                var answers = sheet["answers"].ToList();
+                var objective = answers.Where(a => (string)a["decide"] != "estimate" && (string)a["questionType"] != "5").ToList();
+                Func<IEnumerable<JToken>, double> score = list => list.Where(a => (string)a["decide"] == "right").Sum(a => (double)a["score"]);
+                return ApiOk(new
+                {
+                    answersheetTotal = sheet["score"].ToString(), answersheetDurationtime = (long?)sheet["answersheetDurationtime"] ?? 0, answersheetRecorddate = sheet["recordTime"],
+                    answersheetModifieddate = sheet["modifiedTime"], subQuestiontotal = answers.Count, subAnswerquestiontotal = answers.Count(a => (string)a["decide"] != "none"),
+                    subQuestionscore = answers.Sum(a => (double)a["score"]), subAnswerscore = score(answers), subToestimatequestiontotal = answers.Count(a => (string)a["decide"] == "estimate"),
+                    cusObjRightRate = objective.Count == 0 ? "0" : Math.Round(100.0 * objective.Count(a => (string)a["decide"] == "right") / objective.Count, 2).ToString(),
+                    uasList = answers.GroupBy(a => (string)a["questionType"]).Select(g => new
+                    {
+                        uasQuestiontype = g.Key, uasQuestiontotal = g.Count(), uasAnswerquestiontotal = g.Count(a => (string)a["decide"] != "none"),
+                        uasRightquestiontotal = g.Count(a => (string)a["decide"] == "right"), uasRightrate = Math.Round(100.0 * g.Count(a => (string)a["decide"] == "right") / g.Count(), 2),
+                        uasQuestionscore = g.Sum(a => (double)a["score"]), uasAnswerscore = score(g), uasModifieddate = sheet["modifiedTime"]
+                    })
+                });
+            });
+        }
+
+        [Route("POST", "/api/LanleVia/ccAnswerSheetList")]
+        private Response ApiHomeworkSheets(Request request)
+        {
+            return ApiAuth(request, user =>
+            {
+                string paperId = ApiStr(request.Json, "coursewareId") == null ? null : ApiCoursewarePaperId(user, request.Json);
+                string type = ApiStr(request.Json, "papertypeCode"), decide = ApiStr(request.Json, "answersheetDecidestatus");
+                int size = (int?)ApiGet(request.Json, "pageSize") ?? 10, index = Math.Max((int?)ApiGet(request.Json, "pageIndex") ?? 1, 1);
+                var list = ApiMine("sheets", user).Where(s => (paperId == null || (string)s["paperId"] == paperId) && (ApiStr(request.Json, "classId") == null || (string)s["classId"] == ApiStr(request.Json, "classId"))
+                    && (ApiStr(request.Json, "modulId") == null || (string)s["modulId"] == ApiStr(request.Json, "modulId")) && (type == null || (string)ApiPaper((string)s["paperId"])["papertypeCode"] == type)
+                    && (decide == null || s["answers"].Any(a => (string)a["decide"] == decide))).Reverse().ToList();
+                return ApiOk(new { count = list.Count, data = list.Skip((index - 1) * size).Take(size).Select(s => ApiSheetSummary(s, ApiPaper((string)s["paperId"]))) });
+            });
+        }
+
+        [Route("POST", "/api/CollectQuestionApi/CollectAddApi")]
+        private Response ApiCollectAdd(Request request)
+        {
+            return ApiAuth(request, user =>
+            {
+                var old = ApiMine("collects", user).FirstOrDefault(c => (string)c["collectContent"] == ApiStr(request.Json, "collectContent"));
+                return ApiOk(old?["recordId"] ?? ApiAppend("collects", user, request.Json)["recordId"]);
+            });
+        }
+
+        [Route("POST", "/api/CollectQuestionApi/CollectCancelApi")]
+        private Response ApiCollectCancel(Request request)
+        {
+            return ApiAuth(request, user =>
+            {
+                var collects = ApiRecords("collects");
+                var mine = collects.Children<JObject>().FirstOrDefault(c => (string)c["recordId"] == ApiStr(request.Json, "collectId") && (int)c["userId"] == (int)user["id"]);
+                if (mine == null) return ApiFail(10032, "收藏不存在");
+                mine.Remove();
+                WriteData("api/records/collects.json", collects);
+                return ApiOk();
+            });
+        }
+
+        [Route("POST", "/api/CollectQuestionApi/CollectBatchqueryApi")]
+        private Response ApiCollectStatus(Request request)
+        {
+            return ApiAuth(request, user =>
+            {
+                var collects = ApiMine("collects", user).ToList();
+                var data = ApiIds(ApiGet(request.Json, "collectContents")).Select(id => new
+                {
+                    collectId = collects.FirstOrDefault(c => (string)c["collectContent"] == id)?["recordId"], collectContent = id,
+                    collectStatus = collects.Any(c => (string)c["collectContent"] == id) ? "Y" : "N"
+                }).ToList();
+                return ApiOk(new { count = data.Count, data });
+            });
+        }
+
+        /// <summary>The user's collected questions with their question and collect record, filtered by subject and type.</summary>
+        private List<Tuple<ApiQuestion, JObject>> ApiCollected(JObject user, JToken filter)
+        {
+            var questions = ApiAllQuestions().ToList();
+            return ApiMine("collects", user).Where(c => ApiStr(filter, "subjectId") == null || (string)c["subjectId"] == ApiStr(filter, "subjectId"))
+                .Select(c => Tuple.Create(questions.FirstOrDefault(q => (string)q.Question["questionId"] == (string)c["collectContent"]), c))
+                .Where(t => t.Item1 != null && (ApiStr(filter, "questionType") == null || (string)t.Item1.Question["questionType"] == ApiStr(filter, "questionType"))).ToList();
+        }
+
+        [Route("POST", "/api/CollectQuestionApi/CollectListApi")]
+        private Response ApiCollectTypes(Request request)
+        {
+            return ApiAuth(request, user => ApiOk(new
+            {
+                data = ApiCollected(user, request.Json).GroupBy(t => (string)t.Item1.Question["questionType"]).Select(g => new { questionType = g.Key, questionTypeAmount = g.Count() })
+            }));
+        }
+
+        [Route("POST", "/api/CollectQuestionApi/CollectListData")]
+        private Response ApiCollectQuestions(Request request)
+        {
+            return ApiAuth(request, user =>
+            {
+                var ids = ApiIds(ApiGet(request.Json, "questionIds"));
+                int size = (int?)ApiGet(request.Json, "pageSize") ?? 10, index = Math.Max((int?)ApiGet(request.Json, "pageIndex") ?? 1, 1);
+                var list = ApiCollected(user, request.Json).Where(t => ids.Count == 0 || ids.Contains((string)t.Item1.Question["questionId"])).ToList();
+                var everyone = ApiRecords("sheets").SelectMany(s => s["answers"]).ToList();
+                return ApiOk(new
+                {
+                    count = list.Count,
+                    data = list.Skip((index - 1) * size).Take(size).Select(t =>
+                    {
+                        var q = t.Item1.Question;
+                        var answered = everyone.Where(a => (string)a["questionId"] == (string)q["questionId"] && (string)a["decide"] != "none").ToList();
+                        return new
+                        {
+                            questionId = q["questionId"], questionType = q["questionType"], collectId = t.Item2["recordId"], questionTitle = q["questionTitle"],
+                            questionContent = q["questionContent"], questionAnswer = q["questionAnswer"], questionAnswerparse = q["questionAnswerparse"],
+                            collectCreatedate = t.Item2["recordTime"], questionstemContent = t.Item1.Section["papersubjectMemo"], questionstemId = t.Item1.Section["papersubjectId"],
+                            collectStatus = "Y", questionComplexity = q["questionComplexity"],
+                            questionRightrate = answered.Count == 0 ? "0%" : Math.Round(100.0 * answered.Count(a => (string)a["decide"] == "right") / answered.Count, 2) + "%"
+                        };
+                    })
+                });
+            });
+        }
+    }
+}
