@@ -1,14 +1,10 @@
 using System;
-using System.Collections.Specialized;
 using System.Configuration;
 using System.IO;
-using System.Net;
-using System.Net.Sockets;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
-using System.Xml.Linq;
-using LanleVia.Server;
+using System.Diagnostics;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -16,35 +12,25 @@ using Xunit;
 namespace LanleVia.Tests
 {
     /// <summary>
-    /// One server stand-in for the whole run, on a free port, with a fresh copy of its data; the
-    /// program's settings are pointed at it, and its local files go to a temporary folder.
+    /// One server stand-in for the whole run, at the address of the tests' settings (the program's,
+    /// with a port of this checkout's own), with a fresh copy of its data; the program's local files
+    /// go to a temporary folder.
     /// </summary>
     public class ServerFixture : IDisposable
     {
         public ServerFixture()
         {
-            var listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
-            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
-            listener.Stop();
+            int port = new Uri(ConfigurationManager.AppSettings["requestUrl"]).Port;
             Folder = Path.Combine(Path.GetTempPath(), "lanlevia-tests-" + Guid.NewGuid().ToString("N"));
             string bin = AppDomain.CurrentDomain.BaseDirectory;
             CopyDirectory(Path.Combine(bin, "data"), Path.Combine(Folder, "data"));
-            Server = new StubServer(port, Path.Combine(Folder, "data"));
-            Server.Start();
-            // The program's settings (LanleVia.exe.config), with the server's address put in.
-            var settings = ConfigurationManager.AppSettings;
-            typeof(NameObjectCollectionBase).GetProperty("IsReadOnly", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(settings, false);
-            foreach (var add in XDocument.Load(Path.Combine(bin, "LanleVia.exe.config")).Descendants("appSettings").Elements("add"))
-            {
-                settings[(string)add.Attribute("key")] = ((string)add.Attribute("value")).Replace("http://127.0.0.1:8800/", Server.BaseUrl);
-            }
+            Server = new ServerProcess(port, Path.Combine(Folder, "data"));
             Common.Constant.LocalCookpath = Path.Combine(Folder, "local") + Path.DirectorySeparatorChar;
             Common.Constant.userpath = Common.Constant.LocalCookpath + "user.json";
             Directory.CreateDirectory(Common.Constant.LocalCookpath);
         }
 
-        public StubServer Server { get; }
+        public ServerProcess Server { get; }
 
         public string Folder { get; }
 
@@ -61,6 +47,55 @@ namespace LanleVia.Tests
                 File.Copy(file, Path.Combine(to, Path.GetFileName(file)));
             foreach (var dir in Directory.GetDirectories(from))
                 CopyDirectory(dir, Path.Combine(to, Path.GetFileName(dir)));
+        }
+    }
+
+    /// <summary>
+    /// The server stand-in (Server.exe) run as its own process, as in a real start; the lines it
+    /// writes (captcha codes, SMS codes, ...) are raised as Log.
+    /// </summary>
+    public class ServerProcess
+    {
+        private readonly Process process;
+
+        public ServerProcess(int port, string dataDir)
+        {
+            DataDir = dataDir;
+            BaseUrl = "http://127.0.0.1:" + port + "/";
+            string exe = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Server.exe");
+            bool windows = Environment.OSVersion.Platform == PlatformID.Win32NT;
+            var started = new ManualResetEventSlim();
+            process = new Process
+            {
+                StartInfo = new ProcessStartInfo(windows ? exe : "mono", (windows ? "" : "\"" + exe + "\" ") + port + " \"" + dataDir + "\"")
+                {
+                    UseShellExecute = false,
+                    RedirectStandardOutput = true
+                }
+            };
+            process.OutputDataReceived += (s, e) =>
+            {
+                if (e.Data == null) return;
+                if (e.Data.StartsWith("listening")) started.Set();
+                Log?.Invoke(e.Data);
+            };
+            process.Exited += (s, e) => started.Set();
+            process.EnableRaisingEvents = true;
+            process.Start();
+            process.BeginOutputReadLine();
+            started.Wait(30000);
+            Assert.False(process.HasExited, "the server stand-in did not start: is port " + port + " taken by one left from an earlier run?");
+        }
+
+        public string DataDir { get; }
+
+        public string BaseUrl { get; }
+
+        public event Action<string> Log;
+
+        public void Stop()
+        {
+            try { process.Kill(); } catch (InvalidOperationException) { }
         }
     }
 
@@ -122,13 +157,13 @@ namespace LanleVia.Tests
         }
 
         /// <summary>Waits until the condition, checked on the window thread, holds.</summary>
-        public static void WaitFor(Func<bool> condition, int timeoutMs = 10000)
+        public static void WaitFor(Func<bool> condition, int timeoutMs = 10000, [System.Runtime.CompilerServices.CallerLineNumber] int line = 0)
         {
             var deadline = DateTime.UtcNow.AddMilliseconds(timeoutMs);
             while (!Run(condition))
             {
-                Assert.True(DateTime.UtcNow < deadline, "timed out waiting");
-                Thread.Sleep(50);
+                Assert.True(DateTime.UtcNow < deadline, "timed out waiting (line " + line + ")");
+                Thread.Sleep(250);
             }
         }
 
