@@ -259,14 +259,15 @@ namespace LanleVia.Server
                 var n = ApiNodes(user, request.Json).FirstOrDefault();
                 if (n == null) return ApiFail(10020, "课件不存在");
                 var inClass = ApiNodes(user, new JObject { ["classId"] = n.Class["classId"] });
-                Func<Func<ApiNode, JObject>, int> seq = level => inClass.Select(level).Distinct().ToList().IndexOf(level(n)) + 1;
+                Func<Func<ApiNode, JObject>, string, int> seq = (level, id) => inClass.Select(x => (string)level(x)[id]).Distinct().ToList().IndexOf((string)level(n)[id]) + 1;
                 return ApiOk(new
                 {
                     modulId = n.Module["modulId"], courseId = n.Course["courseId"], catalogId = n.Catalog["catalogId"], modulName = n.Module["modulName"],
                     courseName = n.Course["courseName"], catalogName = n.Catalog["catalogName"], classExpiredate = n.Class["expireDate"],
                     classPicurl = BaseUrl + n.Class["classPicurl"], classId = n.Class["classId"], className = n.Class["className"],
                     coursewareId = n.Courseware["coursewareId"], coursewareName = n.Courseware["coursewareName"],
-                    classCoursewareseq = seq(x => x.Courseware), projectId = n.Class["projectId"], modulSeq = seq(x => x.Module), courseSeq = seq(x => x.Course), catalogSeq = seq(x => x.Catalog)
+                    classCoursewareseq = seq(x => x.Courseware, "coursewareId"), projectId = n.Class["projectId"], modulSeq = seq(x => x.Module, "modulId"),
+                    courseSeq = seq(x => x.Course, "courseId"), catalogSeq = seq(x => x.Catalog, "catalogId")
                 });
             });
         }

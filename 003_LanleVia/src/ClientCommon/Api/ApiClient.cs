@@ -6,7 +6,6 @@ using LanleVia.Common;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using System;
-using System.Collections.Generic;
 using System.Configuration;
 using System.Linq;
 using System.Net.Http;
@@ -119,6 +118,10 @@ namespace ClientCommon.Api
             if (result.Data is loginResponse login && login.token != null)
             {
                 GlobalVariable.CurrentUser = new UserDataModel { UserId = login.userId, Token = login.token };
+            }
+            else if (result.Data is WeChatLoginStatusResponseDto scan && scan.token != null)
+            {
+                GlobalVariable.CurrentUser = new UserDataModel { UserId = scan.userId, Token = scan.token };
             }
             return result;
         }
