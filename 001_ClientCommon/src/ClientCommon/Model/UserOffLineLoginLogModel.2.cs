@@ -1,3 +1,5 @@
+using Newtonsoft.Json;
+
 namespace ClientCommon.Model
 {
     /// <summary>
@@ -8,6 +10,7 @@ namespace ClientCommon.Model
         /// <summary>
         /// 用户Id（同 UserId）
         /// </summary>
+        [JsonIgnore]
         public string userId { get => UserId; set => UserId = value; }
 
         public string clueTerminalHardware { get; set; }
