@@ -15,6 +15,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Windows.Forms;
 using ClientCommon.Log;
+using ClientCommon.Model;
 
 namespace LanleVia
 {
@@ -162,6 +163,7 @@ namespace LanleVia
 		public void UpdateLoginStateAndDisplayUser( LoginUser user )
 		{
 			this.LoginUser = user;
+			GlobalVariable.CurrentUser = new global::Common.Model.UserDataModel { UserId = user.Id.ToString( ) , UserName = user.UserName , UserTel = user.Phone , Token = user.Token };
 			this.isHide = false;
 			this.Text = "示例客户端 - " + (user.Name ?? user.UserName);
 			this.notifyIcon1.Text = this.Text;

@@ -89,11 +89,11 @@ namespace LanleVia.Server
             return user;
         }
 
-        /// <summary>Issues a token for the user; the user's earlier tokens now answer "logged in elsewhere".</summary>
-        private string ApiIssueToken(int userId)
+        /// <summary>Issues a token for the user (or takes the one the client's login gave); the user's earlier tokens now answer "logged in elsewhere".</summary>
+        private string ApiIssueToken(int userId, string token = null)
         {
             foreach (var session in apiSessions.Values.Where(s => s.UserId == userId)) session.Replaced = true;
-            string token = Guid.NewGuid().ToString("N");
+            token = token ?? Guid.NewGuid().ToString("N");
             apiSessions[token] = new ApiSession { UserId = userId, LastUsed = DateTime.Now };
             return token;
         }

@@ -22,9 +22,6 @@ namespace LanleVia.Server
         private readonly Dictionary<string, DateTime> lockedUntil = new Dictionary<string, DateTime>();
         private readonly Dictionary<string, Tuple<string, DateTime>> smsCodes = new Dictionary<string, Tuple<string, DateTime>>();
 
-        /// <summary>Logged-in tokens and their user ids.</summary>
-        protected readonly Dictionary<string, int> Sessions = new Dictionary<string, int>();
-
         [Route("GET", "/common/check_code.php")]
         private Response CheckCode(Request request)
         {
@@ -151,7 +148,7 @@ namespace LanleVia.Server
                 return Status(6);
             if ((bool?)user["secondVerify"] == true)
                 return Status(9);
-            Sessions[token] = (int)user["id"];
+            ApiIssueToken((int)user["id"], token);
             var issued = new JObject
             {
                 ["id"] = user["id"],

@@ -97,6 +97,8 @@ namespace LanleVia.Tests
             Assert.Equal(login.captoken, main.LoginUser.Token);
             Assert.False(Ui.Run(() => login.Visible));
             Assert.True(Ui.Run(() => main.Visible));
+            // The API layer now goes as this user.
+            Assert.Equal("13800000001", ClientCommon.Helper.ApiHelper.UserInfo(main.LoginUser.Token).Data.userMobile);
         }
 
         [Fact]
