@@ -66,6 +66,7 @@ namespace LanleVia
         private void PhonecodeText_GotFocus(object sender, EventArgs e)
         {
             this.phonecodesendbutton.Parent = this.phonecodecodeBorder;
+            this.phonecodesendbutton.BringToFront();
             this.phonecodecodeBorder.Invalidate();
         }
 

@@ -17,9 +17,9 @@ namespace LanleVia.Common
     public static class Constant
     {
         /// <summary>
-        /// 本地缓存目录（以分隔符结尾）
+        /// 本地缓存目录（以分隔符结尾，首次使用时创建）
         /// </summary>
-        public static string LocalCookpath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "LanleVia") + Path.DirectorySeparatorChar;
+        public static string LocalCookpath = Directory.CreateDirectory(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "LanleVia")).FullName + Path.DirectorySeparatorChar;
 
         /// <summary>
         /// 已登录用户列表
