@@ -1,7 +1,11 @@
+using ClientCommon.Helper;
+using Common.Data;
 using LanleVia.ViewModel;
 using LanleVia.WpfThemsHelper;
 using System;
 using System.Collections.Generic;
+using System.Net.NetworkInformation;
+using System.Reflection;
 using System.Runtime.CompilerServices;
 using System.Windows;
 using System.Windows.Controls;
@@ -23,7 +27,7 @@ namespace LanleVia.View
 
         internal NoNetWorkLoginViewModel noNetWorkLogin;
 
-        internal WeChatLoginViewModel weChatLogin;
+        internal WeChatViewModel weChatLogin;
 
         /// <summary>
         /// Public so other code can mark a close as user-initiated before the window closes;
@@ -47,7 +51,7 @@ namespace LanleVia.View
         /// Static so one registration serves every LoginView instance. WPF dependency properties
         /// must be registered once per owner type.
         /// </summary>
-        public static readonly DependencyProperty TestPasswordProperty;
+        public static readonly DependencyProperty TestPasswordProperty = DependencyProperty.Register("LoginPassword", typeof(string), typeof(LoginView), new PropertyMetadata(null, OnPasswordContentPropertyChanged));
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public LoginView()
@@ -58,16 +62,39 @@ namespace LanleVia.View
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void DragBorder_MouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
+            DragMove();
         }
 
+        /// <summary>
+        /// One view model per sign-in mode, over the saved users; offline, the password mode is
+        /// the offline one. The password mode is shown first, with its captcha.
+        /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void Window_Loaded(object sender, RoutedEventArgs e)
         {
+            isHasInternet = NetworkInterface.GetIsNetworkAvailable();
+            var list = new UserDataSQL().GetModelList();
+            string machineCode = Utils.GetMachineCode();
+            mobilePassWordLogin = new MobilePassWordLoginViewModel(machineCode, list);
+            mobilePassWordLogin.UpdatePassWordEvent += Loginviewmodel_UpdatePassWordEvent;
+            noNetWorkLogin = new NoNetWorkLoginViewModel(machineCode, list);
+            noNetWorkLogin.UpdatePassWordEvent += NoNetWorkLogin_UpdatePassWordEvent;
+            mobileCodeLogin = new MobileCodeLoginViewModel(machineCode, list);
+            loginModelDictary = new Dictionary<byte, LoginViewModel>();
+            loginModelDictary.Add((byte)LoginViewModel.LoginTypeNum.手机密码登录, isHasInternet ? mobilePassWordLogin : noNetWorkLogin);
+            loginModelDictary.Add((byte)LoginViewModel.LoginTypeNum.短信验证码, mobileCodeLogin);
+            PassWordPanel.DataContext = loginModelDictary[(byte)LoginViewModel.LoginTypeNum.手机密码登录];
+            CodePanel.DataContext = mobileCodeLogin;
+            loginviewmodel = loginModelDictary[(byte)LoginViewModel.LoginTypeNum.手机密码登录];
+            LoginPassword = ((MobilePassWordLoginViewModel)loginviewmodel).PassWord;
+            _ = loginviewmodel.LoadImageCodeImage();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void Window_Unloaded(object sender, RoutedEventArgs e)
         {
+            mobilePassWordLogin.UpdatePassWordEvent -= Loginviewmodel_UpdatePassWordEvent;
+            noNetWorkLogin.UpdatePassWordEvent -= NoNetWorkLogin_UpdatePassWordEvent;
         }
 
         /// <summary>
@@ -75,18 +102,27 @@ namespace LanleVia.View
         /// rather than this.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private static void OnPasswordContentPropertyChanged(object d, DependencyPropertyChangedEventArgs e)
+        private static void OnPasswordContentPropertyChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
         {
+            var view = (LoginView)d;
+            string passWord = (string)e.NewValue ?? "";
+            if (view.PassWordControl.Password != passWord)
+            {
+                view.PassWordControl.Password = passWord;
+                view.SetSelection(view.PassWordControl, passWord.Length, 0);
+            }
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void Loginviewmodel_UpdatePassWordEvent(string passWord)
         {
+            LoginPassword = passWord;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void NoNetWorkLogin_UpdatePassWordEvent(string passWord)
         {
+            LoginPassword = passWord;
         }
 
         /// <summary>
@@ -96,16 +132,25 @@ namespace LanleVia.View
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void SetSelection(System.Windows.Controls.PasswordBox passwordBox, int start, int length)
         {
+            passwordBox.GetType().GetMethod("Select", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(passwordBox, new object[] { start, length });
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void PassWordControl_GotFocus(object sender, RoutedEventArgs e)
         {
+            ((MobilePassWordLoginViewModel)PassWordPanel.DataContext).PassWordControlFousedEvent();
         }
 
+        /// <summary>
+        /// The typed password goes to the view model when the box loses focus (before a click
+        /// on the login button runs).
+        /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void PassWordControl_LostFocus(object sender, RoutedEventArgs e)
         {
+            var passWordLogin = (MobilePassWordLoginViewModel)PassWordPanel.DataContext;
+            passWordLogin.UpdatePassWord(PassWordControl.Password);
+            passWordLogin.PassWordControlLostFousedEvent();
         }
 
         /// <summary>
@@ -115,26 +160,76 @@ namespace LanleVia.View
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void UpdateLoginType(object sender, MouseButtonEventArgs e)
         {
+            byte loginType = Convert.ToByte(((FrameworkElement)sender).Tag);
+            PassWordPanel.Visibility = loginType == (byte)LoginViewModel.LoginTypeNum.手机密码登录 ? Visibility.Visible : Visibility.Collapsed;
+            CodePanel.Visibility = loginType == (byte)LoginViewModel.LoginTypeNum.短信验证码 ? Visibility.Visible : Visibility.Collapsed;
+            WeChatPanel.Visibility = loginType == (byte)LoginViewModel.LoginTypeNum.微信登录 ? Visibility.Visible : Visibility.Collapsed;
+            if (loginType != (byte)LoginViewModel.LoginTypeNum.微信登录)
+            {
+                loginviewmodel = loginModelDictary[loginType];
+                return;
+            }
+            // The QR code is asked for on the first switch to WeChat; a done scan signs in with
+            // its token through the after-login step of the current mode's view model.
+            if (weChatLogin == null)
+            {
+                weChatLogin = new WeChatViewModel(() => Dispatcher.InvokeAsync(async () =>
+                {
+                    var info = ApiHelper.UserInfo(weChatLogin.Token).Data;
+                    await loginviewmodel.LoginLaterOperation(this, loginviewmodel.GetUserModel(info, weChatLogin.Token, info.userMobile, null, LoginViewModel.LoginTypeNum.微信登录));
+                }));
+                WeChatPanel.DataContext = weChatLogin;
+            }
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void Login_Deactivated(object sender, EventArgs e)
         {
+            mobilePassWordLogin.PassWordControlLostFousedEvent();
+            noNetWorkLogin.PassWordControlLostFousedEvent();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void CloseImage_MouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
+            _isManualCloseWindows = true;
+            Close();
         }
 
+        /// <summary>
+        /// Closed by the user (the close image), the program ends, as the login window does;
+        /// after a login the main window goes on.
+        /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void Login_Closed(object sender, EventArgs e)
         {
+            weChatLogin?.Dispose();
+            if (_isManualCloseWindows)
+            {
+                Environment.Exit(0);
+            }
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void Login_Activated(object sender, EventArgs e)
         {
+            if (PassWordControl.IsKeyboardFocused)
+            {
+                ((MobilePassWordLoginViewModel)PassWordPanel.DataContext).PassWordControlFousedEvent();
+            }
+        }
+
+        /// <summary>
+        /// The login's dialogs (mask, dialog layer, content) are on this window.
+        /// </summary>
+        internal LoginView MainWindow => this;
+
+        /// <summary>
+        /// A message of the current mode (its error text).
+        /// </summary>
+        internal void ShowMsg(string msg)
+        {
+            loginviewmodel.ErrorText = msg;
         }
 
         /// <summary>
@@ -145,11 +240,12 @@ namespace LanleVia.View
             [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
-                return null;
+                return (string)GetValue(TestPasswordProperty);
             }
             [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
+                SetValue(TestPasswordProperty, value);
             }
         }
     }

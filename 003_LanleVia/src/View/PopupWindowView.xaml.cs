@@ -1,4 +1,5 @@
 using ClientCommon;
+using LanleVia.ViewModel;
 using System;
 using System.Runtime.CompilerServices;
 using System.Windows;
@@ -26,6 +27,14 @@ namespace LanleVia.View
         public PopupWindowView(string popupContent, Action _closeAction, Action _okAction, string _title = "温馨提示", string _okButtonContent = "确定", string _cancelButtonContent = "取消")
         {
             InitializeComponent();
+            DataContext = new PopupWindowViewModel(() => { _closeAction?.Invoke(); Close(); }, _okAction, this)
+            {
+                IsTitleShow = true,
+                Title = _title,
+                Content = popupContent,
+                OkButtonText = _okButtonContent,
+                CancelButtonplaintext = _cancelButtonContent
+            };
         }
 
         /// <summary>
@@ -34,8 +43,9 @@ namespace LanleVia.View
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public PopupWindowView(string popupContent, Action _closeAction, Action _okAction, bool _isContentBold = false, string _title = "温馨提示", string _okButtonContent = "确定", string _cancelButtonContent = "取消")
+            : this(popupContent, _closeAction, _okAction, _title, _okButtonContent, _cancelButtonContent)
         {
-            InitializeComponent();
+            ((PopupWindowViewModel)DataContext).IsContentBold = _isContentBold;
         }
 
         /// <summary>
@@ -45,6 +55,13 @@ namespace LanleVia.View
         public PopupWindowView(string popupContent, Action _okAction, string _okButtonContent = "确定", string _title = "温馨提示")
         {
             InitializeComponent();
+            DataContext = new PopupWindowViewModel(_okAction, 0, this)
+            {
+                IsTitleShow = true,
+                Title = _title,
+                Content = popupContent,
+                OkButtonText = _okButtonContent
+            };
         }
 
         /// <summary>
@@ -55,6 +72,13 @@ namespace LanleVia.View
         public PopupWindowView(string popupContent, Action _okAction, byte _countDown, string _okButtonContent = "确定", string _title = "温馨提示")
         {
             InitializeComponent();
+            DataContext = new PopupWindowViewModel(_okAction, _countDown, this)
+            {
+                IsTitleShow = true,
+                Title = _title,
+                Content = popupContent,
+                OkButtonplaintext = _okButtonContent
+            };
         }
     }
 }

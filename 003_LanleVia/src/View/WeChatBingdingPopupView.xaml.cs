@@ -1,3 +1,4 @@
+using LanleVia.ViewModel;
 using System;
 using System.Runtime.CompilerServices;
 using System.Windows;
@@ -15,6 +16,8 @@ namespace LanleVia.View
             // window.
             this.Topmost = true;
             this.CloseNextAction = closeNextAction;
+            // A done binding scan closes the popup
+            this.DataContext = new WeChatBingdingPopupViewModel(() => this.Dispatcher.Invoke(this.Close));
         }
 
         /// <summary>
@@ -25,11 +28,17 @@ namespace LanleVia.View
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void Image_MouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
+            this.Close();
         }
 
+        /// <summary>
+        /// The QR code's polling stops with the popup, then the caller's action runs.
+        /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void Window_Closed(object sender, EventArgs e)
         {
+            ((WeChatBingdingPopupViewModel)this.DataContext).WeChatModel.Dispose();
+            this.CloseNextAction?.Invoke();
         }
     }
 }

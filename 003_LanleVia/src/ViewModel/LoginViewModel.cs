@@ -1,20 +1,18 @@
-using Client.ViewModel;
 using ClientCommon;
-using ClientCommon.ApiProvider;
-using ClientCommon.Common;
+using ClientCommon.Helper;
+using ClientCommon.Log;
 using ClientCommon.Model;
-using CSkin;
+using Common.Data;
 using Microsoft.Win32;
 using LanleVia.View;
 using Newtonsoft.Json.Linq;
-using QRCoder.Xaml;
 using Stylet;
 using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
-using System.Web.UI.WebControls;
 using System.Windows;
 using System.Windows.Media.Imaging;
+using System.Windows.Threading;
 
 namespace LanleVia.ViewModel
 {
@@ -22,12 +20,11 @@ namespace LanleVia.ViewModel
     {
         #region 数据层
         /// <summary>
-        /// This must be non-null before Login or LoginPusehBehavior runs, because both call
-        /// ToString on it.
+        /// 本机机器码，由构造函数传入
         /// </summary>
         public object machineCode;
         // 保存登录信息
-        public List<Common.Model.UserDataModel> list;
+        public List<global::Common.Model.UserDataModel> list;
         /// <summary>
         /// 登录不直接用这个;
         /// 用ld和ud.sdd
@@ -73,6 +70,17 @@ namespace LanleVia.ViewModel
             get { return (string)_mobile; }
             set =>SetAndNotify(ref _mobile, value);
         }
+
+        /// <summary>
+        /// 密码（手机号密码登录）
+        /// </summary>
+        protected virtual string Password => null;
+
+        /// <summary>
+        /// 短信验证码
+        /// </summary>
+        protected virtual string MobileCode => null;
+
         protected string ImageCodeToken
         {
             get
@@ -337,31 +345,28 @@ namespace LanleVia.ViewModel
         /// </summary>
         public async Task LoadImageCodeImage()
         {
-            var resToken = await ClientApiOperation.GetCaptchaToken();
+            // 界面线程，图片在此生成
+            var dispatcher = Dispatcher.CurrentDispatcher;
+            var resToken = await Task.Run(() => ApiHelper.GetCaptChaToken());
 
-            // Only code 1 counts as success. Any other code leaves ImageCodeToken and the image
+            // Only code 0 counts as success. Any other code leaves ImageCodeToken and the image
             // unchanged and just logs the result.
-            if (resToken.code==1)
+            if (resToken.Code==0)
             {
-                ImageCodeToken = resToken.results.Token;
+                ImageCodeToken = resToken.Data.captchaToken;
 
-                string captchaUrl = "";
                 var _action = new Action(delegate
                 {
-                    // The token is appended with "&", so captchaLoad must already contain a query
-                    // string.
-                    captchaUrl = AppSettings.captchaLoad + "&token=" + ImageCodeToken;
-
-                    var bitmapstream = ClientCommon.Common.WebHelper.GetResponseStream(captchaUrl);
+                    var bitmapstream = ApiHelper.LoadImageSream(ImageCodeToken);
 
                     // If the stream is null, the previous captcha image stays shown and nothing is
                     // logged.
                     if (bitmapstream!=null)
                     {
-                        App.Current.Dispatcher.Invoke(new Action(delegate
+                        dispatcher.Invoke(new Action(delegate
                         {
                             // 重新获取接受图片流
-                            App.Current.Dispatcher.Invoke(delegate
+                            dispatcher.Invoke(delegate
                             {
                                 var bithapImage = new System.Windows.Media.Imaging.BitmapImage();
                                 bithapImage.BeginInit();
@@ -387,7 +392,7 @@ namespace LanleVia.ViewModel
             }
             else
             {
-                LogHelper.Info($"捕获错误：LoginViewModel-10-1。{resToken.code},{resToken.msg}");
+                Logger.Info($"捕获错误：LoginViewModel-10-1。{resToken.Code},{resToken.msg}");
             }
         }
 
@@ -421,61 +426,26 @@ namespace LanleVia.ViewModel
                     return;
                 }
             }
-            var loginModel = SerialManger.CreateLoginModel(Mobile, Password, MobileCode, LoginType);
-            // Rules on the login model are checked as a second pass after the empty-field checks,
-            // and the first error message is shown as is.
-            var verify = ValidationHelper.TryValidateObject(loginModel);
-            if (!verify.Success)
+            // 短信验证码登录或手机号密码登录（微信登录的令牌由扫码取得，见 WeChatViewModel）
+            var response = await Task.Run(() => LoginType == (byte)LoginTypeNum.短信验证码 ? ApiHelper.PhoneLogin(Mobile, MobileCode) : ApiHelper.Login(Mobile, Password, ImageCodeToken, ImageCodeText));
+            // Codes other than 0 are only logged, and the window stays open with no message to
+            // the user.
+            switch (response.Code)
             {
-                WindowManager.Show_theNotification(window, verify.ErrorMessage);
-                return;
-            }
-
-            var response = await ClientApiOperation.AsynchronousLogin(loginModel);
-            // Codes 0 and other non-1 values are only logged, and the window stays open with no
-            // message to the user.
-            switch (response.code)
-            {
-                case 1:
+                case 0:
                     {
                         ErrorText = "";
-                        // IsLogin is reset to false first and set to true only after the push,
-                        // sync and password-expiry steps below.
+                        // IsLogin is reset to false first and set to true only after the push
+                        // below.
                         IsLogin = false;
 
                         if (LoginType == (byte)LoginTypeNum.微信登录)//微信登录
                         {
-                            ud.i().u().loginId = LoginId;
-                            // machineCode must be set before Login is called, since ToString is
-                            // called on it directly.
-                            ud.i().u().appMcode = machineCode.ToString();
-
-                            await LoginPusehBehavior(null, "", "", response.results.User.OpenId, response.results.User.Unionid, response.results.User.Nickname, response.results.User.Headimgurl, LoginId);
+                            await LoginPusehBehavior(null, "", "", "", "", "", "", LoginId);
                         }
                         else
                         {
-                            ud.i().u().loginId = Mobile; //手机登录
-                            ud.i().u().appMcode = machineCode.ToString();
-
                             await LoginPusehBehavior(null, "", "");
-                        }
-
-                        // This runs without being awaited. The password update and the SDK save
-                        // may finish after the window has closed, and any error from them is not
-                        // observed.
-                        _ = Task.Run(async () =>
-                         {
-                             userdb.i().so().naasp(Password);              //更新数据库中的登陆密码
-
-                             // 保存到sdk中
-                             appsdk.i((int)appsdk.ApatType.jpad,user);
-                         });
-
-                        //修改密码登陆
-                        if (DateTime.Now < response.results.User.Edittime)
-                        {
-                            //弹出修改密码窗口
-                            _ = WindowManager.ShowChangePassword(new Personal.View.ChangePasswordView());
                         }
 
                         IsLogin = true;        //是否登录成功        
@@ -492,14 +462,9 @@ namespace LanleVia.ViewModel
 
                         break;
                     }
-                case 0:
-                    {
-                        LogHelper.Info($"捕获错误：LoginViewModel-7。{response.code},{response.msg}");
-                        break;
-                    }
                 default:
                     {
-                        LogHelper.Info($"捕获错误：LoginViewModel-6。{response.msg}");
+                        Logger.Info($"捕获错误：LoginViewModel-6。{response.Code},{response.msg}");
                         break;
                     }
             }
@@ -510,206 +475,91 @@ namespace LanleVia.ViewModel
         /// </summary>
         /// <param name="window">登录窗体</param>
         /// <param name="model">用户扫码信息</param>
-        protected async Task LoginLaterOperation(LoginView window, Common.Model.UserDataModel model)
+        protected internal async Task LoginLaterOperation(LoginView window, global::Common.Model.UserDataModel model)
         {
             // 登录后续,其他程序不用管
             userDatabll = model;
             // 更新代码块
             {
-                // This replaces the cached user with the scanned model, and everything below reads
-                // from that cache.
-                ud.i().u(model);
+                // The scanned model is saved as the user (replacing the saved one with the same
+                // UserId), and everything below reads from it.
+                var userData = new UserDataSQL();
+                if (!userData.Update(model))
+                {
+                    userData.Add(model);
+                }
                 
                 // 登陆相关配置保存
-                LogHelper.Info($"{model.mobile}登录操作触发：{DateTime.Now}");
+                Logger.Info($"{model.UserTel}登录操作触发：{DateTime.Now}");
 
-                // The four cache expiry timers are reset together so data cached for the previous
-                // user is reloaded.
-                Instance.fx().ResetExpireTime();
-                Instance.ff().ResetExpireTime();
-                Instance.fs().ResetExpireTime();
-                Instance.fg().ResetExpireTime();
-
-                // 保存登录日志
-                _ = Task.Run(async () =>
+                // 保存登录日志：离线时记下的本用户登录日志，上报后删除
+                _ = Task.Run(() =>
                 {
-                    var loginmodel = Instance.fx().Get();
-                    if (loginmodel != null)
+                    var logSql = new ClientCommon.Data.UserOffLineLoginLogSQL();
+                    foreach (var log in logSql.GetLoginLogList().FindAll(x => x.UserId == model.UserId))
                     {
-                        var response = await ClientApiOperation.SaveLoginLog(loginmodel.accountid);
-                        if (response.code == 1 && response.results != null)
-                        {
-                            // 数据上传成功；
-                        }
-                        else
-                        {
-                            LogHelper.Info($"登录日志记录异常：{response.code}，{response.msg}。");
-                        }
+                        ApiHelper.SaveUserOffLineLoginLog(log);
+                        logSql.DeleteLog(log.LogId);
                     }
                 });
-
-                // 开通高级版后自动弹窗提醒 开通高级版
-                _ = Task.Run(async () => { await EntrySettingHelper.PayCraftSpread(); });
-
-                //签到
-                _ = Task.Run(async () =>
-                  {
-                      var response = await ClientApiOperation.SignIn();
-                      if (response.code == 1 && response.results != null)
-                      {
-                          // 数据上传成功；
-
-                      }
-                      else
-                      {
-                          LogHelper.Info($"捕获错误：LoginLaterOperation-2，{response.code}，{response.msg}。");
-                      }
-                  });
 
                 // 关闭当前页面
                 window.Close();
 
-                // 下个页面载入
-                var dbc = Helper.JudgeDBtoCloud();
-                // A result of 0 opens the organisation index. Any other value chooses the page
-                // from subjectSecond.
-                if (dbc == 0)//机构
-                {
-                    WindowManager.ShowJGIndexView();   // 下个页面载入
-                }
-                else
-                {
-                    // A non-empty subjectSecond opens the TK page, and an empty or whitespace one
-                    // opens the TS page.
-                    if (!string.IsNullOrWhiteSpace(model.subjectSecond))
-                    {
-                        _ = WindowManager.ShowTKPageView();     // 下个页面载入
-                    }
-                    else
-                    {
-                        _ = WindowManager.ShowTSPageView();     // 下个页面载入
-                    }
-                }
+                // 下个页面载入：主界面显示登录用户
+                WindowManager.ShowIndexView(model.LoginUser);
             }
+        }
+
+        /// <summary>
+        /// 登录所得的用户：用户信息接口的资料，加上令牌、登录时输入的账号、记住的密码和登录方式
+        /// </summary>
+        protected internal global::Common.Model.UserDataModel GetUserModel(ClientCommon.ApiDto.userinfoResponse info, string token, string loginName, string passWord, LoginTypeNum loginType)
+        {
+            return new global::Common.Model.UserDataModel
+            {
+                UserId = info.userId,
+                UserName = info.userLoginname,
+                UserTel = info.userMobile,
+                Avatar = info.userAvatar,
+                UserYoulunum = info.userYoulunum,
+                UserPwd = passWord,
+                Token = token,
+                login_username = loginName,
+                last_login = DateTime.Now,
+                last_login_type = (int)loginType,
+                LoginUser = new LoginUser { Id = int.Parse(info.userId), UserName = info.userLoginname, Name = info.userNickname, Phone = info.userMobile, Token = token }
+            };
         }
 
         /// <summary>
         /// 接下来的操作，登录
         /// </summary>
-        protected async Task LoginPusehBehavior(Common.Model.UserDataModel model, string clueEndnameorigin, string clueEndname, string clueOpenid = "", string clueUnionid = "", string clueNickname = "", string clueHeadimgurl = "", string xcx_AppID = "")
+        protected async Task LoginPusehBehavior(global::Common.Model.UserDataModel model, string clueEndnameorigin, string clueEndname, string clueOpenid = "", string clueUnionid = "", string clueNickname = "", string clueHeadimgurl = "", string xcx_AppID = "")
         {
             try
             {
-                LogHelper.Info($"--------------Win登录时，loginview-登录上传数据开始-----------");
-                // value is a flat list of alternating key and value strings, so every key must be
-                // followed by exactly one value or the pairing shifts for every later entry.
-                DataNode mNode = new DataNode();                           //生成一个保存任意类型的对象
-                mNode.name = clueEndnameorigin;
-                mNode.value.Add("localId");
-                mNode.value.Add(ud.i().u().realName ?? "");
-                mNode.value.Add("mobile");
-                mNode.value.Add(ud.i().u().mobile ?? "");
-                mNode.value.Add("workType");
-                mNode.value.Add(ud.i().u().workType);//不改动
-                mNode.value.Add("teacherId");
-                mNode.value.Add(ld.i().m().ta_id.ToString());
-                mNode.value.Add("teacherName");
-                mNode.value.Add(ud.i().u().sdd.teacherName ?? "");
-
-                // Only one "openid" pair is added, and it carries the unionid when there is one.
-                // The openid is the fallback, and with neither the key is left out entirely.
-                if (!string.IsNullOrWhiteSpace(clueUnionid))
-                {
-                    //有unionid用unionid，没用openid
-                    mNode.value.Add("openid");
-                    mNode.value.Add(clueUnionid);
-                }
-                else if (!string.IsNullOrWhiteSpace(clueOpenid))
-                {
-                    mNode.value.Add("openid");
-                    mNode.value.Add(clueOpenid);
-                }
-
-                mNode.value.Add("workName");
-                mNode.value.Add(ud.i().u().workName);//对应登陆的机构名称---原来这样用的
-
-                mNode.value.Add("schoolDataNumber");
-                // When these fields are null they are sent as "1" and "0".
-                mNode.value.Add((ud.i().u().schoolSort ?? "1"));
-                mNode.value.Add("schoolDataNumberIsUnlockDay");
-                mNode.value.Add((ud.i().u().schOptDayNum ?? "0"));
-                mNode.value.Add("onlyNumber");
-                // Convert.ToDecimal throws on a mobile that is not a plain number. The catch below
-                // then skips the rest of this block, so InteractivePromotionProcess is never
-                // called and loginPath keeps its old value.
-                mNode.value.Add(StringHelper.UrlEncoder(StringHelper.Decimal2Base58(Convert.ToDecimal(ud.i().u().mobile))));
-
-                DataNode dataNode = new DataNode();                            //生成一个保存任意类型的对象
-                dataNode.name = "startbusiness_login";
-                dataNode.mData.Add(mNode);
-
-                var clueObj = new EduInfo();
-                clueObj.success = true;
-                // startType chooses the method the receiving process runs, while startString is
-                // only used for its logs.
-                clueObj.startType = clueEndname;//用于执行方法
-                clueObj.startString = clueEndnameorigin;//"user";用于记录日志
-                clueObj.startTag = dataNode.ToJson();
-                clueObj.code = 1;
-                // PCLUEURL is passed through to the receiving process unchanged.
-                clueObj.mUrl = AppSettings.PCLUEURL;
-                // mSubNode is the workType as text, which is the same value sent in mNode.
-                clueObj.mSubNode = ud.i().u().workType.ToString();
-                // This is empty for phone logins. For WeChat logins it carries LoginId, so
-                // teachers and students reach different mini programs.
-                clueObj.appId = xcx_AppID;//老师或者学生使用不同的小程序
-
-                DataNode curNode = new DataNode();
-                curNode.name = clueEndnameorigin;
-                // The first mData entry is the Base64 of clueObj's JSON and the second is mNode,
-                // so anything reading this node depends on that order. value holds a single empty
-                // string.
-                curNode.mData.Add(clueObj.ToJson().ToBase64());
-                curNode.value.Add("");
-                curNode.mData.Add(mNode);
-
-                string param = curNode.ToJson();
-
-                await WindowManager.InteractivePromotionProcess(param);
-                LogHelper.Info($"--------------Win登录时上传login数据结束-----------");
-                // This logs the loginPath left by the previous login, because the new value is
-                // only assigned on the next line.
-                LogHelper.Info($"--------------Win登录时-缓存加载方法-{WindowManager.loginPath}-----------");
-                // A null JSON result is stored as an empty string, so loginPath is never null
-                // after a successful upload.
-                WindowManager.loginPath = mNode.ToJson() ?? "";
-
+                Logger.Info($"--------------Win登录时，loginview-登录上传数据开始-----------");
+                var user = GlobalVariable.CurrentUser;
+                // ApiHelper sends the unionid and the openid as they are; xcx_AppID is empty for
+                // phone logins and carries LoginId for WeChat logins.
+                ApiHelper.LoginPusehBehavior(user?.UserId, user?.UserName, Mobile, LoginId, clueEndnameorigin, clueEndname, clueOpenid, clueUnionid, clueNickname, clueHeadimgurl, xcx_AppID);
+                Logger.Info($"--------------Win登录时上传login数据结束-----------");
             }
             catch (Exception e)
             {
                 // Any exception here ends the upload step silently, apart from this log entry.
-                LogHelper.Info($"Win登录时-本窗口主数据填入异常{e.Message}");
+                Logger.Info($"Win登录时-本窗口主数据填入异常{e.Message}");
             }
-            // This block runs even when the first one threw, so the user data is saved and the
-            // caches are reset whether or not the promotion upload succeeded.
+            // This block runs even when the first one threw.
             try
             {
-                // 存在时更新保存
-                ud.i().u().loginId = Mobile; //手机登录
-                ud.i().u().appMcode = machineCode.ToString();
-                ud.i().u().sdd.defSubjectName = ud.i().u().sdd.gradeSubject.ToSubjectName();
-                _ = ud.i().u().sdd.s();
-                ld.i().l();
                 // 登陆相关配置保存
-                LogHelper.Info($"{model?.mobile}登录操作触发：{DateTime.Now}");
-                Instance.fx().ResetExpireTime();
-                Instance.ff().ResetExpireTime();
-                Instance.fs().ResetExpireTime();
-                Instance.fg().ResetExpireTime();
+                Logger.Info($"{model?.UserTel}登录操作触发：{DateTime.Now}");
             }
             catch (Exception ex)
             {
-                LogHelper.Info("WINInteractiveData", "WIN交互登陆操作出现异常" +
+                Logger.Info("WINInteractiveData", "WIN交互登陆操作出现异常" +
                     "code" + "01" +
                     " response:" + ex.Message);
             }

@@ -1,8 +1,8 @@
 using ClientCommon;
-using ClientCommon.Mapper;
+using ClientCommon.Helper;
+using ClientCommon.Log;
 using ClientCommon.Model;
 using Common;
-using CSkin;
 using Newtonsoft.Json;
 using Stylet;
 using System;
@@ -13,11 +13,7 @@ using System.Windows;
 using ClientCommon.ApiDto;
 using Common.Model;
 using LanleVia.Common;
-using LanleVia.Mapper;
-using LanleVia.Model;
 using LanleVia.View;
-using CSkin.Model;
-using CefSharp;
 
 
 namespace LanleVia.ViewModel
@@ -30,7 +26,8 @@ namespace LanleVia.ViewModel
     {
         public MobileCodeLoginViewModel(string _machineCode, List<UserDataModel> _list)
         {
-
+            machineCode = _machineCode;
+            list = _list;
         }
 
         #region 页面属性
@@ -46,6 +43,8 @@ namespace LanleVia.ViewModel
                 this.SetAndNotify(ref this._phoneSmsCode, value);
             }
         }
+
+        protected override string MobileCode => PhoneSmsCode;
 
         private Visibility _isShowImageCode;
         public Visibility IsShowImageCode
@@ -95,15 +94,10 @@ namespace LanleVia.ViewModel
         /// </summary>
         public async Task SendPhoneCode()
         {
-            var param = new
+            var res = await Task.Run(() => ApiHelper.SendPhoneCode(this.Mobile));
+            if (res.Code == 0)
             {
-                phone = this.tel_input.Text,
-                scene = "login"
-            };
-            var res = await ApiService.postAsync("User/SendPhoneIdentifyCode", param);
-            if (res.code == 1)
-            {
-                // A new timer is started only when the send request returns code 1. On any other
+                // A new timer is started only when the send request returns code 0. On any other
                 // code no countdown begins and sending stays available.
                 Timer sendPhoneCodeTimer = new Timer(1000);
                 this.sendPhoneCodeTimer = sendPhoneCodeTimer;
@@ -140,144 +134,39 @@ namespace LanleVia.ViewModel
         {
             // Both the phone and the SMS code must be non-blank. Otherwise a message is shown and
             // no request is sent.
-            string phone = this.tel_input.Text;
+            string phone = this.Mobile;
             if (String.IsNullOrWhiteSpace(phone))
             {
-                ComponentUtils.Instance.ShowMsgStatic("手机号码为空");
+                window.ShowMsg("手机号码为空");
                 return;
             }
 
             string phoneSmsCode = this.PhoneSmsCode;
             if (String.IsNullOrWhiteSpace(phoneSmsCode))
             {
-                ComponentUtils.Instance.ShowMsgStatic("手机验证码为空");
+                window.ShowMsg("手机验证码为空");
                 return;
             }
-
-            var loginParam = new {
-                phone = phone,
-                code = phoneSmsCode,
-                loginType = "SMS",
-                macAddress = "",               
-            };
 
             // The time around the login request is measured only to log how long the call took.
             DateTime dt1 = DateTime.Now;
             //看看登录时间是否正常             
-            var _tmpres = await ApiService.postAsync("User/Login", loginParam);
+            var _result = await Task.Run(() => ApiHelper.PhoneLogin(phone, phoneSmsCode));
             var app_duration = DateTime.Now - dt1;
      
-            await LocalLogService.Instance.Debug($"get User/Login return, timeuse={app_duration.TotalMilliseconds}ms");
+            Logger.Debug($"get User/Login return, timeuse={app_duration.TotalMilliseconds}ms");
 
-            // A "direct" port switches the shared URL prefix to the new client API before any
-            // later request, so the user/info call below goes to that API.
-            if (_tmpres.status.port == "direct") APIClient.sURLPrefix = APIClient.sURLPrefix_New_Client;
-
-            ApiResult<loginResponse> _result;
-            object res = null;
-            if (_tmpres.status.port == "direct")
+            if (_result.Code == 0)
             {
-                if (_tmpres.code == 1)
-                {
-                    ApiResultStatus status = new ApiResultStatus()
-                    {
-                        message = "success",
-                        code = 0,
-                        reason = "",
-                        cost = 0,
-                    };
-                    // The new API returns only a token, so the device counts are filled with fixed
-                    // values (5 used, 10 maximum) to build the same shape as the legacy response.
-                    loginResponse dto = new loginResponse
-                    {
-                        logged = true,
-                        token = _tmpres.data.token,
-                        use_device_amount = Convert.ToString(5),
-                        max_device_amount = Convert.ToString(10),
-                    };
-                    _result = new ApiResult<loginResponse>()
-                    {
-                        data = dto,
-                        status = status,
-                    };
-                    // The login status is saved before the device check. If checkLoginDevice
-                    // fails, the method returns early, so the phone number and user profile are
-                    // never stored.
-                    this.userSvc.saveLoginStatus(_result);
-                    if (!this.checkLoginDevice(_result, out res))
-                    {
-                        return;
-                    }
-                    // The phone number is stored only after the device check passes. The user
-                    // profile request follows, so the profile is saved last.
-                    this.userSvc.savePhoneToDb(phone);
-                    var userInfo = await ApiService.ApiPost<userinfoResponse>("user/info");
-                    _result.data.userInfo = userInfo.data;
-                    userSvc.saveUserInfoServelce(userInfo.data);
-                }
-                else
-                {
-                    ApiResultStatus status = new ApiResultStatus()
-                    {
-                        message = _tmpres.msg,
-                        code = 0,
-                        reason = "",
-                        cost = 0,
-                    };
-                    _result = new ApiResult<loginResponse>()
-                    {
-                        data = null,
-                        status = status,
-                    };
-                }
-            }
-            else
-            {
-                // Legacy path: the raw response is re-read as ApiResult<loginResponse>, and
-                // success there means status.code equals 1.
-                _result = JsonConvert.DeserializeObject<ApiResult<loginResponse>>(_tmpres.ToString());
-                if (_result.status != null && _result.status.code == 1)
-                {
-                    res = null;
-                    this.userSvc.saveLoginStatus(_result);
-                    if (!this.checkLoginDevice(_result, out res))
-                    {
-                        return;
-                    }
-                    this.userSvc.savePhoneToDb(phone);
-                    var userInfo = await ApiService.ApiPost<userinfoResponse>("user/info");
-                    _result.data.userInfo = userInfo.data;
-                    userSvc.saveUserInfoServelce(userInfo.data);
-                }
-            }
-
-            // A null result is reported as a network error and logged.
-            if (_result == null)
-            {
-                window.ShowMsg("网络错误");
-                await LocalLogService.Instance.Debug($"get User/Login return _result==null");
-
+                // The user profile is fetched with the new token, and the user (phone number and
+                // profile) is saved by the after-login step, which also closes the window.
+                var userInfo = await Task.Run(() => ApiHelper.UserInfo(_result.Data.token));
+                await LoginLaterOperation(window, GetUserModel(userInfo.Data, _result.Data.token, phone, null, LoginTypeNum.短信验证码));
                 return;
             }
 
-            if (_result.status.code != 1)
-            {
-                // The server message is preferred. The reason is shown only when the message is
-                // blank.
-                if (String.IsNullOrWhiteSpace(_result.status.message))
-                {
-                    window.ShowMsg(_result.status.reason);
-                }
-                else
-                {
-                    window.ShowMsg(_result.status.message);
-                }
-
-                return;
-
-            }
-
-            return;
+            // The server message is shown; a failure without one is reported as a network error.
+            window.ShowMsg(String.IsNullOrWhiteSpace(_result.msg) ? "网络错误" : _result.msg);
         }
         #endregion
 

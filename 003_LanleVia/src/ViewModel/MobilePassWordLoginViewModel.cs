@@ -7,25 +7,25 @@ using System.Windows;
 using System.Configuration;
 
 using Stylet;
-using StyletIoC;
 
 using LanleVia.View;
-using LanleVia.ViewModel.Guaidance;
-using LanleVia.ApiServices;
 using LanleVia.Common;
-using LanleVia.Common.Keyboard.KeyboardHookLib;
-using LanleVia.Services;
+using static LanleVia.Common.Keyboard.KeyboardHookLib;
 using ClientCommon.ApiDto;
+using ClientCommon.Helper;
 
 using ClientCommon.Model;
 using Common.Model;
-using Res;
-using ClientCommon.Contacts;
 using LanleVia.Common.Keyboard;
 using System.Windows.Controls;
 
 namespace LanleVia.ViewModel
 {
+    /// <summary>
+    /// 密码修改回调
+    /// </summary>
+    public delegate void UpdatePassWordDelegate(string passWord);
+
     /// <summary>
     /// 手机号密码登录页面逻辑代码
     /// </summary>
@@ -44,7 +44,7 @@ namespace LanleVia.ViewModel
         /// <summary>
         /// 监听键盘事件
         /// </summary>
-        private KeyboardHook _keyboardHook;
+        private KeyboardHookLib _keyboardHook;
 
         private object lockobject;
 
@@ -64,6 +64,8 @@ namespace LanleVia.ViewModel
         /// <param name="_list"></param>
         public MobilePassWordLoginViewModel(string _machineCode, List<global::Common.Model.UserDataModel> _list)
         {
+            machineCode = _machineCode;
+            list = _list;
             IsRememberPassWord=true;
             if (_list.Any())
             {
@@ -78,7 +80,7 @@ namespace LanleVia.ViewModel
                 {
                     // Otherwise the most recently used account is chosen, skipping accounts whose
                     // last sign-in type was WX, since they have no phone number to pre-fill.
-                    var user = _list.OrderByDescending(c => c.last_login).FirstOrDefault(x => (x.last_login_type != (int) ClientCommon.Common.LoginTypeEnum.WX));
+                    var user = _list.OrderByDescending(c => c.last_login).FirstOrDefault(x => (x.last_login_type != (int) LoginTypeNum.微信登录));
                     if (user != null)
                     {
                         Mobile = user.login_username;
@@ -87,22 +89,12 @@ namespace LanleVia.ViewModel
             }
 
             lockobject = new object();
+            Init();
         }
 
         #endregion
 
         #region 属性 
-
-        private object _mobile;
-
-        /// <summary>
-        /// 账号
-        /// </summary>
-        public string Mobile
-        {
-            get { return (string)_mobile; }
-            set { SetAndNotify(ref _mobile, value); }
-        }
 
         private object _passWord;
 
@@ -114,6 +106,8 @@ namespace LanleVia.ViewModel
             get { return (string)_passWord; }
             set { SetAndNotify(ref _passWord, value); }
         }
+
+        protected override string Password => PassWord;
 
 
         private bool _isRememberPassWord;
@@ -138,7 +132,7 @@ namespace LanleVia.ViewModel
         /// </summary>
         protected override void Init()
         {
-            
+            ShowRemindPassWord(Mobile);
         }
 
         /// <summary>
@@ -147,6 +141,8 @@ namespace LanleVia.ViewModel
         /// <param name="passWord"></param>
         public void UpdatePassWord(string passWord)
         {
+            PassWord = passWord;
+            UpdatePassWordEvent?.Invoke(passWord);
         }
 
         /// <summary>
@@ -155,20 +151,16 @@ namespace LanleVia.ViewModel
         /// <param name="mobile"></param>
         private void ShowRemindPassWord(string mobile)
         {
-            // The openId is linked only for a non-blank number that already has saved data.
-            if (!string.IsNullOrWhiteSpace(mobile) && _userDataService.Get(mobile, true) != null)
-            {
-                _userDataService.AddOpenId(mobile, _configurationService.GetConfigurationModel().device.openId);
-            }
-            // With no saved data the password box is cleared; otherwise listeners are asked to
-            // fill in the stored password.
-            if (_userDataService.Get(mobile, true) == null)
+            var user = list.FirstOrDefault(x => x.login_username == mobile);
+            // With no saved data the password box is cleared; otherwise the stored password is
+            // filled in and listeners are told.
+            if (user == null)
             {
                 PassWord = "";
             }
             else
             {
-                UpdatePassWordEvent?.Invoke(mobile);
+                UpdatePassWord(user.UserPwd);
             }
         }
 
@@ -178,10 +170,11 @@ namespace LanleVia.ViewModel
         public void PassWordControlFousedEvent()
         {
             // 安装键盘勾子
-            _keyboardHook = new KeyboardHook();
+            _keyboardHook = new KeyboardHookLib(IntPtr.Zero);
             // A new hook is created on every focus, and only the latest one is kept for
             // UninstallHook.
-            _keyboardHook.InstallHook(this.OnKeyPress);
+            _keyboardHook.OnKeyTest += this.OnKeyPress;
+            _keyboardHook.Install();
         }
 
         /// <summary>
@@ -210,13 +203,10 @@ namespace LanleVia.ViewModel
                     o.SetDialog(Consts.DialogContentLogining);
                     o.Sure = () =>
                     {
-                        _loginService.Cancel();
                         _isDialogOk = true;
                         return true;
                     };
                 }), window.MainWindow, true);
-
-                ClosedCommand.Execute(null);
             });
 
             var loginfailDialog = new Action<Exception>(exception =>
@@ -229,9 +219,8 @@ namespace LanleVia.ViewModel
                     return;
                 }
 
-                // Assumes every failure handed in here is a BaseException; any other exception
-                // type throws on this cast.
-                var errinfo = ((LanleVia.ApiServices.base_UrlService.BaseException) exception).err_info;
+                // The failure's message: the server's msg for the request that failed.
+                var errinfo = exception.Message;
                 if (errinfo.StartsWith("api.mobile"))
                 {
                     // The suffix after "api.mobile" picks the message: ".required" means empty,
@@ -265,67 +254,55 @@ namespace LanleVia.ViewModel
                 // Codes with neither prefix go to SmartTips as they are.
                 CommonHelp.SmartTips(errinfo);
             });
-            // Reset before the dialog is shown, so a close from an earlier attempt does not carry
-            // over to this one.
-            ClosedFlag = false;
             window.Dispatcher.Invoke(LoginDialogShow);
 
             // The blocking login call runs on the thread pool so the dispatcher stays free to draw
             // the progress dialog.
             var loginresult = await Task.Factory.StartNew(() =>
-                _loginService.loginByMobilePassword(Mobile, PassWord, true),
+                ApiHelper.Login(Mobile, PassWord, ImageCodeToken, ImageCodeText),
                 CancellationToken.None,
                 TaskCreationOptions.None,
                 TaskScheduler.Default);
 
 
-            if (loginresult.error > 0)
+            if (loginresult.Code != 0)
             {
-                window.Dispatcher.Invoke(loginfailDialog, loginresult.exception);
+                window.Dispatcher.Invoke(loginfailDialog, new BusinessException(loginresult.msg));
                 return;
             }
 
-            var dto = loginresult.result.data;
+            var dto = loginresult.Data;
 
-            // The user info is fetched only after a successful login, because it needs the user id
+            // The user info is fetched only after a successful login, because it needs the token
             // from the login result.
             var userInfo = await Task.Factory.StartNew(() =>
-                _cacheService.getUserinfo(dto.userinfo.userid),
+                ApiHelper.UserInfo(dto.token),
                 CancellationToken.None,
                 TaskCreationOptions.None,
                 TaskScheduler.Default);
 
-            if (userInfo.error > 0)
+            if (userInfo.Code != 0)
             {
-                window.Dispatcher.Invoke(loginfailDialog, userInfo.exception);
+                window.Dispatcher.Invoke(loginfailDialog, new BusinessException(userInfo.msg));
                 return;
             }
            
-            var result = new ApiService();
+            var result = GetUserModel(userInfo.Data, dto.token, Mobile, IsRememberPassWord ? PassWord : null, LoginTypeNum.手机密码登录);
 
             // An empty exception is passed only to close the progress dialog; if the flag is still
-            // false the handler returns before reading err_info, so the cast below is never
-            // reached on this path.
+            // false the handler returns before reading its message.
             window.Dispatcher.Invoke(loginfailDialog, new Exception());
 
-            // Start and Close run on the dispatcher because they touch WPF windows, and the main
-            // content panel is shown again before the login window closes.
+            // The after-login step (save the user, close the window, show the main window) runs on
+            // the dispatcher because it touches windows, and the main content panel is shown again
+            // before the login window closes.
             window.Dispatcher.Invoke(new Action(delegate
                 {
                     window.MainWindow.ContentPanelShow.Visibility = Visibility.Visible;
-                    result.Start(dto);
-                    window.Close();
+                    _ = LoginLaterOperation(window, result);
                 }));
         }
 
-        /// <summary>
-        /// 修改密码
-        /// </summary>
-        private void ChangePwd()
-        {
-            var windowsService = IoC.Get<IWindowManager>();
-            windowsService.ShowWindow(IoC.Get<ChangePasswordViewModel>());
-        }
         #endregion
 
         #region 键盘相关
@@ -350,7 +327,7 @@ namespace LanleVia.ViewModel
             {
                 return;
             }
-            _keyboardHook.UnInstallHook();
+            _keyboardHook.UnInstall();
         }
         #endregion
     }

@@ -165,7 +165,7 @@ namespace LanleVia.ViewModel
                     ((System.Timers.Timer)CountDownTimer).Elapsed -= CountDownTimer_Elapsed;
                     CountDownTimer = null;
                 }
-                (window as PopupWindow).ShowInTaskbar = false;
+                (window as PopupWindowView).ShowInTaskbar = false;
                 ((Window)window).Hide();
                
             }
@@ -183,9 +183,9 @@ namespace LanleVia.ViewModel
                     {
                         ((Window)window).Dispatcher.Invoke(new Action(() =>
                         {
-                            if (window as PopupWindow != null)
+                            if (window as PopupWindowView != null)
                             {
-                                (window as PopupWindow).ShowInTaskbar = false;
+                                (window as PopupWindowView).ShowInTaskbar = false;
                             }
                             ((Window)window).Close();
                         }));
@@ -195,9 +195,9 @@ namespace LanleVia.ViewModel
                     }
                     else
                     {
-                        if (window as PopupWindow != null)
+                        if (window as PopupWindowView != null)
                         {
-                            (window as PopupWindow).ShowInTaskbar = false;
+                            (window as PopupWindowView).ShowInTaskbar = false;
                         }
                         ((Window)window).Close();
                     }

@@ -1,10 +1,8 @@
-using ClientCommon.Utils;
 using System;
 using System.Windows;
 using System.Windows.Controls;
 using Stylet;
 using QRCoder;
-using QRCoder.Xaml;
 using ClientCommon.ApiDto;
 using ClientCommon;
 
@@ -26,6 +24,9 @@ namespace LanleVia.ViewModel
         public WeChatBingdingPopupViewModel(Action _weChatSucessNext)
         {
             this.weChatSucessNext = _weChatSucessNext;
+            // 绑定用的二维码，扫码绑定成功后执行回调
+            WeChatModel = new WeChatViewModel(() => (this.weChatSucessNext as Action)?.Invoke());
+            WeChatModel.GenerateQrCode("Binding");
         }
 
         WeChatViewModel bindvm;

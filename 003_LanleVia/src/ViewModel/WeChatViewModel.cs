@@ -1,6 +1,6 @@
-using LanleVia.Model;
+using ClientCommon.Helper;
+using ClientCommon.Log;
 using QRCoder;
-using QRCoder.Xaml;
 using Stylet;
 using System;
 using System.Configuration;
@@ -84,14 +84,18 @@ namespace LanleVia.ViewModel
             get; set;
         }
         /// <summary>
-        /// Rebuilds the QR image from the machine code and starts a fresh 2-second poll; linkType
-        /// is kept in LinkType and sent as the request target on every poll.
+        /// Asks the server for a new QR case (with the machine code), rebuilds the QR image from
+        /// its scan address and starts a fresh 2-second poll; linkType is kept in LinkType and
+        /// sent with CaseId on every poll.
         /// </summary>
         public void GenerateQrCode(string linkType = "Login")
         {
             LinkType = linkType;
+            var qrCase = ApiHelper.GetWeChatQrCode(linkType, "ENTERLINK|MOBILE," + Utils.GetMachineCode());
+            CaseId = qrCase.Data?.caseId;
+            weChatUrl = qrCase.Data?.urlLink;
             using (QRCodeGenerator qRCodeGenerator = new QRCodeGenerator())
-            using (QRCodeData qRCodeData = qRCodeGenerator.CreateQrCode("ENTERLINK|MOBILE," + AppStatuData.Static.machineCode, QRCodeGenerator.ECCLevel.M))
+            using (QRCodeData qRCodeData = qRCodeGenerator.CreateQrCode(weChatUrl ?? "", QRCodeGenerator.ECCLevel.M))
             {
                 WeChatQrCode = new XamlQRCode(qRCodeData).GetGraphic(new Size(200, 200), false);
 
@@ -115,25 +119,20 @@ namespace LanleVia.ViewModel
         /// </summary>
         private void WeChatQrCodeStatusTimer_Elapsed(object sender, System.Timers.ElapsedEventArgs e)
         {
-            weChatUrl = GetWeChatUrl();
-
-            LoginId = ConfigurationManager.AppSettings["mchineCode"];
-            HttpWebRequest httpWebRequest = WebServiceProxy.JsHttpRequest.HttpHelper("application/json,text/javascript",
-                 "json", new { LoginId, CaseId, Token }, "POST", LinkType);
-
-
-            WebServiceProxy.Http.ReqResult<AppQrCodeStatu> reqResult = ClientGlobal.getWebService().
-              GetSrmWebService().Get<AppQrCodeStatu>(LinkType, httpWebRequest);
-            // Only code 16 carries a usable result; any other code is treated as status "3", which
-            // falls to the last branch and keeps polling.
-            if (reqResult.code == 16)
+            var reqResult = ApiHelper.GetWechatQrCodeStatus(CaseId, LinkType);
+            // Only code 0 carries a usable result (with the token and login id once a Login case
+            // is done); any other code is treated as status "3", which falls to the last branch
+            // and keeps polling.
+            if (reqResult.Code == 0)
             {
-                SchemeStatus = reqResult.result.SchemeStatus;
+                SchemeStatus = reqResult.Data.schemeStatus;
+                LoginId = reqResult.Data.loginId;
+                Token = reqResult.Data.token;
             }
             else
             {
                 SchemeStatus = "3";
-                LogHelper.Trace("任务状态WeChatQrCode30000检索的错误信息WeChatQrCode:" + reqResult.code);
+                Logger.Debug("任务状态WeChatQrCode30000检索的错误信息WeChatQrCode:" + reqResult.Code);
             }
 
 
@@ -141,18 +140,18 @@ namespace LanleVia.ViewModel
             // current ones.
             if (SchemeStatus == "2")
             {
-                LogHelper.Trace($"远程失败传参：LoginId{LoginId}  ,CaseId {CaseId}");
+                Logger.Debug($"远程失败传参：LoginId{LoginId}  ,CaseId {CaseId}");
 
-                LogHelper.Trace("任务状态WeChatQrCode5000长连接超时:" + reqResult.code);
+                Logger.Debug("任务状态WeChatQrCode5000长连接超时:" + reqResult.Code);
                 GenerateQrCode();
             }
             else if (SchemeStatus == "4")
             {
-                LogHelper.Trace("任务状态WeChatQrCode20s后超时:" + SchemeStatus + "loginVewSchemeStatus" + reqResult.result.isRepeated);
+                Logger.Debug("任务状态WeChatQrCode20s后超时:" + SchemeStatus + "loginVewSchemeStatus" + reqResult.Data.isRepeated);
 
 
 
-                isRepeated = reqResult.result.isRepeated;//未绑定未登录未绑定
+                isRepeated = reqResult.Data.isRepeated;//未绑定未登录未绑定
                 // With no binding ("0") or a stale binding ("1") polling stops after the message,
                 // unless App.isHardwareTest is set, in which case polling continues.
                 if (isRepeated == "0" && App.isHardwareTest == false)
@@ -181,8 +180,8 @@ namespace LanleVia.ViewModel
             }
             else if (SchemeStatus == "5")
             {
-                LogHelper.Trace("任务状态WeChatQrCode未登录未绑定。");
-                isRepeated = reqResult.result.isRepeated;
+                Logger.Debug("任务状态WeChatQrCode未登录未绑定。");
+                isRepeated = reqResult.Data.isRepeated;
                 WeChatQrCode = null;
                 weChatSucessNext();//销毁窗口;
                 if (WeChatQrCodeStatusTimer != null)
@@ -221,7 +220,7 @@ namespace LanleVia.ViewModel
         {
             if (disposed == false)
             {
-                LogHelper.Trace("扫码窗口销毁");
+                Logger.Debug("扫码窗口销毁");
                 disposed = true;
                 if (WeChatQrCodeStatusTimer != null)
                 {

@@ -1,7 +1,9 @@
 using Common.Model;
+using Dapper;
 using System;
 using System.Collections.Generic;
 using System.Data.SQLite;
+using System.Linq;
 
 namespace Common.Data
 {
@@ -18,21 +20,25 @@ namespace Common.Data
 		#region  BasicMethod
 		public bool Add(UserDataModel model)
 		{
-            return true;
+            string sql = @"INSERT INTO DM_USER_DATA(UserId, UserName, UserPwd, Code, Avatar, UserTel, IsRemberPwd, LastLoginTime, UniqueCode, LoginName, Token, UserYoulunum, DurationTime, LastWeChatBidingRemind, last_login_type) VALUES (@UserId, @UserName, @UserPwd, @Code, @Avatar, @UserTel, @IsRemberPwd, @LastLoginTime, @UniqueCode, @LoginName, @Token, @UserYoulunum, @DurationTime, @LastWeChatBidingRemind, @last_login_type)";
+            return DbHelper.DbSQLite.Execute(sql, model) == 1;
 		}
         public List<UserDataModel> GetModelList()
         {
-            // Returns null rather than an empty list, so callers must null-check before iterating.
-            return null;
+            return DbHelper.DbSQLite.Query<UserDataModel>("SELECT * FROM DM_USER_DATA").ToList();
         }
         public UserDataModel GetModelByLastLoginTime()
         {
             // Always null, even when users exist; callers cannot rely on a last-login user.
             return null;
         }
+        /// <summary>
+        /// 按 UserId 更新；未给密码（短信、微信登录）时保留已存的密码
+        /// </summary>
         public bool Update(UserDataModel model)
         {
-            return true;
+            string sql = @"UPDATE DM_USER_DATA SET UserName=@UserName, UserPwd=COALESCE(@UserPwd, UserPwd), Code=@Code, Avatar=@Avatar, UserTel=@UserTel, IsRemberPwd=@IsRemberPwd, LastLoginTime=@LastLoginTime, UniqueCode=@UniqueCode, LoginName=@LoginName, Token=@Token, UserYoulunum=@UserYoulunum, DurationTime=@DurationTime, last_login_type=@last_login_type WHERE UserId=@UserId";
+            return DbHelper.DbSQLite.Execute(sql, model) == 1;
         }
         public bool Del(string UserId)
         {
@@ -54,7 +60,7 @@ namespace Common.Data
 
         public void UpdateLastWeChatBidingRemind(string userId)
         {
-
+            DbHelper.DbSQLite.Execute("UPDATE DM_USER_DATA SET LastWeChatBidingRemind=@now WHERE UserId=@userId", new { now = DateTime.Now, userId });
         }
 
         public bool AddColumn(string columnName, Type type)

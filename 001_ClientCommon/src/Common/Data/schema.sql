@@ -17,3 +17,18 @@ CREATE TABLE IF NOT EXISTS bs_systemconfig (
     Other TEXT, DoubleClickZoom TEXT, ClickPotin TEXT, IsStartGpuAndOpengl BOOLEAN,
     IsStartDriect3d BOOLEAN, IsStartFFmepg BOOLEAN
 );
+
+-- 保存的登录用户 (UserDataSQL)
+CREATE TABLE IF NOT EXISTS DM_USER_DATA (
+    UserId TEXT PRIMARY KEY, UserName TEXT, UserPwd TEXT, Code TEXT, Avatar TEXT, UserTel TEXT,
+    IsRemberPwd BOOLEAN, LastLoginTime DATETIME, UniqueCode TEXT, LoginName TEXT, Token TEXT,
+    UserYoulunum TEXT, DurationTime INTEGER, LastWeChatBidingRemind DATETIME, last_login_type INT
+);
+
+-- 离线登录日志 (UserOffLineLoginLogSQL)
+CREATE TABLE IF NOT EXISTS bs_userofflineloginlog (
+    LogId GUID PRIMARY KEY, UserId TEXT, UserName TEXT, LoginTime DATETIME, UserYoulunum TEXT,
+    PushSuccessState BOOLEAN, Version TEXT, OSName TEXT, clueTerminalHardware TEXT,
+    computerSystemEnum TEXT, computerSystemVersion TEXT, ip TEXT, java TEXT, macAddress TEXT,
+    networkType TEXT, quaberexVersion TEXT, OffLinecookie TEXT, saveStatus TEXT, terminalFactory TEXT
+);

@@ -94,6 +94,23 @@ namespace Common.Model
         public string id { get => UserId; set => UserId = value; }
 
         /// <summary>
+        /// 登录时输入的账号（同 LoginName）
+        /// </summary>
+        [JsonIgnore]
+        public string login_username { get => LoginName; set => LoginName = value; }
+
+        /// <summary>
+        /// 最后登录时间（同 LastLoginTime）
+        /// </summary>
+        [JsonIgnore]
+        public DateTime last_login { get => LastLoginTime; set => LastLoginTime = value; }
+
+        /// <summary>
+        /// 最后登录方式：1 手机号密码 2 短信验证码 3 微信
+        /// </summary>
+        public int last_login_type { get; set; }
+
+        /// <summary>
         /// 登录接口返回的用户
         /// </summary>
         public LanleVia.LoginUser LoginUser { get; set; }
