@@ -191,7 +191,7 @@ namespace LanleVia.Server
             return Response.Text(200, qr["userId"] != null ? "scanned" : "this WeChat is bound to no account");
         }
 
-        /// <summary>schemeStatus 1 waiting, 2 expired (5 minutes), 4 scanned by an unbound WeChat, 5 done (with the token for Login).</summary>
+        /// <summary>schemeStatus 1 waiting, 2 expired (5 minutes), 4 scanned by an unbound WeChat (isRepeated 0: not bound), 5 done (with the token for Login).</summary>
         [Route("POST", "/api/LoginApi/coachQRCodeScanningStatus")]
         private Response ApiQrStatus(Request request)
         {
@@ -201,6 +201,8 @@ namespace LanleVia.Server
             if ((string)qr["status"] == "1" && DateTime.Now - (DateTime)qr["created"] > TimeSpan.FromMinutes(5))
                 qr["status"] = "2";
             var data = new JObject { ["schemeStatus"] = qr["status"], ["linkType"] = qr["linkType"] };
+            if ((string)qr["status"] == "4")
+                data["isRepeated"] = "0";
             if ((string)qr["status"] == "5" && (string)qr["linkType"] == "Login")
             {
                 var user = ApiAccount((int)qr["userId"]);
