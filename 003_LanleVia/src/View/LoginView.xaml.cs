@@ -185,8 +185,9 @@ namespace LanleVia.View
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void Login_Deactivated(object sender, EventArgs e)
         {
-            mobilePassWordLogin.PassWordControlLostFousedEvent();
-            noNetWorkLogin.PassWordControlLostFousedEvent();
+            // Activation changes can come before Window_Loaded made the view models
+            mobilePassWordLogin?.PassWordControlLostFousedEvent();
+            noNetWorkLogin?.PassWordControlLostFousedEvent();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

@@ -26,8 +26,8 @@ namespace LanleVia.ViewModel
         // 保存登录信息
         public List<global::Common.Model.UserDataModel> list;
         /// <summary>
-        /// 登录不直接用这个;
-        /// 用ld和ud.sdd
+        /// 登录后的用户（LoginLaterOperation）;
+        /// 保存的用户见 UserDataSQL
         /// </summary>
         protected object userDatabll;
         /// <summary>
