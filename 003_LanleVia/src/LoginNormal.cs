@@ -688,7 +688,10 @@ namespace LanleVia
 
         private DialogResult Show(string msg, MessageBoxButtons buttons, string tips)
         {
-            return DialogResult.OK;
+            using (var box = new MessageBoxEx3(msg, buttons) { Text = tips })
+            {
+                return box.ShowDialog(this);
+            }
         }
 
         public void OnKeyPress(KeyboardHookLib.HookStruct hookStruct, out bool handle)

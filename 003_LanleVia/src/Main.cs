@@ -1,5 +1,6 @@
 using CefSharp;
 using CefSharp.WinForms;
+using ClientCommon.Model;
 using global::Common;
 using global::Common.Dto;
 using Microsoft.Win32;
@@ -13,6 +14,8 @@ using System.Configuration;
 using System.Drawing;
 using System.Collections.Generic;
 using System.ComponentModel;
+using System.Net;
+using System.Text;
 using System.Windows.Forms;
 using ClientCommon.Log;
 
@@ -116,8 +119,30 @@ namespace LanleVia
 		{
 		}
 
+		/// <summary>
+		/// 从服务器取公告配置，在主界面右下角滑出公告
+		/// </summary>
 		public void PushTip( )
 		{
+			ConfigerModel model;
+			try
+			{
+				using (var client = new WebClient { Encoding = Encoding.UTF8 })
+				{
+					model = JsonConvert.DeserializeObject<ConfigerModel>( client.DownloadString( ConfigurationManager.AppSettings["requestUrl"] + "common/get_notice.php" ) );
+				}
+			}
+			catch (WebException ex)
+			{
+				Logger.Error( "公告获取失败 {}" , ex.Message );
+				return;
+			}
+			var tip = new Tip( model ) { TopLevel = false };
+			int h = tip.GetHeight( 110 );
+			Point p = new Point( this.ClientSize.Width - tip.Width , this.ClientSize.Height - 30 - h );
+			this.Controls.Add( tip );
+			tip.BringToFront( );
+			tip.SlideUp( h , p , this );
 		}
 
 		public void OnFrameLoadEnd( object sender , FrameLoadEndEventArgs e )
@@ -152,6 +177,8 @@ namespace LanleVia
 			if (this.LoginUser == null)
 			{
 				var login = new LoginNormal( false , this );
+				// 令牌失效时关闭主界面并提示
+				login.SetTokenLoseEfficacyAction( this );
 				login.Show( this );
 			}
 		}
@@ -169,6 +196,7 @@ namespace LanleVia
 			this.WindowState = FormWindowState.Normal;
 			this.Activate( );
 			LoadUrl( ConfigurationManager.AppSettings["mainUrl"] + "?token=" + Uri.EscapeDataString( user.Token ?? "" ) );
+			PushTip( );
 		}
 
 		private void notifyIcon1_MouseDoubleClick( object sender , MouseEventArgs e )
@@ -257,6 +285,7 @@ namespace LanleVia
 			this.webBrowser.MenuHandler = new MenuHandler( );
 			this.webBrowser.LoadHandler = new LoadHandler( );
 			this.webBrowser.JsDialogHandler = new JsDialogHandler( );
+			this.webBrowser.LifeSpanHandler = new LifeSpanHandler( );
 			this.webBrowser.FrameLoadEnd += new EventHandler<FrameLoadEndEventArgs>( this.OnFrameLoadEnd );
 			this.webBrowser.LoadingStateChanged += new EventHandler<LoadingStateChangedEventArgs>( this.OnLoadingStateChanged );
 			this.webBrowser.LoadError += new EventHandler<LoadErrorEventArgs>( this.OnLoadError );

@@ -1,4 +1,5 @@
 using System;
+using System.Drawing;
 using System.Windows.Forms;
 
 namespace LanleVia
@@ -14,6 +15,21 @@ namespace LanleVia
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
             Application.Run(new Main());
+        }
+
+        /// <summary>
+        /// 消息框在屏幕上的位置
+        /// </summary>
+        public static class ScreenConfig
+        {
+            /// <summary>
+            /// 使窗体在其所在屏幕的工作区居中的位置
+            /// </summary>
+            public static Point GetPoint(Form form)
+            {
+                Rectangle area = Screen.FromControl(form).WorkingArea;
+                return new Point(area.Left + (area.Width - form.Width) / 2, area.Top + (area.Height - form.Height) / 2);
+            }
         }
     }
 }

@@ -49,10 +49,11 @@ namespace LanleVia
                     // runs once.
                     this.timer1.Enabled = false;
                     //开始隐藏
-                    for (this.Width = 340; this.Width > 0; this.Width -= 10)
+                    for (this.Width = 340; this.Width >= 10; this.Width -= 10)
                     {
                         // The loop shrinks Width from 340 to 0 in steps of 10, 34 passes, without
-                        // yielding to the message loop.
+                        // yielding to the message loop. Mono keeps a form at least 2 pixels wide,
+                        // so the test is >= 10, the same steps as > 0 for these multiples of 10.
                         this.Height = this.Parent.Bottom - 30 - this.GetHeight(110);
                     }
 
@@ -83,6 +84,7 @@ namespace LanleVia
                 // Nothing to show: no channel notice, no advert content or adverts switched off,
                 // and no pass list.
                 this.TopMost = false;
+                this.Hide();
                 return;
             }
 
@@ -121,10 +123,23 @@ namespace LanleVia
             }
             this.TopMost = true;
 
+            this.Location = p;
+            this.Height = height;
             this.Show();
         }
 
-        private void Tip_Load(object sender, EventArgs e) { }
+        /// <summary>
+        /// 按当前DPI换算的高度
+        /// </summary>
+        public int GetHeight(int height)
+        {
+            return Convert.ToInt32(height * this.changeDpivalue());
+        }
+
+        private void Tip_Load(object sender, EventArgs e)
+        {
+            this.webBrowser.Load(this.model.messageUrl);
+        }
 
         protected override void Dispose(bool disposing)
         {
@@ -142,8 +157,19 @@ namespace LanleVia
         {
             this.components = new System.ComponentModel.Container();
             this.timer1 = new System.Windows.Forms.Timer(this.components);
+            this.webBrowser = new ChromiumWebBrowser("");
+            this.SuspendLayout();
             this.timer1.Tick += new System.EventHandler(this.timer1_Tick);
+            // 页面加载事件来自浏览器线程，转到界面线程处理
+            this.webBrowser.FrameLoadEnd += (sender, e) => this.UIHandle(() => this.OnFrameLoadEnd(sender, e), true);
+            this.BackColor = System.Drawing.Color.White;
+            this.ClientSize = new System.Drawing.Size(340, 110);
+            this.Controls.Add(this.webBrowser);
+            this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.None;
+            this.ShowInTaskbar = false;
+            this.Text = "Tip";
             this.Load += new System.EventHandler(this.Tip_Load);
+            this.ResumeLayout(false);
         }
     }
 }

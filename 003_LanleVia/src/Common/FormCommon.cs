@@ -5,7 +5,6 @@ using CCWin;
 using System.Threading;
 using System.Diagnostics;
 using System.Web;
-using Stylet;
 
 using System.Management;
 using Microsoft.Win32;

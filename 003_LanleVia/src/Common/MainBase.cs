@@ -314,7 +314,10 @@ namespace LanleVia.Common
         }
         private DialogResult Show(string msg, MessageBoxButtons buttons, string tips)
         {
-            return System.Windows.Forms.DialogResult.OK;
+            using (var box = new MessageBoxEx3(msg, buttons) { Text = tips })
+            {
+                return box.ShowDialog(this);
+            }
         }
 
         /// <summary>

@@ -5,7 +5,7 @@ using System.Windows.Forms;
 
 namespace CCWin.SkinControl
 {
-    public class SkinButton : Button
+    public partial class SkinButton : Button
     {
         public Color BaseColor { get; set; }
         public Color BorderColor { get; set; }
@@ -45,7 +45,7 @@ namespace CCWin.SkinControl
     {
     }
 
-    public class SkinPanel : Panel
+    public partial class SkinPanel : Panel
     {
         /// <summary>True while the mouse is over the panel.</summary>
         public bool IsMouseHover { get; private set; }

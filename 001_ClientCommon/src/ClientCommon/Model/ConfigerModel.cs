@@ -145,5 +145,55 @@ namespace ClientCommon.Model
         /// 最小网络测速持续时间[分钟]
         /// </summary>
         public double MinNetTipMinute { get; set; }
+        /// <summary>
+        /// 区域配置：推广位内容与最近过检列表
+        /// </summary>
+        public AreaConfig areaconfig { get; set; } = new AreaConfig();
+
+        /// <summary>
+        /// 渠道公告，即系统消息；为空表示没有配置公告
+        /// </summary>
+        public string GetChannelInfo()
+        {
+            return this.systemMessage;
+        }
+    }
+
+    /// <summary>
+    /// 区域配置
+    /// </summary>
+    public class AreaConfig
+    {
+        /// <summary>
+        /// 推广位内容
+        /// </summary>
+        public string contents { get; set; }
+        /// <summary>
+        /// 最近过检列表
+        /// </summary>
+        public InspectsHot inspectsHot { get; set; } = new InspectsHot();
+    }
+
+    /// <summary>
+    /// 最近过检列表
+    /// </summary>
+    public class InspectsHot
+    {
+        /// <summary>
+        /// 是否显示
+        /// </summary>
+        public bool wallEdit { get; set; }
+        /// <summary>
+        /// 合计
+        /// </summary>
+        public int GetSumCount { get; set; }
+        /// <summary>
+        /// 本省
+        /// </summary>
+        public int GetpProvinceCount { get; set; }
+        /// <summary>
+        /// 全部
+        /// </summary>
+        public int GetAllCount { get; set; }
     }
 }

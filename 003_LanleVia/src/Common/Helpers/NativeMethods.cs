@@ -4,7 +4,7 @@ using System.Runtime.InteropServices;
 namespace LanleVia.Common.Helpers
 {
     /// <summary>
-    /// 系统 DPI 接口；不是 Windows 时返回 0 和失败，调用方改用 GDI 读取
+    /// 系统 DPI 接口；不是 Windows 时 DPI 按屏幕的 GDI 读数，DPI 感知返回失败
     /// </summary>
     public static class NativeMethods
     {
@@ -20,7 +20,10 @@ namespace LanleVia.Common.Helpers
         public static decimal GetDpi()
         {
             if (!IsWindows)
-                return 0;
+            {
+                using (var graphics = System.Drawing.Graphics.FromHwnd(IntPtr.Zero))
+                    return (decimal)graphics.DpiY / 96;
+            }
             return (decimal)GetDpiForSystem() / 96;
         }
 
