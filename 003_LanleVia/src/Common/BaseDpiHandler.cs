@@ -266,10 +266,11 @@ namespace LanleVia.Common
                             {
                             }
                             // ObjectDisposedException from the disposal loop is swallowed, so the
-                            // form still closes and the user is still told that the session
-                            // expired.
-                            form.Close();
+                            // user is still told that the session expired and the form still
+                            // closes. The message comes first: when the form is the program's main
+                            // window, closing it ends the message loop the message would need.
                             ClientMessageBox.MessageBoxShow(VersionOperation.E.TokenExpiredValue);
+                            form.Close();
                         });
                 };
         }

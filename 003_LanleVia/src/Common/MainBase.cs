@@ -219,8 +219,9 @@ namespace LanleVia.Common
 
         private void ShowAlertLiveMonitorMsgCustomButton(string msg, string buttonContent, Action buttonEvent, Form form, int second)
         {
-            // The notice is built on the target form's thread through form.Invoke; the task is
-            // started and then waited on, so this method blocks until that Invoke has finished.
+            // The notice is built on the target form's thread through form.Invoke; the task runs
+            // on the calling thread and is then waited on, so this method blocks until that Invoke
+            // has finished, and a caller on the form's own thread does not wait on itself.
             var task = new Task(() =>
             {
                 form.Invoke((EventHandler)(delegate
@@ -259,7 +260,7 @@ namespace LanleVia.Common
                     }
                 }));
             });
-            task.Start();
+            task.RunSynchronously();
             task.Wait();
         }
 
@@ -310,7 +311,7 @@ namespace LanleVia.Common
         /// <param name="msg"></param>
         public DialogResult ShowAlert(string msg, MessageBoxButtons buttons, string tips = "提示")
         {
-            return System.Windows.Forms.DialogResult.OK;
+            return Show(msg, buttons, tips);
         }
         private DialogResult Show(string msg, MessageBoxButtons buttons, string tips)
         {
