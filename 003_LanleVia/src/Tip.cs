@@ -160,8 +160,9 @@ namespace LanleVia
             this.webBrowser = new ChromiumWebBrowser("");
             this.SuspendLayout();
             this.timer1.Tick += new System.EventHandler(this.timer1_Tick);
-            // 页面加载事件来自浏览器线程，转到界面线程处理
-            this.webBrowser.FrameLoadEnd += (sender, e) => this.UIHandle(() => this.OnFrameLoadEnd(sender, e), true);
+            // 页面加载事件来自浏览器线程，转到创建窗体的界面线程处理
+            var uiContext = System.Threading.SynchronizationContext.Current;
+            this.webBrowser.FrameLoadEnd += (sender, e) => uiContext.Post(state => this.OnFrameLoadEnd(sender, e), null);
             this.BackColor = System.Drawing.Color.White;
             this.ClientSize = new System.Drawing.Size(340, 110);
             this.Controls.Add(this.webBrowser);

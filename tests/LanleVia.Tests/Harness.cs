@@ -32,12 +32,15 @@ namespace LanleVia.Tests
             CopyDirectory(Path.Combine(bin, "data"), Path.Combine(Folder, "data"));
             Server = new StubServer(port, Path.Combine(Folder, "data"));
             Server.Start();
-            // The program's settings (LanleVia.exe.config), with the server's address put in.
-            var settings = ConfigurationManager.AppSettings;
-            typeof(NameObjectCollectionBase).GetProperty("IsReadOnly", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(settings, false);
+            // The program's settings (LanleVia.exe.config), with the server's address put in. Mono
+            // builds ConfigurationManager.AppSettings anew from its loaded configuration on each read,
+            // so they go into that configuration.
+            var system = typeof(ConfigurationManager).GetProperty("ConfigurationSystem", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null);
+            var loaded = (System.Configuration.Configuration)system.GetType().GetProperty("Configuration", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(system);
             foreach (var add in XDocument.Load(Path.Combine(bin, "LanleVia.exe.config")).Descendants("appSettings").Elements("add"))
             {
-                settings[(string)add.Attribute("key")] = ((string)add.Attribute("value")).Replace("http://127.0.0.1:8800/", Server.BaseUrl);
+                loaded.AppSettings.Settings.Remove((string)add.Attribute("key"));
+                loaded.AppSettings.Settings.Add((string)add.Attribute("key"), ((string)add.Attribute("value")).Replace("http://127.0.0.1:8800/", Server.BaseUrl));
             }
             Common.Constant.LocalCookpath = Path.Combine(Folder, "local") + Path.DirectorySeparatorChar;
             Common.Constant.userpath = Common.Constant.LocalCookpath + "user.json";
