@@ -113,6 +113,11 @@ namespace EvvaVik
         {
             webView = new WebView2();
             webView.Dock = System.Windows.Forms.DockStyle.Fill;
+            // The WebView2 control (user32) and its runtime (WebView2Loader.dll) are there on Windows only.
+            if (Environment.OSVersion.Platform != PlatformID.Win32NT)
+            {
+                return;
+            }
             this.Controls.Add(webView);
 
             string environmentPath = Path.Combine(
@@ -385,7 +390,7 @@ namespace EvvaVik
                 {
                     // Each upload writes to its own file, named with five random characters, for
                     // example upload_camera_image_aB3x9.jpg.
-                    string imgeFilePath = Path.Combine(FileFactory.imageFilePath, "upload_camera_image_" + StringHelper.RandStr(5) + ".jpg");
+                    string imgeFilePath = Path.Combine(FileFactory.imageFilePath, "upload_camera_image_" + LanleVia.Utils.RandomCode(5) + ".jpg");
 
                     // Copies the current frame into a new Bitmap. Encoding and saving then work on
                     // this snapshot and not on the shared srcBitmap.
@@ -395,36 +400,36 @@ namespace EvvaVik
                     {
                         // Set JPEG image compression level.
                         Compress(bitmap, savefileStream, 75);
-                        // Without a global param there is no token, so nothing is uploaded. The
+                        // Without a signed-in user there is no token, so nothing is uploaded. The
                         // JPEG has still been written to disk at this point.
-                        if (ApiService.GetGlobalParam() != null)
+                        if (GlobalVariable.CurrentUser != null)
                         {
-                            ApiResult<FileUploadTokenDto> uploadTokenresult = ApiService.GetFileUploadToken(HttpPost.post,
-                                ApiService.GetGlobalParam().Token,
-                                new FileTokenInfo { classindex = classId, courseid = coursewareId, extend = "ext", fileId = ApiService.GetEfficientId(), type = 3 });
+                            string uploadToken = ClientCommon.Helper.ApiHelper.GetUploadToken();
 
                             string uploadApiUrl = "";
-                            // Code 1 means an upload token was issued. The URL then uses the
-                            // livePhotos route and ends with the returned extend. Any other code
-                            // uses the lives/upload route, built from the class and courseware
-                            // ids.
-                            if (uploadTokenresult.Code == 1)
+                            // With an upload token the URL uses the livePhotos route and ends with
+                            // the token. Without one it uses the lives/upload route, built from the
+                            // class and courseware ids. Both start at the config's upload URL.
+                            if (uploadToken != null)
                             {
-                                uploadApiUrl = ApiService.apiConfigerModel.apiUrl + LocalService.api_student + ApiConstant.fileUploadApiUrl + ApiService.GetGlobalParam().Token + "/livePhotos/livedemo/" + cameraImageViewModel.cid + "/d7af4e36-e1dc-a6fd-7087-cb2040ea8756/" + Jugicon.GetStudentLatelyId() + "/" + uploadTokenresult.Result.extend;
+                                uploadApiUrl = model.LiveCameraUploadOSSUrl + GlobalVariable.CurrentUser.Token + "/livePhotos/livedemo/" + cameraImageViewModel.cid + "/d7af4e36-e1dc-a6fd-7087-cb2040ea8756/" + Jugicon.GetStudentLatelyId() + "/" + uploadToken;
                             }
                             else
                             {
-                                uploadApiUrl = ApiService.apiConfigerModel.apiUrl + LocalService.api_student + "/" + ApiService.GetGlobalParam().Token + "/lives/upload/" + classId + "/" + coursewareId + "/" + Jugicon.GetStudentLatelyId();
+                                uploadApiUrl = model.LiveCameraUploadOSSUrl + GlobalVariable.CurrentUser.Token + "/lives/upload/" + classId + "/" + coursewareId + "/" + Jugicon.GetStudentLatelyId();
                             }
 
-                            // The callback gets the raw response text and compares it with
-                            // "Unauthorized". Other replies are ignored.
-                            ApiService.ApiUploadFile(uploadApiUrl, imgeFilePath, (string _uploadRecevietData) =>
+                            // The reply is the API's code, compared with the code of a login
+                            // elsewhere. Other replies are ignored.
+                            savefileStream.Position = 0;
+                            MemoryStream imageStream = new MemoryStream();
+                            savefileStream.CopyTo(imageStream);
+                            string _uploadRecevietData = ClientCommon.Helper.ApiHelper.LiveUploadCameraImageToFileServer(uploadApiUrl, imageStream, "file", Path.GetFileName(imgeFilePath));
                             {
-                                // An "Unauthorized" reply clears LastClassId in both config
-                                // objects and saves the config as GBK before going to the login
-                                // page. This only happens while skinWindow1 is visible.
-                                if (_uploadRecevietData.Equals("Unauthorized"))
+                                // A login elsewhere clears LastClassId in both config objects and
+                                // saves the config as GBK before going to the login page. This
+                                // only happens while skinWindow1 is visible.
+                                if (_uploadRecevietData.Equals(ErrorCode.GLOBAL_ERROR_USERLOGIN_SITEPARAM_IDENTICAL.Code.ToString()))
                                 {
                                     if (skinWindow1.Visible)
                                     {
@@ -445,7 +450,7 @@ namespace EvvaVik
                                         }, skinWindow1);
                                     }
                                 }
-                            });
+                            }
                         }
                         bitmap.Dispose();
                     }

@@ -13,7 +13,8 @@ using Newtonsoft.Json.Linq;
 namespace LanleVia.Server
 {
     /// <summary>
-    /// Marks a handler of the server: the HTTP method and the path it answers.
+    /// Marks a handler of the server: the HTTP method and the path it answers (a path ending in * answers
+    /// every path under it).
     /// </summary>
     [AttributeUsage(AttributeTargets.Method, AllowMultiple = true)]
     public class RouteAttribute : Attribute
@@ -168,7 +169,8 @@ namespace LanleVia.Server
         private Response Handle(Request request, string range)
         {
             MethodInfo handler;
-            if (routes.TryGetValue(request.Method + " " + request.Path, out handler))
+            if (routes.TryGetValue(request.Method + " " + request.Path, out handler)
+                || (handler = routes.FirstOrDefault(r => r.Key.EndsWith("*") && (request.Method + " " + request.Path).StartsWith(r.Key.TrimEnd('*'), StringComparison.OrdinalIgnoreCase)).Value) != null)
             {
                 lock (sync)
                 {

@@ -1,6 +1,7 @@
 using Common.Model;
 using EvvaVik.Common;
 using EvvaVik.Properties;
+using LanleVia.Drag;
 using System;
 
 using System.Drawing;
@@ -10,7 +11,7 @@ using System.Windows.Forms;
 
 namespace EvvaVik.Common
 {
-    public class MainBase : FormBase
+    public partial class MainBase : FormBase
     {
         /// <summary>
         /// Values follow declaration order, so None is 3, not 0. An unassigned field defaults to
@@ -65,7 +66,10 @@ namespace EvvaVik.Common
    
         public MainBase()
         {
-          
+            if (Enum.TryParse(GetType().Name, out Pagesdamy page))
+            {
+                pagelist[(int)page] = this;
+            }
         }
 
         /// <summary>
@@ -104,7 +108,7 @@ namespace EvvaVik.Common
         /// <param name="m"></param>
         protected override void WndProc(ref System.Windows.Forms.Message m)
         {
-            
+            base.WndProc(ref m);
         }
 
     

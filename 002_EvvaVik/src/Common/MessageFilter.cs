@@ -3,6 +3,10 @@ using System.Windows.Forms;
 
 namespace EvvaVik.Common
 {
+    public delegate void MouseLeftButtonDelegate();
+
+    public delegate void MouseLeftButtonUpDelegate();
+
     partial class MessageFilter : IMessageFilter
     {
         [System.Security.Permissions.SecurityPermission(System.Security.Permissions.SecurityAction.LinkDemand, Flags = System.Security.Permissions.SecurityPermissionFlag.UnmanagedCode)]

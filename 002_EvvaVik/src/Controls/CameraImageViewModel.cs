@@ -1,4 +1,5 @@
 using Accord.Video.DirectShow;
+using ClientCommon.Model;
 using EvvaVik.Common;
 using System;
 using System.Collections.Generic;
@@ -37,7 +38,7 @@ namespace EvvaVik.Controls
         public object CameraImageStatusTimer;
         private double cameraImageHeight;
         private MemoryStream cn;
-        private object CameraLockobject;
+        internal object CameraLockobject;
         private object imageSource;
         private decimal co;
         private List<CameraResolutionRatio> resolutionRatioList;
@@ -67,6 +68,40 @@ namespace EvvaVik.Controls
         {
             this.IsStarted = false;
             this.IsRuning = false;
+        }
+
+        /// <summary>
+        /// Upload timer of the camera image: every LiveCameraUpLoadDuration seconds of the config.
+        /// </summary>
+        public System.Timers.Timer timer;
+        /// <summary>
+        /// The signed-in user (its Token).
+        /// </summary>
+        public global::Common.Model.UserDataModel globalParam;
+        /// <summary>
+        /// The camera's current frame.
+        /// </summary>
+        public Bitmap srcBitmap;
+        /// <summary>
+        /// The classroom of the teaching page: its address's cid.
+        /// </summary>
+        public string cid;
+        public System.Drawing.Point lastWindowsPoint;
+        public System.Timers.Timer distanceTimer = new System.Timers.Timer(100);
+
+        /// <summary>
+        /// The live window's view model, which becomes Current; with the camera on, the cameras are listed.
+        /// </summary>
+        internal CameraImageViewModel(bool isStartCamera, string coursewareLiveurl, ConfigerModel model) : this()
+        {
+            globalParam = GlobalVariable.CurrentUser;
+            cid = new Uri(coursewareLiveurl).Query.TrimStart('?').Split('&').Select(p => p.Split('=')).Where(p => p[0] == "cid").Select(p => Uri.UnescapeDataString(p.Last())).FirstOrDefault();
+            timer = new System.Timers.Timer(model.LiveCameraUpLoadDuration * 1000);
+            if (isStartCamera)
+            {
+                SetCameraDeviceList();
+            }
+            current = this;
         }
 
         public void SetDefaultWidhtAndHeight()

@@ -145,5 +145,13 @@ namespace ClientCommon.Model
         /// 最小网络测速持续时间[分钟]
         /// </summary>
         public double MinNetTipMinute { get; set; }
+        /// <summary>
+        /// 直播页面可打开的域名
+        /// </summary>
+        public string[] DomainList { get; set; }
+        /// <summary>
+        /// 最后进入的班级Id
+        /// </summary>
+        public int LastClassId { get; set; }
     }
 }
