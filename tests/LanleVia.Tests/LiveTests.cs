@@ -31,20 +31,31 @@ namespace LanleVia.Tests
             records = Path.Combine(f.Server.DataDir, "api", "records", "livephotos.json");
             FileFactory.imageFilePath = Directory.CreateDirectory(Path.Combine(f.Folder, "live")).FullName;
             FileFactory.livePlayFilePath = FileFactory.imageFilePath;
+            LocalService.Filepath_Configer = Path.Combine(FileFactory.imageFilePath, "Configer.json");
         }
 
         public void Dispose()
         {
             PublicPackage.StopOS(true);
             Jugicon.DataHandlerService.StopSendMessage();
-            Ui.Run(() => live?.Dispose());
+            Ui.Run(() =>
+            {
+                foreach (var alert in Application.OpenForms.OfType<CSkinWindow2>().ToList())
+                    alert.Close();
+                live?.Dispose();
+            });
         }
 
-        private void Open()
+        private void LogIn()
         {
             string captcha = ApiHelper.GetCaptChaToken().Data.captchaToken;
             Ui.WaitFor(() => { lock (log) return log.Any(l => l.StartsWith("api captcha " + captcha + " ")); });
             lock (log) ApiHelper.Login("student1", "pass1234", captcha, log.Last(l => l.StartsWith("api captcha " + captcha + " ")).Split(' ').Last());
+        }
+
+        private void Open()
+        {
+            LogIn();
             string page = ConfigurationManager.AppSettings["requestUrl"];
             live = Ui.Run(() =>
             {
@@ -63,9 +74,10 @@ namespace LanleVia.Tests
         [Fact]
         public void CameraSnapshotsAreUploadedEveryPeriod()
         {
+            int before = Uploaded();
             Open();
             Assert.NotNull(Ui.Field<PictureBox>(live, "skinPictureBox4").Image);
-            Ui.WaitFor(() => Uploaded() >= 2);
+            Ui.WaitFor(() => Uploaded() >= before + 2);
             var photo = (JObject)JArray.Parse(File.ReadAllText(records)).Last();
             Assert.StartsWith("livePhotos/livedemo/cw-105/d7af4e36-e1dc-a6fd-7087-cb2040ea8756/1/", (string)photo["path"]);
             using (var image = System.Drawing.Image.FromFile(Directory.GetFiles(uploads, "upload_camera_image_*.jpg").First()))
@@ -110,6 +122,22 @@ namespace LanleVia.Tests
             System.Threading.Thread.Sleep(2500);
             Assert.Equal(uploaded, Uploaded());
             Assert.False(((Accord.Video.DirectShow.VideoCaptureDevice)Ui.Field<object>(Ui.Field<object>(live, "cameraImageViewModel"), "CameraLockobject")).IsRunning);
+        }
+    
+
+        [Fact]
+        public void LoginElsewhereStopsAtTheLoginPage()
+        {
+            Open();
+            var user = ClientCommon.Model.GlobalVariable.CurrentUser;
+            LogIn();
+            ClientCommon.Model.GlobalVariable.CurrentUser = user;
+            Form told = null;
+            Ui.WaitFor(() => (told = Application.OpenForms.OfType<CSkinWindow2>().FirstOrDefault()) != null);
+            Assert.Equal("您在其他地方登陆", told.Controls[0].Text);
+            Ui.Run(() => told.Controls[1].Controls.OfType<Button>().Single(b => b.Text == "知道了").PerformClick());
+            Ui.WaitFor(() => live.IsDisposed);
+            Assert.Equal(0, (int)JObject.Parse(File.ReadAllText(LocalService.Filepath_Configer))["LastClassId"]);
         }
     }
 }
