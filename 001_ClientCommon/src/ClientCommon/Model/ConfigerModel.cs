@@ -157,6 +157,14 @@ namespace ClientCommon.Model
         {
             return this.systemMessage;
         }
+        /// <summary>
+        /// 直播页面可打开的域名
+        /// </summary>
+        public string[] DomainList { get; set; }
+        /// <summary>
+        /// 最后进入的班级Id
+        /// </summary>
+        public int LastClassId { get; set; }
     }
 
     /// <summary>

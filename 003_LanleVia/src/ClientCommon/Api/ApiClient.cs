@@ -12,7 +12,6 @@ using System.Net.Http;
 using System.Text;
 using System.Threading;
 using System.Threading.Tasks;
-using System.Web;
 
 namespace ClientCommon.Api
 {
@@ -88,11 +87,8 @@ namespace ClientCommon.Api
         /// </summary>
         public async Task<ApiResult<T>> RequestToImageAsync<T>(ApiRequest<T> request)
         {
-            var query = HttpUtility.ParseQueryString("");
-            foreach (var item in JObject.FromObject(request.Params).Properties().Where(p => p.Value.Type != JTokenType.Null))
-            {
-                query[item.Name] = item.Value.ToString();
-            }
+            var query = string.Join("&", JObject.FromObject(request.Params).Properties().Where(p => p.Value.Type != JTokenType.Null)
+                .Select(p => Uri.EscapeDataString(p.Name) + "=" + Uri.EscapeDataString(p.Value.ToString())));
             var message = new HttpRequestMessage(request.Method, BaseUrl + request.Path + "?" + query);
             return await SendAsync<T>(message, false, bytes => new JObject { ["code"] = 0, ["data"] = new JObject { ["image"] = Convert.ToBase64String(bytes) } }).ConfigureAwait(false);
         }
