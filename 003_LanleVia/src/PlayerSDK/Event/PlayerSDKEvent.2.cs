@@ -7,12 +7,12 @@ namespace LanleVia.PlayerSDK.Event
         /// <summary>
         /// 媒体已打开
         /// </summary>
-        public delegate void OnMediaOpenedHandler(object sender, EventArgs e);
+        public delegate void OnMediaOpenedHandler(TimeSpan durationPositon);
 
         /// <summary>
         /// 视频码率改变
         /// </summary>
-        public delegate void OnMediaVideoBitrateChangeHandler(object sender, int bitRate);
+        public delegate void OnMediaVideoBitrateChangeHandler(int bitRate);
 
         /// <summary>
         /// 播放结束

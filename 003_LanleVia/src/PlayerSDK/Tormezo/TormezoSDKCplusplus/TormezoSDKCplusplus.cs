@@ -2,6 +2,7 @@ using System;
 using System.Runtime.ExceptionServices;
 using ClientCommon;
 using LanleVia.PlayerSDK.Tormezo.openMediaSdk;
+using SytaVex;
 
 namespace LanleVia.PlayerSDK.Tormezo.TormezoSDKCplusplus
 {
@@ -70,12 +71,31 @@ namespace LanleVia.PlayerSDK.Tormezo.TormezoSDKCplusplus
 
         private static bool isDisposable;
 
+        /// <summary>
+        /// 在窗口 playWindow 上播放的播放器
+        /// </summary>
+        public TormezoSDKCplusplus(IntPtr playWindow, string _polyvuserId, string _polyvsecretkey, string _polyvreadToken, int decodeWay, Action _showLoadingAction, Action _hidLoadingAction, Action _loadcompletedAction, string scrollingText)
+            : base(_polyvuserId, _polyvsecretkey, _polyvreadToken, decodeWay, _showLoadingAction, _hidLoadingAction, _loadcompletedAction, scrollingText)
+        {
+            this.playWindow = playWindow;
+        }
 
         /// <summary>
         /// SDK初始化
         /// </summary>
         public override void InitializeSDK()
         {
+            if (!sdkInited)
+            {
+                sdkInited = TormezoSDKCplusplusDefine.plv_sdk_init(polyvuserId, polyvsecretkey, polyvreadToken) == TormezoSDKCplusplusDefine.ErrorNone;
+            }
+            playStateHandler = OnPlayerStateHandler;
+            playPropertyHandler = OnPlayerPropertyHandler;
+            playRateChangeHandler = OnPlayerRateChangeHandler;
+            playProgressHandler = OnPlayerProgressHandler;
+            playAudioDeviceHandler = OnPlayerAudioDeviceHandler;
+            osdconfigInfo = new TormezoSDKCplusplusDefine.OSDConfigInfo { text = videoScrollingText, fontSize = 16, fontColor = 0xFFFFFFFF };
+            playStatusType = TormezoSDKCplusplusDefine.MediaState.Idle;
         }
 
         internal static void PrepareSDK()
@@ -90,33 +110,63 @@ namespace LanleVia.PlayerSDK.Tormezo.TormezoSDKCplusplus
 
 
         /// <summary>
-        /// Returns 0 for every input; callers treat the value as a status code.
+        /// 打开视频：在线视频 vid 为视频地址，本地视频为 folder 下的文件；失败返回0
         /// </summary>
         public override int OpenVideo(string vid, int playType, int bitRate, string folder, int videoCurrentPlayDuration, int videoTotalDuration = -1)
         {
-            return 0;
+            _vid = vid;
+            _playType = playType;
+            _bitRate = bitRate;
+            videoPath = playType == 1 ? System.IO.Path.Combine(folder, vid) : vid;
+            duration = videoTotalDuration > 0 ? videoTotalDuration * 1000L : 0;
+            if (player == IntPtr.Zero)
+            {
+                player = TormezoSDKCplusplusDefine.plv_player_create(playWindow);
+                TormezoSDKCplusplusDefine.plv_player_set_callbacks(player, playStateHandler, playPropertyHandler, playRateChangeHandler, playProgressHandler, playAudioDeviceHandler, IntPtr.Zero);
+                TormezoSDKCplusplusDefine.plv_player_set_osd(player, osdconfigInfo);
+            }
+            isOpening = true;
+            isDealOpenMedia = false;
+            showLoading?.Invoke();
+            int ret = TormezoSDKCplusplusDefine.plv_player_open(player, vid, videoPath, bitRate, videoCurrentPlayDuration);
+            if (ret != TormezoSDKCplusplusDefine.ErrorNone)
+            {
+                isOpening = false;
+                hidLoading?.Invoke();
+                SwitchPlayPlvErrorType(ret, out string msg);
+                appLog.Error("打开视频失败：" + msg + " " + videoPath);
+                return 0;
+            }
+            return 1;
         }
 
         /// <summary>
-        /// The out msg is always null and the result always 0, whatever ret is passed.
+        /// 播放器错误码的说明
         /// </summary>
         private int SwitchPlayPlvErrorType(int ret, out string msg)
         {
-            msg = null;
-            return 0;
+            switch (ret)
+            {
+                case TormezoSDKCplusplusDefine.ErrorNotInited: msg = "播放器未初始化"; break;
+                case TormezoSDKCplusplusDefine.ErrorNoPlayer: msg = "播放器不存在"; break;
+                case TormezoSDKCplusplusDefine.ErrorOpenFailed: msg = "视频打开失败"; break;
+                default: msg = "播放失败(" + ret + ")"; break;
+            }
+            return ret;
         }
 
         public override int ChangeViedeoRite(int bitRate)
         {
-            return 0;
-
+            oldbitRate = _bitRate;
+            newbitRate = bitRate;
+            return TormezoSDKCplusplusDefine.plv_player_set_bitrate(player, bitRate);
         }
 
 
 
         public override void PauseVideoPlay()
         {
-
+            TormezoSDKCplusplusDefine.plv_player_pause(player);
         }
 
 
@@ -126,7 +176,7 @@ namespace LanleVia.PlayerSDK.Tormezo.TormezoSDKCplusplus
         /// </summary>
         public override void ResumeVideoPlay()
         {
-
+            TormezoSDKCplusplusDefine.plv_player_play(player);
         }
 
 
@@ -136,9 +186,7 @@ namespace LanleVia.PlayerSDK.Tormezo.TormezoSDKCplusplus
         /// </summary>
         public override TimeSpan GetVideoCurrentPosition()
         {
-            // Yields TimeSpan.Zero, so callers see position 0 regardless of playback.
-            return default(TimeSpan);
-
+            return TimeSpan.FromMilliseconds(currentPos);
         }
 
 
@@ -148,7 +196,9 @@ namespace LanleVia.PlayerSDK.Tormezo.TormezoSDKCplusplus
         /// </summary>
         public override void SetVideoPosition(long time)
         {
-
+            // 单位为秒
+            currentPos = time * 1000;
+            TormezoSDKCplusplusDefine.plv_player_seek(player, currentPos);
         }
 
 
@@ -158,7 +208,7 @@ namespace LanleVia.PlayerSDK.Tormezo.TormezoSDKCplusplus
         /// </summary>
         public override void SetVideoVolume(double vol)
         {
-
+            TormezoSDKCplusplusDefine.plv_player_set_volume(player, (int)vol);
         }
 
 
@@ -168,7 +218,9 @@ namespace LanleVia.PlayerSDK.Tormezo.TormezoSDKCplusplus
         /// </summary>
         public override void SetVideoSpeedRatio(double speed)
         {
-
+            isPlayRateChanging = true;
+            TormezoSDKCplusplusDefine.plv_player_set_speed(player, speed);
+            isPlayRateChanging = false;
         }
 
 
@@ -178,7 +230,9 @@ namespace LanleVia.PlayerSDK.Tormezo.TormezoSDKCplusplus
         /// </summary>
         public override void SetVideoScrollingText(string text)
         {
-
+            videoScrollingText = text;
+            osdconfigInfo.text = text;
+            TormezoSDKCplusplusDefine.plv_player_set_osd(player, osdconfigInfo);
         }
 
         /// <summary>
@@ -189,7 +243,20 @@ namespace LanleVia.PlayerSDK.Tormezo.TormezoSDKCplusplus
         [HandleProcessCorruptedStateExceptions]
         public override void DisposeVideo()
         {
-
+            try
+            {
+                if (player != IntPtr.Zero)
+                {
+                    TormezoSDKCplusplusDefine.plv_player_pause(player);
+                    TormezoSDKCplusplusDefine.plv_player_destroy(player);
+                    player = IntPtr.Zero;
+                }
+                isDisposable = true;
+            }
+            catch (Exception ex)
+            {
+                appLog.Error("释放视频失败：" + ex.Message);
+            }
         }
 
 
@@ -199,6 +266,31 @@ namespace LanleVia.PlayerSDK.Tormezo.TormezoSDKCplusplus
         /// </summary>
         private void OnPlayerStateHandler(IntPtr vid, int state, IntPtr data)
         {
+            playStatusType = (TormezoSDKCplusplusDefine.MediaState)state;
+            switch (playStatusType)
+            {
+                case TormezoSDKCplusplusDefine.MediaState.Playing:
+                    if (isOpening)
+                    {
+                        isOpening = false;
+                        hidLoading?.Invoke();
+                    }
+                    if (!isDealOpenMedia)
+                    {
+                        isDealOpenMedia = true;
+                        loadcompleted?.Invoke();
+                        OnMediaOpened?.Invoke(TimeSpan.FromMilliseconds(duration));
+                    }
+                    break;
+                case TormezoSDKCplusplusDefine.MediaState.Ended:
+                    OnMediaEnded?.Invoke(this, EventArgs.Empty);
+                    break;
+                case TormezoSDKCplusplusDefine.MediaState.Error:
+                    isOpening = false;
+                    hidLoading?.Invoke();
+                    appLog.Error("视频播放出错：" + videoPath);
+                    break;
+            }
         }
 
 
@@ -208,7 +300,10 @@ namespace LanleVia.PlayerSDK.Tormezo.TormezoSDKCplusplus
         /// </summary>
         private void OnPlayerPropertyHandler(IntPtr vid, int property, int format, IntPtr value, IntPtr data)
         {
-
+            if (property == TormezoSDKCplusplusDefine.PropertyDuration)
+            {
+                duration = value.ToInt64();
+            }
         }
 
 
@@ -218,6 +313,8 @@ namespace LanleVia.PlayerSDK.Tormezo.TormezoSDKCplusplus
         /// </summary>
         private void OnPlayerRateChangeHandler(IntPtr vid, int inputRate, int realRate, IntPtr data)
         {
+            _bitRate = realRate;
+            OnMediaVideoBitrateChanged?.Invoke(realRate);
         }
 
 
@@ -227,7 +324,7 @@ namespace LanleVia.PlayerSDK.Tormezo.TormezoSDKCplusplus
         /// </summary>
         private void OnPlayerProgressHandler(IntPtr vid, int millisecond, IntPtr data)
         {
-
+            currentPos = millisecond;
         }
 
 
@@ -237,7 +334,7 @@ namespace LanleVia.PlayerSDK.Tormezo.TormezoSDKCplusplus
         /// </summary>
         private void OnPlayerAudioDeviceHandler(IntPtr vid, int count, IntPtr data)
         {
-
+            audioDeviceCount = count;
         }
 
         /// <summary>
