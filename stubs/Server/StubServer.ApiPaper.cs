@@ -147,14 +147,14 @@ namespace LanleVia.Server
                         questionTitle = q.Question["questionTitle"], questionContent = q.Question["questionContent"], paperquestiondetailSeq = q.Seq,
                         questionstemContent = q.Section["papersubjectMemo"], papersubjectId = q.Section["papersubjectId"], papersubjectType = q.Section["questionType"],
                         papersubjectSeq = paper["sections"].ToList().IndexOf(q.Section) + 1, collectStatus = collect != null ? "Y" : "N",
-                        questionstemId = q.Section["papersubjectId"], collectId = collect?["recordId"]
+                        questionstemId = q.Section["papersubjectId"], collectId = collect?["recordId"], score = q.Question["score"]
                     };
                 }).ToList();
                 return ApiOk(new { count = data.Count, data });
             });
         }
 
-        /// <summary>The sheet by section, with each answer's decision; answersheetdetailDecidestatus filters (right, wrong, none, estimate).</summary>
+        /// <summary>The sheet by section, with each answer's decision, score and done state (1 right, 2 not); answersheetdetailDecidestatus filters (right, wrong, none, estimate).</summary>
         [Route("POST", "/api/UserCenterApi/paperAnswerBrief")]
         private Response ApiAnswerBrief(Request request)
         {
@@ -174,7 +174,9 @@ namespace LanleVia.Server
                         {
                             questionId = x.q.Question["questionId"], answersheetdetailDecidestatus = x.a["decide"], paperquestiondetailSeq = x.q.Seq,
                             paperquestiondetailId = sheet["paperId"] + "-" + x.q.Question["questionId"], answersheetdetailAllowmodify = (string)sheet["answersheetStatus"] == "Y" ? "N" : "Y",
-                            answersheetdetailUseranswer = x.a["userAnswer"], answersheetdetailId = x.a["answersheetdetailId"]
+                            answersheetdetailUseranswer = x.a["userAnswer"], answersheetdetailId = x.a["answersheetdetailId"],
+                            score = x.q.Question["score"], doneState = (string)x.a["decide"] == "right" ? 1 : 2,
+                            answerSheets = new[] { new { questionId = x.q.Question["questionId"], questionType = x.q.Question["questionType"], isRight = (string)x.a["decide"] == "right", answer = x.a["userAnswer"] } }
                         })
                 }).ToList();
                 return ApiOk(new { count = data.Count, data });

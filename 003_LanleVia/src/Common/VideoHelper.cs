@@ -1,14 +1,17 @@
 using ClientCommon.ApiDto;
+using ClientCommon.Helper;
+using ClientCommon.Model;
+using Common.Data;
 using Common.Dto;
 using Common.Model;
 using System;
 using System.Collections.Generic;
+using System.Linq;
 
 namespace LanleVia.Common
 {
     /// <summary>
-    /// All members are static and stateless; callers get fixed results whatever arguments they
-    /// pass, so no argument is validated or used.
+    /// All members are static and stateless.
     /// </summary>
     public class VideoHelper
     {
@@ -64,7 +67,13 @@ namespace LanleVia.Common
         [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public static void UploadPlayRecord(string userId)
         {
-
+            List<PlayRecordDto> list = new PlayRecordSQL().GetList(userId).Cast<PlayRecordDto>().ToList();
+            if (list.Count == 0)
+            {
+                return;
+            }
+            ApiHelper.UploadPlayRecord(new PlayRecordRequest { playrds = list });
+            deleteRecore(list);
         }
 
 
@@ -82,7 +91,7 @@ namespace LanleVia.Common
         [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public static void deleteRecore(List<PlayRecordDto> list)
         {
-            
+            new PlayRecordSQL().Delete(list.OfType<PlayRecordModel>().Select(r => r.NewGuid));
         }
         #endregion
 

@@ -4,8 +4,9 @@ using ClientCommon.ApiDto;
 using LanleVia.Common;
 using CefSharp;
 using ClientCommon.Dto;
+using ClientCommon.Helper;
+using ClientCommon.Model;
 using Common;
-using Common.Helper;
 using Common.Model;
 using Newtonsoft.Json;
 using System;
@@ -23,7 +24,7 @@ namespace LanleVia.JsEvent
         public JsExamEvent(Play form)
         {
             this.form = form;
-            this.userModel = ConfigManager.GetUserData();
+            this.userModel = GlobalVariable.CurrentUser;
         }
 
         /// <summary>
@@ -34,26 +35,14 @@ namespace LanleVia.JsEvent
         public void GetExamData(IJavascriptCallback javascriptCallback, string paperId)
         {
             // The work runs off the calling thread, and the result reaches the page only through
-            // the callback. The user data and album flag are refreshed on every call, because
-            // other calls read the shared userModel and IsStudyPaper.
+            // the callback. The user data is refreshed on every call, because other calls read the
+            // shared userModel.
             Task.Run(async () =>
             {
-                //判断是否是专辑试卷
-                ServerContext.IsStudyPaper = form.IsAlbumPaper();
-                userModel = ConfigManager.GetUserData();
+                userModel = GlobalVariable.CurrentUser;
 
                 //获取试卷数据
-                DataResult<ExamPaper> resultData = ApiService.V3ExportPaper(userModel.Guid, userModel.ver, paperId, form.VideoId, ServerContext.IsStudyPaper).Result;
-                //解析字段中的数据
-                ExamPaper paper = resultData.Data;
-                // The content, answer and analysis fields arrive as JSON tokens and are converted
-                // so they serialize as plain values for the page.
-                foreach (var item in paper.questions)
-                {
-                    item.content = ApiService.JTokenToObj(item.content);
-                    item.answer = ApiService.JTokenToObj(item.answer);
-                    item.analysis = ApiService.JTokenToObj(item.analysis);
-                }
+                var resultData = form.GetPaperQuestionList("", paperId);
 
                 await javascriptCallback.ExecuteAsync(resultData);
             });
@@ -67,17 +56,7 @@ namespace LanleVia.JsEvent
         /// <param name="paperId"></param>
         /// <returns></returns>
         public string bindata(string paperId) {
-            // This reuses the album flag from the last GetExamData call rather than checking it
-            // again.
-            DataResult<ExamPaper> resultData = ApiService.V3ExportPaper(userModel.Guid, userModel.ver, paperId, form.VideoId, ServerContext.IsStudyPaper).Result;
-            //解析字段中的数据
-            ExamPaper paper = resultData.Data;
-            foreach (var item in paper.questions)
-            {
-                item.content = ApiService.JTokenToObj(item.content);
-                item.answer = ApiService.JTokenToObj(item.answer);
-                item.analysis = ApiService.JTokenToObj(item.analysis);
-            }
+            var resultData = form.GetPaperQuestionList("", paperId);
             return JsonConvert.SerializeObject(resultData);
         }
         /// <summary>
@@ -88,8 +67,8 @@ namespace LanleVia.JsEvent
         public string SubmitAnswer(object obj)
         {
             string json = JsonConvert.SerializeObject(obj);
-            DataResult dataResult = ApiService.V3SubmitAnswer(userModel.Guid, json, userModel.ver, userModel.Ticket);
-            return ApiService.ParseStrBySymbol(dataResult.Data);
+            var dataResult = form.SubmitAnswer(JsonConvert.DeserializeObject<PaperAnswer>(json));
+            return JsonConvert.SerializeObject(dataResult.Data);
         }
         /// <summary>
         /// 获取初略统计
@@ -97,33 +76,17 @@ namespace LanleVia.JsEvent
         /// <returns></returns>
         public string GetAnswerStat(string answerId, string paperId)
         {
-            DataResult dataResult = ApiService.V3GetAnswerStat(userModel.Guid, userModel.ver, userModel.Ticket, answerId, paperId);
-            // The temporary statistics are requested with the number of questions currently loaded
-            // on the form.
-            DataResult dataResult2 = ApiService.V3TempAnswerStatistics(userModel.Guid, userModel.ver, userModel.Ticket, answerId, form.VideoId, form.PaperQuestions.Count);
-
-            var str1 = ApiService.JTokenToObj(dataResult.Data).ToString();
-            AnswerBrief answerBrief = JsonParse.Parse<AnswerBrief>(str1);
-            var str2 = ApiService.JTokenToObj(dataResult2.Data).ToString();
-            AnswerBrief tempBrief = JsonParse.Parse<AnswerBrief>(str2);
-            // An empty string tells the page there is no statistics to show, which happens only
-            // when neither the formal nor the temporary source returned data.
-            if (answerBrief == null && tempBrief == null)
+            var dataResult = form.PaperAnswerBrief(answerId);
+            // The answer sheet's sections are joined into one list of questions, in question
+            // number order.
+            var sections = dataResult.Data?.data;
+            AnswerBrief answerBrief = sections == null ? null : new AnswerBrief { questions = sections.SelectMany(t => t.questions).OrderBy(t => t.questionNumber).ToList() };
+            // An empty string tells the page there is no statistics to show.
+            if (answerBrief == null)
             {
                 return "";
             }
-            AnswerBrief data;
-            // The formal answer statistics win when present. The temporary statistics are only a
-            // fallback, and their questions are sorted by questionNumber first.
-            if (answerBrief == null)
-            {
-                data = tempBrief;
-                data.questions = tempBrief.questions.OrderBy(t => t.questionNumber).ToList();
-            }
-            else
-            {
-                data = answerBrief;
-            }
+            AnswerBrief data = answerBrief;
 
             foreach (var question in data.questions)
             {
@@ -261,10 +224,12 @@ namespace LanleVia.JsEvent
         /// <returns></returns>
         public string GetQuestionParse(string paperId, string questionId, string userAnswer)
         {
-            string result = ApiService.SelectParseByExercisesType(userModel.Guid, userModel.ver, userModel.Ticket, paperId, questionId, form.VideoId).Result.Data;
+            var parse = form.GetQuestionParse(questionId).Data?.data?.FirstOrDefault();
+            string result = JsonConvert.SerializeObject(parse);
+            string questionType = form.PaperQuestions.FirstOrDefault(q => q.questionId == questionId)?.questionType.ToString();
 
             // The result is spliced into the JSON raw, so it must already be valid JSON text.
-            string json = @"{""q34e"":""" + Appraise(paperId, userAnswer, ApiService.JTokenToObj(result)) + @""",""qq276"":" + result + "}";
+            string json = @"{""q34e"":""" + Appraise(questionType, userAnswer, parse?.questionAnswer) + @""",""qq276"":" + result + "}";
             return json;
         }
 
@@ -279,13 +244,13 @@ namespace LanleVia.JsEvent
             int score = 0;
             if (questionType == "1") //查找出所有用户做的答案是对的
             {
-                score = multiSelect(ApiService.JTokenToObj(userAnswer), ApiService.JTokenToObj(rightAnswer));
+                score = multiSelect(userAnswer, rightAnswer);
             }
             else if (questionType == "2")
             {
-
+                score = multiSelect(userAnswer, rightAnswer);
             }
-            return "0";
+            return score.ToString();
         }
         /// <summary>
         /// 选择一些列逻辑
@@ -296,8 +261,12 @@ namespace LanleVia.JsEvent
         int multiSelect(string userAnswer, string rightAnswer)
         {
             int score = 0;
-
-
+            // 选项字母相同（不计顺序、大小写）为对
+            Func<string, string> options = a => new string((a ?? "").ToUpperInvariant().Where(char.IsLetter).Distinct().OrderBy(c => c).ToArray());
+            if (options(userAnswer).Length > 0 && options(userAnswer) == options(rightAnswer))
+            {
+                score = 1;
+            }
             return score;
         }
 
@@ -347,82 +316,40 @@ namespace LanleVia.JsEvent
 
         public QuestionParseDto GetQuestions(string answersheetId, string paperId, bool isCollect = false, bool isAll = false, string questionType = "", int pageIndex = 0, int pageSize = 8)
         {
-            var ver = userModel.ver;
-            var token = userModel.Ticket;
-
             QuestionParseOne questionParseOne = new QuestionParseOne();
 
-            //只有当前的题目类型可用，其他不可用
-            CatalogResult catalog = ApiService.V3GetCatalog(userModel.Guid, ver, token, paperId, form.VideoId);
-
-            OfflineFileReader offlineReader = new OfflineFileReader();
             if (isAll)
             {
                 //获取题目解析
-                DataResult<List<QuestionParseOne>> parseResult;
-                // A negative OfflineVersion means the offline parse is read by paper id. Otherwise
-                // it is read from the versioned zip path for this paper. Online mode asks the
-                // server instead.
-                if (form.IsOffline() && LanleVia.Helper.Base64Helper.OfflineVersion < 0)
+                List<QuestionParseOne> parseResult = GetSheetParse(answersheetId, paperId);
+                if (parseResult == null || parseResult.Count == 0)
                 {
-                    //离线文件
-                    parseResult = offlineReader.ReadParse(paperId) as DataResult<List<QuestionParseOne>>;
+                    return new QuestionParseDto() { status = 0, message = "获取解析出错了" };
                 }
-                else if (form.IsOffline())
-                {
-                    string outZip = ConfigManager.GetOfflineZipPath(paperId, LanleVia.Helper.Base64Helper.OfflineVersion);
-                    //本地离线文件
-                    parseResult = offlineReader.ReadParse(outZip) as DataResult<List<QuestionParseOne>>;
-                }
-                else
-                {
-                    //获取题目解析
-                    parseResult = ApiService.V3GetQuestionParseAll(userModel.Guid, ver, token, answersheetId);
-                }
-                if (parseResult == null || parseResult.Data == null || parseResult.Data.Count == 0)
-                {
-                    // A null result, or one with no message, falls back to a fixed error text.
-                    return new QuestionParseDto() { status = 0, message = parseResult == null || parseResult.message == null ? "获取解析出错了" : parseResult.message };
-                }
-                var groupByList = parseResult.Data.GroupBy(t => t.exerciseId).ToList();
-                var group = parseResult.Data.GroupBy(v => v.exerciseId).ToList();
+                var groupByList = parseResult.GroupBy(t => t.exerciseId).ToList();
+                var group = parseResult.GroupBy(v => v.exerciseId).ToList();
                 if (group.Count > 0)
                 {
                     //记录缓存
                     int pageN = group.Count % pageSize == 0 ? group.Count / pageSize : (group.Count / pageSize) + 1;
                     // pageIndex is zero-based. A pageIndex past the end yields an empty Data list
                     // but still reports status 1.
-                    return new QuestionParseDto() { Data = parseResult.Data.OrderBy(u => u.sort).ThenBy(v => v.number).Skip(pageIndex * pageSize).Take(pageSize).ToList(), pageCount = pageN, status = 1 };
+                    return new QuestionParseDto() { Data = parseResult.OrderBy(u => u.sort).ThenBy(v => v.number).Skip(pageIndex * pageSize).Take(pageSize).ToList(), pageCount = pageN, status = 1 };
                 }
                 else
                 {
                     int pageN = groupByList.Count % pageSize == 0 ? groupByList.Count / pageSize : (groupByList.Count / pageSize) + 1;
-                    return new QuestionParseDto() { Data = parseResult.Data.Skip(pageIndex * pageSize).Take(pageSize).ToList(), pageCount = pageN, status = 1 };
+                    return new QuestionParseDto() { Data = parseResult.Skip(pageIndex * pageSize).Take(pageSize).ToList(), pageCount = pageN, status = 1 };
                 }
             }
             else
             {
-                DataResult<List<paperQuestion>> model;
-                if (form.IsOffline() && LanleVia.Helper.Base64Helper.OfflineVersion < 0)
-                {
-                    //离线文件
-                    model = offlineReader.ReadParse(paperId) as DataResult<List<paperQuestion>>;
-                }
-                else if (form.IsOffline())
-                {
-                    string outZip = ConfigManager.GetOfflineZipPath(paperId, LanleVia.Helper.Base64Helper.OfflineVersion);
-                    //本地离线文件
-                    model = offlineReader.ReadParse(outZip) as DataResult<List<paperQuestion>>;
-                }
-                else
-                {
-                    //获取题目解析
-                    model = ApiService.V3GetQuestionParse(userModel.Guid, ver, token, answersheetId, catalog.Data.exerciseSheet[0].exerciseId);
-                }
-                // Status "10003" means the student has not sat the exam yet. The page gets a
+                //获取题目解析
+                List<QuestionParseOne> model = GetSheetParse(answersheetId, paperId);
+                // No answer sheet means the student has not sat the exam yet. The page gets a
                 // single placeholder item with an empty objective list and the message "lostExam"
                 // instead of an error.
-                if (model.status == "10003")
+                if (model == null)
                 {
                     //学生尚未考试，返回到解析页
                     return new QuestionParseDto() { Data = new List<QuestionParseOne>() { new QuestionParseOne() {
@@ -433,52 +360,22 @@ namespace LanleVia.JsEvent
                     }, status = 1, message = "lostExam" };
                 }
 
-                if (model.Data == null || model.Data.Count == 0)
+                if (model.Count == 0)
                 {
-                    return new QuestionParseDto() { status = 0, message = model.message ?? "获取解析出错了" };
+                    return new QuestionParseDto() { status = 0, message = "获取解析出错了" };
                 }
 
+                // Only the first parsed question is used, since each item holds one sub-question.
+                var one = model[0];
                 //查询题目收藏情况
-                CollectResult collect = ApiService.V3QueryCollectQues(userModel.Guid, ver, token, userModel.UserId, form.ClassId, answersheetId);
-
-                // Only the first parsed question and the first catalog sheet are used, since each
-                // item holds one sub-question.
-                var one = model.Data[0];
-                ExerciseSheet sheet = catalog.Data.exerciseSheet[0];
+                var collect = form.CollectStatus(new CollectBatchqueryRequest { collectContents = one.questionId, classUniquecode = form.ClassId }).Data;
                 //每道题只有一个小题
-                questionParseOne = new QuestionParseOne()
-                {
-                    question = one,
-                    answerSheet = new AnswerSheetInfo() {
-                        source = "",
-                        isFinish = sheet.isFinish == "1",
-                        objectiveList = sheet.objectiveList ?? new List<string>(),
-                        subjectiveList = sheet.subjectiveList ?? new List<string>(),
-                        scoreList = JsonParse.Parse<List<ScoreInfo>>(sheet.scoreList),
-                        collect = collect == null || collect.Data == null || collect.Data.Count == 0 ? new CollectInfo() : collect.Data[0], //可能收藏为null
-                        useTime = 0,
-                    },
-                    showType = 1,
-                };
-
-                // The showType rules are applied in order: exam and wrong-book sheets get 2, then
-                // questionType "6" overrides with 3. Reordering these steps changes the result.
-                if (sheet.sheetType == SheetType.Exam || sheet.sheetType == SheetType.WrongBook)
-                {
-                    questionParseOne.showType = 2;
-                }
-                else
-                {
-                    questionParseOne.showType = 1;
-                }
-                //错题本作答的时候没有答题卡
-                if (sheet.sheetType == SheetType.WrongBook)
-                {
-                    questionParseOne.answerSheet.source = "fromWrongBook";
-                }
+                questionParseOne = one;
+                questionParseOne.answerSheet.collect = collect == null || collect.data == null || collect.data.Count == 0 ? new CollectStatusDto() : collect.data[0]; //可能收藏为null
+                questionParseOne.showType = 1;
 
                 //言之有理也要给一个数字去标记
-                if (sheet.questionType == "6")
+                if (one.questionType == "6")
                     questionParseOne.showType = 3;
 
                 //判断是不是已经考试完结
@@ -493,6 +390,53 @@ namespace LanleVia.JsEvent
         }
 
         /// <summary>
+        /// 答题卡的题目解析：各题的题干、作答、批阅、答案与解析及答题卡信息；没有答题卡时为 null
+        /// </summary>
+        private List<QuestionParseOne> GetSheetParse(string answersheetId, string paperId)
+        {
+            var sections = form.PaperAnswerBrief(answersheetId).Data?.data;
+            if (sections == null)
+            {
+                return null;
+            }
+            var briefs = sections.SelectMany(s => s.questions.Select(q => new { s, q })).ToList();
+            string ids = string.Join(",", briefs.Select(b => b.q.questionId));
+            var contents = form.GetPaperQuestionList(ids, paperId).Data?.data ?? new List<QuestionInfo>();
+            var parses = form.GetQuestionParse(ids).Data?.data ?? new List<QuestionParseDetail>();
+            var answered = briefs.Where(b => b.q.answersheetdetailDecidestatus != "none").ToList();
+            var answerSheet = new AnswerSheetInfo()
+            {
+                source = "",
+                isFinish = briefs.All(b => b.q.answersheetdetailAllowmodify == "N"),
+                objectiveList = answered.Where(b => b.s.questionType != "5").Select(b => b.q.answersheetdetailUseranswer).ToList(),
+                subjectiveList = answered.Where(b => b.s.questionType == "5").Select(b => b.q.answersheetdetailUseranswer).ToList(),
+                scoreList = answered.Select(b => new ScoreInfo() { questionId = b.q.questionId, questionType = int.Parse(b.s.questionType), score = b.q.doneState == 1 ? b.q.score : 0 }).ToList(),
+                useTime = 0,
+            };
+            return briefs.Select(b =>
+            {
+                var parse = parses.FirstOrDefault(p => p.questionId == b.q.questionId);
+                return new QuestionParseOne()
+                {
+                    paperquestiondetailId = b.q.paperquestiondetailId,
+                    questionType = b.s.questionType,
+                    papersubjectSeq = b.s.papersubjectSeq,
+                    questionstemContent = b.s.papersubjectMemo,
+                    questionContent = contents.FirstOrDefault(c => c.questionId == b.q.questionId)?.questionContent,
+                    questionId = b.q.questionId,
+                    answersheetdetailDecidestatus = b.q.answersheetdetailDecidestatus,
+                    answersheetdetailUseranswer = b.q.answersheetdetailUseranswer,
+                    paperquestiondetailSeq = b.q.paperquestiondetailSeq,
+                    questionAnswer = parse?.questionAnswer,
+                    questionAnswerparse = parse?.questionAnswerparse,
+                    questionApath = parse?.questionApath,
+                    questionVpath = parse?.questionVpath,
+                    answerSheet = answerSheet,
+                };
+            }).ToList();
+        }
+
+        /// <summary>
         /// 收藏题目
         /// </summary>
         /// <param name="questionId"></param>
@@ -501,11 +445,9 @@ namespace LanleVia.JsEvent
         /// <returns></returns>
         public string CollectAdd(string questionId, string projectCode, string classUniquecode)
         {
-            HttpResponseMessage response = ApiService.V3CollectAdd(userModel.Guid, userModel.ver, userModel.Ticket, 0, "", 3, 1, classUniquecode, projectCode, questionId);
-            // The response body is read to completion before the tip is shown. The tip appears
-            // whatever the server answered.
-            response.Content.ReadAsStringAsync().Wait();
-            TipHelper.ShowTip("收藏成功");
+            form.CollectAdd(new CollectAddRequest { collectContenttype = "3", collectContent = questionId, classUniquecode = classUniquecode, projectCode = projectCode });
+            // The tip appears whatever the server answered.
+            form.PlayShowAlert("收藏成功");
             return "";
         }
 
@@ -516,9 +458,8 @@ namespace LanleVia.JsEvent
         /// <returns></returns>
         public string CollectCancel(string collectId)
         {
-            HttpResponseMessage response = ApiService.V4CollectRemove(userModel.Guid, collectId);
-            response.Content.ReadAsStringAsync().Wait();
-            TipHelper.ShowTip("取消成功");
+            form.CollectCancel(new CollectCancelRequest { collectId = collectId });
+            form.PlayShowAlert("取消成功");
             return "";
         }
 
@@ -541,13 +482,11 @@ namespace LanleVia.JsEvent
         /// <returns></returns>
         public string CommonTranscript(string answersheetId)
         {
-            DataResult dataResult = ApiService.V3CommonTranscript(userModel.Guid, userModel.ver, userModel.Ticket, answersheetId);
-            IMapper mapper = MapperService.GetInstance().GetMapper();
-            var source = JsonParse.Parse<List<CommonTranscriptDto>>(ApiService.JTokenToObj(dataResult.Data).ToString());
-            // Transcript rows are ordered by sort and then number before being mapped to the
-            // page's DTO.
-            var ordered = source.OrderBy(e => e.sort).ThenBy(e => e.number).ToList();
-            var resultData = JsonConvert.SerializeObject(mapper.Map<List<TranscriptDto>>(ordered));
+            var dataResult = form.CommonTranscript(new CommonTranscriptRequest { answersheetId = answersheetId });
+            var source = dataResult.Data?.uasList ?? new List<CommonTranscriptDto>();
+            // Transcript rows are ordered by question type.
+            var ordered = source.OrderBy(e => e.uasQuestiontype).ToList();
+            var resultData = JsonConvert.SerializeObject(ordered);
             return resultData;
         }
         /// <summary>
@@ -558,8 +497,8 @@ namespace LanleVia.JsEvent
         public string WisdomSubmitAnswer(object obj)
         {
             string json = JsonConvert.SerializeObject(obj);
-            DataResult dataResult = ApiService.V3SubmitAnswer(userModel.Guid, json, userModel.ver, userModel.Ticket);
-            return ApiService.ParseStrBySymbol(dataResult.Data);
+            var dataResult = form.WisdomSubmitAnswer(JsonConvert.DeserializeObject<WisdomPaperAnswer>(json));
+            return JsonConvert.SerializeObject(dataResult.Data);
         }
 
         /// <summary>
@@ -579,9 +518,10 @@ namespace LanleVia.JsEvent
         /// <returns></returns>
         public string Redo()
         {
-            // The redo request is keyed by the form's PlayId, and only its Data part goes back to
-            // the page.
-            DataResult dataResult = ApiService.V3DoPaperAgain(userModel.Guid, userModel.ver, userModel.Ticket, form.PlayId, userModel.UserId);
+            // The redo request is keyed by the form's PlayId: a new, empty answer sheet of the
+            // courseware's paper. Only its Data part goes back to the page.
+            string paperId = Convert.ToString(form.CoursewarePaper(form.PlayId, form.ClassId).Data);
+            var dataResult = form.SubmitAnswer(new PaperAnswer { paperId = paperId, answersheetStatus = "N", userAnswers = "[]" });
             return JsonConvert.SerializeObject(dataResult.Data);
         }
     }

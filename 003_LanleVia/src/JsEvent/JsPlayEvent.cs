@@ -1,23 +1,16 @@
 using System;
+using System.IO;
 using System.Security.Cryptography;
 using System.Threading.Tasks;
 using System.Windows.Forms;
 using CefSharp;
 using ClientCommon;
 using ClientCommon.ApiDto;
-using ClientCommon.Http;
-using ClientCommon.SDK;
-using ClientCommon.Util;
-using ClientCommon.WindowsApiUtil;
+using ClientCommon.Helper;
 using Common;
 using Common.Model;
-using Common.Proxy;
-using CSkin;
-using CSkin.CSkin.MessageBox;
-using CSkin.Enum;
-using LanleVia.Alert;
-using LanleVia.Configuration;
-using Stylet;
+using LanleVia.Common;
+using Utils;
 
 namespace LanleVia.JsEvent
 {
@@ -48,13 +41,19 @@ namespace LanleVia.JsEvent
         /// </summary>
         public void Drag(int x, int y)
         {
-            System.Drawing.Point painterCanvasPoint = new System.Drawing.Point(x, y);
-            ((Program.mainForm) as Form1).CaptionDragger(painterCanvasPoint);
+            MainBase.ReleaseCapture();
+            MainBase.SendMessage(Program.mainForm.Handle, 0x00A1, 2, 0);//WM_NCLBUTTONDOWN, HTCAPTION
         }
 
+        /// <summary>
+        /// 在播放页面打开试卷：试卷信息、课件试卷的答题卡与题目
+        /// </summary>
         public void OpenPaper(string paperId, string coursewareid, string name, string classId, string catpId)
         {
-            
+            var info = form.GetPaperInfo(paperId).Data;
+            var sheet = ApiHelper.PaperAnswer(paperId, coursewareid, classId).Data;
+            form.PaperQuestions = form.GetPaperQuestionList("", paperId).Data?.data;
+            form.JsExcut("openPaper(" + Newtonsoft.Json.JsonConvert.SerializeObject(new { paperId, coursewareid, name, classId, catpId, info, sheet }) + ")");
         }
 
         /// <summary>
@@ -62,24 +61,11 @@ namespace LanleVia.JsEvent
         /// </summary>
         public void Close()
         {
-            var messageBox = new MessageBoxV3(
-            form,
-            "提示",
-            "确定要退出"+Vars.Const.Name+"?",
-            CSkinButtonType.Left2Cancle | CSkinButtonType.YesOK);
-            messageBox.TopMost = true;
-            if (messageBox.ShowDialog() == MessageBoxV3.DialogResult.OK)
+            if (QuaberexulMessageBox.Show("确定要退出" + Program.mainForm.Text + "?", MessageBoxButtons.OKCancel, "提示", form) == DialogResult.OK)
             {
                 Program.mainForm.BeginInvoke(new Action(() =>
                 {
-                    //关闭通知弹窗;
-                    Logo.ClosePopup();
-                    Task.Run(async () =>
-                    {
-                        await MainService.game.ExitAsync();
-                    }).Wait(new System.TimeSpan(0, 0, 1));
-                    Program.mainForm.HtmlControl.webBrowser.Dispose();
-                    Alert.AlertManager.HideAll();
+                    Program.mainForm.webBrowser.Dispose();
                     Program.mainForm.Dispose();
                     Application.Restart();//重启
                     Application.ExitThread();
@@ -93,24 +79,11 @@ namespace LanleVia.JsEvent
         /// </summary>
         public void SignOut()
         {
-            var messageBox = new MessageBoxV3(
-         form,
-         "提示",
-         "退出登录会结束直播,现在退出吗?",
-         CSkinButtonType.Left2Cancle | CSkinButtonType.YesOK);
-            messageBox.TopMost = true;
-            if (messageBox.ShowDialog() == MessageBoxV3.DialogResult.OK)
+            if (QuaberexulMessageBox.Show("退出登录会结束直播,现在退出吗?", MessageBoxButtons.OKCancel, "提示", form) == DialogResult.OK)
             {
-                //关闭通知弹窗;
-                Logo.ClosePopup();
                 Program.mainForm.BeginInvoke(new Action(() =>
                 {
-                    Task.Factory.StartNew(async () =>
-                    {
-                        await MainService.game.ExitAsync();
-                    });
-                    Program.mainForm.HtmlControl.webBrowser.Dispose();
-                    Alert.AlertManager.HideAll();
+                    Program.mainForm.webBrowser.Dispose();
                     Application.Restart();//重启
                     Application.ExitThread();
                     Program.mainForm.Dispose();
@@ -132,18 +105,11 @@ namespace LanleVia.JsEvent
         /// </summary>
         public void ReLogin()
         {
-            ConfigDB.DeletAll();//清除账户记录信息;
-            //关闭通知弹窗;
-            Logo.ClosePopup();
+            File.Delete(Constant.userpath);//清除账户记录信息;
             form.JsExcut("Unity.ReLogin()");//重置JS相关数据;
             Program.mainForm.BeginInvoke(new Action(() =>
             {
-                Task.Run(async () =>
-                {
-                    await MainService.game.ExitAsync();
-                });
-
-                Program.mainForm.HtmlControl.GotoLoginPage();
+                Program.mainForm.ReLogin();
             })); 
         
         }
@@ -155,30 +121,17 @@ namespace LanleVia.JsEvent
         {
             Task.Factory.StartNew(async () =>
             {
-                if (Program.mainForm.HtmlControl.webBrowser.IsBrowserInitialized)
+                if (Program.mainForm.webBrowser.IsBrowserInitialized)
                 {
                     await Task.Run(() =>
                     {
                         Program.mainForm.BeginInvoke(new Action(() =>
                         {
-                            Program.mainForm.HtmlControl.webBrowser.ShowDevTools();
-                            Program.mainForm.HtmlControl.webBrowser.ShowDevToolsWindow();
+                            Program.mainForm.webBrowser.ShowDevTools();
                         }));
                     });
-                    AlertEntity alert = new AlertEntity()
-                    {
-                        InTime = .5f,
-                        OutTime = .5f,
-                        StayTime = 1000000,
-                        CloseType = 0,
-                        Content = "memory:" + System.Environment.WorkingSet,//打印当前软件占用的内存情况,方便调查内存溢出问题;
-                        BackgroundColor = "#ffffffdd",
-                        FontColor = "#444444",
-                        Position = "topRight",
-                        ContentType = 0,
-                        Title = "调试模式已开启"
-                    };
-                    AlertManager.ShowAlert(alert);
+                    //打印当前软件占用的内存情况,方便调查内存溢出问题;
+                    Program.mainForm.ShowMessage("memory:" + System.Environment.WorkingSet, "调试模式已开启", Program.mainForm);
                 }
             });
         
@@ -239,26 +192,22 @@ namespace LanleVia.JsEvent
         public string bindata()
         {
             string bindata = String.Empty;
-            string config = IniFile.ReadIni("loginConfig", "SaveConfig", "", Env.ConfigPath);
+            string config = File.Exists(Constant.userpath) ? File.ReadAllText(Constant.userpath) : "";
             try
             {
                 if (String.IsNullOrEmpty(config))
                 {
-                    JsonResultModel<UserDataModel> resultData = new JsonResultModel<UserDataModel>();
-                    resultData.data = new UserDataModel();
-                    resultData.data.deptId = String.Empty;
-                    resultData.code = -1;
-                    resultData.message = "fail";
+                    var resultData = new { data = new { deptId = String.Empty }, code = -1, message = "fail" };
                     bindata = Newtonsoft.Json.JsonConvert.SerializeObject(resultData);
                 }
                 else
                 {
-                    bindata = DESHelper.Decrypt(config, Vars.Const.Md5Key);
+                    bindata = config;
                 }
             }
             catch (Exception ex)
             {
-                ConfigDB.DeletAll();
+                File.Delete(Constant.userpath);
             }
             return bindata;
         }
@@ -269,68 +218,16 @@ namespace LanleVia.JsEvent
         /// <param name="coursewareid">课件id</param>
         public bool playNew(String coursewareid, String vid)
         {
-            bool result = false;
-            Program.mainForm.BeginInvoke(new Action(async () =>
-            {
-                JsonDto jsonDto = new JsonDto
-                {
-                    method = "ReOpenCourseWare",
-                    data = new ReOpenCourseWareDto
-                    {
-                        courseWareId = coursewareid
-                    }
-                };
-                var r = await HttpUtil.SendCustomJsonDataAsync(Vars.Const.ServerSDKAddress+ "/webapi/ProcessWebApi/OpenCourseWare", jsonDto);
-                if (r == null)
-                {
-                    result = false;
-                    return;
-                }
-                var classReStr = r.ReadAsStringAsync().Result;
-                JsonResultDto classResult = JsonResultDto.ConvertFromJson(classReStr);
-            }));
+            OpenDotVidemo(coursewareid, vid);
             return true;
         }
 
         public bool OnlinePlay(String coursewareid, String vid)
         {
-            bool result = false;
-            //先保存当前课件及vid信息至本地配置文件;
-            IniFile courseConfig = new IniFile(Vars.Const.ConfigPath);
-            courseConfig.WriteValue("courseConfig", "coursewareid", coursewareid);
-            courseConfig.WriteValue("courseConfig", "vid", vid);
-            Program.mainForm.BeginInvoke(new Action(async () =>
-            {
-                //先加载视频 前置步骤;
-                    var loadVideoSuccess = Program.mainForm.HtmlControl.webBrowser.EvaluateScriptAsync("loadPtvodVideo", coursewareid, vid);
-                    if (Boolean.Parse(loadVideoSuccess.Result.Result.ToString()))
-                    {
-                        result = true;
-                    }
-                    else
-                    {
-                        Program.mainForm.HtmlControl.webBrowser.ExecuteScriptAsync("loadPtvodVideo", coursewareid, vid);
-                        await Task.Delay(TimeSpan.FromMilliseconds(500));
-                        //播放新视频;
-                        JsonDto jsonDto = new JsonDto
-                        {
-                            method = "OpenCourseWare",
-                            data = new OpenCourseWareDto
-                            {
-                                courseWareId = Convert.ToInt32(coursewareid),
-                                isFullScreen = false,
-                                isLocal = false,
-                                localAddress = "http://localhost:55100/"
-                            }
-                        };
-                        var json = jsonDto.ToJson();
-                        var ret = await MainService.game.MessageAsync(json);
-                        if (ret.res == 0)
-                        {
-                            result = true;
-                        }
-                    }
-            }));
+            //先加载视频 前置步骤;
+            Program.mainForm.webBrowser.ExecuteScriptAsync("loadPtvodVideo", coursewareid, vid);
+            //播放新视频;
+            OpenDotVidemo(coursewareid, vid);
             return true;
         }
 
@@ -341,17 +238,18 @@ namespace LanleVia.JsEvent
         {
             Task.Factory.StartNew(async () =>
             {
-                var res = await Program.mainForm.MainService.CoursewareApi.GetTormezoVideoVodPlayCodeAsync(Convert.ToInt32(coursewareid));
+                var res = Program.mainForm.GetDotVideoUrl(new DotVideoRequest { coursewareId = coursewareid }).Data;
                 if (res != null)
                 {
                     Program.mainForm.BeginInvoke(new Action(() =>
                     {
-                        Play formPlay = new Play(res.flashvars, vid, "全屏播放");
+                        Play formPlay = new Play(res.videoAddress, vid, "全屏播放");
+                        formPlay.PlayId = coursewareid;
                         formPlay.WindowState = FormWindowState.Normal;
                         formPlay.StartPosition = FormStartPosition.CenterScreen;
                         DialogResult dr = formPlay.ShowDialog();
                         formPlay.Dispose();
-                        Program.mainForm.HtmlControl.webBrowser.Focus();
+                        Program.mainForm.webBrowser.Focus();
                     }));
                 }
             });
@@ -362,25 +260,15 @@ namespace LanleVia.JsEvent
         /// </summary>
         public void Space()
         {
-            form.HtmlControl.webBrowser.ExecuteScriptAsync("unity.Space");
+            form.webBrowser.ExecuteScriptAsync("unity.Space");
         }
 
         public void Esc()
         {
             if (form.WindowState == FormWindowState.Maximized)
             {
-                form.Invoke(new MethodInvoker(async delegate { 
-
-                    await MainService.game.CloseDocPlayer();
-
-                    System.Drawing.RectangleF rec = Screen.PrimaryScreen.Bounds;
-                    double tempHeight = (rec.Height / Vars.Const.tempRes.Height);
-                    double tempWidth = (rec.Width / Vars.Const.tempRes.Width);
-                    double tempHeightDouble = 43*tempHeight;
-                    double tempWidthDouble = (rec.Width - (Vars.Const.tempRes.Width - 280) * tempWidth) / 2;
+                form.Invoke(new MethodInvoker(delegate { 
                     form.WindowState = FormWindowState.Normal;
-                    form.Location = new System.Drawing.Point((int)tempWidthDouble, (int)tempHeightDouble);
-
                 }));
             }
             else
@@ -394,12 +282,12 @@ namespace LanleVia.JsEvent
         /// </summary>
         public void Left()
         {
-            form.HtmlControl.webBrowser.ExecuteScriptAsync("unity.Left");
+            form.webBrowser.ExecuteScriptAsync("unity.Left");
         }
 
         public void SetFocus()
         {
-            form.HtmlControl.webBrowser.ExecuteScriptAsync("SetFouce");
+            form.webBrowser.ExecuteScriptAsync("SetFouce");
         }
 
         /// <summary>
@@ -407,7 +295,7 @@ namespace LanleVia.JsEvent
         /// </summary>
         public void Right()
         {
-            form.HtmlControl.webBrowser.ExecuteScriptAsync("unity.Right");
+            form.webBrowser.ExecuteScriptAsync("unity.Right");
         }
 
         /// <summary>
@@ -419,7 +307,7 @@ namespace LanleVia.JsEvent
             string result = String.Empty;
             try
             {
-                result = Http.Get(pngUrl);
+                result = new System.Net.WebClient { Encoding = System.Text.Encoding.UTF8 }.DownloadString(pngUrl);
             }
             catch (Exception ex)
             {
@@ -442,10 +330,6 @@ namespace LanleVia.JsEvent
         /// </summary>
         public void DownDocument()
         {
-            Program.mainForm.BeginInvoke(new Action(() =>
-            {
-                Logo.GetCurrentWindow().ChangeDownloadStatus();
-            }));
         }
     }
 }

@@ -1,3 +1,4 @@
+using Newtonsoft.Json;
 using SD.Common;
 using System.Collections.Generic;
 
@@ -68,6 +69,22 @@ namespace ClientCommon.ApiDto
         /// 每一道题信息
         /// </summary>
         public List<AnswerBriefQes> questionList { get; set; }
+
+        /// <summary>
+        /// 每一道题信息（同 questionList）
+        /// </summary>
+        [JsonIgnore]
+        public List<AnswerBriefQes> questions { get => questionList; set => questionList = value; }
+
+        /// <summary>
+        /// 做对（含部分得分）的题数
+        /// </summary>
+        public int rightCount { get; set; }
+
+        /// <summary>
+        /// 完成度（百分比）
+        /// </summary>
+        public double completeness { get; set; }
     }
 
     public class AnswerBriefQes
@@ -85,5 +102,25 @@ namespace ClientCommon.ApiDto
         public string answersheetdetailUseranswer { get; set; }
 
         public string answersheetdetailId { get; set; }
+
+        /// <summary>
+        /// 题号（同 paperquestiondetailSeq）
+        /// </summary>
+        [JsonIgnore]
+        public int questionNumber { get => paperquestiondetailSeq; set => paperquestiondetailSeq = value; }
+
+        /// <summary>
+        /// 本题的作答
+        /// </summary>
+        public List<QuestionInfo> answerSheets { get; set; } = new List<QuestionInfo>();
+
+        /// <summary>
+        /// 批阅状态：1 正确，2 错误或未作答，3 部分得分
+        /// </summary>
+        public int doneState { get; set; }
+
+        public int score { get; set; }
+
+        public int userScore { get; set; }
     }
 }

@@ -27,7 +27,7 @@ namespace ClientCommon.ApiDto
 
         public string questionId { get; set; }
 
-        public string questionType { get; set; }
+        public int questionType { get; set; }
 
         public string questionTitle { get; set; }
 
@@ -51,6 +51,20 @@ namespace ClientCommon.ApiDto
         public string questionstemId { get; set; }
 
         public string collectId { get; set; }
+
+        // 作答与得分
+        public bool isRight { get; set; }
+
+        public string answer { get; set; }
+
+        public int score { get; set; }
+
+        public int userScore { get; set; }
+
+        /// <summary>
+        /// 所属题目（填空题的空）
+        /// </summary>
+        public string parentId { get; set; }
     }
 
     public class QuestionData

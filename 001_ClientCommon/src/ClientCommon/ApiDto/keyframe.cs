@@ -16,5 +16,10 @@ namespace ClientCommon.ApiDto
         public int keyframeSeq { get; set; }
 
         public string answersheetStatus { get; set; }
+
+        /// <summary>
+        /// 本次播放中已作答（不再弹出）
+        /// </summary>
+        public bool isDone { get; set; }
     }
 }

@@ -1,4 +1,5 @@
 using ClientCommon.ApiDto;
+using Newtonsoft.Json;
 using System.Collections.Generic;
 
 namespace ClientCommon.Dto
@@ -22,6 +23,24 @@ namespace ClientCommon.Dto
         /// 数据
         /// </summary>
         public List<QuestionParseOne> list { get; set; }
+
+        /// <summary>
+        /// 数据（同 list）
+        /// </summary>
+        [JsonIgnore]
+        public List<QuestionParseOne> Data { get => list; set => list = value; }
+
+        /// <summary>
+        /// 状态：0 出错，1 成功，3 已按答题卡处理
+        /// </summary>
+        public int status { get; set; }
+
+        public string message { get; set; }
+
+        /// <summary>
+        /// 页数
+        /// </summary>
+        public int pageCount { get; set; }
     }
 
     /// <summary>
@@ -81,5 +100,67 @@ namespace ClientCommon.Dto
         /// 视频
         /// </summary>
         public List<string> questionVpath { get; set; }
+
+        /// <summary>
+        /// 答题卡
+        /// </summary>
+        public AnswerSheetInfo answerSheet { get; set; }
+
+        /// <summary>
+        /// 呈现方式：1 练习，2 考试（不显示作答），3 含言之有理题
+        /// </summary>
+        public int showType { get; set; }
+
+        /// <summary>
+        /// 所属大题（每道题即一道大题，同 questionId）
+        /// </summary>
+        [JsonIgnore]
+        public string exerciseId { get => questionId; }
+
+        /// <summary>
+        /// 大题顺序（同 papersubjectSeq）
+        /// </summary>
+        [JsonIgnore]
+        public int sort { get => papersubjectSeq; }
+
+        /// <summary>
+        /// 题号（同 paperquestiondetailSeq）
+        /// </summary>
+        [JsonIgnore]
+        public int number { get => paperquestiondetailSeq; }
+    }
+
+    /// <summary>
+    /// 答题卡：作答的客观题、主观题，各题得分，收藏，用时
+    /// </summary>
+    public class AnswerSheetInfo
+    {
+        public string source { get; set; }
+
+        public bool isFinish { get; set; }
+
+        public List<string> objectiveList { get; set; }
+
+        public List<string> subjectiveList { get; set; }
+
+        public int answerCount { get; set; }
+
+        public List<ScoreInfo> scoreList { get; set; }
+
+        public CollectStatusDto collect { get; set; }
+
+        public int useTime { get; set; }
+    }
+
+    /// <summary>
+    /// 一道题的得分
+    /// </summary>
+    public class ScoreInfo
+    {
+        public string questionId { get; set; }
+
+        public int questionType { get; set; }
+
+        public int score { get; set; }
     }
 }

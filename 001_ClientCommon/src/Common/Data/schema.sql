@@ -17,3 +17,10 @@ CREATE TABLE IF NOT EXISTS bs_systemconfig (
     Other TEXT, DoubleClickZoom TEXT, ClickPotin TEXT, IsStartGpuAndOpengl BOOLEAN,
     IsStartDriect3d BOOLEAN, IsStartFFmepg BOOLEAN
 );
+
+-- 待上传的播放记录 (PlayRecordSQL)
+CREATE TABLE IF NOT EXISTS bs_playrecord (
+    NewGuid TEXT, UserId TEXT, pojectId TEXT, classId TEXT, modulId TEXT, catalogId TEXT, courseId TEXT,
+    coursewareId TEXT, playrdIP TEXT, playrdStarttime TEXT, playrdDevice TEXT, playrdDevicename TEXT,
+    playrdDeviceos TEXT, playrdDeviceversion TEXT, playrdMcc TEXT, playrdDuration INT, playrdOfflinestatus TEXT
+);
