@@ -199,6 +199,18 @@ namespace LanleVia.Tests
         }
 
         [Fact]
+        public void OpenPaperShowsThePaperAndItsLastSheetInThePage()
+        {
+            play = Ui.Run(() => new Play("", Vid, "视频"));
+            new JsPlayEvent(play).OpenPaper("p-201", "cw-103", "会计概述章节练习", "c-1", "ctap-1");
+            Assert.Equal(new[] { "q-1", "q-2", "q-3", "q-4" }, play.PaperQuestions.Select(q => q.questionId));
+            string script = play.webBrowser.Scripts.Single();
+            var paper = JObject.Parse(script.Substring("openPaper(".Length, script.Length - "openPaper()".Length));
+            Assert.Equal(5.0, (double)paper["info"]["paperScoretotal"]);
+            Assert.Equal("p-201", (string)paper["sheet"]["paperId"]);
+        }
+
+        [Fact]
         public void GetAnswerStatScoresEachQuestionType()
         {
             play = Ui.Run(() => new Play("", Vid, "视频"));
