@@ -32,3 +32,10 @@ CREATE TABLE IF NOT EXISTS bs_userofflineloginlog (
     computerSystemEnum TEXT, computerSystemVersion TEXT, ip TEXT, java TEXT, macAddress TEXT,
     networkType TEXT, quaberexVersion TEXT, OffLinecookie TEXT, saveStatus TEXT, terminalFactory TEXT
 );
+
+-- 待上传的播放记录 (PlayRecordSQL)
+CREATE TABLE IF NOT EXISTS bs_playrecord (
+    NewGuid TEXT, UserId TEXT, pojectId TEXT, classId TEXT, modulId TEXT, catalogId TEXT, courseId TEXT,
+    coursewareId TEXT, playrdIP TEXT, playrdStarttime TEXT, playrdDevice TEXT, playrdDevicename TEXT,
+    playrdDeviceos TEXT, playrdDeviceversion TEXT, playrdMcc TEXT, playrdDuration INT, playrdOfflinestatus TEXT
+);
