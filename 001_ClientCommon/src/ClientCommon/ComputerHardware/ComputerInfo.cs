@@ -9,7 +9,7 @@ namespace ClientCommon.ComputerHardware
     /// Every property getter returns its type's default and every setter discards the value, so the
     /// backing fields are never read or written through them.
     /// </summary>
-    public class ComputerInfo
+    public partial class ComputerInfo
     {
         #region 属性
         private ChassisTypes chassisType;

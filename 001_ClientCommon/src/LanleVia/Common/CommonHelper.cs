@@ -1,14 +1,11 @@
-using Common.Constant;
 using Common.Dto;
 using Common.Model;
-using Common.Utils;
 using ClientCommon.Dto;
 using ClientCommon.Helper;
 using ClientCommon.Model;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using LanleVia.Dto;
-using LanleVia.Helper;
 using Polly;
 using System;
 using System.Collections.Generic;
