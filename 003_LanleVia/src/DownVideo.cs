@@ -33,6 +33,18 @@ namespace LanleVia
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
+		private void DownVideo_Load(object sender, global::System.EventArgs e)
+		{
+			this.crBrowser = new global::LanleVia.Browser.CrBrowser2();
+			this.crBrowser.RegisterJsObject("bowserMessage", new global::LanleVia.JsEvent.JsDownVideoEvent(this, this.PlayFrm));
+			this.crBrowser.Create(this.ReadRes("downvideo.html"));
+			this.webBrowser = this.crBrowser.GetBrowser();
+			this.webBrowser.LoadingStateChanged += new global::System.EventHandler<global::CefSharp.LoadingStateChangedEventArgs>(this.OnLoadingStateChanged);
+			this.panel1.Controls.Add(this.crBrowser);
+			this.crBrowser.Dock = global::System.Windows.Forms.DockStyle.Fill;
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void OnLoadingStateChanged(object sender, global::CefSharp.LoadingStateChangedEventArgs args)
 		{
 			// LoadingStateChanged fires on a CefSharp thread, not the UI thread; hiding the box
@@ -94,6 +106,7 @@ namespace LanleVia
 			this.ShowIcon = false;
 			this.StartPosition = global::System.Windows.Forms.FormStartPosition.CenterScreen;
 			this.Text = "下载视频";
+			this.Load += new global::System.EventHandler(this.DownVideo_Load);
 			this.FormClosing += new global::System.Windows.Forms.FormClosingEventHandler(this.DownVideo_FormClosing);
 			this.FormClosed += new global::System.Windows.Forms.FormClosedEventHandler(this.DownVideo_FormClosed);
 			((global::System.ComponentModel.ISupportInitialize)this.box).EndInit();

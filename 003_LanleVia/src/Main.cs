@@ -129,8 +129,20 @@ namespace LanleVia
 		{
 		}
 
+		/// <summary>
+		/// 打开视频下载窗口：args 为课程的 Id（JSON：classId、classTypeId、ctapId、subjectId、modulId、courseModulId、courseId，可有 catalogId），
+		/// 下载窗口属于打开着的视频窗口，没有时新建一个
+		/// </summary>
 		public void DownVideo( string args )
 		{
+			Play play = null;
+			foreach (Form form in Application.OpenForms)
+			{
+				play = play ?? form as Play;
+			}
+			play = play ?? new Play( );
+			play.CURCOURSE = JsonConvert.DeserializeObject<global::ClientCommon.Dto.VideoDto>( args );
+			new DownVideo( play ).Show( this );
 		}
 
 		private void OnLoadError( object sender , LoadErrorEventArgs args )

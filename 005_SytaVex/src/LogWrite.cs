@@ -109,6 +109,14 @@ namespace SytaVex
             }
         }
 
+        public void Write(string content)
+        {
+            lock (objLock)
+            {
+                WriteLog(content, INFO);
+            }
+        }
+
         private void WriteLog(string content, short type)
         {
             // Null and empty messages are dropped without writing anything.

@@ -1,4 +1,5 @@
 using System;
+using System.Configuration;
 using System.IO;
 using System.Net;
 using System.Text;
@@ -7,6 +8,7 @@ using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using System.Runtime.InteropServices;
 using System.Text.RegularExpressions;
+using SytaVex;
 
 namespace MireMex
 {
@@ -28,10 +30,7 @@ namespace MireMex
         private static string secret_key = "";
         private static string read_token = "";
 
-        /// <summary>
-        /// The array is static, so instances running at once overwrite each other's URLs.
-        /// </summary>
-        private static string[] jsonUrls = new string[3];
+        private string[] jsonUrls = new string[3];
 
         public static LogWrite mylog = new LogWrite();
         private string currentVid = "";
@@ -836,10 +835,9 @@ namespace MireMex
                 }
                 catch (Exception e)
                 {
-                    // This matches the localized WebException text for HTTP 416. The range starts
-                    // at or past the end of the file, so the local copy is treated as already
-                    // complete.
-                    if (e.Message.Equals("远程服务器返回错误: (416) Requested Range Not Satisfiable。"))
+                    // HTTP 416: the range starts at or past the end of the file, so the local copy
+                    // is treated as already complete.
+                    if ((e as WebException)?.Response is HttpWebResponse refused && (int)refused.StatusCode == 416)
                     {
                         fs.Close();
                         return 0;
@@ -1343,9 +1341,9 @@ namespace MireMex
         private void initJsonUrl(string videoId)
         {
             string key = videoId;
-            jsonUrls[0] = string.Format("http://player.tormezo.net/videojson/{0}.js", key);
-            jsonUrls[1] = string.Format("https://player.tormezo.net/videojson/{0}.js", key);
-            jsonUrls[2] = string.Format("https://v3.tormezo.net/videojson/{0}.js", key);
+            jsonUrls[0] = string.Format(ConfigurationManager.AppSettings["videoJsonUrl1"], key);
+            jsonUrls[1] = string.Format(ConfigurationManager.AppSettings["videoJsonUrl2"], key);
+            jsonUrls[2] = string.Format(ConfigurationManager.AppSettings["videoJsonUrl3"], key);
         }
         /// <summary>
         /// 下载m3u8之前先请求videojson获取相关信息
@@ -1406,7 +1404,7 @@ namespace MireMex
             HttpWebResponse response = null;
             try
             {
-                string url = string.Format("http://api.tormezo.net/v2/elog/{0}/store", user_id);
+                string url = string.Format(ConfigurationManager.AppSettings["videoLogUrl"], user_id);
 
                 TimeSpan ts = DateTime.UtcNow - new DateTime(1970, 1, 1, 0, 0, 0, 0);
                 // ptime is milliseconds since the Unix epoch.

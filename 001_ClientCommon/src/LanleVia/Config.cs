@@ -7,7 +7,7 @@ namespace LanleVia
     /// <summary>
     /// The release settings; the other shared settings are in ConstFile.
     /// </summary>
-    public class Config
+    public partial class Config
     { 
         /// <summary>
         /// 发行版本，读配置 releaseType

@@ -3,20 +3,23 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using Common.Enums;
+using Common.Base.Enums;
 using ClientCommon;
 using ClientCommon.ApiDto;
-using System.Web.Script.Serialization;
+using ClientCommon.Helper;
+using ClientCommon.Log;
+using ClientCommon.Model;
 using Common;
 using Common.Dto;
 using System.IO;
 using AutoMapper;
 using Common.Model;
 using CefSharp;
-using MessageBox = System.Windows.MessageBox;
+using MessageBox = System.Windows.Forms.MessageBox;
 using System.Windows.Forms;
 using ClientCommon.Dto;
 using System.Configuration;
-using ClientCommon.MapperConfig;
+using Newtonsoft.Json;
 
 namespace LanleVia.JsEvent
 {
@@ -30,7 +33,7 @@ namespace LanleVia.JsEvent
         {
             this.form = form;
             playFrm = play;
-            userModel = Config.GetConfig().userData;
+            userModel = GlobalVariable.CurrentUser;
         }
 
         public void Close()
@@ -45,16 +48,16 @@ namespace LanleVia.JsEvent
             {
                 LoadVideoData();
             });
-            // The dictionaries are read after LoadVideoData finishes, so the page receives the
-            // state as it was at that point.
-            object obj = new { DownIng = Config.GetConfig().DownIng, DownCompleted = Config.GetConfig().DownCompleted };
-            await javascriptCallback.ExecuteAsync(new Serializer().ObjectToString(obj));
+            // The coursewares and dictionaries are read after LoadVideoData finishes, so the page
+            // receives the state as it was at that point.
+            object obj = new { CourseWare = playFrm.CURCOURSE.CourseWare, DownIng = Config.GetConfig().DownIng, DownCompleted = Config.GetConfig().DownCompleted };
+            await javascriptCallback.ExecuteAsync(JsonConvert.SerializeObject(obj));
         }
 
         public string bindata()
         {
             object obj = new { DownIng = Config.GetConfig().DownIng, DownCompleted = Config.GetConfig().DownCompleted };
-            return new Serializer().ObjectToString(obj);
+            return JsonConvert.SerializeObject(obj);
         }
 
         /// <summary>
@@ -138,7 +141,7 @@ namespace LanleVia.JsEvent
                     dto.DLID = coursewareid;
                     dto.DLTitle = model.CourseWareName;
                     dto.IsBulk = isBulk;
-                    down(dto, !isBulk);
+                    down(dto, !isBulk, isBulk);
                 }
                 else
                 {
@@ -225,7 +228,7 @@ namespace LanleVia.JsEvent
             {
                 if (isShowMsg)
                 {
-                    MessageBox.Show(string.Format("{0}({1})", dto.DLTitle, EnumHelper.GetEnumDescription(DownIngEnum.Ing)));
+                    MessageBox.Show(string.Format("{0}({1})", dto.DLTitle, EnumHelper.GetEnumDesc(DownIngEnum.Ing)));
                 }
                 return 1;
             }
@@ -235,18 +238,18 @@ namespace LanleVia.JsEvent
                 // download hits the ContainsKey branch and is not queued twice.
                 curData.Add(dto.DLID, dto.DLTitle);
                 Config.GetConfig().DownIng = curData;
-                Log.info(Config.GetConfig().DownIng);
-                playFrm.ToSecond(DownType.CourseWare);
-                var uservideofile = DBHelper.Instance.GetBulkUserVideo(PlayVideoTypeEnum.Bulk, playFrm.CURCOURSE.ProID, "CourseBase");
+                Logger.Info("下载队列 {}", string.Join(",", Config.GetConfig().DownIng.Keys));
+                playFrm.ToSecond(DownTypeEnum.CourseWare);
+                var uservideofile = playFrm.CURCOURSE;
                 if (uservideofile == null)
                 {
-                    // With no stored bulk file a new empty model is used, so the lookup below
+                    // With no current course a new empty model is used, so the lookup below
                     // finds nothing and the method returns -1.
-                    uservideofile = new UserResultModel();
+                    uservideofile = new VideoDto();
                 }
                 if (uservideofile != null)
                 {
-                    var playDto = uservideofile.VideoInfo.FirstOrDefault(p => p.CourseWareID == dto.DLID);
+                    var playDto = uservideofile.CourseWare.FirstOrDefault(p => p.CourseWareID == dto.DLID);
                     if (playDto != null)
                     {
                         // Runs when the download task reports a result. It removes the id from the
@@ -254,9 +257,9 @@ namespace LanleVia.JsEvent
                         // change.
                         Action<DownResult> actionResult = (rs) =>
                         {
-                            Log.info("下载结果：" + rs.ResultStutatus);
+                            Logger.Info("下载结果：{}", rs.ResultStutatus);
                             curData.Remove(dto.DLID);
-                            Log.info(Config.GetConfig().DownIng);
+                            Logger.Info("下载队列 {}", string.Join(",", Config.GetConfig().DownIng.Keys));
                             var curDataD = Config.GetConfig().DownCompleted;
                             ///下载队列里去除
                             var pros = Config.GetConfig().DLProgress;
@@ -271,7 +274,7 @@ namespace LanleVia.JsEvent
                             {
                                 if (isShowMsg)
                                 {
-                                    MessageBox.Show(string.Format("{0}：{1}", dto.DLTitle, EnumHelper.GetEnumDescription(DownIngEnum.Ctrled)));
+                                    MessageBox.Show(string.Format("{0}：{1}", dto.DLTitle, EnumHelper.GetEnumDesc(DownIngEnum.Ctrled)));
                                 }
                             }
                             ///正常完成
@@ -280,26 +283,17 @@ namespace LanleVia.JsEvent
                                 NotifyIconBalloonTipHelper.ShowBalloonTip(2000, Config.GetConfig().Lan.Tip, string.Format("{0}：{1}", dto.DLTitle, Config.GetConfig().Lan.Complete), ToolTipIcon.Info);
                                 if (isShowMsg)
                                 {
-                                    // The data refresh and the page callbacks below run only when
+                                    // The server record and the page callbacks below run only when
                                     // isShowMsg is true, so a single download from DownVideo
                                     // (isShowMsg true, isBulk false) updates the node but never
                                     // calls the bulk callback on completion.
                                     MessageBox.Show(string.Format("{0}：{1}", dto.DLTitle, Config.GetConfig().Lan.Complete));
-                                    //重新请求数据
-                                    if (Config.GetConfig().CURREEIT != null && Config.GetConfig().CURREEIT.ID == playFrm.CURCOURSE.ProID)
-                                    {
-                                        // The evaluation detail is fetched again only when the
-                                        // cached one belongs to the current course, so its
-                                        // completion state matches the new download.
-                                        var _ret = Config.GetConfig().RequestPlayEvaluateDetail(Config.GetConfig().CURREEIT.ID);
-                                        Config.GetConfig().CURREEIT = _ret.ReEIT;
-                                    }
                                     try
                                     {
-                                        var _r = Config.GetConfig().InSertUserNodeResult(playFrm.CURCOURSE);
-                                        if (_r.result)
+                                        var _r = ApiHelper.CoursewareDownLogSave(playFrm.CURCOURSE.modulId, playFrm.CURCOURSE.ProID, playDto.PID, dto.DLID, playFrm.CURCOURSE.classId);
+                                        if (_r != null)
                                         {
-                                            playFrm.htmlBrowser1.ExecuteScriptAsync("changeNodeStatus(" + _r.proid + "," + dto.DLID + ",'Complete');");
+                                            playFrm.htmlBrowser1.ExecuteScriptAsync("changeNodeStatus(" + playFrm.CURCOURSE.ProID + "," + dto.DLID + ",'Complete');");
                                         }
                                         if (isBulk)
                                         {
@@ -323,14 +317,14 @@ namespace LanleVia.JsEvent
                                 }
                             }
                         };
-                        // The processor count comes from the stored DLProcessorCount setting; when
-                        // it is absent or not a number, 2 is used.
-                        var _pc = Common.Utils.ConvertHelper.ToInt(DBHelper.Instance.GetSpecialConfig("DLProcessorCount"));
+                        // The processor count comes from the stored DownCount setting; when it is
+                        // unset (0), 2 is used.
+                        var _pc = ClientRun.SystemConfig.DownCount > 0 ? ClientRun.SystemConfig.DownCount : (int?)null;
                         if (_pc == null)
                         {
                             _pc = 2;
                         }
-                        Config.GetConfig().V3C.AddTask(new DownProcess(playDto, actionResult, _pc.Value));
+                        Config.GetConfig().V3C.AddTask(new DownProcess(playDto, actionResult, _pc.Value, playFrm.CURCOURSE));
                         return 0;
                     }
                     else
@@ -343,195 +337,43 @@ namespace LanleVia.JsEvent
 
         void LoadVideoData()
         {
-            var ret = Config.GetConfig().RequestPlayEvaluateDetail(playFrm.CourseId);
+            var c = playFrm.CURCOURSE;
+            var ret = ApiHelper.GetClassCatalogs(c.classTypeId, c.classId, c.ctapId, c.subjectId, c.modulId, c.courseModulId, playFrm.CourseId);
             if (ret != null)
             {
-                var _ret = AutoMapData.MapCourseDetail(ret);
-                if (_ret != null)
+                // flag is read once before the loop: when the course has no node yet, every
+                // courseware is added and NodeID ends up as the catalog of the last item
+                // processed; otherwise only items whose catalog equals the existing NodeID are
+                // kept.
+                bool flag = playFrm.CURCOURSE.NodeID == null;
+                foreach (var t in ret)
                 {
-                    var t = _ret.CourseWare;
-                    var ids = t.Select(p => p.CourseWareID).ToList();
-                    var recourse = Config.GetConfig().RequestCoursewares(ids);
-                    var v = recourse.Select(p => ToCourseWareVideo(p));
-                    // flag is read once before the loop: when the course has no node yet, every
-                    // courseware is added and NodeID ends up as the PID of the last item
-                    // processed; otherwise only items whose PID equals the existing NodeID are
-                    // kept.
-                    bool flag = playFrm.CURCOURSE.NodeID == null;
-                    // v is a lazy query, so each Count() and ElementAt(i) re-runs
-                    // ToCourseWareVideo over the result list; index i is assumed to line up with
-                    // t[i], so RequestCoursewares must return entries in the same order and number
-                    // as ids, or an IndexOutOfRange is caught and logged per item.
-                    for (int i = 0; i < v.Count(); i++)
+                    try
                     {
-                        try
+                        var v = ApiHelper.GetClassCourseWareList(c.classTypeId, c.classId, c.ctapId, c.subjectId, c.modulId, c.courseModulId, playFrm.CourseId, t.catalogId);
+                        foreach (var p in v)
                         {
-                            // ToCourseWareVideo returns null when no module has a non-zero
-                            // PlayType, so setting PID here throws, and that entry is skipped by
-                            // the catch below.
-                            var item = v.ElementAt(i);
-                            item.PID = t[i].PID;
+                            var item = new CourseWareVideo() { coursewareId = p.coursewareId, coursewareName = p.coursewareName, courseWareType = p.coursewareType, Vid = p.vid, coursewareGroupname = t.catalogName, DownStatus = p.downStatus, Progress = p.progress };
+                            item.PID = t.catalogId;
 
                             if (flag)
                             {
-                                playFrm.CURCOURSE.NodeID = t[i].PID;
+                                playFrm.CURCOURSE.NodeID = item.PID;
                                 playFrm.CURCOURSE.CourseWare.Add(item);
-                                playFrm.CURCOURSE.Name = ret.Course.Name;
-                                playFrm.CURCOURSE.TCName = ret.Course.TCName;
-                                playFrm.CURCOURSE.TOCActive = (int)ret.Course.ActiveFlag;
-                                Config.GetConfig().SaveCourseFile(_ret);
                             }
                             else
                             {
-                                if (t[i].PID == playFrm.CURCOURSE.NodeID)
+                                if (item.PID == playFrm.CURCOURSE.NodeID)
                                 {
                                     playFrm.CURCOURSE.CourseWare.Add(item);
                                 }
                             }
                         }
-                        catch(Exception ex)
-                        {
-                            Log.error("LoadVideoData " + ex.ToString());
-                        }
                     }
-                    if (v.Any())
+                    catch(Exception ex)
                     {
-                        UpdateUserNodeResult(AutoMapData.MapCourse(playFrm.CURCOURSE, playFrm.user, playFrm.CourseId));
+                        Logger.Error("LoadVideoData {}", ex);
                     }
-                }
-            }
-        }
-
-        CourseWareVideo ToCourseWareVideo(coursewareDto c)
-        {
-            var retobj = AutoMapData.MapCoursewareDto(c);
-            if (retobj != null)
-            {
-                var ret = retobj.BigModuleList;
-                if (ret != null)
-                {
-                    var pt = ret.FirstOrDefault(p => p.PlayType != 0);
-                    if (pt != null)
-                    {
-                        var v = new List<CourseWareVideo>();
-                        foreach (var item in ret)
-                        {
-                            // When LocaleVideoUrl is set and the remote url starts with it, the
-                            // local url is that prefix plus the video path up to its first dot
-                            // plus ".mp4"; e.g. prefix "p/" with path "a.ts" gives "p/a.mp4".
-                            // Otherwise the remote url is reused.
-                            var tts = ConfigurationManager.AppSettings["LocaleVideoUrl"].Trim();
-                            if (!string.IsNullOrWhiteSpace(tts))
-                            {
-                                if (item.VideoUrl.StartsWith(tts))
-                                {
-                                    item.NATVideoUrl = string.Format("{0}{1}.mp4", tts, item.VideoPath.Split('.')[0]);
-                                }
-                                else
-                                    item.NATVideoUrl = item.VideoUrl;
-                            }
-                            else
-                            {
-                                item.NATVideoUrl = item.VideoUrl;
-                            }
-                            v.Add(new CourseWareVideo() { CourseWareID = c.CourseWareID, VideoInfo = new VideoDto() { Platform = (PlayTypeEnum)item.PlayType, TsData = item.VideoPath, VideoId = item.VideoUrl, VideoName = item.VideoName.Trim(), VideoNum = item.Num, LocalVideoId = item.NATVideoUrl } });
-                        }
-                        return new CourseWareVideo() { CourseWareID = c.CourseWareID, NodeID = c.NodeID, PlayType = (PlayTypeEnum)pt.PlayType, CourseWareVideoList = v };
-                    }
-                }
-            }
-            return null;
-        }
-
-        void UpdateUserNodeResult(VideoDto c)
-        {
-            try
-            {
-                string path = Config.GetConfig().DBFilePath;
-                // The personal result file lives at DBFilePath + personal type + node id + user id
-                // + course id + ".json"; nothing is updated when it is absent.
-                path = string.Format(@"{0}{1}\{2}\{3}\{4}.json", path, (int)PlayVideoTypeEnum.Personal, userModel.curnode.NodeID, userModel.userid, c.ProID);
-                if (File.Exists(path))
-                {
-                    var ss = File.ReadAllText(path);
-                    var JS = new JavaScriptSerializer();
-                    var dto = JS.Deserialize<UserResultModel>(ss);
-                    if (dto != null)
-                    {
-                        if (dto.VideoInfo != null)
-                        {
-                            if (dto.VideoInfo.Any())
-                            {
-                                // Entries for coursewares no longer in the course are dropped
-                                // first, so the First lookup below always finds a match.
-                                dto.VideoInfo = dto.VideoInfo.Where(p => c.CourseWares.Any(k => k.CourseWareID == p.CourseWareID)).ToList();
-                                c.CourseWares.ForEach(p =>
-                                {
-                                    if (p.BigModuleList != null)
-                                    {
-                                        p.BigModuleList.ForEach(k =>
-                                        {
-                                            if (k.UserVideoClass != null)
-                                            {
-                                                // Missing ID and Title are filled from VideoClassID
-                                                // and VideoClassTitle before the classes are copied
-                                                // onto the stored entries.
-                                                if (k.UserVideoClass.ID == null)
-                                                    k.UserVideoClass.ID = ConvertHelper.ToInt(k.UserVideoClass.VideoClassID);
-                                                if (k.UserVideoClass.Title == null)
-                                                    k.UserVideoClass.Title = k.UserVideoClass.VideoClassTitle;
-                                            }
-                                        });
-                                    }
-                                });
-                                dto.VideoInfo.ForEach(p =>
-                                {
-                                    var ps = c.CourseWares.First(k => k.CourseWareID == p.CourseWareID);
-                                    p.CourseWareName = ps.CourseWareName;
-                                    p.PlatfromVideoClass = ps.PlatfromVideoClass;
-                                    p.UserVideoClass = ps.UserVideoClass;
-                                });
-                                dto.ProName = c.ProName;
-                                Config.GetConfig().SaveUserNodeResult(dto);
-                                // The per-video-name copy is written only once; its node name is
-                                // read from the page's curnode.name, and Wait blocks until the
-                                // script returns.
-                                if (!File.Exists(path.Replace(".json", "_" + userModel.VideoName + ".json")))
-                                {
-                                    var curnode = playFrm.htmlBrowser1.EvaluateScriptAsync("curnode.name");
-                                    curnode.Wait();
-                                    userModel.curnode.Name = curnode.Result.Result.ToString();
-                                    Config.GetConfig().SaveUserNodeResult(dto, userModel.VideoName);
-                                }
-                            }
-                        }
-                    }
-                }
-            }
-            catch (Exception ex)
-            {
-                Log.info("更新CourseBaseJson文件异常：" + ex.ToString());
-            }
-        }
-
-        void AddToCourseBase(CourseWareVideo k)
-        {
-            string path = Config.GetConfig().DBFilePath;
-            path = string.Format(@"{0}{1}\{2}\{3}", path, (int)PlayVideoTypeEnum.Bulk, playFrm.CURCOURSE.NodeID, "CourseBase");
-            path = path + @"\" + playFrm.CURCOURSE.ProID + ".json";
-            // A courseware is appended to the bulk CourseBase file only when the file exists and
-            // does not yet hold that id, so repeated calls add no duplicates.
-            if (File.Exists(path))
-            {
-                var str = File.ReadAllText(path);
-                var jss = new JavaScriptSerializer();
-                var o = jss.Deserialize<UserResultModel>(str);
-                var oo = o.VideoInfo.FirstOrDefault(p => p.CourseWareID == k.CourseWareID);
-                if (oo == null)
-                {
-                    o.VideoInfo.Add(k);
-                    var strw = jss.Serialize(o);
-                    File.WriteAllText(path, strw);
                 }
             }
         }

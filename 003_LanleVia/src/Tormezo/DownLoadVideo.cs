@@ -3,6 +3,7 @@ using Newtonsoft.Json.Linq;
 using System.Runtime.InteropServices;
 using System.Threading.Tasks;
 using LanleVia.Common;
+using SytaVex;
 
 namespace LanleVia.Tormezo
 {
@@ -24,7 +25,7 @@ namespace LanleVia.Tormezo
         private IntPtr downloader;
 
         /// 日志
-        private LogWrite appLog;
+        private LogWrite appLog = LogWrite.CreateInstance();
 
         /// 下载错误处理
         PlvPlayerSDK.OnDownloadErrorHandler downloadErrorHandler;

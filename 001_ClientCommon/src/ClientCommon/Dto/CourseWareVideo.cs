@@ -7,7 +7,7 @@ namespace ClientCommon.Dto
     /// One courseware item, carrying the download state and playback progress shown for it in the
     /// client.
     /// </summary>
-    public class CourseWareVideo
+    public partial class CourseWareVideo
     {
 
         public string coursewareId

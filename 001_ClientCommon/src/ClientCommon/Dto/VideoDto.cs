@@ -6,7 +6,7 @@ namespace ClientCommon.Dto
     /// One catalogue entry with its subject, module, course and class identifiers, and the
     /// courseware videos listed under it in list.
     /// </summary>
-    public class VideoDto
+    public partial class VideoDto
     {
 
         public string catalogName

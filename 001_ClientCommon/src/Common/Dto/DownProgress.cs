@@ -7,7 +7,7 @@ namespace Common.Dto
     /// 下载进度
     /// </summary>
     [Serializable]
-    public class DownProgress : Model.DownInfoModel
+    public partial class DownProgress : Model.DownInfoModel
     {
         /// <summary>
         /// 每个下载项的下载百分比

@@ -1,4 +1,5 @@
 using System;
+using Common.Enums;
 
 namespace Common.Model
 {
@@ -108,5 +109,23 @@ namespace Common.Model
         /// 時長
         /// </summary>
         public int LenthOfProgramme { get => _LenthOfProgramme; set => _LenthOfProgramme = value; }
+        private DownTypeEnum _DLType;
+        /// <summary>
+        /// 下載類型
+        /// </summary>
+        public DownTypeEnum DLType { get => _DLType; set => _DLType = value; }
+        /// <summary>
+        /// 下載的課件Id（與 CoursewareId 同一值）
+        /// </summary>
+        public string DLID { get => _CoursewareId; set => _CoursewareId = value; }
+        /// <summary>
+        /// 下載標題（與 Title 同一值）
+        /// </summary>
+        public string DLTitle { get => _Title; set => _Title = value; }
+        private bool _IsBulk;
+        /// <summary>
+        /// 是否批量下載
+        /// </summary>
+        public bool IsBulk { get => _IsBulk; set => _IsBulk = value; }
     }
 }

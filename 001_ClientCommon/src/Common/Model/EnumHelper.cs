@@ -4,8 +4,7 @@ using System.Runtime.CompilerServices;
 namespace Common.Model
 {
     /// <summary>
-    /// Enum utilities. Both lookup methods return null, so callers must handle a missing
-    /// description or dictionary.
+    /// Enum utilities. GetEnumDic returns null, so callers must handle a missing dictionary.
     /// </summary>
     public class EnumHelper
     {
@@ -16,7 +15,9 @@ namespace Common.Model
         /// <returns></returns>
         public static string GetEnumDesc(Enum e)
         {
-            return null;
+            var field = e.GetType().GetField(e.ToString());
+            var attribute = field == null ? null : (System.ComponentModel.DescriptionAttribute)Attribute.GetCustomAttribute(field, typeof(System.ComponentModel.DescriptionAttribute));
+            return attribute == null ? e.ToString() : attribute.Description;
         }
 
         /// <summary>

@@ -1,0 +1,259 @@
+using System;
+using System.Collections.Generic;
+using System.Dynamic;
+using System.IO;
+using System.Linq;
+using System.Security.Cryptography;
+using System.Threading.Tasks;
+using System.Windows.Forms;
+using CefSharp;
+using ClientCommon.Helper;
+using ClientCommon.Model;
+using Common.Data;
+using Common.Dto;
+using LanleVia.Common;
+using LanleVia.JsEvent;
+using Newtonsoft.Json.Linq;
+using Xunit;
+
+namespace LanleVia.Tests
+{
+    [Collection("app")]
+    public class DownloadTests : IDisposable
+    {
+        private const string Course1 = "{classId:'c-1',classTypeId:'ct-1',ctapId:'ctap-1',subjectId:'s-1',modulId:'m-1',courseModulId:'cm-1',courseId:'co-1'}";
+        private readonly ServerFixture fixture;
+        private readonly List<string> log = new List<string>();
+        private Main main;
+        private DownVideo window;
+        private JsDownVideoEvent page;
+
+        public DownloadTests(ServerFixture f)
+        {
+            fixture = f;
+            f.Server.Log += Record;
+            Environment.SetEnvironmentVariable("TORMEZO_KEY_URL", f.Server.BaseUrl);
+            string token = ApiHelper.GetCaptChaToken().Data.captchaToken;
+            Ui.WaitFor(() => Logged("api captcha " + token + " ") != null);
+            ApiHelper.Login("student1", "pass1234", token, Logged("api captcha " + token + " "));
+            var sql = new DownInfoSQL();
+            sql.GetModelList("1").ForEach(r => sql.Del(r.DownGuid));
+            if (Directory.Exists(Constant.LocalCookpath + "video"))
+                Directory.Delete(Constant.LocalCookpath + "video", true);
+            Config.GetConfig().DLProgress = new List<DownProgress>();
+        }
+
+        public void Dispose()
+        {
+            fixture.Server.Log -= Record;
+            Ui.Run(() => { window?.Close(); main?.Dispose(); });
+        }
+
+        private void Record(string line)
+        {
+            lock (log) log.Add(line);
+        }
+
+        private string Logged(string prefix)
+        {
+            lock (log) return log.LastOrDefault(l => l.StartsWith(prefix))?.Substring(prefix.Length);
+        }
+
+        /// <summary>Main opens the download window of a course; the page's bridge lists its coursewares.</summary>
+        private JObject Open(string course)
+        {
+            main = Ui.Run(() => new Main());
+            Ui.Run(() => main.DownVideo(course));
+            window = Ui.Run(() => Application.OpenForms.OfType<DownVideo>().Last());
+            Ui.WaitFor(() => window.webBrowser != null);
+            page = (JsDownVideoEvent)window.webBrowser.JsObjects["bowserMessage"];
+            var callback = new Callback();
+            page.bindVideoData(callback);
+            Ui.WaitFor(() => callback.Json != null);
+            return JObject.Parse(callback.Json);
+        }
+
+        private string File(string vid, string name)
+        {
+            return Constant.LocalCookpath + "video/" + vid + "/" + name;
+        }
+
+        private byte[] Served(string path)
+        {
+            return System.IO.File.ReadAllBytes(Path.Combine(fixture.Server.DataDir, "www", path));
+        }
+
+        private void WaitDone(string id)
+        {
+            Ui.WaitFor(() => !Config.GetConfig().DownIng.ContainsKey(id));
+        }
+
+        [Fact]
+        public void ListsTheCoursesCoursewaresWithTheirDownloadStatus()
+        {
+            var list = Open(Course1);
+            Assert.Equal(new[] { "cw-101", "cw-102", "cw-103", "cw-104", "cw-105" }, list["CourseWare"].Select(c => (string)c["coursewareId"]));
+            Assert.Equal(new[] { "3", "1", "2", "3", "4" }, list["CourseWare"].Select(c => (string)c["courseWareType"]));
+            Assert.Equal("ca-2", (string)list["CourseWare"][3]["PID"]);
+            Assert.Empty(list["DownIng"]);
+            Assert.Equal(0, page.GetCourseWareDownStatus("cw-101"));
+
+            Assert.False(page.DownVideo("cw-102", true));
+            Assert.True(page.DownVideo("cw-101", true));
+            WaitDone("cw-101");
+            Assert.Equal(2, page.GetCourseWareDownStatus("cw-101"));
+            Assert.Equal("cw-101", (string)JObject.Parse(page.bindata())["DownCompleted"].Cast<JProperty>().Single().Name);
+        }
+
+        [Fact]
+        public void DownloadsAPlainVideoKeepsTheRecordAndTellsTheServer()
+        {
+            Open(Course1);
+            Assert.True(page.DownVideo("cw-101"));
+            // The finished download is announced in a message box; once it is closed the server keeps the download.
+            var box = WaitMessageBox("会计的概念与目标：下载完成");
+            Assert.Equal(2, page.GetCourseWareDownStatus("cw-101"));
+            Assert.Equal(Served("videos/cw-101.mp4"), System.IO.File.ReadAllBytes(File("5452992156b04ce2a14b4b86fe54ea46_a", "5452992156b04ce2a14b4b86fe54ea46_1.mp4")));
+            var record = new DownInfoSQL().GetModelList("1").Single();
+            Assert.Equal(new object[] { "cw-101", "c-1", "co-1", "ca-1", 3, 1798L }, new object[] { record.CoursewareId, record.ClassId, record.CourseId, record.CatalogId, record.Status, record.Size });
+            box.BeginInvoke((Action)box.Close);
+            Ui.WaitFor(() => page != null && Play().htmlBrowser1.Scripts.Contains("changeNodeStatus(co-1,cw-101,'Complete');"));
+            Assert.Equal(1, ApiHelper.GetClassCourseWareList("ct-1", "c-1", "ctap-1", "s-1", "m-1", "cm-1", "co-1", "ca-1").Single(w => w.coursewareId == "cw-101").downStatus);
+        }
+
+        /// <summary>The message box showing the text (shown by the download's thread).</summary>
+        private Form WaitMessageBox(string text)
+        {
+            Form box = null;
+            Ui.WaitFor(() => (box = Application.OpenForms.OfType<Form>().FirstOrDefault(f => f.GetType().Name == "MessageBoxForm" && Ui.Field<string>(f, "msgbox_text") == text)) != null);
+            return box;
+        }
+
+        private Play Play()
+        {
+            return Ui.Field<Play>(page, "playFrm");
+        }
+
+        [Fact]
+        public void DownloadsAnEncryptedVideoWithItsKeyAndSegments()
+        {
+            Open(Course1);
+            Assert.True(page.DownVideo("cw-104", true));
+            WaitDone("cw-104");
+            Assert.Equal(2, page.GetCourseWareDownStatus("cw-104"));
+            string vid = "8495819ccd4057a6212a9d1424ee5c48_a", res = "8495819ccd4057a6212a9d1424ee5c48_1";
+            var m3u8 = System.IO.File.ReadAllLines(File(vid, res + ".m3u8"));
+            Assert.Contains("#EXT-X-KEY:METHOD=AES-128,URI=\"" + File(vid, res + ".key") + "\"", m3u8);
+            Assert.Equal(new[] { File(vid, res + "_0.ts"), File(vid, res + "_1.ts") }, m3u8.Where(l => l.EndsWith(".ts")));
+            Assert.False(System.IO.File.Exists(File(vid, "package_" + res + ".zip")));
+            Assert.True(MireMex.DownLoadVideo.checkFileComplete(vid, 1, Constant.LocalCookpath));
+
+            // The key is the one the server issued: it opens the segments into MPEG-TS (sync byte 0x47).
+            byte[] key = System.IO.File.ReadAllBytes(File(vid, res + ".key"));
+            Assert.Equal((string)JObject.Parse(System.IO.File.ReadAllText(Path.Combine(fixture.Server.DataDir, "video", "keys.json")))[res], BitConverter.ToString(key).Replace("-", "").ToLower());
+            using (var aes = Aes.Create())
+            {
+                byte[] segment = System.IO.File.ReadAllBytes(File(vid, res + "_1.ts"));
+                byte[] iv = new byte[16];
+                iv[15] = 1;
+                Assert.Equal(0x47, aes.CreateDecryptor(key, iv).TransformFinalBlock(segment, 0, segment.Length)[0]);
+            }
+        }
+
+        [Fact]
+        public void BulkDownloadTakesTheVideosAndPassesOverTheOthers()
+        {
+            var list = Open(Course1);
+            Assert.True(page.BulkDownVideo(null));
+            WaitDone("cw-101");
+            WaitDone("cw-104");
+            Assert.Equal(new[] { "cw-101", "cw-104" }, new DownInfoSQL().GetModelList("1").Select(r => r.CoursewareId).OrderBy(c => c));
+            Assert.Equal(new[] { 2, 0, 0, 2, 0 }, list["CourseWare"].Select(c => page.GetCourseWareDownStatus((string)c["coursewareId"])));
+
+            dynamic chapters = new ExpandoObject();
+            chapters.pids = new List<object> { "ca-1" };
+            Assert.True(page.bulkDown(chapters));
+            WaitDone("cw-101");
+            Assert.Equal(2, new DownInfoSQL().GetModelList("1").Count);
+        }
+
+        [Fact]
+        public void ProgressIsReportedForTheDownload()
+        {
+            Open("{classId:'c-1',modulId:'m-2',courseId:'co-2'}");
+            Assert.Equal(-1, page.GetProgress("cw-201", 1));
+            Assert.True(page.DownVideo("cw-201", true));
+            WaitDone("cw-201");
+            Assert.Equal(100, page.GetProgress("cw-201", 1));
+            Assert.Equal(1798, Config.GetConfig().DLProgress.Single(p => p.CourseWareID == "cw-201").TotalFileSize);
+        }
+
+        [Fact]
+        public void ResumesAStoppedDownloadFromWhereItStopped()
+        {
+            Open("{classId:'c-1',modulId:'m-3',courseId:'co-3'}");
+            byte[] whole = Served("videos/cw-301.mp4");
+            string path = File("424a7cc34c722df904188882ee4a4017_a", "424a7cc34c722df904188882ee4a4017_1.mp4");
+            Directory.CreateDirectory(Path.GetDirectoryName(path));
+            System.IO.File.WriteAllBytes(path, whole.Take(900).ToArray());
+
+            Assert.True(page.DownVideo("cw-301", true));
+            WaitDone("cw-301");
+            // Had the download started over, the first 900 bytes would stand twice.
+            Assert.Equal(whole, System.IO.File.ReadAllBytes(path));
+            Assert.Equal(2, page.GetCourseWareDownStatus("cw-301"));
+        }
+
+        [Fact]
+        public void ASecondRequestOfADownloadedVideoIsRefused()
+        {
+            Open("{classId:'c-2',modulId:'m-4',courseId:'co-4'}");
+            Assert.True(page.DownVideo("cw-401", true));
+            WaitDone("cw-401");
+            string path = File("f2c87120b4daddb16f7a27bb79d9b23f_a", "f2c87120b4daddb16f7a27bb79d9b23f_1.mp4");
+            System.IO.File.Delete(path);
+
+            Assert.True(page.DownVideo("cw-401", true));
+            WaitDone("cw-401");
+            Ui.WaitFor(() => Play().htmlBrowser1.Scripts.Contains("bulkDownVideoEvent.callback()"));
+            Assert.False(System.IO.File.Exists(path));
+            Assert.Single(new DownInfoSQL().GetModelList("1"));
+        }
+
+        [Fact]
+        public void AFailedDownloadIsLoggedAndSentToTheServer()
+        {
+            Open(Course1);
+            string vid = "00000000000000000000000000000000_a";
+            Play().CURCOURSE.CourseWare.Add(new ClientCommon.Dto.CourseWareVideo { coursewareId = "cw-x", coursewareName = "无此视频", courseWareType = "3", Vid = vid });
+            Assert.True(page.DownVideo("cw-x", true));
+            WaitDone("cw-x");
+
+            Ui.WaitFor(() => Logged("video error log ") != null);
+            var sent = JArray.Parse(System.IO.File.ReadAllText(Path.Combine(fixture.Server.DataDir, "video", "elog.json")));
+            Assert.Contains(sent, l => ((string)l["log"]).StartsWith("{\"errCode\":-4,\"errMsg\":\"" + vid + " get videojson error"));
+            string playLog = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Logs", "PlayLog_" + DateTime.Now.ToString("yyyy-MM-dd") + ".txt");
+            Assert.Contains(System.IO.File.ReadAllLines(playLog), l => l.Contains("[ERROR]  " + vid + ":get videojson error:ret = -4"));
+            Assert.Empty(new DownInfoSQL().GetModelList("1"));
+            Assert.Contains("bulkDownVideoEvent.callback()", Play().htmlBrowser1.Scripts);
+        }
+
+        /// <summary>The page's function the bridge calls back with the list.</summary>
+        private class Callback : IJavascriptCallback
+        {
+            public string Json;
+
+            public bool CanExecute => true;
+
+            public Task<JavascriptResponse> ExecuteAsync(params object[] parms)
+            {
+                Json = (string)parms[0];
+                return Task.FromResult(new JavascriptResponse { Success = true });
+            }
+
+            public void Dispose()
+            {
+            }
+        }
+    }
+}
