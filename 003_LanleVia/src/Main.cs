@@ -130,8 +130,8 @@ namespace LanleVia
 		}
 
 		/// <summary>
-		/// 打开视频下载窗口：args 为课程的 Id（JSON：classId、classTypeId、ctapId、subjectId、modulId、courseModulId、courseId，可有 catalogId），
-		/// 下载窗口属于打开着的视频窗口，没有时新建一个
+		/// 打开课程的视频下载窗口。args：课程的 Id（JSON：classId、classTypeId、ctapId、subjectId、modulId、courseModulId、courseId，
+		/// 可有目录 catalogId）；窗口属于打开着的视频窗口，没有时新建一个
 		/// </summary>
 		public void DownVideo( string args )
 		{

@@ -8,7 +8,6 @@ using System.Threading.Tasks;
 using System.Windows.Forms;
 using CefSharp;
 using ClientCommon.Helper;
-using ClientCommon.Model;
 using Common.Data;
 using Common.Dto;
 using LanleVia.Common;
@@ -73,52 +72,19 @@ namespace LanleVia.Tests
             return JObject.Parse(callback.Json);
         }
 
-        private string File(string vid, string name)
+        private string Local(string vid, string name)
         {
             return Constant.LocalCookpath + "video/" + vid + "/" + name;
         }
 
         private byte[] Served(string path)
         {
-            return System.IO.File.ReadAllBytes(Path.Combine(fixture.Server.DataDir, "www", path));
+            return File.ReadAllBytes(Path.Combine(fixture.Server.DataDir, "www", path));
         }
 
         private void WaitDone(string id)
         {
             Ui.WaitFor(() => !Config.GetConfig().DownIng.ContainsKey(id));
-        }
-
-        [Fact]
-        public void ListsTheCoursesCoursewaresWithTheirDownloadStatus()
-        {
-            var list = Open(Course1);
-            Assert.Equal(new[] { "cw-101", "cw-102", "cw-103", "cw-104", "cw-105" }, list["CourseWare"].Select(c => (string)c["coursewareId"]));
-            Assert.Equal(new[] { "3", "1", "2", "3", "4" }, list["CourseWare"].Select(c => (string)c["courseWareType"]));
-            Assert.Equal("ca-2", (string)list["CourseWare"][3]["PID"]);
-            Assert.Empty(list["DownIng"]);
-            Assert.Equal(0, page.GetCourseWareDownStatus("cw-101"));
-
-            Assert.False(page.DownVideo("cw-102", true));
-            Assert.True(page.DownVideo("cw-101", true));
-            WaitDone("cw-101");
-            Assert.Equal(2, page.GetCourseWareDownStatus("cw-101"));
-            Assert.Equal("cw-101", (string)JObject.Parse(page.bindata())["DownCompleted"].Cast<JProperty>().Single().Name);
-        }
-
-        [Fact]
-        public void DownloadsAPlainVideoKeepsTheRecordAndTellsTheServer()
-        {
-            Open(Course1);
-            Assert.True(page.DownVideo("cw-101"));
-            // The finished download is announced in a message box; once it is closed the server keeps the download.
-            var box = WaitMessageBox("会计的概念与目标：下载完成");
-            Assert.Equal(2, page.GetCourseWareDownStatus("cw-101"));
-            Assert.Equal(Served("videos/cw-101.mp4"), System.IO.File.ReadAllBytes(File("5452992156b04ce2a14b4b86fe54ea46_a", "5452992156b04ce2a14b4b86fe54ea46_1.mp4")));
-            var record = new DownInfoSQL().GetModelList("1").Single();
-            Assert.Equal(new object[] { "cw-101", "c-1", "co-1", "ca-1", 3, 1798L }, new object[] { record.CoursewareId, record.ClassId, record.CourseId, record.CatalogId, record.Status, record.Size });
-            box.BeginInvoke((Action)box.Close);
-            Ui.WaitFor(() => page != null && Play().htmlBrowser1.Scripts.Contains("changeNodeStatus(co-1,cw-101,'Complete');"));
-            Assert.Equal(1, ApiHelper.GetClassCourseWareList("ct-1", "c-1", "ctap-1", "s-1", "m-1", "cm-1", "co-1", "ca-1").Single(w => w.coursewareId == "cw-101").downStatus);
         }
 
         /// <summary>The message box showing the text (shown by the download's thread).</summary>
@@ -135,6 +101,37 @@ namespace LanleVia.Tests
         }
 
         [Fact]
+        public void ListsTheCoursesCoursewaresWithTheirDownloadStatus()
+        {
+            var list = Open(Course1);
+            Assert.Equal(new[] { "cw-101", "cw-102", "cw-103", "cw-104", "cw-105" }, list["CourseWare"].Select(c => (string)c["coursewareId"]));
+            Assert.Equal(new[] { "3", "1", "2", "3", "4" }, list["CourseWare"].Select(c => (string)c["courseWareType"]));
+            Assert.Equal("ca-2", (string)list["CourseWare"][3]["PID"]);
+            Assert.Empty(list["DownIng"]);
+            Assert.Empty(list["DownCompleted"]);
+            Assert.All(list["CourseWare"], c => Assert.Equal(0, page.GetCourseWareDownStatus((string)c["coursewareId"])));
+            // Only videos are downloaded.
+            Assert.False(page.DownVideo("cw-102", true));
+        }
+
+        [Fact]
+        public void DownloadsAPlainVideoKeepsTheRecordAndTellsTheServer()
+        {
+            Open(Course1);
+            Assert.True(page.DownVideo("cw-101"));
+            // The finished download is announced in a message box; once it is closed the server keeps the download.
+            var box = WaitMessageBox("会计的概念与目标：下载完成");
+            Assert.Equal(2, page.GetCourseWareDownStatus("cw-101"));
+            Assert.Equal("cw-101", JObject.Parse(page.bindata())["DownCompleted"].Cast<JProperty>().Single().Name);
+            Assert.Equal(Served("videos/cw-101.mp4"), File.ReadAllBytes(Local("5452992156b04ce2a14b4b86fe54ea46_a", "5452992156b04ce2a14b4b86fe54ea46_1.mp4")));
+            var record = new DownInfoSQL().GetModelList("1").Single();
+            Assert.Equal(new object[] { "cw-101", "c-1", "co-1", "ca-1", 3, 1798L }, new object[] { record.CoursewareId, record.ClassId, record.CourseId, record.CatalogId, record.Status, record.Size });
+            box.BeginInvoke((Action)box.Close);
+            Ui.WaitFor(() => Play().htmlBrowser1.Scripts.Contains("changeNodeStatus(co-1,cw-101,'Complete');"));
+            Assert.Equal(1, ApiHelper.GetClassCourseWareList("ct-1", "c-1", "ctap-1", "s-1", "m-1", "cm-1", "co-1", "ca-1").Single(w => w.coursewareId == "cw-101").downStatus);
+        }
+
+        [Fact]
         public void DownloadsAnEncryptedVideoWithItsKeyAndSegments()
         {
             Open(Course1);
@@ -142,18 +139,18 @@ namespace LanleVia.Tests
             WaitDone("cw-104");
             Assert.Equal(2, page.GetCourseWareDownStatus("cw-104"));
             string vid = "8495819ccd4057a6212a9d1424ee5c48_a", res = "8495819ccd4057a6212a9d1424ee5c48_1";
-            var m3u8 = System.IO.File.ReadAllLines(File(vid, res + ".m3u8"));
-            Assert.Contains("#EXT-X-KEY:METHOD=AES-128,URI=\"" + File(vid, res + ".key") + "\"", m3u8);
-            Assert.Equal(new[] { File(vid, res + "_0.ts"), File(vid, res + "_1.ts") }, m3u8.Where(l => l.EndsWith(".ts")));
-            Assert.False(System.IO.File.Exists(File(vid, "package_" + res + ".zip")));
+            var m3u8 = File.ReadAllLines(Local(vid, res + ".m3u8"));
+            Assert.Contains("#EXT-X-KEY:METHOD=AES-128,URI=\"" + Local(vid, res + ".key") + "\"", m3u8);
+            Assert.Equal(new[] { Local(vid, res + "_0.ts"), Local(vid, res + "_1.ts") }, m3u8.Where(l => l.EndsWith(".ts")));
+            Assert.False(File.Exists(Local(vid, "package_" + res + ".zip")));
             Assert.True(MireMex.DownLoadVideo.checkFileComplete(vid, 1, Constant.LocalCookpath));
 
             // The key is the one the server issued: it opens the segments into MPEG-TS (sync byte 0x47).
-            byte[] key = System.IO.File.ReadAllBytes(File(vid, res + ".key"));
-            Assert.Equal((string)JObject.Parse(System.IO.File.ReadAllText(Path.Combine(fixture.Server.DataDir, "video", "keys.json")))[res], BitConverter.ToString(key).Replace("-", "").ToLower());
+            byte[] key = File.ReadAllBytes(Local(vid, res + ".key"));
+            Assert.Equal((string)JObject.Parse(File.ReadAllText(Path.Combine(fixture.Server.DataDir, "video", "keys.json")))[res], BitConverter.ToString(key).Replace("-", "").ToLower());
             using (var aes = Aes.Create())
             {
-                byte[] segment = System.IO.File.ReadAllBytes(File(vid, res + "_1.ts"));
+                byte[] segment = File.ReadAllBytes(Local(vid, res + "_1.ts"));
                 byte[] iv = new byte[16];
                 iv[15] = 1;
                 Assert.Equal(0x47, aes.CreateDecryptor(key, iv).TransformFinalBlock(segment, 0, segment.Length)[0]);
@@ -164,17 +161,16 @@ namespace LanleVia.Tests
         public void BulkDownloadTakesTheVideosAndPassesOverTheOthers()
         {
             var list = Open(Course1);
+            dynamic chapters = new ExpandoObject();
+            chapters.pids = new List<object> { "ca-2" };
+            Assert.True(page.bulkDown(chapters));
+            WaitDone("cw-104");
+            Assert.Equal("cw-104", new DownInfoSQL().GetModelList("1").Single().CoursewareId);
+
             Assert.True(page.BulkDownVideo(null));
             WaitDone("cw-101");
-            WaitDone("cw-104");
             Assert.Equal(new[] { "cw-101", "cw-104" }, new DownInfoSQL().GetModelList("1").Select(r => r.CoursewareId).OrderBy(c => c));
             Assert.Equal(new[] { 2, 0, 0, 2, 0 }, list["CourseWare"].Select(c => page.GetCourseWareDownStatus((string)c["coursewareId"])));
-
-            dynamic chapters = new ExpandoObject();
-            chapters.pids = new List<object> { "ca-1" };
-            Assert.True(page.bulkDown(chapters));
-            WaitDone("cw-101");
-            Assert.Equal(2, new DownInfoSQL().GetModelList("1").Count);
         }
 
         [Fact]
@@ -193,14 +189,14 @@ namespace LanleVia.Tests
         {
             Open("{classId:'c-1',modulId:'m-3',courseId:'co-3'}");
             byte[] whole = Served("videos/cw-301.mp4");
-            string path = File("424a7cc34c722df904188882ee4a4017_a", "424a7cc34c722df904188882ee4a4017_1.mp4");
+            string path = Local("424a7cc34c722df904188882ee4a4017_a", "424a7cc34c722df904188882ee4a4017_1.mp4");
             Directory.CreateDirectory(Path.GetDirectoryName(path));
-            System.IO.File.WriteAllBytes(path, whole.Take(900).ToArray());
+            File.WriteAllBytes(path, whole.Take(900).ToArray());
 
             Assert.True(page.DownVideo("cw-301", true));
             WaitDone("cw-301");
             // Had the download started over, the first 900 bytes would stand twice.
-            Assert.Equal(whole, System.IO.File.ReadAllBytes(path));
+            Assert.Equal(whole, File.ReadAllBytes(path));
             Assert.Equal(2, page.GetCourseWareDownStatus("cw-301"));
         }
 
@@ -210,13 +206,13 @@ namespace LanleVia.Tests
             Open("{classId:'c-2',modulId:'m-4',courseId:'co-4'}");
             Assert.True(page.DownVideo("cw-401", true));
             WaitDone("cw-401");
-            string path = File("f2c87120b4daddb16f7a27bb79d9b23f_a", "f2c87120b4daddb16f7a27bb79d9b23f_1.mp4");
-            System.IO.File.Delete(path);
+            string path = Local("f2c87120b4daddb16f7a27bb79d9b23f_a", "f2c87120b4daddb16f7a27bb79d9b23f_1.mp4");
+            File.Delete(path);
 
             Assert.True(page.DownVideo("cw-401", true));
             WaitDone("cw-401");
             Ui.WaitFor(() => Play().htmlBrowser1.Scripts.Contains("bulkDownVideoEvent.callback()"));
-            Assert.False(System.IO.File.Exists(path));
+            Assert.False(File.Exists(path));
             Assert.Single(new DownInfoSQL().GetModelList("1"));
         }
 
@@ -230,10 +226,10 @@ namespace LanleVia.Tests
             WaitDone("cw-x");
 
             Ui.WaitFor(() => Logged("video error log ") != null);
-            var sent = JArray.Parse(System.IO.File.ReadAllText(Path.Combine(fixture.Server.DataDir, "video", "elog.json")));
+            var sent = JArray.Parse(File.ReadAllText(Path.Combine(fixture.Server.DataDir, "video", "elog.json")));
             Assert.Contains(sent, l => ((string)l["log"]).StartsWith("{\"errCode\":-4,\"errMsg\":\"" + vid + " get videojson error"));
             string playLog = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Logs", "PlayLog_" + DateTime.Now.ToString("yyyy-MM-dd") + ".txt");
-            Assert.Contains(System.IO.File.ReadAllLines(playLog), l => l.Contains("[ERROR]  " + vid + ":get videojson error:ret = -4"));
+            Assert.Contains(File.ReadAllLines(playLog), l => l.Contains("[ERROR]  " + vid + ":get videojson error:ret = -4"));
             Assert.Empty(new DownInfoSQL().GetModelList("1"));
             Assert.Contains("bulkDownVideoEvent.callback()", Play().htmlBrowser1.Scripts);
         }

@@ -4,9 +4,8 @@ using System.Runtime.InteropServices;
 namespace LanleVia.Tormezo
 {
     /// <summary>
-    /// 视频 SDK 原生库（TormezoCore.dll）的下载接口声明；DownLoadVideo（本目录）调用。
-    /// The downloader the program uses is MireMex.DownLoadVideo, which calls only downloadkey of this
-    /// library; the native library's stand-in (stubs/TormezoCore) has no pv_* functions.
+    /// 视频 SDK 原生库（TormezoCore.dll）的下载函数，本目录的 DownLoadVideo 调用。
+    /// 程序所用的下载器是 MireMex.DownLoadVideo（只调用该库的 downloadkey），库的替身（stubs/TormezoCore）没有 pv_* 函数。
     /// </summary>
     public static class PlvPlayerSDK
     {
