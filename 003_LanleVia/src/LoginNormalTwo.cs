@@ -1,19 +1,27 @@
 using System.Drawing;
+using System.Linq;
 using System.Windows.Forms;
+using CefSharp.WinForms;
 
 namespace LanleVia
 {
     /// <summary>
-    /// 二次验证提示窗体
+    /// 二次验证窗体：验证页通过 ylapp 报告结果，失败信息显示在 textBox1
     /// </summary>
     public class LoginNormalTwo : Form
     {
+        public TextBox textBox1;
+
         public LoginNormalTwo()
         {
             Text = "需二次验证";
             StartPosition = FormStartPosition.CenterScreen;
-            ClientSize = new Size(420, 160);
-            Controls.Add(new Label { Text = "该账户需要二次验证，请在网页端完成验证后重新登录", Dock = DockStyle.Fill, TextAlign = ContentAlignment.MiddleCenter });
+            ClientSize = new Size(420, 360);
+            textBox1 = new TextBox { Dock = DockStyle.Bottom, ReadOnly = true };
+            var browser = new ChromiumWebBrowser("") { Dock = DockStyle.Fill };
+            browser.RegisterJsObject("ylapp", new JsEvent.ylapp(this, Application.OpenForms.OfType<LoginNormal>().FirstOrDefault()));
+            Controls.Add(browser);
+            Controls.Add(textBox1);
         }
     }
 

@@ -26,7 +26,7 @@ namespace LanleVia.Common
         private static long classId;
         private static int coursewareId;
         private static System.Windows.Forms.Form form;
-        private static WebApi.ApiDto.UserInfoDto userModel;
+        private static userinfoResponse userModel;
         private static string className;
         private static string coursewareName;
         private static bool Runing;
@@ -49,7 +49,7 @@ namespace LanleVia.Common
             set => recordSoftList = value;
         }
 
-        public static void StartMoinitoring(long _classId, int _coursewareId, System.Windows.Forms.Form _form, WebApi.ApiDto.UserInfoDto _userModel, FormWindowState _mainFormWindowsState, string _clssName = "", string _coursewareName = "")
+        public static void StartMoinitoring(long _classId, int _coursewareId, System.Windows.Forms.Form _form, userinfoResponse _userModel, FormWindowState _mainFormWindowsState, string _clssName = "", string _coursewareName = "")
         {
             classId = _classId;
             coursewareId = _coursewareId;
@@ -85,7 +85,7 @@ namespace LanleVia.Common
             TestLiveCloseTimer.Start();
         }
 
-        public static void StartMoinitoring(long _classId, int _coursewareId, Window _window, bool _isWpfWindow, WebApi.ApiDto.UserInfoDto _userModel, string _clssName = "", string _coursewareName = "")
+        public static void StartMoinitoring(long _classId, int _coursewareId, Window _window, bool _isWpfWindow, userinfoResponse _userModel, string _clssName = "", string _coursewareName = "")
         {
             classId = _classId;
             coursewareId = _coursewareId;

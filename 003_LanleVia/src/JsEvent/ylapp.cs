@@ -8,10 +8,10 @@ namespace LanleVia.JsEvent
     /// </summary>
     public class ylapp
     {
-        private LanleVia.LoginFrm.CheckCode form;
-        private Login loginFrm;
+        private LoginNormalTwo form;
+        private LoginNormal loginFrm;
 
-        public ylapp(LanleVia.LoginFrm.CheckCode form, Login login)
+        public ylapp(LoginNormalTwo form, LoginNormal login)
         {
             this.form = form;
             this.loginFrm = login;

@@ -107,6 +107,17 @@ namespace ClientCommon.ApiDto
         public string ProcessName { get; set; }
 
         /// <summary>
+        /// 进程名称（同 ProcessName）
+        /// </summary>
+        [Newtonsoft.Json.JsonIgnore]
+        public string ProcName { get => ProcessName; set => ProcessName = value; }
+
+        /// <summary>
+        /// 进程文件路径
+        /// </summary>
+        public string ProcPath { get; set; }
+
+        /// <summary>
         /// 可用状态
         /// </summary>
         public string SoftwareAvlstatus { get; set; }
