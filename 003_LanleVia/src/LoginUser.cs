@@ -15,6 +15,11 @@ namespace LanleVia
 
         public string Token { get; set; }
 
+        /// <summary>
+        /// 所属机构
+        /// </summary>
+        public int TenantId { get; set; }
+
         public bool Using2020 { get; set; }
 
         public bool UsingStudyCenter { get; set; }

@@ -21,7 +21,7 @@ using ClientCommon.Log;
 
 namespace LanleVia
 {
-	public class Main : MainBase
+	public partial class Main : MainBase
 	{
 		public ChromiumWebBrowser webBrowser;
 

@@ -7,14 +7,11 @@ using System.Timers;
 using ClientCommon;
 using LanleVia.Controls;
 using LanleVia.Controls.wpfcontrol;
-using LanleVia.Net.WebSocket;
 using System.Windows.Threading;
+using System.Windows.Media.Imaging;
 using CefSharp.Wpf;
-using LanleVia.Model.Nicedu;
-using LanleVia.Model.API;
-using LanleVia.Net.HttpApi;
-using LanleVia.Model.WebsokectModel;
-using LanleVia.Model.Class;
+using LanleVia.Common;
+using LanleVia.ViewModel;
 
 namespace LanleVia
 {
@@ -43,49 +40,45 @@ namespace LanleVia
             Top = _locationPoint.Y;
             Left = _locationPoint.X;
 
-            // The header's hint and report popups are given this window's own grid and border, so
-            // they render inside this screen and not the main one.
-            TopHeader.oldHeaderScreen = StarHinitGrid;
             SubjectList.showClassName = false;
-            TopHeader.viewReportPoup.oldheaderScreen = ViewReport;
-            TopHeader.viewReportPoup.winCheck.oldWinCheck = this;
 
             this.Loaded += Window_Loaded;
             this.StateChanged += Window_StateChanged;
             this.Closed += Window_Closed;
             this.WindowStartupLocation = WindowStartupLocation.Manual;
 
-            // Each popup is bound to the same MaskLayerGrid, so all four share one mask that sits
-            // above both rows because it spans the whole grid.
-            PoupEx.BindMask(StarHinitPoup, MaskLayerGrid);
-            PoupEx.BindMask(TopHeader.viewReportPoup, MaskLayerGrid);
-            PoupEx.BindMask(TopHeader.ClassReferencePoup, MaskLayerGrid);
-            PoupEx.BindMask(TopHeader.broadcastNoticePoup, MaskLayerGrid);
+            // The popup is bound to MaskLayerGrid, a mask that sits above both rows because it
+            // spans the whole grid.
+            PopupEx.BindMask(StarHinitPoup, MaskLayerGrid);
         }
 
         private void StarHinitGrid_MouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
+            // 星标说明
+            StarHinitPoup.IsOpen = true;
         }
 
         private void Window_Loaded(object sender, RoutedEventArgs e)
         {
+            // 班级的科目，主界面记下当前班级
+            var classModel = new ClassViewModel(classId, ctapId, className);
+            DataContext = classModel;
+            if (main != null)
+            {
+                main.CurClassControl = classModel;
+            }
+            SetTokenLoseEfficacyAction();
         }
 
         /// <summary>
-        /// Back button. The discussion and camera class ids are cleared and the camera is turned
-        /// off before the main window is shown again, so neither keeps tying to this class.
+        /// Back button. The main window is shown again.
         /// </summary>
         private void Border_MouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
-            DiscussionControl.Current.classID = "";
-            HWCameraControl.Current.classId = "";
-            HWCameraControl.Current.UserPCamera(false);
-
-            if (MainWindow.Current != null)
+            if (main != null)
             {
-                MainWindow.Current.UpdateDockPanelSize(true);
-                MainWindow.Current.Show();
-                MainWindow.Current.mainDockPanel.WindowState = System.Windows.Forms.FormWindowState.Normal;
+                main.Show();
+                main.WindowState = System.Windows.Forms.FormWindowState.Normal;
             }
 
             // IsClosed is set before Close, so callers that check it already see true while the
@@ -100,7 +93,7 @@ namespace LanleVia
         {
             if (main != null)
             {
-                main.CurClassControl.UpdateStarClassMessage();
+                main.CurClassControl.UpdateClassExpend();
             }
         }
 
@@ -123,13 +116,13 @@ namespace LanleVia
         /// <returns></returns>
         private ImageSource GetEmbeddedResources(string path)
         {
-            return ImageResource.GetResourcesByName(string.Format("Lanlevia.Images.{0}", path));
+            var stream = GetType().Assembly.GetManifestResourceStream(string.Format("Lanlevia.Images.{0}", path));
+            return stream == null ? null : BitmapFrame.Create(stream);
         }
 
         public System.Drawing.Point GenerateMainLocation()
         {
-            // The main window's Left and Top doubles are cut to int, so 120.7 becomes 120.
-            return new System.Drawing.Point() { X = (int)Application.Current.MainWindow.Left, Y = (int)Application.Current.MainWindow.Top };
+            return new System.Drawing.Point() { X = main.Left, Y = main.Top };
         }
 
         protected override void OnClosed(EventArgs e)
@@ -139,18 +132,25 @@ namespace LanleVia
 
         public void SetTokenLoseEfficacyAction()
         {
+            // 令牌失效：关闭本窗口，提示重新登录
+            TokenLoseEfficacyV1.LoseEfficacyAction = () =>
+            {
+                Dispatcher.Invoke(() =>
+                {
+                    Close();
+                    ClientMessageBox.MessageBoxShow(VersionOperation.E.TokenExpiredValue);
+                });
+            };
         }
 
         private void Window_Closed(object sender, EventArgs e)
         {
-            // Discussion events and the subject control are released only when discussion is not
-            // owned by the main window. The camera is always closed.
-            if (!DiscussionControl.Current.isMainWindow)
+            // The subject control is released, and the main window has no current class.
+            SubjectControl.Current.Close();
+            if (main != null)
             {
-                InterflowExpHelp.Current.UnRegisterEvent();
-                SubjectControl.Current.Close();
+                main.CurClassControl = null;
             }
-            HWCameraControl.Current.Close();
         }
     }
 }

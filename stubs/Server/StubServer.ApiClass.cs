@@ -97,7 +97,7 @@ namespace LanleVia.Server
                 return ApiOk(new
                 {
                     projectId = cl["projectId"], projectName = ApiProject((string)cl["projectId"])?["projectName"], pypId = cl["pypId"], classTypeId = cl["classTypeId"],
-                    subjectList = nodes.GroupBy(n => n.Subject).Select((g, i) => new { subjectId = g.Key["subjectId"], subjectName = g.Key["subjectName"], subjectSeq = (i + 1).ToString(), studyStatus = ApiStudyStatus(user, g) })
+                    subjectList = nodes.GroupBy(n => n.Subject).Select((g, i) => new { subjectId = g.Key["subjectId"], subjectName = g.Key["subjectName"], subjectSeq = (i + 1).ToString(), studyStatus = ApiStudyStatus(user, g) == "passed" ? "1" : "0" })
                 });
             });
         }

@@ -154,7 +154,8 @@ namespace LanleVia.Server
                 ["id"] = user["id"],
                 ["userName"] = user["username"],
                 ["name"] = user["name"],
-                ["phone"] = user["phone"]
+                ["phone"] = user["phone"],
+                ["tenantId"] = user["tenantId"]
             };
             return Response.Json(new JObject { ["status"] = 0, ["users"] = new JArray(issued) });
         }

@@ -17,6 +17,17 @@ namespace LanleVia.Controls
         public object Value { get; set; }
     }
 
+    /// <summary>
+    /// 过渡效果
+    /// </summary>
+    public enum TransitionType
+    {
+        /// <summary>
+        /// 淡入淡出
+        /// </summary>
+        Fade
+    }
+
     public class Transition : ContentControl
     {
         public static readonly DependencyProperty IsShowProperty;

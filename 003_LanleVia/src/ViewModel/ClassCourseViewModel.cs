@@ -1,13 +1,7 @@
 using ClientCommon;
-using ClientCommon.HttpService;
-using ClientCommon.Models;
-using ClientCommon.ViewEntity;
-using CSkin;
-using ImageViewer;
+using ClientCommon.Helper;
+using ClientCommon.Log;
 using Microsoft.Win32;
-using LanleVia.Events;
-using LanleVia.Models;
-using LanleVia.Request;
 using LanleVia.View;
 using Stylet;
 using System;
@@ -17,7 +11,6 @@ using System.Threading;
 using System.Timers;
 using System.Windows;
 using System.Windows.Controls;
-using static ClientCommon.CommonData;
 
 namespace LanleVia.ViewModel
 {
@@ -255,19 +248,21 @@ namespace LanleVia.ViewModel
                     isRequest = true;
 
                     // 课程信息
-                    var courseResult = ClassRequest.GetCourseInfo(_classId, _ctapId, ClassTypeId, _subjectId, _modulId);
+                    var courseResult = ApiHelper.GetClassCouses(_classId, ClassTypeId, _ctapId, _subjectId, _modulId)?.FirstOrDefault(x => x.courseId == CourseId);
                     if (courseResult != null)
                     {
+                        var courseExpend = ApiHelper.GetClassCourseExpend(ClassTypeId, _pypId, _classId, _ctapId, _subjectId, _modulId)?.FirstOrDefault(x => x.courseId == CourseId);
                         CourseName = courseResult.courseName;
                         CourseId = courseResult.courseId;
-                        CourseModulId = courseResult.classModulId;
-                        TaskTotalCount = courseResult.taskTotalCount;
-                        CompleteTaskTotalCount = courseResult.completeTaskTotalCount;
-                        StudyTotalDatetime = courseResult.studyTotalDatetime;
-                        // The server sends these flags as strings; only "1" means true, so any
-                        // other value, including null, gives false.
-                        IsShowStudyProgress = courseResult.isShowStudyProgress == "1" ? true : false;
-                        IsCourseElectiveStatus = courseResult.isCourseElectiveStatus == "1" ? true : false;
+                        CourseModulId = courseResult.courseModulId;
+                        // 学习进度：课件总数、已学课件数、学习小时数（接口给秒数）
+                        TaskTotalCount = courseExpend?.totalCoursewareCount ?? 0;
+                        CompleteTaskTotalCount = courseExpend?.learnedCoursewareCount ?? 0;
+                        StudyTotalDatetime = Math.Round((courseExpend?.learnedTime ?? 0) / 3600.0, 1);
+                        IsShowStudyProgress = courseExpend != null;
+                        // The server sends the elective flag as a string; only "1" means true, so
+                        // any other value, including null, gives false.
+                        IsCourseElectiveStatus = courseResult.courseElectiveStatus == "1" ? true : false;
                         // The width fit runs once on a timer thread about 10 ms after the summary
                         // is applied, so it never blocks this method; the handler stops the timer
                         // first so it fires only once.
@@ -307,7 +302,7 @@ namespace LanleVia.ViewModel
                     }
 
                     // 查询章节章列表
-                    var chaptResults = ClassRequest.GetCourseChaptInfo(_classId, _ctapId, ClassTypeId, _subjectId, _modulId);
+                    var chaptResults = ApiHelper.GetClassCatalogs(ClassTypeId, _classId, _ctapId, _subjectId, _modulId, CourseModulId, CourseId);
                     // A null chapter result keeps the previous ChaptList, and the expand state
                     // below is still recomputed from it.
                     if (chaptResults != null)
@@ -315,68 +310,47 @@ namespace LanleVia.ViewModel
                         // Chapters are gathered in a new collection and assigned to ChaptList in
                         // one step, so the view is notified once rather than per chapter.
                         var tempChaptList = new ObservableCollection<ClassCourseChaptViewModel>();
-                        foreach (var chapt in chaptResults)
+                        foreach (var catalog in chaptResults)
                         {
-                            // evaluateStatus is reset to false for every chapter before its
-                            // courseware is read.
-                            chapt.evaluateStatus = false;
-                            // 查询章节课件
-                            // Courseware 状态：0.未完成，1.已完成，2.正在学习
-                            var coursewareResults = ClassRequest.GetCourseCoursewareInfo(chapt.courseId, chapt.courseChaptId, _ctapId, ClassTypeId);
-                            // The courseware request's result is iterated without a null check; an
-                            // exception here lands in the catch below and abandons the whole list.
-                            foreach (var courseware in coursewareResults)
+                            // Each chapter carries the class, the course module and the course of
+                            // this course, and its lock.
+                            var chapt = new ClassCourseChaptViewModel(_classId, _ctapId, ClassTypeId, _subjectId, _modulId, CourseModulId, IsLock, _pypId, CourseId, IsCourseElectiveStatus)
                             {
-                                // A courseware item decides the chapter's state if the user's role
-                                // is "1" or its lock value is below the Lock enum value; only the
-                                // first courseware item is examined, because both branches break
-                                // out of the loop.
-                                if (GlobalInfo.Role == "1" || Convert.ToInt32(courseware.isLock) < Convert.ToInt32(CommonData.OCEnumType.OCClassCourseLockState.Lock))
+                                ChaptId = catalog.catalogId,
+                                ChaptName = catalog.catalogName,
+                                IsChaptElectiveStatus = catalog.catalogElectiveStatus == "1",
+                                IsStudyStatus = catalog.studyStatus == "passed"
+                            };
+                            // 章节状态：waiting 未完成，passed 已完成，blocked 正在学习
+                            if (!IsLock)
+                            {
+                                // A study status other than these three leaves the chapter's text
+                                // and colour state empty.
+                                switch (catalog.studyStatus)
                                 {
-                                    // An isCompleted value other than "0", "1" or "2" leaves the
-                                    // chapter's text and colour state as they came from the
-                                    // server.
-                                    switch (courseware.isCompleted)
-                                    {
-                                        case "0":
-                                            chapt.chapterCompletedNumber = "未完成";
-                                            chapt.ColourState_Num = 0;
-                                            break;
-                                        case "1":
-                                            chapt.chapterCompletedNumber = "已完成";
-                                            chapt.ColourState_Num = 1;
-                                            break;
-                                        case "2":
-                                            chapt.chapterCompletedNumber = "学习中";
-                                            chapt.ColourState_Num = 2;
-                                            break;
-                                        default:
-                                            break;
-                                    }
-                                    break;
-                                }
-                                else
-                                {
-                                    // A locked first courseware marks the chapter locked and not
-                                    // completed, with the text shown here.
-                                    chapt.chapterCompletedNumber = "未锁定";
-                                    chapt.chapterLocking = true;
-                                    chapt.chapterCompleted = false;
-                                    break;
+                                    case "waiting":
+                                        chapt.chapterCompletedNumber = "未完成";
+                                        chapt.ColourState_Num = 0;
+                                        break;
+                                    case "passed":
+                                        chapt.chapterCompletedNumber = "已完成";
+                                        chapt.ColourState_Num = 1;
+                                        break;
+                                    case "blocked":
+                                        chapt.chapterCompletedNumber = "学习中";
+                                        chapt.ColourState_Num = 2;
+                                        break;
+                                    default:
+                                        break;
                                 }
                             }
+                            else
+                            {
+                                // A locked course marks the chapter locked, with the text shown
+                                // here.
+                                chapt.chapterCompletedNumber = "已锁定";
+                            }
 
-                            // chapterLocking is set only in the locked branch, so a chapter stays
-                            // null here when its first courseware was unlocked or it had no
-                            // courseware, and it is then marked completed.
-                            if (chapt.chapterLocking == null)
-                                chapt.chapterCompleted = true;
-
-                            // Each chapter carries the class id and the course module id from the
-                            // summary request; if the summary came back null, CourseModulId keeps
-                            // its earlier value.
-                            chapt.classCourseId = _classId;
-                            chapt.courseModulId = CourseModulId;
                             tempChaptList.Add(chapt);
                         }
 
@@ -406,7 +380,7 @@ namespace LanleVia.ViewModel
                 // Any failure shows a message to the user, logs it and clears isRequest so a later
                 // call can retry.
                 GlobalInfo.MessageTip = "请求课程章节服务器异常1，请稍后再试";
-                Logger.ErrorLog.Error("章节列表：" + ex.Message + ex.StackTrace);
+                Logger.Error("章节列表：" + ex.Message + ex.StackTrace);
                 isRequest = false;
             }
         }

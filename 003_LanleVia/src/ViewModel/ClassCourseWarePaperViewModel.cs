@@ -1,15 +1,12 @@
 using ClientCommon;
 using ClientCommon.ApiDto;
+using ClientCommon.Helper;
 using ClientCommon.Model;
-using ClientCommon.NavServices;
-using ClientCommon.RecordClents;
-using CSkin;
 using LanleVia.View;
-using LanleVia.View.Tormezo;
-using LanleVia.Web;
 using Stylet;
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Threading.Tasks;
 using System.Windows;
 using System.Windows.Forms;
@@ -20,7 +17,7 @@ namespace LanleVia.ViewModel
     /// View model for one lesson's practice paper; its properties are filled by the paper service
     /// and bound by the view.
     /// </summary>
-    class ClassCourseWarePaperViewModel:Screen
+    class ClassCourseWarePaperViewModel:Stylet.Screen
     {
         private int _questionTotal;
         private int _answerQuestionTotal;
@@ -144,72 +141,31 @@ namespace LanleVia.ViewModel
 
         /// <summary>
         /// Returns (true, "") once the exercise window is shown, otherwise (false, message) for the
-        /// learner; the authorization check must pass first because its token is handed to the
-        /// window.
+        /// learner; the authorization check must pass first.
         /// </summary>
         public async Task<Tuple<bool, string>> DoExercise(ClassCourseWareViewModel courseware, string className)
         {
-            var authoriSer = new PepExerciseService();
-            var authonResult = await authoriSer.PaperAuthenication(courseware.StageClassCourseWareId);
-            if (authonResult.code != 1)
+            var authonResult = await Task.Run(() => ApiHelper.PaperAuthenication(courseware.CoursewareId, courseware.PaperId, courseware.ClassId));
+            if (authonResult.Code != 0)
             {
-                return Tuple.Create(false, authonResult.message);
+                return Tuple.Create(false, authonResult.msg);
 
             }
-            var paperService = new ClassCourseWareExerciseService();
+            // Loads the answer sheet of this courseware's paper; the server opens one when there
+            // is none.
+            var res = await Task.Run(() => ApiHelper.PaperAnswer(courseware.PaperId, courseware.CoursewareId, courseware.ClassId));
 
-            // Loads the answer content by the current StageAnswerSheetId, so that property must be
-            // set before this call.
-            var res = await paperService.Answer(StageAnswerSheetId);
-
-            if (res.code != 1 || res.data == null)
+            if (res.Code != 0 || res.Data == null)
             {
                 return Tuple.Create(false, "请求练习列表失败");
             }
-            var paper = res.data.paper;
-            // The paper getters return the text "未设置" when a window bound is missing; the paper is
-            // refused rather than opened without an end or start time.
-            if (paper.GetAnswerModuleEndTime() == "未设置")
-            {
-                return Tuple.Create(false, "请设置答题结束时间!");
-            }
-            if (paper.GetAnswerModuleBeginTime() == "未设置")
-            {
-                return Tuple.Create(false, "请设置开始结束时间!");
-            }
-            // When subjective questions are graded by the system and every question is answered,
-            // the study is marked finished before the window opens and the status moves to
-            // "Review".
-            if (paper.subjectiveQuestionGradingMethod == "System" && (_answerQuestionTotal == _questionTotal))
-            {
-                var studyService = new ClassCourseWareStudyService();
-                await studyService.Finish(courseware.StageClassCourseWareId);
-                StageAnswerSheetStatus = "Review";
-            }
-            ClassCourseWareExercise exWindow = new ClassCourseWareExercise(
-                courseware.StageClassCourseWareId,
-                className,
-                paper,
-                res.data.answerSheet,
-                res.data.chineseSyles,
-                res.data.subAnswerSheet,
-                res.data.englishSyles,
-                CoursewarePaperRecords,
-                authonResult.data.token
-                );
-            // The grandparent of the parent conductor is reached through dynamic, so a missing
-            // member fails only at run time. The new window's index is one past that owner's
-            // index.
-            exWindow.IndexNum = ((dynamic)this.Parent).Parent.Parent.IndexNum + 1;
-            exWindow.IsZero = ((dynamic)this.Parent).Parent.Parent.IsZero;
-            // In IsZero mode the back target is inherited from the owner; otherwise it points back
-            // to this courseware and class.
-            exWindow.BackWorldNum = ((dynamic)this.Parent).Parent.Parent.IsZero ? ((dynamic)this.Parent).Parent.Parent.BackWorldNum : courseware.StageClassCourseWareId;
-            exWindow.BackWorldName = ((dynamic)this.Parent).Parent.Parent.IsZero ? ((dynamic)this.Parent).Parent.Parent.BackWorldName : className;
+            StageAnswerSheetId = res.Data.answerSheetId;
+            StageAnswerSheetStatus = res.Data.answerSheetStatus;
+            var questions = await Task.Run(() => ApiHelper.GetPaperQuestionList(null, "", courseware.PaperId).Data?.data ?? new List<QuestionInfo>());
+            ClassCourseWareExercise exWindow = new ClassCourseWareExercise(className, courseware.CoursewareName, res.Data, questions);
+            // When the exercise closes, the answer-done state of this paper is fetched again.
+            exWindow.Closed += (sender, e) => GetClassWaresPaperAnswerDone(courseware);
             exWindow.Show();
-            // The window is registered under its index after being shown, so the manager can find
-            // it by that number.
-            ViewManager.Current.ShowWindow(exWindow.IndexNum, exWindow);
             return Tuple.Create(true, "");
         }
         /// <summary>
@@ -218,25 +174,24 @@ namespace LanleVia.ViewModel
         /// </summary>
         public async Task<Tuple<bool, string>> ViewStudyReport(ClassCourseWareViewModel courseware, string className)
         {
-            var parameters = new Dictionary<string, string>
+            var parameters = new CommonTranscriptRequest
             {
-                { "stageClassCourseWareId", courseware.StageClassCourseWareId }
+                answersheetId = StageAnswerSheetId
             };
             try
             {
-                var ret = await ApiProcessor<ClientCommon.ApiDto.ClassCourseWareStudyRecordsDto>.ProcessServerResult("ClassCourseWareStudy", ClientCommon.ProcessorServerMethod.ClassCourseWareStudyReport, parameters);
-                if (ret.code != 1)
+                var ret = await Task.Run(() => ApiHelper.CommonTranscript(null, parameters));
+                if (ret.Code != 0)
                 {
                     return Tuple.Create(false, "请求学习报告失败!");
                 }
-                ClassCourseWareExerciseReport reportWnd = new ClassCourseWareExerciseReport(className, ret.data);
+                ClassCourseWareExerciseReport reportWnd = new ClassCourseWareExerciseReport(className, ret.Data);
                 reportWnd.Show();
                 // When the report closes, the answer-done state of this paper is fetched again for
                 // this view model.
                 reportWnd.Closed += (sender, e) =>
                   {
-                      var pserviece = new ClassCourseWarePaperServices();
-                      pserviece.GetClassWaresPaperAnswerDone(this, courseware.StageClassCourseWareId);
+                      GetClassWaresPaperAnswerDone(courseware);
                   };
                 return Tuple.Create(true, "");
             }
@@ -244,6 +199,25 @@ namespace LanleVia.ViewModel
             {
                 return Tuple.Create(false, "请求学习报告失败!");
             }
+        }
+
+        /// <summary>
+        /// 重新取课件练习的答题情况
+        /// </summary>
+        private void GetClassWaresPaperAnswerDone(ClassCourseWareViewModel courseware)
+        {
+            Task.Run(() =>
+            {
+                var ware = ApiHelper.GetClassCourseWareExpendList(courseware.ClassTypeId, courseware.PypId, courseware.ClassId, courseware.CtapId, courseware.SubjectId, courseware.ModuleId, courseware.CourseId, new List<object> { new { coursewareId = courseware.CoursewareId } })?.FirstOrDefault();
+                if (ware != null)
+                {
+                    StageAnswerSheetId = ware.stageAnswerSheetId;
+                    StageAnswerSheetStatus = ware.stageAnswerSheetStatus;
+                    CoursewarePaperRecords = ware.coursewarePaperRecords ?? 0;
+                    StudyStatus = ware.studyStatus;
+                    AnswQuestionTotal = ware.coursewarePaper?.answerQuestionTotal ?? 0;
+                }
+            });
         }
     }
 }

@@ -1,29 +1,13 @@
 using ClientCommon;
-using ClientCommon.ComputerHardware;
-using Common.CommonHttpHelper;
-using Common.CommonHttpHelper.Dto;
-using Common.CommonHttpHelper.Dto.Basic;
-using Common.CommonHttpHelper.Dto.Down;
-using Common.CommonHttpHelper.Dto.Paper;
-using Common.Dto;
-using CSkin;
-using DownloadClient;
-using DownloadClient.Dto;
-using Network.CourseWareService.Dto.Service;
-using Network.InternetClient;
-using Network.InternetClient.Dto;
+using ClientCommon.Log;
 using LanleVia.View;
-using SytaVex.Dto;
-using SPlayer;
-using SPlayer.Config;
-using SPlayer.Device.MediaPlayer.Config;
-using SPlayer.Enum;
 using Stylet;
 using System;
 using System.Collections.ObjectModel;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
+using System.Net;
 using System.Threading.Tasks;
 using System.Windows;
 using System.Windows.Forms;
@@ -162,13 +146,6 @@ namespace LanleVia.ViewModel
         /// </summary>
         public bool PaperStatus { get; set; }
 
-        #region 下载进度监听
-        public delegate void SendJoinDownProgressMonitorDelete(object sender, JoinDownProgressMonitorPayload payload);
-        public delegate void SendRemoveDownProgressMonitorDelete(object sender, RemoveJoinDownProgressMonitorPayload payload);
-        public event SendJoinDownProgressMonitorDelete SendJoinDownProgressMonitorEvent;
-        public event SendRemoveDownProgressMonitorDelete SendRemoveDownProgressMonitorEvent;
-        #endregion
-
         #endregion
 
         #region  方法
@@ -179,13 +156,14 @@ namespace LanleVia.ViewModel
         {
             if (CoursewareType == CourseWareTypeCode.TYPE_VIDEO)
             {
-                Task.Run(() => OpenMedia(CourseWareDtoAdapter.AdapterClassCourseWarePlayPathPar(this, _subjectName)));
+                Task.Run(() => OpenMedia(_subjectName));
             }
-            else if (CoursewareType == CourseWareTypeCode.TYPE_VIDEO_AGAIN)
+            else if (CoursewareType == CourseWareTypeCode.TYPE_PAPER)
             {
-                Task.Run(() => OpenMedia(CourseWareDtoAdapter.AdapterClassCourseWarePlayPathPar(this, _subjectName)));
+                // 练习：做题，做过的看学习报告
+                _ = string.IsNullOrEmpty(Paper?.StageAnswerSheetId) ? Paper?.DoExercise(this, ChaptName) : Paper?.ViewStudyReport(this, ChaptName);
             }
-            else if (CoursewareType == CourseWareTypeCode.TYPE_LIVE || CoursewareType == CourseWareTypeCode.TYPE_LIVE_OFFLINE_AVAILABLE)
+            else if (CoursewareType == CourseWareTypeCode.TYPE_LIVE)
             {
                 ClientNetProcesser.SendClientLink(Command.JoinClassRoom, new
                 {
@@ -200,6 +178,7 @@ namespace LanleVia.ViewModel
                     DirectoryInfo direction = Directory.CreateDirectory(folderPath);
                 }
                 GlobalConfig.GetGlobalConfig().CurrentDownLoad = this;
+                GlobalConfig.GetGlobalConfig().CurrentSubjectName = _subjectName;
                 if (IsDownComplete)
                 {
                     if (CoursewareType == CourseWareTypeCode.TYPE_DOC)
@@ -236,13 +215,11 @@ namespace LanleVia.ViewModel
                     }
                     else
                     {
-                        log4net.LogHelper.Debug("暂停下载");
+                        Logger.Debug("暂停下载");
                         IsDownSuspend = false;
                         //暂停
-                        DownLoadHttp.GetDownLoadHttp().PauseDownLoad(CoursewareId, this.CoursewareName);
-                        object obj = System.Windows.Application.Current.MainWindow;
-                        Main mainWindow = (Main)obj;
-                        mainWindow.DownProgressEvent -= MainWindow_DownProgressEvent;
+                        PauseDownLoad();
+                        main.DownProgressEvent -= MainWindow_DownProgressEvent;
                         //暂停后关闭播放器
                         CloseMediaWithCourseId(CoursewareId);
                     }
@@ -264,7 +241,7 @@ namespace LanleVia.ViewModel
                             case EnumCheckClient.HasInstallIsRunning:
                                 if (GlobalConfig.GetGlobalConfig().LaunchPlayerInfo.HasInstall == true && GlobalConfig.GetGlobalConfig().LaunchPlayerInfo.IsRunning == false)
                                 {
-                                    ClientCommon.Javascript._DownloadFileSync.DownloadFileSync(
+                                    new WebClient().DownloadFile(
                                     GlobalConfig.GetGlobalConfig().LiveDto.Client.ClientUrl,
                                     Environment.CurrentDirectory + "\\LaunchPlayer.exe");
 
@@ -302,7 +279,7 @@ namespace LanleVia.ViewModel
                             case EnumCheckClient.HasNotInstall:
                                 if (GlobalConfig.GetGlobalConfig().LaunchPlayerInfo.HasInstall == false)
                                 {
-                                    ClientCommon.Javascript._DownloadFileSync.DownloadFileSync(
+                                    new WebClient().DownloadFile(
                                     GlobalConfig.GetGlobalConfig().LiveDto.Client.ClientUrl,
                                     Environment.CurrentDirectory + "\\LaunchPlayer.exe");
 
@@ -358,7 +335,7 @@ namespace LanleVia.ViewModel
                                 {
                                     try
                                     {
-                                        ClientCommon.Javascript._DownloadFileSync.DownloadFileSync(url, Environment.CurrentDirectory + "\\LaunchPlayer.exe");
+                                        new WebClient().DownloadFile(url, Environment.CurrentDirectory + "\\LaunchPlayer.exe");
                                         if (File.Exists(Environment.CurrentDirectory + "\\LaunchPlayer.exe"))
                                         {
                                             Service.StartProcess();
@@ -418,41 +395,6 @@ namespace LanleVia.ViewModel
 
         #region 课件下载相关
 
-        public void DownFistLoad()
-        {
-            try
-            {
-                if (!string.IsNullOrWhiteSpace(CoursewareDownloadUrl))
-                {
-                    SendJoinDownProgressMonitorEvent += (object sender, JoinDownProgressMonitorPayload payload) =>
-                    {
-                        //进度事件回调
-                        JoinDownProcess();
-                    };
-
-                    SendRemoveDownProgressMonitorEvent += (object sender, RemoveJoinDownProgressMonitorPayload payload) =>
-                    {
-                        //移除下载进度监听
-                        RemoveDownProcess();
-                    };
-                    if (CoursewareType == CourseWareTypeCode.TYPE_VIDEO || CoursewareType == CourseWareTypeCode.TYPE_VIDEO_AGAIN)
-                    {
-                        DownLoadHttp.GetDownLoadHttp().AddDownFileExt(CoursewareDownloadUrl, CoursewareId, CoursewareType, CoursewareName + ".mp4");
-                    }
-                    if (CoursewareBeginState != CourseWareBeginStateCode.BEGIN_YES)
-                        DownLoadHttp.GetDownLoadHttp().JoinDownProgressMonitor(CoursewareId, CoursewareName);
-                    if (!GlobalConfig.GetGlobalConfig().IsUserDown && GlobalConfig.GetGlobalConfig().DownLoadType != DownTypeEnum.BOTH)
-                    {
-                        DownLoadHttp.GetDownLoadHttp().PauseDownLoad(CoursewareId, this.CoursewareName);
-                    }
-                }
-            }
-            catch (Exception ex)
-            {
-                Console.WriteLine(ex);
-            }
-        }
-
         private void DownHandle(Main main)
         {
             try
@@ -462,44 +404,18 @@ namespace LanleVia.ViewModel
                 {
                     DirectoryInfo direction = Directory.CreateDirectory(folderPath);
                 }
+                //下载进度
+                main.DownProgressEvent += MainWindow_DownProgressEvent;
+                IsJoinDown = true;
                 if (CoursewareType == CourseWareTypeCode.TYPE_DOC)
                 {
-                    string fileType = CoursewareName?.Split('.')?.Reverse()?.FirstOrDefault();
-                    DownLoadHttp.GetDownLoadHttp().AddDownFileExt(CoursewareDownloadUrl, CoursewareId, CoursewareType, CoursewareName + "." + fileType);
-                    SendJoinDownProgressMonitorEvent += (object sender, JoinDownProgressMonitorPayload payload) =>
-                    {
-                        //进度事件回调
-                        JoinDownProcess();
-                    };
-
-                    SendRemoveDownProgressMonitorEvent += (object sender, RemoveJoinDownProgressMonitorPayload payload) =>
-                    {
-                        //移除下载进度监听
-                        RemoveDownProcess();
-                    };
-                    if (!GlobalConfig.GetGlobalConfig().CoursewareDownList.Exists(p => p.CoursewareId == CoursewareId))
-                    {
-                        DownLoadHttp.GetDownLoadHttp().JoinDownProgressMonitor(CoursewareId, CoursewareName);
-                    }
+                    // 文件类型取自下载地址
+                    string fileType = CoursewareDownloadUrl?.Split('.')?.LastOrDefault();
+                    DownLoadFile(main, folderPath + CoursewareName + "." + fileType);
                 }
                 else
                 {
-                    DownLoadHttp.GetDownLoadHttp().AddDownFile(CoursewareDownloadUrl, CoursewareId, CoursewareType, CoursewareName);
-                    if (!GlobalConfig.GetGlobalConfig().CoursewareDownList.Exists(p => p.CoursewareId == CoursewareId))
-                    {
-                        DownLoadHttp.GetDownLoadHttp().JoinDownProgressMonitor(CoursewareId, CoursewareName);
-                    }
-                    SendJoinDownProgressMonitorEvent += (object sender, JoinDownProgressMonitorPayload payload) =>
-                    {
-                        //进度事件回调
-                        JoinDownProcess();
-                    };
-
-                    SendRemoveDownProgressMonitorEvent += (object sender, RemoveJoinDownProgressMonitorPayload payload) =>
-                    {
-                        //移除下载进度监听
-                        RemoveDownProcess();
-                    };
+                    DownLoadVideo(main);
                 }
             }
             catch (Exception ex)
@@ -513,12 +429,14 @@ namespace LanleVia.ViewModel
 
             if (CoursewareId.Equals(message.Id))
             {
+                DownPercentage = (int)message.RecivedPercentage;
                 if (message.Result == "error")
                 {
+                    // The address is kept and the download can be started again.
                     System.Windows.MessageBox.Show(CoursewareName + "保存失败,请重新下载");
-                    CoursewareDownloadUrl = string.Empty;
                     IsDownComplete = false;
                     IsJoinDown = false;
+                    IsDownSuspend = false;
                 }
                 if ((message.RecivedPercentage == 100 && message.TotalLength > 0) || (message.TotalLength == 0 && message.RecivedLength == 0))
                 {
@@ -527,29 +445,6 @@ namespace LanleVia.ViewModel
                     IsJoinDown = false;
                 }
             }
-        }
-
-        private void JoinDownProcess()
-        {
-            foreach (var item in GlobalConfig.GetGlobalConfig().CoursewareDownList)
-            {
-                if (CoursewareId.Equals(item.CoursewareId))
-                {
-                    DownPercentage = (int)item.RecivedPercentage;
-                    if (DownPercentage >= 100)
-                    {
-                        IsDownComplete = true;
-                        IsJoinDown = false;
-                        CoursewareDownloadUrl = string.Empty;
-                    }
-                }
-            }
-        }
-
-        private void RemoveDownProcess()
-        {
-            IsDownComplete = true;
-            IsJoinDown = false;
         }
 
         #endregion

@@ -1,11 +1,13 @@
-using AutoMapper;
 using ClientCommon;
 using ClientCommon.ApiDto;
+using ClientCommon.Helper;
 using LanleVia.Common;
 using Stylet;
+using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
+using System.Threading.Tasks;
 using System.Windows;
 
 namespace LanleVia.ViewModel
@@ -120,6 +122,12 @@ namespace LanleVia.ViewModel
         private object _updateTimeDesc;
         public string UpdateTimeDesc { get { return (string)_updateTimeDesc; } set { SetAndNotify(ref _updateTimeDesc, value); } }
 
+        /// <summary>
+        /// 已学完
+        /// </summary>
+        private bool _isFinished;
+        public bool IsFinished { get { return _isFinished; } set { SetAndNotify(ref _isFinished, value); } }
+
         private bool isRequest = false;
         #endregion
         /// <summary>
@@ -142,76 +150,54 @@ namespace LanleVia.ViewModel
         public void GetClassCourseList()
         {
             // Loading runs at most once per instance, because the flag is set at the end of this
-            // block right after both requests are started. A second call while they are still
-            // pending, or after they finish, does nothing.
+            // block right after the request is started. A second call while it is still
+            // pending, or after it finishes, does nothing.
             if (!isRequest)
             {
                 if (this.IsExExtend == true)
                 {
-                    // The cache key is the same formatted URL as the request, so modules sharing
-                    // ClassId and CtapId share one cached course list.
-                    HttpRequest.Get(
-                     url: string.Format(HttpRequestCommon.ClassCourseUrl, ClassId, CtapId),
-                     success: (r) =>
-                     {
-                         ClassCourseResponseDto ClassCourseInfoList = JsonHelper.DeSerialize<ClassCourseResponseDto>(r.Data);
-                         IList<ClassCourse> listsource = Mapper.Map<IList<ClassCourseResponseDto.ClassCourse>, IList<ClassCourse>>(ClassCourseInfoList.ClassCourseList);
-                         // A fresh collection replaces the old one before filling, so the view
-                         // never sees courses from an earlier load mixed in.
-                         this.CourseList = new ObservableCollection<ClassCourseViewModel>();
-                         IList<ClassCourseViewModel> listTarget = Mapper.Map<IList<ClassCourse>, IList<ClassCourseViewModel>>(listsource);
-                         foreach (var item in listTarget)
-                         {
-                             // Duplicates by CourseId are dropped. The first occurrence wins and
-                             // server order is kept, so [A, B, A] shows as [A, B]. Each check
-                             // scans the list, so cost grows with the square of the count.
-                             if (!this.CourseList.Any(x => x.CourseId == item.CourseId))
-                             {
-                                 this.CourseList.Add(item);
-                             }
-                         }
-
-                     }, error: r =>
-                     {
-                         // Shows the server's message to the learner. CourseList is left as it
-                         // was, which is null if it was never loaded.
-                         MessageBox.Show("服务器异常:" + r.ErrorMessage);
-                     }, @finally: () =>
-                     {
-                         // The flag is already set at the end of the outer block, so setting it
-                         // again here changes nothing. It stays set whether the request succeeds
-                         // or fails.
-                         isRequest = true;
-                     }, cacheDir: "ClassCourse", cacheUrl: string.Format(HttpRequestCommon.ClassCourseUrl, ClassId, CtapId));
-
-                    // This request is started without waiting for the course list. Either response
-                    // may arrive first, and the two set separate properties.
-                    HttpRequest.Get(
-                           url: string.Format(HttpRequestCommon.ClassCourseExpendUrl, ClassId, CtapId, SubjectId, ClassTypeId, PypId),
-                           success: (r) =>
-                           {
-
-                               ClassCourseExpendResponseDto toClassCourseExpendResponseDto = JsonHelper.DeSerialize<ClassCourseExpendResponseDto>(r.Data);
-                               // Only the first entry matching all three of subject, class type
-                               // and PYP ids is used. Others in the response are ignored.
-                               ClassCourseExpendResponseDto item = toClassCourseExpendResponseDto.ClassCourseExpendList.FirstOrDefault(x => x.SubjectId == SubjectId && x.ClassTypeId == ClassTypeId && x.PypId == PypId);
-
-                               // When nothing matches, the counts, hours, lock flag and tip keep
-                               // their current values. Before any load these are 0, 0.0, false and
-                               // null.
-                               if (item != null)
-                               {
-                                   TaskTotalCount = item.TaskTotalCount;
-                                   CompleteTaskTotalCount = item.CompleteTaskTotalCount;
-                                   StudyTotalDatetime = item.StudyTotalDatetime;
-                                   IsLock = item.IsLock;
-                                   LockedTip = item.LockedTip;
-                               }
-                           }, error: r =>
-                           {
-                               MessageBox.Show("服务器异常:" + r.ErrorMessage);
-                           }, cacheDir: "ClassCourseExpend", cacheUrl: string.Format(HttpRequestCommon.ClassCourseExpendUrl, ClassId, CtapId, SubjectId, ClassTypeId, PypId));
-
+                    Action<List<ClassCourseResponseDto>> success = (r) =>
+                    {
+                        // A fresh collection replaces the old one before filling, so the view
+                        // never sees courses from an earlier load mixed in. Courses take the
+                        // module's lock.
+                        this.CourseList = new ObservableCollection<ClassCourseViewModel>();
+                        foreach (var course in r)
+                        {
+                            var item = new ClassCourseViewModel(ClassId, CtapId, ClassTypeId, SubjectId, ModulId, IsLock, PypId)
+                            {
+                                CourseId = course.courseId,
+                                CourseName = course.courseName,
+                                CourseModulId = course.courseModulId
+                            };
+                            // Duplicates by CourseId are dropped. The first occurrence wins and
+                            // server order is kept, so [A, B, A] shows as [A, B]. Each check
+                            // scans the list, so cost grows with the square of the count.
+                            if (!this.CourseList.Any(x => x.CourseId == item.CourseId))
+                            {
+                                this.CourseList.Add(item);
+                            }
+                        }
+                        // 课程学习进度
+                        GetClassCourseExpend();
+                    };
+                    Action<string> error = (r) =>
+                    {
+                        // Shows the server's message to the learner. CourseList is left as it
+                        // was, which is null if it was never loaded.
+                        MessageBox.Show("服务器异常:" + r);
+                    };
+                    Task.Run(() => ApiHelper.GetClassCouses(ClassId, ClassTypeId, CtapId, SubjectId, ModulId)).ContinueWith(r =>
+                    {
+                        if (r.Exception == null && r.Result != null)
+                            success(r.Result);
+                        else
+                            error(r.Exception?.InnerException.Message ?? "获取课程失败");
+                        // The flag is already set at the end of the outer block, so setting it
+                        // again here changes nothing. It stays set whether the request succeeds
+                        // or fails.
+                        isRequest = true;
+                    }, TaskScheduler.FromCurrentSynchronizationContext());
                 }
                 // This is set whether or not the module is expanded, so a call made while
                 // collapsed also uses up the single load.
@@ -225,6 +211,24 @@ namespace LanleVia.ViewModel
         /// </summary>
         public void GetClassCourseExpend()
         {
+            Task.Run(() => ApiHelper.GetClassCourseExpend(ClassTypeId, PypId, ClassId, CtapId, SubjectId, ModulId)).ContinueWith(r =>
+            {
+                if (r.Exception == null && r.Result != null)
+                {
+                    foreach (var item in r.Result)
+                    {
+                        // 每门课程：课件总数、已学课件数、学习小时数（接口给秒数）
+                        var course = CourseList.FirstOrDefault(x => x.CourseId == item.courseId);
+                        if (course != null)
+                        {
+                            course.TaskTotalCount = item.totalCoursewareCount;
+                            course.CompleteTaskTotalCount = item.learnedCoursewareCount;
+                            course.StudyTotalDatetime = Math.Round(item.learnedTime / 3600.0, 1);
+                            course.IsShowStudyProgress = true;
+                        }
+                    }
+                }
+            });
         }
 
       

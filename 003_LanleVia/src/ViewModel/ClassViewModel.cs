@@ -5,7 +5,7 @@ using System.Collections.ObjectModel;
 using System.Linq;
 using System.Windows;
 using ClientCommon.ApiDto;
-using ClientCommon.ApiForm;
+using ClientCommon.Helper;
 using Stylet;
 
 namespace LanleVia.ViewModel
@@ -127,25 +127,28 @@ namespace LanleVia.ViewModel
         /// </summary>
         private void GetClassSubject()
         {
-            new AsyncWork<List<SubjectInfo>>(work =>
+            new AsyncWork<ClassSubjectReponse>(work =>
             {
-                return ClassroomServices.GetClassSubjectAll(ClassId, CtapId);
+                return ApiHelper.GetClassSubject(ClassId);
             }).SuccessExit(result =>
             {
                 if (result.isSecceed)
                 {
+                    ClassTypeId = result.data.classTypeId;
                     // Subjects with a negative status are dropped before the default is chosen and
                     // before they reach SubjectList.
-                    result.data = result.data.Where(x => x.status > -1).ToList();
-                    // The default is the remaining subject with the highest status; with no
-                    // subjects left it is null. It is set before SubjectList is filled, so
-                    // CurrentSubject may not resolve at that point.
-                    if (string.IsNullOrEmpty(SubjectId))
-                        SubjectId = result.data.OrderByDescending(x => x.status).FirstOrDefault()?.subjectId;
-                    foreach (var item in result.data)
+                    var subjects = result.data.subjectList.Where(x => x.status > -1).ToList();
+                    foreach (var item in subjects)
                     {
-                        SubjectList.Add(new SubjectViewModel(item.subjectId, item.subjectName));
+                        var subject = new SubjectViewModel(ClassId, CtapId, ClassTypeId) { SubjectId = item.subjectId, SubjectName = item.subjectName, PypId = result.data.pypId };
+                        SubjectList.Add(subject);
+                        // 加载科目的模块
+                        _ = subject.GetClassModuls();
                     }
+                    // The default is the remaining subject with the highest status; with no
+                    // subjects left it is null. It is set after SubjectList is filled, so that a
+                    // subject given by the caller or the default resolves to CurrentSubject.
+                    SubjectId = string.IsNullOrEmpty(SubjectId) ? subjects.OrderByDescending(x => x.status).FirstOrDefault()?.subjectId : SubjectId;
                 }
                 else
                     MessageBox.Show(result.msg);

@@ -7,14 +7,13 @@ using System.Linq;
 using System.Threading.Tasks;
 using System.Windows;
 using Stylet;
-using System.Windows.Data;
-using ClientCommon.Utils;
+using ClientCommon.Helper;
 
 namespace LanleVia.ViewModel
 {
     /// <summary>
     /// Holds one subject of a student's class and builds its module list in three chained server
-    /// calls: modules, then special-training entries, then lock states.
+    /// calls: modules, then their study progress, then lock states.
     /// </summary>
     internal class SubjectViewModel : Screen
     {
@@ -82,15 +81,10 @@ namespace LanleVia.ViewModel
         /// <returns></returns>
         public async Task GetClassModuls()
         {
-            string url = "UserClassApi/GetClassModuls";
+            var modlus = await Task.Run(() => ApiHelper.GetClassModuls(ClassId, SubjectId, ClassTypeId, CtapId));
 
-            // ClassId is sent as userClassId, so the class id here is the user's class record
-            // rather than a shared class.
-            var result = await HttpUtil.Post<Result<List<ClassModulsResponseDto>>>(url, new { userClassId = ClassId, ctapId = CtapId });
-
-            if (result.IsSuccess)
+            if (modlus != null)
             {
-                var modlus = result.Data;
                 // A new collection replaces the old one each call, so the view rebinds instead of
                 // receiving per-item notifications.
                 ModuleList = new ObservableCollection<ClassModuleViewModel>();
@@ -98,77 +92,15 @@ namespace LanleVia.ViewModel
 
                 foreach (var item in modlus)
                 {
-                    #region MyRegion
-
-                    //暂时成这样把，后台数据 关于线下班的题库标记混乱
-
-                    string vid = item.VideoId, vname = item.VideoName, jd = item.btiJD, zf = item.btiZF, sjsj = item.btiSJSJ;
-                    // Modules outside the question-bank type take their flags from the Ctapf
-                    // fields; both progress and score then follow CtapfJD, and SjSj replaces the
-                    // bti value.
-                    if (!item.IsZstk)
+                    ModuleList.Add(new ClassModuleViewModel(ClassId, CtapId, ClassTypeId, SubjectId, PypId)
                     {
-                        jd = item.CtapfJD;
-                        zf = item.CtapfJD;
-                        sjsj = item.SjSj;
-                    }
-
-                    #endregion
-
-                    // Flags are "1" strings; a flag other than "1" gives a value of 0, since 0 *
-                    // 100 is still 0.
-                    ModuleList.Add(new ClassModuleViewModel()
-                    {
-                        ModuleTypeId = item.ModuleTypeId,
-                        ModuleId = item.ModuleId,
-                        ModuleName = item.ModuleName,
-                        IsTrain = item.IsTrain,
-                        IsIntroduction = item.IsIntroduction,
-
-                        IsZstk = item.IsZstk,
-                        //专项训练入口跟专项讲解入口只能二选一并且优先显示专项讲解
-                        MenuName = item.IsIntroduction ? "专项讲解" : item.IsTrain ? "专项训练" : "",
-                        IsExpend = item.IsExpend,
-                        btiJD = item.btiJD,
-                        btiSJSJ = item.btiSJSJ,
-                        btiZF = item.btiZF,
-
-                        CtapfJD = item.CtapfJD,
-                        SjSj = item.SjSj,
-                        JifenZ = item.JifenZ,
-                        ZtkClassify = item.ZtkClassify,
-                        IsPathLock = item.IsPathLock,
-                        PathLockDescribe = item.PathLockDescribe,
-                        PathLockType = item.PathLockType,
-                        IsFT = item.IsFT,
-                        IsKT = item.IsKT,
-                        Intro_CourseId = vid,
-                        Intro_CourseName = vname,
-                        IsFinished = Math.Abs(item.IsFinished - 100) < 0.000001 ? true : false,
-                        PaperProgress = item.IsIntroduction ? (sjsj == "1" ? item.PaperProgress : 0 * 100) : (double)(jd == "1" ? item.PaperProgress : 0 * 100),
-                        PaperScoreProportion = item.IsIntroduction ? item.AverageRate * 100 : (double)(zf == "1" ? item.PaperScoreProportion : 0),
-                        CourseName = "",
-                        IsClickOpenPopup = false,
-                        ServiceTime = item.SubjectServiceTime != null && item.SubjectServiceTime.Value < DateTime.Now ? item.SubjectServiceTime.Value.ToString("yyyy年M月d日") + " 服务期已结束，课程日期将被清除" : "",
-                        CourseList = item.CoursesList == null ? new List<ClassCourseViewModel>() : item.CoursesList.Select(c => new ClassCourseViewModel()
-                        {
-                            CourseId = c.CourseId,
-                            CourseName = c.CourseName,
-                            IsFinished = false,
-                            CalculatStateDescribe = c.CalculatStateDescribe,
-                            CalculatState = c.CalculatState,
-                        }).ToList(),
-                        FtfzbtList = item.FtfzbtList == null ? new List<ClassFtfzbt>() : item.FtfzbtList.Select(f => new ClassFtfzbt()
-                        {
-                            MouduleName = f.MouduleName,
-                            IOrder = f.IOrder,
-                            FtfzbtId = f.FtfzbtId,
-                            Jdnum = f.Jdnum,
-                            JfNum = f.JfNum,
-                            KsfzbxId = f.KsfzbxId
-                        }).ToList(),
-                        FgModuleId = item.MouduleId,
-                        FgModuleTypeId = item.MouduleTypeId
+                        ModulId = item.modulId,
+                        ModulName = item.modulName,
+                        ModuleStudyAdvice = item.moduleStudyAdvice,
+                        IsModuleStudyAdviceShow = !string.IsNullOrEmpty(item.moduleStudyAdvice),
+                        UpdateTimeDesc = item.moduleUpdateTimeDesc,
+                        IsShowUpdateTime = !string.IsNullOrEmpty(item.moduleUpdateTimeDesc),
+                        IsFinished = item.studyStatus == "passed"
                     });
                 }
                 // Runs only when the module call succeeds; the later calls expect ModuleList to be
@@ -180,39 +112,24 @@ namespace LanleVia.ViewModel
 
         public void GetClassModulsExpend()
         {
-            string url = "UserClassApi/GetClassModulsExpend";
-
             // Not awaited, so GetClassModuls finishes before the extension data arrives.
-            HttpUtil.Post<Result<List<ClassModulsExtendResponseDto>>>(url, new { userClassId = ClassId, ctapId = CtapId }).ContinueWith(async results =>
+            Task.Run(() => ApiHelper.GetClassModlusExtend(ClassId, PypId, ClassTypeId, CtapId, SubjectId)).ContinueWith(async results =>
             {
                 // The continuation is an async lambda, so results is awaited to reach the posted
                 // response.
-                var result = await results;
-                if (result.IsSuccess)
+                var modlus = await results;
+                if (modlus != null)
                 {
-                    var modlus = result.Data;
                     foreach (var item in modlus)
                     {
-                        ClassModuleViewModel temp = ModuleList.Where(x => x.ModuleId == item.ModuleId).FirstOrDefault();
+                        ClassModuleViewModel temp = ModuleList.Where(x => x.ModulId == item.modulId).FirstOrDefault();
                         if (temp != null)
                         {
-                            // A count of -1 or lower leaves the entry from the first call
-                            // unchanged.
-                            if (item.SpecialTrainingCount > -1)
-                            {
-                                // A module with an introduction keeps "专项讲解" as its menu name;
-                                // otherwise a denied training shows the server's description in
-                                // place of a name.
-                                temp.IsTrain = item.AllowSpecialTraining;
-                                //专项训练入口跟专项讲解入口只能二选一并且优先显示专项讲解
-                                if (temp.IsIntroduction == false)
-                                    temp.MenuName = item.AllowSpecialTraining ? "专项训练" : item.SpecialTrainingDescribe;
-                                else
-                                    temp.MenuName = temp.IsIntroduction ? "专项讲解" : "";
-
-                                temp.IsTrain = item.AllowSpecialTraining;
-                            }
-
+                            // 学习进度：课件总数、已学课件数、学习小时数（接口给秒数）
+                            temp.TaskTotalCount = item.totalCoursewareCount;
+                            temp.CompleteTaskTotalCount = item.learnedCoursewareCount;
+                            temp.StudyTotalDatetime = Math.Round(item.learnedTime / 3600.0, 1);
+                            temp.IsShowStudyProgress = true;
                         }
                     }
                 }
@@ -225,41 +142,26 @@ namespace LanleVia.ViewModel
         }
         public void GetClassLockModulsExpend()
         {
-            string url = "UserClassApi/GetClassLockModulsExpend";
-
-            // Only the class id is sent; locks are per class, not per ctapId.
-            HttpUtil.Post<Result<List<ClassModulsLockExpendResponseDto>>>(url, new { userClassId = ClassId }).ContinueWith(results =>
+            // The class and the modules of this subject are sent; locks are per class.
+            var modulInfoList = ModuleList.Select(x => new { modulId = x.ModulId }).ToList();
+            Task.Run(() => ApiHelper.GetClassLockModlusExtend(ClassId, ClassTypeId, modulInfoList)).ContinueWith(results =>
             {
                 // The task has already completed inside ContinueWith, so Result returns without
                 // blocking.
-                var result = results.Result;
+                var modlus = results.Result;
 
-                if (result.IsSuccess)
+                if (modlus != null)
                 {
-                    var modlus = result.Data;
                     foreach (var item in modlus)
                     {
-                        ClassModuleViewModel temp = ModuleList.Where(x => x.ModuleId == item.ModuleId).FirstOrDefault();
+                        ClassModuleViewModel temp = ModuleList.Where(x => x.ModulId == item.modulId).FirstOrDefault();
                         if (temp != null)
                         {
-                            temp.IsPathLock = item.IsLock;
-                            if (item.IsLock)
-                            {
-                                // Lock type 0 with an end time reads, for example,
-                                // "考后2024年06月01日可学习"; other locks use Notice2.
-                                temp.PathLockDescribe = item.LockType == 0 && item.EndTime != null ? "考后" + item.EndTime.Value.ToString("yyyy年MM月dd日可学习") : item.Notice2;
-                                temp.PathLockType = item.LockType;
-
-                                // Only the first Ftfzbt entry is locked; later entries keep their
-                                // state.
-                                ClassFtfzbt ftItem = temp.FtfzbtList.FirstOrDefault();
-                                if (ftItem != null) { ftItem.IsLock = true; ftItem.LockMessage = item.Notice3; }
-
-                                temp.CourseList.ForEach(s => { s.IsLock = true; s.lockMessage = item.Notice3; });
-                            }
-                            else { temp.CourseList.ForEach(s => s.IsLock = false); }
-
-
+                            // A locked module shows the server's reason, e.g. "请先学完《基础精讲》";
+                            // its courses already loaded follow the lock.
+                            temp.IsLock = item.lockedStatus == "locked";
+                            temp.LockedTip = temp.IsLock ? item.lockedTip : "";
+                            temp.CourseList?.ToList().ForEach(s => s.IsLock = temp.IsLock);
                         }
                     }
 
@@ -271,17 +173,26 @@ namespace LanleVia.ViewModel
                 {
                     this.IsNoData = true;
                 }
-                // Each module's IsFinished is bound to the description of its first course with a
-                // non-zero state; with no such course, the binding source is null.
-                foreach (var item in ModuleList)
-                {
-                    var bindItem = item.CourseList.FirstOrDefault(x => x.CalculatState != 0);
-                    Binding binding = new Binding("CalculatStateDescribe");
-                    binding.Source = bindItem;
-                    binding.Converter = new IsFinishedState();
-                    BindingOperations.SetBinding(item, ClassModuleViewModel.IsFinishedProperty, binding);
-                }
             });
+        }
+
+        bool _isContainStar;
+        /// <summary>
+        /// 科目是否有星标：其中有学过的课件（已学课件或学习时长）
+        /// </summary>
+        public bool IsContainStar
+        {
+            get => _isContainStar;
+            set => SetAndNotify(ref _isContainStar, value);
+        }
+
+        /// <summary>
+        /// 检查科目下是否包含该班级类型的课，及是否有星标
+        /// </summary>
+        public void UpdateIsContain(string classTypeId)
+        {
+            IsNoData = ModuleList == null || !ModuleList.Any(x => x.ClassTypeId == classTypeId);
+            IsContainStar = ModuleList != null && ModuleList.Any(x => x.CompleteTaskTotalCount > 0 || x.StudyTotalDatetime > 0);
         }
         /// <summary>
         /// 测试用

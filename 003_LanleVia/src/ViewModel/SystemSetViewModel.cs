@@ -1,12 +1,10 @@
 using LanleVia.Model;
-using LanleVia.Utils;
 using LanleVia.View;
 using Stylet;
 using System;
 using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Controls;
-using LanleVia.Views;
 
 namespace LanleVia.ViewModel
 {

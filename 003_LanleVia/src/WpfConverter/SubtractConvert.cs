@@ -29,7 +29,7 @@ namespace LanleVia.WpfConverter
 			// branch.
 			if (parameter.ToString() == "percent")
 			{
-				return double.Parse(values[0].ToString()) * 100 / double.Parse(values[1].ToString()) / double.Parse(values[1].ToString());
+				return double.Parse(values[0].ToString()) * 100 / double.Parse(values[1].ToString());
 			}
 			else
 			{

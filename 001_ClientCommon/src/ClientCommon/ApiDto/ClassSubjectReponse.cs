@@ -62,5 +62,10 @@ namespace ClientCommon.ApiDto
         /// 科目学习情况（0：未学完 1：已学完)
         /// </summary>
         public string studyStatus { get; set; }
+
+        /// <summary>
+        /// 科目状态（学习情况的数值）
+        /// </summary>
+        public int status => studyStatus == "1" ? 1 : 0;
     }
 }

@@ -1,14 +1,6 @@
 using CefSharp;
 using CefSharp.Internals;
 using CefSharp.Wpf;
-using LanleVia.Control.userControl;
-using LanleVia.Control.userControl.ctr_home;
-using LanleVia.Management.Http;
-using LanleVia.Pages.page_exam;
-using LanleVia.Resource;
-using LanleVia.Training.Http;
-using LanleVia.UI;
-using LanleVia.Util;
 using System;
 using System.Windows;
 using System.Windows.Controls;
@@ -184,7 +176,7 @@ namespace LanleVia.Controls.wpfcontrol
         private void CourseMouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
             var course = sender as Course;
-            UIHelper.MainWindow.SwitchCourseMainItem(course.PDFUrl);
+            this.ChromiumWebBrowser.Load(course.PDFUrl);
         }
 
 

@@ -1,8 +1,8 @@
 using CefSharp;
-using LanleVia.Training.Http;
-using LanleVia.Util;
+using ClientCommon.Log;
 using QRCoder;
 using System;
+using System.Diagnostics;
 using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
@@ -28,15 +28,14 @@ namespace LanleVia.Controls.wpfcontrol
         {
             for (var index = 0; index < this.PnFieldTage.Children.Count; index++)
             {
-                if ((this.PnFieldTage.Children[index] as Business).IsSelected == true)
+                if ((this.PnFieldTage.Children[index] as H_Coursewareware).IsSelected == true)
                 {
 
                     var panel = PnPackages.Children[index] as StackPanel;
-                    // Each handout row is taken as 40 units high, so 5 handouts give 200; the same
-                    // count is used for whichever module is selected.
-                    double u = 40 * ClassStudyInfo.Ins.CoursewareHandoutsInfos.Count();
+                    // Each handout row is taken as 40 units high, so 5 handouts give 200.
+                    double u = 40 * panel.Children.Count;
                     panel.Height = u;
-                    Clog.Logger.Debug("高度" + u);
+                    Logger.Debug("高度" + u);
                 }
             }
             // The handler detaches itself after one run, so later size changes do not resize the
@@ -50,11 +49,11 @@ namespace LanleVia.Controls.wpfcontrol
         {
             try
             {
-
+                Process.Start((string)((Border)sender).Tag);
             }
             catch (Exception ex)
             {
-                Clog.Logger.Error("Border_MouseLeftButtonDown" + ex);
+                Logger.Error("Border_MouseLeftButtonDown" + ex);
             }
         }
 

@@ -93,7 +93,10 @@ namespace LanleVia.Controls.wpfcontrol
         }
 
         public static void OnIsExExtendPropertyChanged(DependencyObject dependencyObject,
-            DependencyPropertyChangedEventArgs e) { }
+            DependencyPropertyChangedEventArgs e)
+        {
+            ((ExpendControl)dependencyObject).ExpendContentGrid.Visibility = (bool)e.NewValue ? Visibility.Visible : Visibility.Collapsed;
+        }
 
         public double ExpendContentHeight
         {
@@ -102,7 +105,10 @@ namespace LanleVia.Controls.wpfcontrol
         }
 
         public static void OnContentHeightChanged(DependencyObject dependencyObject,
-            DependencyPropertyChangedEventArgs e) { }
+            DependencyPropertyChangedEventArgs e)
+        {
+            ((ExpendControl)dependencyObject).ExpendContentGrid.Height = (double)e.NewValue;
+        }
 
         public bool IsShowExpendHead
         {
@@ -111,8 +117,14 @@ namespace LanleVia.Controls.wpfcontrol
         }
 
         public static void OnIsShowExpendHeadChanged(DependencyObject dependencyObject,
-            DependencyPropertyChangedEventArgs e) { }
+            DependencyPropertyChangedEventArgs e)
+        {
+            ((ExpendControl)dependencyObject).HeaderGrid.Visibility = (bool)e.NewValue ? Visibility.Visible : Visibility.Collapsed;
+        }
 
-        private void SwitchIconImage_MouseLeftButtonDown(object sender, MouseButtonEventArgs e) { }
+        private void SwitchIconImage_MouseLeftButtonDown(object sender, MouseButtonEventArgs e)
+        {
+            IsExExtend = !IsExExtend;
+        }
     }
 }

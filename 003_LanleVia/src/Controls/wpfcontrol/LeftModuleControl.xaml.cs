@@ -48,7 +48,7 @@ namespace LanleVia.Controls.wpfcontrol
         /// <param name="e"></param>
         public static void OnModuleNormalImageChanged(DependencyObject dependencyObject, DependencyPropertyChangedEventArgs e)
         {
-
+            ((LeftModuleControl)dependencyObject).ShowState();
         }
 
         /// <summary>
@@ -77,7 +77,7 @@ namespace LanleVia.Controls.wpfcontrol
         /// <param name="e"></param>
         public static void OnMModuleActiveImageChanged(DependencyObject dependencyObject, DependencyPropertyChangedEventArgs e)
         {
-
+            ((LeftModuleControl)dependencyObject).ShowState();
         }
 
         /// <summary>
@@ -106,7 +106,7 @@ namespace LanleVia.Controls.wpfcontrol
         /// <param name="e"></param>
         public static void OnModelLabelNormalForegroundChanged(DependencyObject dependencyObject, DependencyPropertyChangedEventArgs e)
         {
-
+            ((LeftModuleControl)dependencyObject).ShowState();
         }
 
         /// <summary>
@@ -134,7 +134,7 @@ namespace LanleVia.Controls.wpfcontrol
         /// <param name="e"></param>
         public static void OnModelLabelActiveForegroundChanged(DependencyObject dependencyObject, DependencyPropertyChangedEventArgs e)
         {
-
+            ((LeftModuleControl)dependencyObject).ShowState();
         }
 
         /// <summary>
@@ -163,6 +163,7 @@ namespace LanleVia.Controls.wpfcontrol
         /// <param name="e"></param>
         public static void OnModelLabelTextChanged(DependencyObject dependencyObject, DependencyPropertyChangedEventArgs e)
         {
+            ((LeftModuleControl)dependencyObject).ModelLabel.Content = e.NewValue;
         }
 
         /// <summary>
@@ -172,6 +173,8 @@ namespace LanleVia.Controls.wpfcontrol
         /// <param name="e"></param>
         private void Grid_MouseEnter(object sender, MouseEventArgs e)
         {
+            isMouseOver = true;
+            ShowState();
         }
 
         /// <summary>
@@ -181,6 +184,27 @@ namespace LanleVia.Controls.wpfcontrol
         /// <param name="e"></param>
         private void Grid_MouseLeave(object sender, MouseEventArgs e)
         {
+            isMouseOver = false;
+            ShowState();
+        }
+
+        private bool isMouseOver;
+        private bool isActive;
+
+        /// <summary>
+        /// 是否为当前模块：当前模块和鼠标所在的模块显示激活状态的图标和文字颜色
+        /// </summary>
+        public bool IsActive
+        {
+            get => isActive;
+            set { isActive = value; ShowState(); }
+        }
+
+        private void ShowState()
+        {
+            bool active = isActive || isMouseOver;
+            ModuleIamgeName.Source = active ? ModuleActiveImage : ModuleNormalImage;
+            ModelLabel.Foreground = active ? ModelLabelActiveForeground : ModelLabelNormalForeground;
         }
     }
 

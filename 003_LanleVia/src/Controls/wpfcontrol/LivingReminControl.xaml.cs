@@ -2,7 +2,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using LanleVia.Common;
-using LanleVia.Liveroom;
+using LanleVia.ViewModel;
 
 namespace LanleVia.Controls.wpfcontrol
 {
@@ -18,9 +18,8 @@ namespace LanleVia.Controls.wpfcontrol
 
         private void Border_MouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
-            // Runs on the UI thread from the mouse event, so the live room page switch happens
-            // synchronously with the click.
-            Build.SkipLiveRoomPage();
+            // 进入直播：本提醒的直播课件（DataContext）加入直播，启动上课助手
+            _ = ((ClassCourseWareViewModel)DataContext).OpenLiving(Window.GetWindow(this), "");
         }
 
         /// <summary>
@@ -28,15 +27,9 @@ namespace LanleVia.Controls.wpfcontrol
         /// </summary>
         /// <param name="sender"></param>
         /// <param name="e"></param>
-        private async void Border_MouseLeftButtonDown_1(object sender, MouseButtonEventArgs e)
+        private void Border_MouseLeftButtonDown_1(object sender, MouseButtonEventArgs e)
         {
-            // Windows[0] is the first window the application opened, taken as the dialog owner; it
-            // throws if no window is open.
-            Window mainWindow = System.Windows.Application.Current.Windows[0];
-            var keywindow = new Keyworld();
-            // Awaiting keeps the click handler suspended until the dialog closes, while the UI
-            // thread stays free.
-            await keywindow.ShowDialog(mainWindow);
+            // 另一版本在此打开口令窗口（Keyworld），本程序没有该窗口
         }
     }
 }

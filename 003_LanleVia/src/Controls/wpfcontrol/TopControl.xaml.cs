@@ -5,6 +5,7 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using System.Windows.Media;
 using System.Windows.Threading;
+using ClientCommon.Model;
 
 namespace LanleVia.Controls.wpfcontrol
 {
@@ -166,10 +167,15 @@ namespace LanleVia.Controls.wpfcontrol
 
         private void UserControl_Loaded(object sender, RoutedEventArgs e)
         {
+            SetImage.Source = ComSetting.getIcon("098");
+            WindowsChangeImageIcon.Source = ComSetting.getIcon("123");
+            // 登录用户的学号
+            YouLuNumber.Content = GlobalVariable.CurrentUser?.UserYoulunum;
         }
 
         private void closeImage_MouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
+            Window.GetWindow(this).Close();
         }
     }
 }

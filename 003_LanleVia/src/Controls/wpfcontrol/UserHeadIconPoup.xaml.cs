@@ -1,6 +1,7 @@
 using System.Windows.Media.Animation;
-using Common.Service;
 using Common.Data;
+using ClientCommon.Model;
+using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 
@@ -27,6 +28,11 @@ namespace LanleVia.Controls.wpfcontrol
         /// <param name="e"></param>
         private void Border_MouseLeftButtonDown(object sender, System.Windows.Input.MouseButtonEventArgs e)
         {
+            // 退出登录：清除保存的登录信息，关闭窗口，主界面重新登录
+            userbll = new UserDataSQL();
+            userbll.ClearUserLoginMessage(GlobalVariable.CurrentUser?.UserId);
+            Window.GetWindow(this).Close();
+            System.Windows.Forms.Application.OpenForms.OfType<Main>().First().ReLogin();
         }
     }
 }

@@ -1,0 +1,200 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using System.Threading.Tasks;
+using ClientCommon.ApiDto;
+using ClientCommon.Helper;
+using ClientCommon.Model;
+using Common.Data;
+using Common.Model;
+using Xunit;
+
+namespace LanleVia.Tests
+{
+    /// <summary>
+    /// The class and course WPF screens' jobs that run without WPF types (the view models are internal, so
+    /// they are reached by reflection), against the server stand-in as student2: a subject's modules with
+    /// their lock and progress, a module's courses, a course's chapters, a chapter's coursewares, the live
+    /// lesson's sign-in, and the WPF settings.
+    /// </summary>
+    [Collection("app")]
+    public class WpfClassTests
+    {
+        private readonly List<string> log = new List<string>();
+
+        public WpfClassTests(ServerFixture f)
+        {
+            f.Server.Log += line => { lock (log) log.Add(line); };
+            string token = ApiHelper.GetCaptChaToken().Data.captchaToken;
+            string prefix = "api captcha " + token + " ";
+            Ui.WaitFor(() => { lock (log) return log.Any(l => l.StartsWith(prefix)); });
+            string code;
+            lock (log) code = log.Last(l => l.StartsWith(prefix)).Substring(prefix.Length);
+            Assert.Equal(0, ApiHelper.Login("student2", "pass5678", token, code).Code);
+        }
+
+        private static object Create(string viewModel, params object[] args)
+        {
+            return Activator.CreateInstance(typeof(Main).Assembly.GetType("LanleVia.ViewModel." + viewModel), BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, args, null);
+        }
+
+        private static object Get(object owner, string property)
+        {
+            return owner.GetType().GetProperty(property).GetValue(owner);
+        }
+
+        private static void Set(object owner, string property, object value)
+        {
+            owner.GetType().GetProperty(property).SetValue(owner, value);
+        }
+
+        private static List<object> Items(object owner, string property)
+        {
+            return ((IEnumerable)Get(owner, property) ?? new object[0]).Cast<object>().ToList();
+        }
+
+        [Fact]
+        public void SubjectShowsItsModulesWithLockAndStudyProgress()
+        {
+            object subject = null;
+            Func<List<object>> load = () =>
+            {
+                subject = Create("SubjectViewModel", "c-1", "ctap-1", "ct-1");
+                Set(subject, "SubjectId", "s-1");
+                Set(subject, "PypId", "pyp-1");
+                Ui.Run(() => subject.GetType().GetMethod("GetClassModuls").Invoke(subject, null));
+                Ui.WaitFor(() => Items(subject, "ModuleList").Any(m => (bool)Get(m, "IsLock")) && Items(subject, "ModuleList").All(m => (bool)Get(m, "IsShowStudyProgress")));
+                return Items(subject, "ModuleList");
+            };
+            var modules = load();
+            Assert.Equal(new[] { "基础精讲", "强化提高" }, modules.Select(m => Get(m, "ModulName")));
+            Assert.Equal(new object[] { false, true }, modules.Select(m => Get(m, "IsLock")));
+            Assert.Equal("请先学完《基础精讲》", Get(modules[1], "LockedTip"));
+            Assert.Equal("先学基础精讲，再做章节练习", Get(modules[0], "ModuleStudyAdvice"));
+            Assert.Equal(5, Get(modules[0], "TaskTotalCount"));
+            int learned = (int)Get(modules[0], "CompleteTaskTotalCount");
+
+            // A video played to its end counts as learned, with its time.
+            ApiHelper.UploadPlayRecord(new PlayRecordRequest { playrds = new List<PlayRecordDto> { new PlayRecordDto { classId = "c-1", coursewareId = "cw-101", playrdDuration = 600 } } });
+            Ui.WaitFor(() => ApiHelper.GetClassModlusExtend("c-1", "pyp-1", "ct-1", "ctap-1", "s-1").First().learnedTime >= 600);
+            modules = load();
+            Assert.Equal(learned + 1, Get(modules[0], "CompleteTaskTotalCount"));
+            Assert.True((double)Get(modules[0], "StudyTotalDatetime") >= 0.2);
+            Assert.True((bool)Get(modules[1], "IsLock"));
+            Ui.Run(() => subject.GetType().GetMethod("UpdateIsContain").Invoke(subject, new object[] { "ct-1" }));
+            Assert.Equal(new object[] { false, true }, new[] { Get(subject, "IsNoData"), Get(subject, "IsContainStar") });
+        }
+
+        [Fact]
+        public void ModuleExpandsToItsCoursesWithProgress()
+        {
+            var module = Create("ClassModuleViewModel", "c-1", "ctap-1", "ct-1", "s-1", "pyp-1");
+            Set(module, "ModulId", "m-1");
+            // Collapsed, nothing is asked; expanded, the courses come once.
+            Set(module, "IsExExtend", true);
+            Ui.Run(() => module.GetType().GetMethod("GetClassCourseList").Invoke(module, null));
+            Ui.WaitFor(() => Items(module, "CourseList").Any(c => (bool)Get(c, "IsShowStudyProgress")));
+            var course = Items(module, "CourseList").Single();
+            Assert.Equal(new object[] { "co-1", "cm-1", "第一章 总论", 5 }, new[] { Get(course, "CourseId"), Get(course, "CourseModulId"), Get(course, "CourseName"), Get(course, "TaskTotalCount") });
+        }
+
+        [Fact]
+        public void CourseListsItsChaptersAndALockedCourseLocksThem()
+        {
+            Func<string, string, string, bool, object> course = (modul, courseId, courseModulId, locked) =>
+            {
+                var c = Create("ClassCourseViewModel", "c-1", "ctap-1", "ct-1", "s-1", modul, locked, "pyp-1");
+                Set(c, "CourseId", courseId);
+                Set(c, "CourseModulId", courseModulId);
+                c.GetType().GetMethod("GetCourseChaptList").Invoke(c, null);
+                Assert.True((bool)Get(c, "IsExExtend"));
+                return c;
+            };
+            var first = course("m-1", "co-1", "cm-1", false);
+            Assert.Equal(new object[] { "第一章 总论", 5 }, new[] { Get(first, "CourseName"), Get(first, "TaskTotalCount") });
+            var list = Items(first, "ChaptList");
+            Assert.Equal(new[] { "1.1 会计概述", "1.2 会计要素" }, list.Select(c => Get(c, "ChaptName")));
+            Assert.Equal(new[] { "ca-1", "co-1", "cm-1" }, new[] { Get(list[0], "ChaptId"), Get(list[0], "CourseId"), Get(list[0], "CourseModulId") });
+            Assert.Contains(Get(list[0], "chapterCompletedNumber"), new[] { "未完成", "学习中", "已完成" });
+            Assert.All(Items(course("m-2", "co-2", "cm-2", true), "ChaptList"), c => Assert.Equal(new object[] { "已锁定", true }, new[] { Get(c, "chapterCompletedNumber"), Get(c, "IsLock") }));
+        }
+
+        [Fact]
+        public void ChapterListsItsCoursewaresWithPapersAndShowsItsDownloads()
+        {
+            Func<string, object> chapter = id =>
+            {
+                var c = Create("ClassCourseChaptViewModel", "c-1", "ctap-1", "ct-1", "s-1", "m-1", "cm-1", false, "pyp-1", "co-1", false);
+                Set(c, "ChaptId", id);
+                return c;
+            };
+            var chapt = chapter("ca-1");
+            Assert.False((bool)Get(chapt, "IsChaptShow"));
+            Set(chapt, "IsExExtend", true);
+            chapt.GetType().GetMethod("GetCourseWareExpend").Invoke(chapt, null);
+            Ui.WaitFor(() => Get(chapt, "CourseWareList") != null);
+            var wares = Items(chapt, "CourseWareList");
+            Assert.Equal(new[] { "3", "1", "2" }, wares.Select(w => Get(w, "CoursewareType")));
+            Assert.Equal(new object[] { "会计的概念与目标", "00:10:00", "ca-1", "co-1" }, new[] { Get(wares[0], "CoursewareName"), Get(wares[0], "CoursewareDurationText"), Get(wares[0], "ChaptId"), Get(wares[0], "CourseId") });
+            Assert.EndsWith("/docs/cw-102.pdf", (string)Get(wares[1], "CoursewareDownloadUrl"));
+            var paper = Get(wares[2], "Paper");
+            Assert.Equal(new object[] { "p-201", 4 }, new[] { Get(paper, "StagePaperId"), Get(paper, "QuestionTotal") });
+
+            // A chapter with a courseware of this user's downloads shows its red dot.
+            new DownInfoSQL().Add(new DownInfoModel { DownGuid = Guid.NewGuid().ToString("N"), UserID = GlobalVariable.CurrentUser.UserId, ClassID = "c-1", CatalogId = "ca-2", CoursewareId = "cw-104" });
+            Assert.True((bool)Get(chapter("ca-2"), "IsChaptShow"));
+            Assert.False((bool)Get(chapter("ca-1"), "IsChaptShow"));
+        }
+
+        [Fact]
+        public void VideoCoursewarePlaysInTheVideoWindowUntilItsDownloadIsPaused()
+        {
+            var main = Ui.Run(() => { var m = new Main(); m.Show(); return m; });
+            try
+            {
+                var ware = Create("ClassCourseWareViewModel", "c-1", "ctap-1", "ct-1", "s-1", "m-1", "cm-1", false, "pyp-1", "ca-2", "1.2 会计要素", "co-1", false);
+                Set(ware, "CoursewareId", "cw-104");
+                Set(ware, "Vid", "8495819ccd4057a6212a9d1424ee5c48_a");
+                Ui.Call(ware, "OpenMedia", "会计实务");
+                Play play = null;
+                Ui.WaitFor(() => (play = Ui.Run(() => System.Windows.Forms.Application.OpenForms.OfType<Play>().FirstOrDefault())) != null);
+                Assert.Equal("cw-104", play.PlayId);
+                Ui.Call(ware, "CloseMediaWithCourseId", "cw-104");
+                Ui.WaitFor(() => play.IsDisposed || !Ui.Run(() => play.Visible));
+            }
+            finally
+            {
+                Ui.Run(() => main.Close());
+            }
+        }
+
+        [Fact]
+        public void LiveLessonSignInTakesItsStateFromTheServer()
+        {
+            var ware = Create("ClassCourseWareViewModel", "c-1", "ctap-1", "ct-1", "s-1", "m-1", "cm-1", false, "pyp-1", "ca-2", "1.2 会计要素", "co-1", false);
+            Set(ware, "CoursewareId", "cw-105");
+            Assert.True(((Task<bool>)Ui.Call(ware, "SetStudentSignType", "cw-105")).Result);
+            // 2026-01-10 19:00 to 21:00: ended (3) after it.
+            Assert.Equal(DateTime.Now > new DateTime(2026, 1, 10, 21, 0, 0) ? "3" : "1", Get(ware, "CoursewareBeginState"));
+        }
+
+        [Fact]
+        public void WpfSettingsAreSavedAndReadBack()
+        {
+            var settings = Create("SystemSetViewModel", "2", null);
+            var model = Ui.Field<object>(settings, "model");
+            Set(model, "HandoutsDownLoadPath", "handouts");
+            Set(model, "IsDownLoadComleteHint", true);
+            Set(model, "VideoDownLoadNumbers", (byte)3);
+            Set(model, "IsCpuDecode", false);
+            model.GetType().GetMethod("SetAllValue").Invoke(model, null);
+
+            var saved = new SystemConfigSQL().GetModel();
+            Assert.Equal(new object[] { "handouts", 1, 3, 2 }, new object[] { saved.FileUrl, saved.ShowTip, saved.DownCount, saved.DecodeWay });
+            var again = Create("SystemSetViewModel", "2", null);
+            Assert.Equal(new object[] { "handouts", true, (byte)3, false, false }, new[] { Get(again, "HandoutsDownLoadPath"), Get(again, "IsDownLoadComleteHint"), Get(again, "VideoDownLoadNumbers"), Get(again, "IsCpuDecode"), Get(again, "IsFirstforSetting") });
+        }
+    }
+}
