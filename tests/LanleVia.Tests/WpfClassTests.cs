@@ -144,8 +144,13 @@ namespace LanleVia.Tests
 
             // A chapter with a courseware of this user's downloads shows its red dot.
             new DownInfoSQL().Add(new DownInfoModel { DownGuid = Guid.NewGuid().ToString("N"), UserID = GlobalVariable.CurrentUser.UserId, ClassID = "c-1", CatalogId = "ca-2", CoursewareId = "cw-104" });
-            Assert.True((bool)Get(chapter("ca-2"), "IsChaptShow"));
+            var second = chapter("ca-2");
+            Assert.True((bool)Get(second, "IsChaptShow"));
             Assert.False((bool)Get(chapter("ca-1"), "IsChaptShow"));
+            Set(second, "IsExExtend", true);
+            second.GetType().GetMethod("GetCourseWareExpend").Invoke(second, null);
+            Ui.WaitFor(() => Get(second, "CourseWareList") != null);
+            Assert.Equal(new object[] { true, false }, Items(second, "CourseWareList").Select(w => Get(w, "IsDownComplete")));
         }
 
         [Fact]
@@ -185,6 +190,7 @@ namespace LanleVia.Tests
         {
             var settings = Create("SystemSetViewModel", "2", null);
             var model = Ui.Field<object>(settings, "model");
+            var before = new[] { "HandoutsDownLoadPath", "IsDownLoadComleteHint", "VideoDownLoadNumbers", "IsCpuDecode" }.ToDictionary(p => p, p => Get(model, p));
             Set(model, "HandoutsDownLoadPath", "handouts");
             Set(model, "IsDownLoadComleteHint", true);
             Set(model, "VideoDownLoadNumbers", (byte)3);
@@ -195,6 +201,9 @@ namespace LanleVia.Tests
             Assert.Equal(new object[] { "handouts", 1, 3, 2 }, new object[] { saved.FileUrl, saved.ShowTip, saved.DownCount, saved.DecodeWay });
             var again = Create("SystemSetViewModel", "2", null);
             Assert.Equal(new object[] { "handouts", true, (byte)3, false, false }, new[] { Get(again, "HandoutsDownLoadPath"), Get(again, "IsDownLoadComleteHint"), Get(again, "VideoDownLoadNumbers"), Get(again, "IsCpuDecode"), Get(again, "IsFirstforSetting") });
+            foreach (var value in before)
+                Set(model, value.Key, value.Value);
+            model.GetType().GetMethod("SetAllValue").Invoke(model, null);
         }
     }
 }

@@ -18,9 +18,9 @@ namespace LanleVia.ViewModel
         public int ColourState_Num { get => _colourState_Num; set => SetAndNotify(ref _colourState_Num, value); }
 
         /// <summary>
-        /// 章节的一个课件：课件信息及其学习情况
+        /// 章节的一个课件：课件信息及其学习情况，是否已下载
         /// </summary>
-        ClassCourseWareViewModel CreateCourseWare(ClassCourseWareResponseDto ware, ClassCourseWareExtendResponseDto expend)
+        ClassCourseWareViewModel CreateCourseWare(ClassCourseWareResponseDto ware, ClassCourseWareExtendResponseDto expend, bool downloaded)
         {
             var courseWare = new ClassCourseWareViewModel(_classId, _ctapId, _classTypeId, _subjectId, _modulId, _courseModulId, IsLock, _pypId, ChaptId, ChaptName, _courseId, IsChaptElectiveStatus)
             {
@@ -43,7 +43,8 @@ namespace LanleVia.ViewModel
                 RemindStatus = ware.remindStatus,
                 RemindStatusName = ware.remindStatusName,
                 CoursewareHandoutOnlineUrl = ware.coursewareHandoutOnlineUrl,
-                StudyPercentage = ware.progress
+                StudyPercentage = ware.progress,
+                IsDownComplete = downloaded
             };
             if (expend != null)
             {

@@ -77,9 +77,11 @@ namespace LanleVia.ViewModel
             Task.Run(() => ApiHelper.GetClassCourseWareList(_classTypeId, _classId, _ctapId, _subjectId, _modulId, _courseModulId, _courseId, ChaptId)).ContinueWith(res => {
                 // 课件的学习情况：学习时长、状态、星级、练习
                 var expends = ApiHelper.GetClassCourseWareExpendList(_classTypeId, _pypId, _classId, _ctapId, _subjectId, _modulId, _courseId, res.Result.Select(x => new { coursewareId = x.coursewareId }).ToList()) ?? new List<ClassCourseWareExtendResponseDto>();
+                // 本用户下载过的课件
+                var downloaded = (new DownInfoSQL().GetModelList(GlobalVariable.CurrentUser?.UserId) ?? new List<global::Common.Model.DownInfoModel>()).Select(x => x.CoursewareId).ToList();
                 // Replacing the whole collection, rather than filling it, makes the setter notify
                 // bindings once.
-                this.CourseWareList = new ObservableCollection<ClassCourseWareViewModel>(res.Result.Select(x => CreateCourseWare(x, expends.FirstOrDefault(e => e.coursewareId == x.coursewareId))));
+                this.CourseWareList = new ObservableCollection<ClassCourseWareViewModel>(res.Result.Select(x => CreateCourseWare(x, expends.FirstOrDefault(e => e.coursewareId == x.coursewareId), downloaded.Contains(x.coursewareId))));
                 // An empty result collapses the chapter.
                 if (this.CourseWareList.Count == 0)
                 {

@@ -110,13 +110,17 @@ namespace LanleVia.ViewModel
     }
 
     /// <summary>
-    /// 把指令交给上课助手：以指令名和 JSON 数据为参数运行它，由它转给运行中的上课助手
+    /// 把指令交给上课助手：以指令名和 JSON 数据为参数运行它，由它转给运行中的上课助手；没有安装上课助手时指令无处可去
     /// </summary>
     internal static class ClientNetProcesser
     {
         public static void SendClientLink(Command command, object data)
         {
-            Process.Start(GlobalConfig.GetGlobalConfig().LaunchPlayerInfo.Path, command + " \"" + JsonConvert.SerializeObject(data).Replace("\"", "\\\"") + "\"");
+            var player = GlobalConfig.GetGlobalConfig().LaunchPlayerInfo;
+            if (player.HasInstall)
+            {
+                Process.Start(player.Path, command + " \"" + JsonConvert.SerializeObject(data).Replace("\"", "\\\"") + "\"");
+            }
         }
     }
 
