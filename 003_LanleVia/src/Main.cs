@@ -153,8 +153,20 @@ namespace LanleVia
 		{
 		}
 
+		/// <summary>
+		/// 打开课程的视频下载窗口。args：课程的 Id（JSON：classId、classTypeId、ctapId、subjectId、modulId、courseModulId、courseId，
+		/// 可有目录 catalogId）；窗口属于打开着的视频窗口，没有时新建一个
+		/// </summary>
 		public void DownVideo( string args )
 		{
+			Play play = null;
+			foreach (Form form in Application.OpenForms)
+			{
+				play = play ?? form as Play;
+			}
+			play = play ?? new Play( "" , "" , "下载视频" );
+			play.CURCOURSE = JsonConvert.DeserializeObject<global::ClientCommon.Dto.VideoDto>( args );
+			new DownVideo( play ).Show( this );
 		}
 
 		private void OnLoadError( object sender , LoadErrorEventArgs args )
