@@ -176,6 +176,36 @@ namespace LanleVia.Tests
         }
 
         [Fact]
+        public void VideoCoursewareDownloadsWithTheVideoDownloaderAndIsRecorded()
+        {
+            var main = Ui.Run(() => new Main());
+            typeof(Main).GetProperty("LoginUser").SetValue(main, new LoginUser { Id = 2, TenantId = 1 });
+            var sql = new DownInfoSQL();
+            try
+            {
+                var ware = Create("ClassCourseWareViewModel", "c-1", "ctap-1", "ct-1", "s-1", "m-1", "cm-1", false, "pyp-1", "ca-1", "1.1 会计概述", "co-1", false);
+                Set(ware, "CoursewareId", "cw-101");
+                Set(ware, "CoursewareName", "会计的概念与目标");
+                Set(ware, "CoursewareType", "3");
+                Set(ware, "Vid", "5452992156b04ce2a14b4b86fe54ea46_a");
+                ware.GetType().GetMethod("DownCourseWare").Invoke(ware, new object[] { main, "会计实务" });
+                Ui.WaitFor(() => sql.GetModelList("2").Any(r => r.CoursewareId == "cw-101" && r.Status == 3), 30000);
+                var record = sql.GetModelList("2").Single(r => r.CoursewareId == "cw-101");
+                Assert.Equal(new[] { "c-1", "co-1", "ca-1" }, new[] { record.ClassId, record.CourseId, record.CatalogId });
+                Assert.True(System.IO.File.Exists(record.LocalPath + "5452992156b04ce2a14b4b86fe54ea46_1.mp4"));
+                // The server keeps the download.
+                Ui.WaitFor(() => ApiHelper.GetClassCourseWareList("ct-1", "c-1", "ctap-1", "s-1", "m-1", "cm-1", "co-1", "ca-1").Single(w => w.coursewareId == "cw-101").downStatus == 1);
+            }
+            finally
+            {
+                sql.GetModelList("2").Where(r => r.CoursewareId == "cw-101").ToList().ForEach(r => sql.Del(r.DownGuid));
+                if (System.IO.Directory.Exists("download"))
+                    System.IO.Directory.Delete("download", true);
+                Ui.Run(() => main.Dispose());
+            }
+        }
+
+        [Fact]
         public void LiveLessonSignInTakesItsStateFromTheServer()
         {
             var ware = Create("ClassCourseWareViewModel", "c-1", "ctap-1", "ct-1", "s-1", "m-1", "cm-1", false, "pyp-1", "ca-2", "1.2 会计要素", "co-1", false);

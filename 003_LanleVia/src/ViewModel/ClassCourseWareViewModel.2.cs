@@ -1,5 +1,7 @@
+using ClientCommon.Dto;
 using ClientCommon.Helper;
 using ClientCommon.Model;
+using Common.Base.Enums;
 using Common.Data;
 using Common.Model;
 using System;
@@ -97,16 +99,27 @@ namespace LanleVia.ViewModel
         }
 
         /// <summary>
-        /// 下载视频课件
+        /// 下载视频课件：视频下载任务（DownProcess，MireMex.DownLoadVideo）按 vid 下载到设置的视频目录并记下下载记录；
+        /// 结束时记服务端下载日志，报告给主界面（完成时长度为 0）
         /// </summary>
         private void DownLoadVideo(Main main)
         {
-            string folderPath = Directory.GetCurrentDirectory() + "\\download\\" + main.CurrentLogin.Result.TenantId + "\\" + GlobalConfig.GetGlobalConfig().CurrentSubjectName + "\\" + CoursewareName + "\\";
-            DownLoadFile(main, folderPath + CoursewareName + ".mp4");
+            downMain = main;
+            var video = new CourseWareVideo { CourseWareID = CoursewareId, CourseWareName = CoursewareName, type = CoursewareType, Vid = Vid, coursewareGroupname = ChaptName, PID = ChaptId };
+            var course = new VideoDto { classId = ClassId, classTypeId = ClassTypeId, ctapId = CtapId, subjectId = SubjectId, modulId = ModuleId, courseModulId = CourseModulId, courseId = CourseId };
+            Config.GetConfig().V3C.AddTask(new DownProcess(video, result =>
+            {
+                bool completed = result.ResultStutatus == DownIngEnum.Completed || Equals(result.ResultMsg, "已下载");
+                if (completed)
+                {
+                    ApiHelper.CoursewareDownLogSave(ModuleId, CourseId, ChaptId, CoursewareId, ClassId);
+                }
+                main.OnDownProgress(new DownMessage { Id = CoursewareId, Result = completed ? "" : "error", RecivedPercentage = completed ? 100 : 0, RecivedLength = completed ? 0 : -1, TotalLength = completed ? 0 : -1 });
+            }, ClientRun.SystemConfig.DownCount > 0 ? ClientRun.SystemConfig.DownCount : 2, course));
         }
 
         /// <summary>
-        /// 暂停下载
+        /// 暂停下载（文档；视频下载任务不能中途停下）
         /// </summary>
         private void PauseDownLoad()
         {
