@@ -7,10 +7,16 @@ using LanleVia.Browser;
 using LanleVia.Common;
 using ClientCommon.Model;
 using ClientCommon;
-using ClientCommon.Model.ReplenishExam;
-using ClientCommon.Model.Prescription;
 using System.IO.Compression;
 using QRCoder;
+using System.Collections.Generic;
+using System.Linq;
+using ClientCommon.ApiDto;
+using ClientCommon.Dto;
+using ClientCommon.Helper;
+using Common.Service;
+using Newtonsoft.Json;
+using ToastNotifications.WinForm;
 
 namespace LanleVia
 {
@@ -26,6 +32,21 @@ namespace LanleVia
         public CrBrowser2 crBrowser;
 
         private Play PlayFrm;
+
+        /// <summary>
+        /// 播放课件所在课程的文档（页面的文档列表）及其 JSON
+        /// </summary>
+        public List<CourseWareDocument> coursewares;
+        public string bindata;
+
+        /// <summary>
+        /// 本窗口发起下载的文档
+        /// </summary>
+        public List<string> Downloadingcoursewares = new List<string>();
+
+        public DownResService _resService = new DownResService();
+
+        public NotificationDispatcher Dispatcher => new NotificationDispatcher(this);
 
         /// <summary>
         /// 构造函数初始化
@@ -46,6 +67,8 @@ namespace LanleVia
             // The page reaches JsTipEvent as the name bowserMessage; that spelling has to match
             // the script in downdocument.html.
             this.crBrowser.RegisterJsObject("bowserMessage", new JsTipEvent());
+            this.crBrowser.RegisterJsObject("jsDownDocumentEvent", new JsEvent.JsDownDocumentEvent(this, this.PlayFrm));
+            LoadCoursewares();
 
             this.crBrowser.Create(htmlString);
             // The browser is created before it is added to the panel, then docked to fill it.
@@ -53,6 +76,17 @@ namespace LanleVia
             this.crBrowser.Dock = DockStyle.Fill;
 
             GC.Collect();
+        }
+
+        private void LoadCoursewares()
+        {
+            var list = this.PlayFrm.GetDownDocumentList(new DownDocumentRequest { coursewareId = this.PlayFrm.PlayId, classId = this.PlayFrm.ClassId }).Data;
+            this.coursewares = (list?.catalogInfos ?? new List<CatalogInfo>()).SelectMany(c => c.handoutList.Concat(c.coursewareHandouts)).Select(f => new CourseWareDocument
+            {
+                CourseWareId = f.coursewareId, CourseWareName = f.coursewareName, CoursewareType = f.coursewareType, DocumentName = f.cowresourceName,
+                DocumentUrl = f.cowresourcePath, DocMd5 = f.cowresourcePathmd5, cowresourceId = f.cowresourceId, DocumentType = Path.GetExtension(f.cowresourceName)
+            }).ToList();
+            this.bindata = JsonConvert.SerializeObject(new { list = this.coursewares });
         }
 
         private void DownDocumentFrm_FormClosed(object sender, FormClosedEventArgs e)
@@ -83,7 +117,9 @@ namespace LanleVia
             this.panel1.Dock = System.Windows.Forms.DockStyle.Fill;
             this.panel1.Name = "panel1";
             this.Controls.Add(this.panel1);
+            this.ClientSize = new System.Drawing.Size(800, 560);
             this.Name = "DownDocumentFrm";
+            this.Text = "文档下载";
             this.FormClosed += new System.Windows.Forms.FormClosedEventHandler(this.DownDocumentFrm_FormClosed);
             this.Load += new System.EventHandler(this.DownVideo_Load);
             this.ResumeLayout(false);

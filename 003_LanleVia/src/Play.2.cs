@@ -93,13 +93,11 @@ namespace LanleVia
         }
 
         /// <summary>
-        /// 在播放页面呈现本视频试卷的答题记录（第 pageIndex 页）
+        /// 打开本视频试卷的答题记录窗口（showpart 非空时显示当前预览的文档图片）
         /// </summary>
         public void ShowAnswerRecords(string classId, string showpart, int pageIndex, string videoId)
         {
-            var request = new AnswerSheetRequest { classUniquecode = classId, pageIndex = pageIndex, paperIds = string.Join(",", KeyFrames.Select(k => k.paperId)) };
-            var records = this.GetAnswerSheet(request).Data;
-            JsExcut("showRecords(" + JsonConvert.SerializeObject(records) + ", " + JsonConvert.SerializeObject(showpart) + ")");
+            this.BeginInvoke((Action)(() => OpenRecords(showpart)));
         }
 
         private void Play_Load(object sender, EventArgs e)

@@ -183,10 +183,9 @@ namespace LanleVia.Tests
             Exam.CollectAdd("q-8", "", "c-1");
             Assert.Equal("Y", play.GetPaperQuestionList("q-8", "p-203").Data.data.Single().collectStatus);
 
-            Exam.ShowRecords("records");
-            string records = play.webBrowser.Scripts.Last();
-            Assert.StartsWith("showRecords(", records);
-            Assert.Contains(sheet, records);
+            Exam.ShowRecords("");
+            Ui.WaitFor(() => Global.RecordWindowF != null && Global.RecordWindowF.Visible);
+            Assert.Contains(sheet, ((JsRecordEvent)Global.RecordWindowF.crBrowser.GetBrowser().JsObjects["jsRecordEvent"]).bindata());
 
             string redo = (string)JObject.Parse(Exam.Redo())["answersheetId"];
             Assert.NotEqual(sheet, redo);

@@ -18,6 +18,7 @@ using DownDocumentDto = ClientCommon.Dto.DownCalalogDocument;
 using ClientCommon.Dto;
 using ClientCommon.Component;
 using Common.Dto;
+using Common.Base.Enums;
 
 namespace LanleVia.JsEvent
 {
@@ -294,8 +295,8 @@ namespace LanleVia.JsEvent
                     // Cancel continues the download with an empty name.
                     if (string.IsNullOrEmpty(docName))
                     {
-                        MessageBoxResult messageBoxResult = System.Windows.MessageBox.Show("获取文档课件部分信息失败，无法下载，请检查网络。", "错误提示", MessageBoxButton.OKCancel, MessageBoxImage.Question);
-                        if (messageBoxResult == MessageBoxResult.OK)
+                        System.Windows.Forms.DialogResult messageBoxResult = System.Windows.Forms.MessageBox.Show("获取文档课件部分信息失败，无法下载，请检查网络。", "错误提示", System.Windows.Forms.MessageBoxButtons.OKCancel, System.Windows.Forms.MessageBoxIcon.Question);
+                        if (messageBoxResult == System.Windows.Forms.DialogResult.OK)
                         {
                             OperationLog.Write(1, "" + coursewareid + ":DownDocument:文档转换信息获取失败");
                             return;
@@ -398,7 +399,7 @@ namespace LanleVia.JsEvent
                     LogUtil.WriteLine("文档转换", "方法名：DownDocument," + $"文档下载文件转换：old：{x.TargetFile}   new :{FileNameHelper.GetRealFileName(x.TargetFile, x.DocName)}");
 
                     x.IsLoadCatalogPackage = true;
-                    x.IsLoadPackage = false;
+                    x.IsLoadPackage = true;
                     // The player record is saved and progress is marked 100 on the UI thread,
                     // keyed by "id_md5" as GetProgress expects.
                     form.Dispatcher.Invoke(() =>

@@ -323,6 +323,10 @@ namespace LanleVia.JsEvent
         /// <param name="index">当前选中的图片index</param>
         public void ShowImg(string url, int index)
         {
+            form.BeginInvoke(new Action(() =>
+            {
+                new PlayFrm.DocumentImgFrm(url, index).Show(form);
+            }));
         }
 
         /// <summary>
@@ -330,6 +334,10 @@ namespace LanleVia.JsEvent
         /// </summary>
         public void DownDocument()
         {
+            form.BeginInvoke(new Action(() =>
+            {
+                new DownDocumentFrm(form).Show(form);
+            }));
         }
     }
 }

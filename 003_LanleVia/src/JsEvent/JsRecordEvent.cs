@@ -17,7 +17,6 @@ using Common.Model.TormezoModel;
 using Newtonsoft.Json;
 using ClientCommon.ApiDto;
 using ClientCommon.Dto;
-using StyletIoC;
 using Newtonsoft.Json.Linq;
 using MyThreadHelper = ClientCommon.MyThreadHelper;
 using CCParseInfo = LanleVia.PlayFrm.CCParseInfo;
@@ -54,7 +53,7 @@ namespace LanleVia.JsEvent
             {
                 //绑定分页数据
                 PaperAnswerSheet Data = Global.PLMFApi.GetPaperAnswerSheet(Global.CouserCourseListItem.ProjectCode
-                    , Common.Common.CCLiveExamType.RoomExam
+                    , global::Common.Common.CCLiveExamType.RoomExam
                     , userModel.LoginToken, userModel.ClassCode.ToInt(), 0, 15, playFrm.PlayInfo.RoomExamUniqueCode, playFrm.PlayInfo.PlanUniqueCode);
                 if (Data != null && Data.PaperAnswerDetail != null)
                 {
@@ -193,7 +192,7 @@ namespace LanleVia.JsEvent
             {
                 //绑定分页数据
                 var Data = Global.PLMFApi.GetPaperAnswerSheet(Global.CouserCourseListItem.ProjectCode
-                    , Common.Common.CCLiveExamType.RoomExam
+                    , global::Common.Common.CCLiveExamType.RoomExam
                     , userModel.LoginToken, userModel.ClassCode.ToInt(), 0, 15, playFrm.PlayInfo.RoomExamUniqueCode, playFrm.PlayInfo.PlanUniqueCode);
                 if (Data != null && Data.PaperAnswerDetail != null)
                 {

@@ -72,6 +72,7 @@ namespace LanleVia.PlayFrm
 			// Loads the image from ImgUrl as a file path when the form loads, so a bad path throws
 			// during Load.
 			this.ImageViewer1.Image = new Bitmap(this.ImgUrl);
+			CurrDocImgFrm.CurrImgBmp = this.ImageViewer1.Image;
 		}
 
 		protected override void Dispose(bool disposing)

@@ -146,6 +146,8 @@ namespace LanleVia.PlayFrm
 				this.crBrowser = new CrBrowser2();
 				this.crBrowser.AddHandleCreatedJs();
 				this.crBrowser.LoadExtensionsPath = Path.Combine(ClientInit.GetAppPath(), "ChromeExtensions");
+				this.crBrowser.RegisterJsObject("jsRecordEvent", new JsEvent.JsRecordEvent(this, this.PlayFrm));
+				this.crBrowser.Create(this.ReadRes("records.html"));
 				this.Controls.Add(this.crBrowser);
 				this.crBrowser.Dock = DockStyle.Fill;
 				return;

@@ -136,6 +136,11 @@ namespace ClientCommon.ApiDto
         public double answerRightprob { get; set; }
 
         /// <summary>
+        /// Y 已交卷
+        /// </summary>
+        public string answersheetStatus { get; set; }
+
+        /// <summary>
         ///上次作答的题量
         /// </summary>
         public int answerquestionTotal { get; set; }

@@ -1,4 +1,6 @@
 using Newtonsoft.Json;
+using System.Collections.Generic;
+using Common.Model.TormezoModel;
 
 namespace ClientCommon.ApiDto
 {
@@ -68,5 +70,12 @@ namespace ClientCommon.ApiDto
         /// 考试时长单位
         /// </summary>
         public string timeConvert { get; set; }
+
+        /// <summary>
+        /// 答题记录窗口（JsRecordEvent）：试卷、各次答题与最近一次的作答、试卷的题目
+        /// </summary>
+        public PaperInfo PaperInfo { get; set; }
+        public PaperAnswerDetail PaperAnswerDetail { get; set; }
+        public List<QuestionInfo> QuestionInfo { get; set; }
     }
 }

@@ -108,5 +108,27 @@ namespace ClientCommon.ApiDto
         /// missing duration from a zero-length one.
         /// </summary>
         public int coursewareDuration { get; set; }
+
+        /// <summary>
+        /// 下载文档时：数字课件Id、课件名称、下载状态（DownDocIngStatus）与文档
+        /// </summary>
+        public int[] CourseWareId { get; set; }
+        public string CourseWare { get; set; }
+        public int Status { get; set; }
+        public CatalogDocument Document { get; set; }
+    }
+
+    /// <summary>
+    /// 要下载的文档
+    /// </summary>
+    [Serializable]
+    public class CatalogDocument
+    {
+        public string CourseWareId { get; set; }
+        public string Courseware { get; set; }
+        public string DocName { get; set; }
+        public string DocMd5 { get; set; }
+        public int Status { get; set; }
+        public string Url { get; set; }
     }
 }

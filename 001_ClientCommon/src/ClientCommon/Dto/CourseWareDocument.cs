@@ -31,7 +31,7 @@ namespace ClientCommon.Dto
     }
 
     //课件栏目文件
-    public class DownCalalogDocument
+    public partial class DownCalalogDocument
     {
         /// <summary>
         /// 栏目名称

@@ -39,3 +39,16 @@ CREATE TABLE IF NOT EXISTS bs_playrecord (
     coursewareId TEXT, playrdIP TEXT, playrdStarttime TEXT, playrdDevice TEXT, playrdDevicename TEXT,
     playrdDeviceos TEXT, playrdDeviceversion TEXT, playrdMcc TEXT, playrdDuration INT, playrdOfflinestatus TEXT
 );
+
+-- 下载的文档 (DownDocumentSQL)
+CREATE TABLE IF NOT EXISTS bs_downdocument (
+    CourseWareId TEXT, CourseWare TEXT, DocName TEXT, DocMd5 TEXT, DocType INT, Status INT, IsCatalog BOOLEAN,
+    Url TEXT, IsLoadPackage BOOLEAN, IsLoadCatalogPackage BOOLEAN, IsDownloading BOOLEAN, TargetFile TEXT,
+    SetupFile TEXT, EditTime DATETIME, PRIMARY KEY (CourseWareId, DocMd5)
+);
+
+-- 文档的播放记录 (PlayerShowSQL)
+CREATE TABLE IF NOT EXISTS bs_playershow (
+    CoursewareId TEXT PRIMARY KEY, CoursewareName TEXT, Path TEXT, ParseSetting TEXT, IsCatalog BOOLEAN,
+    TargetFile TEXT, Edittime TEXT, DocMd5 TEXT, CWStatus INT, Platform INT
+);

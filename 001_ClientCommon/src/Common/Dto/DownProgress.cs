@@ -43,5 +43,14 @@ namespace Common.Dto
         /// 是否人工直接删除了这个文件的下载（如果是，就不告诉SERVER失败，因为这是人工控制的，不是网络原因）
         /// </summary>
         public bool IsManualRemoveDown { get; set; } = false;
+
+        /// <summary>
+        /// 文档下载：课件Id（或“课件Id_MD5”）、百分比、步骤、本地文件、文档包是否已下载
+        /// </summary>
+        public string CourseWareId { get => CoursewareId; set => CoursewareId = value; }
+        public double Progress { get => Percent; set => Percent = value; }
+        public DownIngEnum Step { get => DownIng; set => DownIng = value; }
+        public string TargetFile { get => SaveAddress; set => SaveAddress = value; }
+        public bool IsLoadPackage { get; set; }
     }
 }

@@ -114,6 +114,26 @@ namespace Common.Model
         /// 登录接口返回的用户
         /// </summary>
         public LanleVia.LoginUser LoginUser { get; set; }
+
+        /// <summary>
+        /// 令牌（同 Token）、姓名（同 UserName）、用户编号（同 UserId）
+        /// </summary>
+        [JsonIgnore]
+        public string LoginToken { get => Token; set => Token = value; }
+        [JsonIgnore]
+        public string Name { get => UserName; set => UserName = value; }
+        [JsonIgnore]
+        public string UserCode { get => UserId; set => UserId = value; }
+
+        /// <summary>
+        /// 正在学习的班级、项目、科目
+        /// </summary>
+        [JsonIgnore]
+        public string ClassCode { get; set; }
+        [JsonIgnore]
+        public string ProjectCode { get; set; }
+        [JsonIgnore]
+        public string SubjectName { get; set; }
     }
     /// <summary>
     /// API 请求
