@@ -161,9 +161,10 @@ namespace LanleVia.Tests
         {
             var form = OpenDownloads();
             var tip = (JsTipEvent)form.crBrowser.GetBrowser().JsObjects["bowserMessage"];
-            tip.OpenLink("ftp://127.0.0.1/docs/cw-102.pdf");
             string logs = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Logs", "client_" + DateTime.Now.ToString("yyyy-MM-dd") + ".log");
-            Assert.EndsWith("打开链接 ftp://127.0.0.1/docs/cw-102.pdf?reffer=client", File.ReadAllLines(logs).Last());
+            int before = File.Exists(logs) ? File.ReadAllLines(logs).Length : 0;
+            tip.OpenLink("ftp://127.0.0.1/docs/cw-102.pdf");
+            Assert.Contains(File.ReadAllLines(logs).Skip(before), l => l.EndsWith("打开链接 ftp://127.0.0.1/docs/cw-102.pdf?reffer=client"));
         }
 
         [Fact]
