@@ -55,14 +55,6 @@ namespace LanleVia.Tests
             lock (log) return log.LastOrDefault(l => l.StartsWith(prefix))?.Substring(prefix.Length);
         }
 
-        private class Callback : IJavascriptCallback
-        {
-            public object Result;
-            public bool CanExecute => true;
-            public Task<JavascriptResponse> ExecuteAsync(params object[] parms) { Result = parms[0]; return Task.FromResult(new JavascriptResponse { Success = true }); }
-            public void Dispose() { }
-        }
-
         private static T Opened<T>() where T : Form
         {
             T form = null;

@@ -68,8 +68,8 @@ namespace LanleVia.Tests
             page = (JsDownVideoEvent)window.webBrowser.JsObjects["bowserMessage"];
             var callback = new Callback();
             page.bindVideoData(callback);
-            Ui.WaitFor(() => callback.Json != null);
-            return JObject.Parse(callback.Json);
+            Ui.WaitFor(() => (string)callback.Result != null);
+            return JObject.Parse((string)callback.Result);
         }
 
         private string Local(string vid, string name)
@@ -232,24 +232,6 @@ namespace LanleVia.Tests
             Assert.Contains(File.ReadAllLines(playLog), l => l.Contains("[ERROR]  " + vid + ":get videojson error:ret = -4"));
             Assert.Empty(new DownInfoSQL().GetModelList("1"));
             Assert.Contains("bulkDownVideoEvent.callback()", Play().htmlBrowser1.Scripts);
-        }
-
-        /// <summary>The page's function the bridge calls back with the list.</summary>
-        private class Callback : IJavascriptCallback
-        {
-            public string Json;
-
-            public bool CanExecute => true;
-
-            public Task<JavascriptResponse> ExecuteAsync(params object[] parms)
-            {
-                Json = (string)parms[0];
-                return Task.FromResult(new JavascriptResponse { Success = true });
-            }
-
-            public void Dispose()
-            {
-            }
         }
     }
 }

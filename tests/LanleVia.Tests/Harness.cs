@@ -102,6 +102,15 @@ namespace LanleVia.Tests
         }
     }
 
+    /// <summary>A page's script function that a bridge object calls back: it keeps the first argument.</summary>
+    public class Callback : CefSharp.IJavascriptCallback
+    {
+        public object Result;
+        public bool CanExecute => true;
+        public System.Threading.Tasks.Task<CefSharp.JavascriptResponse> ExecuteAsync(params object[] parms) { Result = parms[0]; return System.Threading.Tasks.Task.FromResult(new CefSharp.JavascriptResponse { Success = true }); }
+        public void Dispose() { }
+    }
+
     [CollectionDefinition("app")]
     public class AppCollection : ICollectionFixture<ServerFixture>
     {
