@@ -184,6 +184,7 @@ namespace LanleVia
 			this.model.IsStartGpuAndOpengl = this.GpuAndOpenglButton.Checked;
 			this.model.IsStartDriect3d = this.Driect3dButton.Checked;
 			this.model.IsStartFFmepg = this.FFmepgButton.Checked;
+			this.model.BitRate = this.comboBox1.SelectedIndex + (int)LanleVia.Model.VideoDownLoadBitRateEnum.Stage;
 			this.bll.Update(this.model);
 			this.close();
 		}
@@ -195,6 +196,9 @@ namespace LanleVia
 			this.FFmepgButton.Checked = this.model.IsStartFFmepg;
 			this.textBox2.Text = this.model.DoubleClickZoom;
 			this.textBox3.Text = this.model.ClickPotin;
+			// 视频画质：清晰度 VideoDownLoadBitRateEnum（流畅、高清），同 WPF 设置的下载清晰度
+			this.comboBox1.Items.AddRange(new object[] { "流畅", "高清" });
+			this.comboBox1.SelectedIndex = this.model.BitRate == (int)LanleVia.Model.VideoDownLoadBitRateEnum.High ? 1 : 0;
 		}
 
 		private void pictureBox1_Click(object sender, EventArgs e)

@@ -51,19 +51,24 @@ namespace LanleVia.Tests
         }
 
         [Fact]
-        public void SaveStoresRecordingModeAndShowsItOnReopen()
+        public void SaveStoresRecordingModeAndQualityAndShowsThemOnReopen()
         {
             var form = Open();
             Set(form, "FFmepgButton", "000300", "000100");
+            var quality = Ui.Field<ComboBox>(form, "comboBox1");
+            Ui.Run(() => quality.SelectedItem = "高清");
             Click(form, "button1");
             Assert.True(Ui.Run(() => form.IsDisposed));
             var saved = new SystemConfigSQL().GetModel();
             Assert.True(saved.IsStartFFmepg);
             Assert.False(saved.IsStartDriect3d || saved.IsStartGpuAndOpengl);
+            Assert.Equal(2, saved.BitRate);
 
             form = Open();
             Assert.True(IsChecked(form, "FFmepgButton"));
             Assert.False(IsChecked(form, "GpuAndOpenglButton"));
+            quality = Ui.Field<ComboBox>(form, "comboBox1");
+            Assert.Equal("高清", Ui.Run(() => quality.SelectedItem));
             Ui.Run(() => form.Close());
         }
 

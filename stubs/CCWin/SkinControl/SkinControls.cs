@@ -42,6 +42,14 @@ namespace CCWin.SkinControl
 
     public class SkinComboBox : ComboBox
     {
+        /// <summary>The skin draws the items of an owner-drawn box: here, their text.</summary>
+        protected override void OnDrawItem(DrawItemEventArgs e)
+        {
+            e.DrawBackground();
+            if (e.Index >= 0)
+                TextRenderer.DrawText(e.Graphics, GetItemText(Items[e.Index]), e.Font, e.Bounds, e.ForeColor, TextFormatFlags.VerticalCenter);
+            base.OnDrawItem(e);
+        }
     }
 
     public class SkinTextBox : TextBox
