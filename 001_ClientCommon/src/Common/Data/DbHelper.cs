@@ -18,7 +18,12 @@ namespace Common.Data
         public static IDbConnection DownInfo => DbSQLite;
 
         /// <summary>
-        /// 本地数据库连接（Dapper 用时打开、用完关闭）；库文件首次打开时按 schema.sql 建表
+        /// 本库文件已按 schema.sql 建表（每个文件每次运行一次，缺的表才建）
+        /// </summary>
+        private static string createdFile;
+
+        /// <summary>
+        /// 本地数据库连接（Dapper 用时打开、用完关闭）；每次运行首次打开时按 schema.sql 建缺少的表
         /// </summary>
         public static IDbConnection DbSQLite
         {
@@ -26,12 +31,12 @@ namespace Common.Data
             {
                 string folder = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, ConfigurationManager.AppSettings["dataBaseFolder"]);
                 string file = Path.Combine(folder, "SqliteDb");
-                bool isNew = !File.Exists(file);
                 Directory.CreateDirectory(folder);
                 var connection = new SQLiteConnection("Data Source=" + file);
-                if (isNew)
+                if (createdFile != file || !File.Exists(file))
                 {
                     connection.Execute(File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "schema.sql")));
+                    createdFile = file;
                 }
                 return connection;
             }
