@@ -18,6 +18,7 @@ namespace LanleVia.Server
         private const int MaxFailures = 8;
         private readonly Random random = new Random();
         private readonly Dictionary<string, string> captchas = new Dictionary<string, string>();
+        private readonly Dictionary<string, string> captchaStamps = new Dictionary<string, string>();
         private readonly Dictionary<string, int> failures = new Dictionary<string, int>();
         private readonly Dictionary<string, DateTime> lockedUntil = new Dictionary<string, DateTime>();
         private readonly Dictionary<string, Tuple<string, DateTime>> smsCodes = new Dictionary<string, Tuple<string, DateTime>>();
@@ -26,10 +27,18 @@ namespace LanleVia.Server
         private Response CheckCode(Request request)
         {
             string token = request.Query["token"] ?? "";
+            string stamp = request.Query["_"] ?? "";
             const string chars = "ABCDEFGHJKLMNPQRSTUVWXYZ23456789";
-            string code = new string(Enumerable.Range(0, 4).Select(i => chars[random.Next(chars.Length)]).ToArray());
-            captchas[token] = code;
-            WriteLog("captcha " + token + " " + code);
+            // One code for a token and time stamp: the window asks twice with the same address (one
+            // image a tab); a new stamp (a refresh) gets a new code.
+            string code;
+            if (!captchas.TryGetValue(token, out code) || captchaStamps.ContainsKey(token) && captchaStamps[token] != stamp)
+            {
+                code = new string(Enumerable.Range(0, 4).Select(i => chars[random.Next(chars.Length)]).ToArray());
+                captchas[token] = code;
+                WriteLog("captcha " + token + " " + code);
+            }
+            captchaStamps[token] = stamp;
             using (var bitmap = new Bitmap(224, 43))
             using (var graphics = Graphics.FromImage(bitmap))
             using (var font = new Font(FontFamily.GenericSansSerif, 22, FontStyle.Bold))
