@@ -90,7 +90,11 @@ namespace LanleVia
             };
             sql.Add(row);
             var config = Config.GetConfig();
-            config.DLProgress = new List<DownProgress>(config.DLProgress) { row };
+            // 几个下载线程同时加行时不丢行
+            lock (config)
+            {
+                config.DLProgress = new List<DownProgress>(config.DLProgress) { row };
+            }
 
             var downloader = new MireMex.DownLoadVideo();
             downloader.setLogPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Logs"));

@@ -12,6 +12,7 @@ using QRCoder;
 using System;
 using System.Configuration;
 using System.Drawing;
+using System.Linq;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Net;
@@ -132,11 +133,17 @@ namespace LanleVia
 					model = JsonConvert.DeserializeObject<ConfigerModel>( client.DownloadString( ConfigurationManager.AppSettings["requestUrl"] + "common/get_notice.php" ) );
 				}
 			}
-			catch (WebException ex)
+			catch (Exception ex) when (ex is WebException || ex is JsonException)
 			{
 				Logger.Error( "公告获取失败 {}" , ex.Message );
 				return;
 			}
+			if (model == null)
+			{
+				return;
+			}
+			// 先关闭上一次的公告
+			this.Controls.OfType<Tip>( ).FirstOrDefault( )?.Close( );
 			var tip = new Tip( model ) { TopLevel = false };
 			int h = tip.GetHeight( 110 );
 			Point p = new Point( this.ClientSize.Width - tip.Width , this.ClientSize.Height - 30 - h );
@@ -164,9 +171,16 @@ namespace LanleVia
 			{
 				play = play ?? form as Play;
 			}
+			Play opened = play;
 			play = play ?? new Play( "" , "" , "下载视频" );
 			play.CURCOURSE = JsonConvert.DeserializeObject<global::ClientCommon.Dto.VideoDto>( args );
-			new DownVideo( play ).Show( this );
+			var window = new DownVideo( play );
+			if (opened == null)
+			{
+				// 为下载窗口新建的视频窗口随它关闭而释放
+				window.FormClosed += ( sender , e ) => play.Dispose( );
+			}
+			window.Show( this );
 		}
 
 		private void OnLoadError( object sender , LoadErrorEventArgs args )
@@ -177,6 +191,7 @@ namespace LanleVia
 		public void ReLogin( )
 		{
 			this.LoginUser = null;
+			GlobalVariable.CurrentUser = null;
 			CheckUserLogin( );
 		}
 

@@ -9,8 +9,6 @@ namespace LanleVia
 {
     public static class Utils
     {
-        private static readonly Random random = new Random();
-
         /// <summary>
         /// 本机机器码：计算机名与网卡地址的 MD5
         /// </summary>
@@ -32,16 +30,7 @@ namespace LanleVia
         /// </summary>
         public static string RandomCode(int length)
         {
-            const string chars = "ABCDEFGHIJKLMNOPQRSTUVWXYZabcdefghijklmnopqrstuvwxyz0123456789";
-            var code = new StringBuilder(length);
-            lock (random)
-            {
-                for (int i = 0; i < length; i++)
-                {
-                    code.Append(chars[random.Next(chars.Length)]);
-                }
-            }
-            return code.ToString();
+            return common.RandomHelper.getRandomData(length);
         }
 
         /// <summary>

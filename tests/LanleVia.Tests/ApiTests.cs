@@ -116,6 +116,11 @@ namespace LanleVia.Tests
                 GlobalVariable.CurrentUser = new UserDataModel { UserId = "1", Token = "not-issued" };
                 Assert.Equal(ErrorCode.GLOBAL_ERROR_TOKEN_EXPIRED.Code, ApiHelper.UserInfo("not-issued").Code);
                 Assert.True(lost);
+                new global::Common.Data.PlayRecordSQL().Add(new PlayRecordModel { NewGuid = "pr-1", UserId = "9" });
+                lost = false;
+                VideoHelper.UploadPlayRecord("9");
+                Ui.WaitFor(() => lost);
+                Assert.Single(new global::Common.Data.PlayRecordSQL().GetList("9"));
 
                 LogIn("student1", "pass1234");
                 var first = GlobalVariable.CurrentUser;

@@ -200,6 +200,7 @@ namespace LanleVia.Tests
             Assert.Equal("q-8", (string)data["datainfo"].Single()["questionId"]);
             string group = Global.RecordWindowF.crBrowser.GetBrowser().Scripts.Last();
             Assert.StartsWith("decideParse(\"单项选择题\", \"decide1\", \"p-203-1\"", group);
+            Assert.Contains(Global.RecordWindowF.crBrowser.GetBrowser().Scripts, s => s.StartsWith("decideFrom("));
             Assert.Contains(sheet + "-1", group);
             Assert.Equal(new[] { "p-203-1" }, JObject.Parse(bridge.bindata())["sheetUniqueCodes"].ToObject<string[]>());
 

@@ -112,6 +112,10 @@ namespace LanleVia.Tests
             Assert.All(list["CourseWare"], c => Assert.Equal(0, page.GetCourseWareDownStatus((string)c["coursewareId"])));
             // Only videos are downloaded.
             Assert.False(page.DownVideo("cw-102", true));
+            // The hidden video window made for the download window goes with it.
+            Ui.Run(() => window.Close());
+            window = null;
+            Assert.True(Play().IsDisposed);
         }
 
         [Fact]

@@ -186,6 +186,9 @@ namespace LanleVia.Tests
             Assert.Equal("李四", main.LoginUser.Name);
             var saved = ClientBaseHandler.GetListObject<global::Common.Model.UserDataModel>(File.ReadAllText(Constant.userpath));
             Assert.Equal(2, saved.Single(u => u.username == "13800000002").LoginUser.Id);
+            // The play page gets the signed-in user's saved login only, as {code, data, message}.
+            var page = Newtonsoft.Json.Linq.JObject.Parse(new JsEvent.JsPlayEvent(null).bindata());
+            Assert.Equal(2, (int)page["data"]["LoginUser"]["Id"]);
         }
 
         [Fact]

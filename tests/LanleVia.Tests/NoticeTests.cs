@@ -59,6 +59,9 @@ namespace LanleVia.Tests
             // Mono keeps a form at least 2 pixels tall.
             Ui.WaitFor(() => tip.Height <= 2);
             Assert.InRange((DateTime.UtcNow - shown).TotalSeconds, 4, 8);
+            // A later notice replaces the earlier one.
+            Ui.Run(() => main.PushTip());
+            Assert.NotSame(tip, Ui.Run(() => main.Controls.OfType<Tip>().Single()));
             Ui.Run(() => main.close(false));
         }
 

@@ -135,7 +135,7 @@ namespace LanleVia.Tests
             Ui.WaitFor(() => Ui.Field<Button>(play, "playButton").Text == "播放" && Position >= 600);
             string plays = Path.Combine(fixture.Server.DataDir, "api", "records", "plays.json");
             Ui.WaitFor(() => File.Exists(plays) && JArray.Parse(File.ReadAllText(plays)).Any(p => (string)p["coursewareId"] == "cw-101" && (string)p["classId"] == "c-1" && (int)p["playrdDuration"] >= 4));
-            Assert.Empty(new global::Common.Data.PlayRecordSQL().GetList("1"));
+            Ui.WaitFor(() => new global::Common.Data.PlayRecordSQL().GetList("1").Count == 0);
         }
 
         [Fact]

@@ -51,6 +51,11 @@ namespace LanleVia.Tests
             var login = Create("MobilePassWordLoginViewModel", "machine", users.GetModelList());
             Assert.Equal("13800000001", Get(login, "Mobile"));
             Assert.Equal("pass1234", Get(login, "PassWord"));
+
+            // Logging out clears that user's saved password only.
+            users.ClearUserLoginMessage("s-1");
+            Assert.Null(users.GetModelList().Single(u => u.UserId == "s-1").UserPwd);
+            Assert.Equal("pass5678", users.GetModelList().Single(u => u.UserId == "s-2").UserPwd);
         }
 
         [Fact]

@@ -1,3 +1,4 @@
+using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Linq;
 using ClientCommon.Model;
@@ -20,9 +21,9 @@ namespace LanleVia
         }
 
         /// <summary>
-        /// 下载中的课件（课件Id, 标题）
+        /// 下载中的课件（课件Id, 标题）；下载线程也会改它
         /// </summary>
-        public Dictionary<string, string> DownIng { get; set; } = new Dictionary<string, string>();
+        public ConcurrentDictionary<string, string> DownIng { get; set; } = new ConcurrentDictionary<string, string>();
 
         /// <summary>
         /// 当前用户已下载完成的课件（课件Id, 标题），取自本地下载记录 bs_downinfo

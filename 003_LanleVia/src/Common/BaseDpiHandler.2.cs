@@ -15,17 +15,7 @@ namespace LanleVia.Common
         /// </summary>
         public void UIHandle(Action action, bool isAsync = false)
         {
-            if (InvokeRequired)
-            {
-                if (isAsync)
-                    BeginInvoke(action);
-                else
-                    Invoke(action);
-            }
-            else
-            {
-                action();
-            }
+            this.InvokeOnUiThreadIfRequired(action, isAsync);
         }
     }
 }

@@ -45,25 +45,15 @@ namespace LanleVia.Common
             string url = ConfigurationManager.AppSettings["requestUrl"] + GetPath(handlerId);
             var fields = JObject.FromObject(data);
             fields["token"] = token;
-            string body;
-            string contentType;
-            if (isForm)
-            {
-                body = string.Join("&", fields.Properties().Select(p => Uri.EscapeDataString(p.Name) + "=" + Uri.EscapeDataString(ToField(p.Value))));
-                contentType = "application/x-www-form-urlencoded";
-            }
-            else
-            {
-                body = fields.ToString(Formatting.None);
-                contentType = "application/json";
-            }
+            // 调用方都以表单提交（isForm 为 true）
+            string body = string.Join("&", fields.Properties().Select(p => Uri.EscapeDataString(p.Name) + "=" + Uri.EscapeDataString(ToField(p.Value))));
             for (int attempt = 0; attempt <= retry; attempt++)
             {
                 try
                 {
                     using (var client = new WebClient { Encoding = Encoding.UTF8 })
                     {
-                        client.Headers[HttpRequestHeader.ContentType] = contentType;
+                        client.Headers[HttpRequestHeader.ContentType] = "application/x-www-form-urlencoded";
                         return JObject.Parse(client.UploadString(url, body));
                     }
                 }

@@ -187,7 +187,7 @@ namespace System.Util
     {
         public static string ToStringObject(this object value)
         {
-            return value?.ToString() ?? "";
+            return global::Common.ExpansionHelper._ToString(value);
         }
     }
 }

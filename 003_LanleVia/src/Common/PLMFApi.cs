@@ -210,7 +210,7 @@ namespace Common.Common
 
         public static string ToStr(this object value)
         {
-            return value?.ToString() ?? "";
+            return global::Common.ExpansionHelper._ToString(value);
         }
 
         /// <summary>
@@ -223,7 +223,7 @@ namespace Common.Common
 
         public static bool IsNullOrEmpty(this string value)
         {
-            return string.IsNullOrEmpty(value);
+            return global::Common.ExpansionHelper._IsNullOrEmpty(value);
         }
     }
 
@@ -269,11 +269,11 @@ namespace CCCore.Controller
     public static class Jscontroller
     {
         /// <summary>
-        /// 调用播放页面的 js 方法，返回其结果（失败为空串）
+        /// 调用答题记录窗口页面（records.html）的 js 方法，返回其结果（失败为空串）
         /// </summary>
-        public static string InvokeJsMethodDelegate(LanleVia.Play form, string method, params object[] args)
+        public static string InvokeJsMethodDelegate(LanleVia.PlayFrm.Records form, string method, params object[] args)
         {
-            var response = form.webBrowser.EvaluateScriptAsync(method, args).Result;
+            var response = form.crBrowser.GetBrowser().EvaluateScriptAsync(method, args).Result;
             return response.Success ? Convert.ToString(response.Result) : "";
         }
     }

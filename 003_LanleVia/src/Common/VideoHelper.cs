@@ -1,3 +1,4 @@
+using ClientCommon.Api;
 using ClientCommon.ApiDto;
 using ClientCommon.Helper;
 using ClientCommon.Model;
@@ -72,8 +73,9 @@ namespace LanleVia.Common
             {
                 return;
             }
-            ApiHelper.UploadPlayRecord(new PlayRecordRequest { playrds = list });
-            deleteRecore(list);
+            // 服务端接受（Code==0）后才删除本地记录
+            ApiClient.Instance.RequestPostAsync(new DownLoadApi.UploadVideolineApi { Requestparams = new PlayRecordRequest { playrds = list } })
+                .ContinueWith(t => { if (t.Result.Code == 0) deleteRecore(list); });
         }
 
 

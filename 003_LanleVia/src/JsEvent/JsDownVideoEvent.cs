@@ -217,8 +217,8 @@ namespace LanleVia.JsEvent
 
         /// <summary>
         /// Returns 1 when the id is already downloading, 0 when a task was queued, and -1 when the
-        /// bulk CourseBase file has no entry for this courseware. The id is put in DownIng before
-        /// the lookup, so on -1 it stays marked as downloading.
+        /// current course (playFrm.CURCOURSE) has no courseware with this id. The id is put in
+        /// DownIng before the lookup, so on -1 it stays marked as downloading.
         /// </summary>
         public int down(DownInfoModel dto, bool isShowMsg = true, bool isBulk = false)
         {
@@ -236,7 +236,7 @@ namespace LanleVia.JsEvent
             {
                 // The id is added before the task is queued so a second request during the
                 // download hits the ContainsKey branch and is not queued twice.
-                curData.Add(dto.DLID, dto.DLTitle);
+                curData.TryAdd(dto.DLID, dto.DLTitle);
                 Config.GetConfig().DownIng = curData;
                 Logger.Info("下载队列 {}", string.Join(",", Config.GetConfig().DownIng.Keys));
                 playFrm.ToSecond(DownTypeEnum.CourseWare);
@@ -258,7 +258,7 @@ namespace LanleVia.JsEvent
                         Action<DownResult> actionResult = (rs) =>
                         {
                             Logger.Info("下载结果：{}", rs.ResultStutatus);
-                            curData.Remove(dto.DLID);
+                            curData.TryRemove(dto.DLID, out _);
                             Logger.Info("下载队列 {}", string.Join(",", Config.GetConfig().DownIng.Keys));
                             var curDataD = Config.GetConfig().DownCompleted;
                             ///下载队列里去除

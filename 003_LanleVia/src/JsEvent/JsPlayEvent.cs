@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Security.Cryptography;
 using System.Threading.Tasks;
 using System.Windows.Forms;
@@ -41,8 +42,14 @@ namespace LanleVia.JsEvent
         /// </summary>
         public void Drag(int x, int y)
         {
-            MainBase.ReleaseCapture();
-            MainBase.SendMessage(Program.mainForm.Handle, 0x00A1, 2, 0);//WM_NCLBUTTONDOWN, HTCAPTION
+            if (Environment.OSVersion.Platform == PlatformID.Win32NT)
+            {
+                Program.mainForm.BeginInvoke(new Action(() =>
+                {
+                    MainBase.ReleaseCapture();
+                    MainBase.SendMessage(Program.mainForm.Handle, 0x00A1, 2, 0);//WM_NCLBUTTONDOWN, HTCAPTION
+                }));
+            }
         }
 
         /// <summary>
@@ -195,14 +202,16 @@ namespace LanleVia.JsEvent
             string config = File.Exists(Constant.userpath) ? File.ReadAllText(Constant.userpath) : "";
             try
             {
-                if (String.IsNullOrEmpty(config))
+                // 只给页面当前用户保存的登录信息
+                var user = String.IsNullOrEmpty(config) ? null : Common.ClientBaseHandler.GetListObject<UserDataModel>(config)?.FirstOrDefault(u => u.LoginUser != null && u.LoginUser.Id == Program.mainForm?.LoginUser?.Id);
+                if (user == null)
                 {
                     var resultData = new { data = new { deptId = String.Empty }, code = -1, message = "fail" };
                     bindata = Newtonsoft.Json.JsonConvert.SerializeObject(resultData);
                 }
                 else
                 {
-                    bindata = config;
+                    bindata = Newtonsoft.Json.JsonConvert.SerializeObject(new { data = user, code = 0, message = "success" });
                 }
             }
             catch (Exception ex)

@@ -73,7 +73,7 @@ namespace LanleVia.JsEvent
                     Data.PaperAnswerDetail.Groups.Where(d => d.QuestionSheetInfo.Count > 0).ToList()
                     .ForEach(d =>
                     {
-                        var html = CCCore.Controller.Jscontroller.InvokeJsMethodDelegate(playFrm, "decideFrom", d.UniqueCode);
+                        var html = CCCore.Controller.Jscontroller.InvokeJsMethodDelegate(form, "decideFrom", d.UniqueCode);
                         // RowStart and RowEnd are both inclusive. For example, RowStart 4 and
                         // RowEnd 7 give four slots holding 4, 5, 6 and 7.
                         var rows = new long[d.RowEnd - d.RowStart + 1];
@@ -162,11 +162,11 @@ namespace LanleVia.JsEvent
                                     default:
                                         break;
                                 }
-                                quts.Add(CCCore.Controller.Jscontroller.InvokeJsMethodDelegate(playFrm, "decideParse", $"decide{d.No}", rw, cc.userAnswer, cc.analysis, cc.corrects, cc.isCollect, cc.overType, cc.lockStatus, cc.type));
-                                quts.Add(CCCore.Controller.Jscontroller.InvokeJsMethodDelegate(playFrm, "decideStatus", $"decide{d.No}", rw, item.Status, item.AnswerDecideStatus));
+                                quts.Add(CCCore.Controller.Jscontroller.InvokeJsMethodDelegate(form, "decideParse", $"decide{d.No}", rw, cc.userAnswer, cc.analysis, cc.corrects, cc.isCollect, cc.overType, cc.lockStatus, cc.type));
+                                quts.Add(CCCore.Controller.Jscontroller.InvokeJsMethodDelegate(form, "decideStatus", $"decide{d.No}", rw, item.Status, item.AnswerDecideStatus));
                                 // The row is divided by three with integer division, so rows 6, 7
                                 // and 8 all give 2.
-                                quts.Add(CCCore.Controller.Jscontroller.InvokeJsMethodDelegate(playFrm, "buildingBlockSplit", $"decide{d.No}", rw, rw / 3));
+                                quts.Add(CCCore.Controller.Jscontroller.InvokeJsMethodDelegate(form, "buildingBlockSplit", $"decide{d.No}", rw, rw / 3));
                                 row = (int)rw;
                             }
                         });

@@ -48,7 +48,7 @@ namespace ClientCommon.Log
                         DateTime.Now.ToString("HH:mm:ss.fff") + " [" + level + "] " + text + Environment.NewLine);
                 }
             }
-            catch (IOException)
+            catch (Exception e) when (e is IOException || e is UnauthorizedAccessException)
             {
             }
         }

@@ -46,11 +46,11 @@ namespace Common.Data
         }
 
         /// <summary>
-        /// An empty userId is the default; here it changes nothing.
+        /// 退出登录：清除用户保存的令牌和密码
         /// </summary>
         public void ClearUserLoginMessage(string userId = "")
         {
-            return;
+            DbHelper.DbSQLite.Execute("UPDATE DM_USER_DATA SET Token=NULL, UserPwd=NULL WHERE UserId=@userId", new { userId });
         }
 
         public void UpdateUserLoginDurationTime(string userId,long durationTime)

@@ -29,11 +29,10 @@ namespace Common.Model
         /// 標題
         /// </summary>
         public string Title { get => _Title; set => _Title = value; }
-        private string _CoursewareTitle;
         /// <summary>
-        /// 課件標題
+        /// 課件標題（與 CoursewareName 同一值）
         /// </summary>
-        public string CoursewareTitle { get => _CoursewareTitle; set => _CoursewareTitle = value; }
+        public string CoursewareTitle { get => _CoursewareName; set => _CoursewareName = value; }
         private string _LocalCoursewareId;
         /// <summary>
         /// 本地課件Id
@@ -99,11 +98,10 @@ namespace Common.Model
         /// 班級進度
         /// </summary>
         public int ClassProgress { get => _ClassProgress; set => _ClassProgress = value; }
-        private string _LocalPath;
         /// <summary>
-        /// 本地路徑
+        /// 本地路徑（與 SaveAddress 同一值）
         /// </summary>
-        public string LocalPath { get => _LocalPath; set => _LocalPath = value; }
+        public string LocalPath { get => _SaveAddress; set => _SaveAddress = value; }
         private int _LenthOfProgramme;
         /// <summary>
         /// 時長
