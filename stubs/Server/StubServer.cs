@@ -70,7 +70,6 @@ namespace LanleVia.Server
 
         public StubServer(int port, string dataDir)
         {
-            Port = port;
             DataDir = Path.GetFullPath(dataDir);
             BaseUrl = "http://127.0.0.1:" + port + "/";
             listener.Prefixes.Add(BaseUrl);
@@ -83,12 +82,8 @@ namespace LanleVia.Server
             }
         }
 
-        public int Port { get; }
         public string DataDir { get; }
         public string BaseUrl { get; }
-
-        /// <summary>Lines the server writes for a person or a test to read (codes sent, requests refused).</summary>
-        public event Action<string> Log;
 
         public void Start()
         {
@@ -96,15 +91,10 @@ namespace LanleVia.Server
             listener.BeginGetContext(OnContext, null);
         }
 
-        public void Stop()
-        {
-            listener.Close();
-        }
-
+        /// <summary>Writes a line for a person or a test to read (codes sent, requests refused).</summary>
         protected void WriteLog(string line)
         {
             Console.WriteLine(line);
-            Log?.Invoke(line);
         }
 
         private void OnContext(IAsyncResult result)

@@ -2,6 +2,8 @@ using System.Collections.Generic;
 using System.Configuration;
 using System.IO;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
 using ClientCommon.ApiDto;
 using ClientCommon.Helper;
 using ClientCommon.Model;
@@ -128,7 +130,12 @@ namespace LanleVia.Tests
                 var image = new MemoryStream(new byte[] { 1, 2, 3 });
                 Assert.Equal("0", ApiHelper.LiveUploadCameraImageToFileServer(ConfigurationManager.AppSettings["apiUrl"] + "FileUploadApi/upload", image, "file", "shot.png"));
                 Assert.Equal(new byte[] { 1, 2, 3 }, File.ReadAllBytes(Path.Combine(folder, "data", "www", "uploads", "1", "shot.png")));
-                Assert.Equal("30000", ApiHelper.LiveUploadCameraImageToFileServer("http://127.0.0.1:1/upload", image, "file", "shot.png"));
+                // A port found free now: nothing answers there.
+                var free = new TcpListener(IPAddress.Loopback, 0);
+                free.Start();
+                int port = ((IPEndPoint)free.LocalEndpoint).Port;
+                free.Stop();
+                Assert.Equal("30000", ApiHelper.LiveUploadCameraImageToFileServer("http://127.0.0.1:" + port + "/upload", image, "file", "shot.png"));
             }
             finally
             {

@@ -23,9 +23,11 @@ namespace LanleVia.Tests
     public class WpfClassTests
     {
         private readonly List<string> log = new List<string>();
+        private readonly ServerProcess server;
 
         public WpfClassTests(ServerFixture f)
         {
+            server = f.Server;
             f.Server.Log += line => { lock (log) log.Add(line); };
             string token = ApiHelper.GetCaptChaToken().Data.captchaToken;
             string prefix = "api captcha " + token + " ";
@@ -175,8 +177,12 @@ namespace LanleVia.Tests
             }
         }
 
+        /// <summary>
+        /// The courseware's own document download. Its progress handler holds WPF's MessageBox, which Mono cannot
+        /// load, so the courseware stops taking progress (Dispose) before the download ends.
+        /// </summary>
         [Fact]
-        public void VideoCoursewareDownloadsWithTheVideoDownloaderAndIsRecorded()
+        public void DocumentCoursewareDownloadsAndIsRecorded()
         {
             var main = Ui.Run(() => new Main());
             typeof(Main).GetProperty("LoginUser").SetValue(main, new LoginUser { Id = 2, TenantId = 1 });
@@ -184,21 +190,21 @@ namespace LanleVia.Tests
             try
             {
                 var ware = Create("ClassCourseWareViewModel", "c-1", "ctap-1", "ct-1", "s-1", "m-1", "cm-1", false, "pyp-1", "ca-1", "1.1 会计概述", "co-1", false);
-                Set(ware, "CoursewareId", "cw-101");
-                Set(ware, "CoursewareName", "会计的概念与目标");
-                Set(ware, "CoursewareType", "3");
-                Set(ware, "Vid", "5452992156b04ce2a14b4b86fe54ea46_a");
-                ware.GetType().GetMethod("DownCourseWare").Invoke(ware, new object[] { main, "会计实务" });
-                Ui.WaitFor(() => sql.GetModelList("2").Any(r => r.CoursewareId == "cw-101" && r.Status == 3), 30000);
-                var record = sql.GetModelList("2").Single(r => r.CoursewareId == "cw-101");
+                Set(ware, "CoursewareId", "cw-102");
+                Set(ware, "CoursewareName", "会计概述讲义");
+                Set(ware, "CoursewareType", "1");
+                Set(ware, "CoursewareDownloadUrl", server.BaseUrl + "docs/cw-102.pdf");
+                Ui.Run(() => { ware.GetType().GetMethod("DownCourseWare").Invoke(ware, new object[] { main, "会计实务" }); ((IDisposable)ware).Dispose(); });
+                Assert.True((bool)Get(ware, "IsJoinDown"));
+                Ui.WaitFor(() => sql.GetModelList("2").Any(r => r.CoursewareId == "cw-102"), 30000);
+                var record = sql.GetModelList("2").Single(r => r.CoursewareId == "cw-102");
                 Assert.Equal(new[] { "c-1", "co-1", "ca-1" }, new[] { record.ClassId, record.CourseId, record.CatalogId });
-                Assert.True(System.IO.File.Exists(record.LocalPath + "5452992156b04ce2a14b4b86fe54ea46_1.mp4"));
-                // The server keeps the download.
-                Ui.WaitFor(() => ApiHelper.GetClassCourseWareList("ct-1", "c-1", "ctap-1", "s-1", "m-1", "cm-1", "co-1", "ca-1").Single(w => w.coursewareId == "cw-101").downStatus == 1);
+                Assert.Equal(System.IO.File.ReadAllBytes(System.IO.Path.Combine(server.DataDir, "www", "docs", "cw-102.pdf")), System.IO.File.ReadAllBytes(record.LocalPath));
+                Assert.Equal(1, ApiHelper.GetClassCourseWareList("ct-1", "c-1", "ctap-1", "s-1", "m-1", "cm-1", "co-1", "ca-1").Single(w => w.coursewareId == "cw-102").downStatus);
             }
             finally
             {
-                sql.GetModelList("2").Where(r => r.CoursewareId == "cw-101").ToList().ForEach(r => sql.Del(r.DownGuid));
+                sql.GetModelList("2").Where(r => r.CoursewareId == "cw-102").ToList().ForEach(r => sql.Del(r.DownGuid));
                 if (System.IO.Directory.Exists("download"))
                     System.IO.Directory.Delete("download", true);
                 Ui.Run(() => main.Dispose());

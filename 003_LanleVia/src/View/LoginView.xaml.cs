@@ -175,8 +175,13 @@ namespace LanleVia.View
             {
                 weChatLogin = new WeChatViewModel(() => Dispatcher.InvokeAsync(async () =>
                 {
-                    var info = ApiHelper.UserInfo(weChatLogin.Token).Data;
-                    await loginviewmodel.LoginLaterOperation(this, loginviewmodel.GetUserModel(info, weChatLogin.Token, info.userMobile, null, LoginViewModel.LoginTypeNum.微信登录));
+                    var info = ApiHelper.UserInfo(weChatLogin.Token);
+                    if (info.Code != 0)
+                    {
+                        ShowMsg(info.msg);
+                        return;
+                    }
+                    await loginviewmodel.LoginLaterOperation(this, loginviewmodel.GetUserModel(info.Data, weChatLogin.Token, info.Data.userMobile, null, LoginViewModel.LoginTypeNum.微信登录));
                 }));
                 WeChatPanel.DataContext = weChatLogin;
             }

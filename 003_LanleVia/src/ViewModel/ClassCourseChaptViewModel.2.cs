@@ -68,6 +68,8 @@ namespace LanleVia.ViewModel
                         QuestionTotal = paper.questionTotal,
                         AnswQuestionTotal = paper.answerQuestionTotal,
                         AnswTimeType = paper.answerTimeType,
+                        AnswBeginTime = DateTime.TryParse(paper.answerBeginTime, out DateTime begin) ? begin : default(DateTime),
+                        AnswEndTime = DateTime.TryParse(paper.answerEndTime, out DateTime end) ? end : default(DateTime),
                         AnswerNumType = paper.answerNumType,
                         AnswerNum = paper.answerNum ?? 0,
                         AnswerStyle = paper.answerStyle,

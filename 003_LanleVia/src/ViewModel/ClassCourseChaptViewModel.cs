@@ -105,7 +105,7 @@ namespace LanleVia.ViewModel
             // downList is a deferred query, so each enumeration below re-checks the download state
             // and may see a different set if it changes in between. Documents and videos are
             // downloaded; a paper or a live lesson has no file.
-            var downList = _courseWareList.Where(x => !x.IsDownComplete && !x.IsJoinDown && (x.CoursewareType == CourseWareTypeCode.TYPE_DOC || x.CoursewareType == CourseWareTypeCode.TYPE_VIDEO));
+            var downList = _courseWareList.Where(x => !x.IsDownComplete && !x.IsJoinDown && (x.CoursewareType == CourseWareTypeCode.TYPE_DOC || x.CoursewareType == CourseWareTypeCode.TYPE_VIDEO || x.CoursewareType == CourseWareTypeCode.TYPE_VIDEO_AGAIN));
 
             if (!downList.Any())
             {

@@ -159,6 +159,16 @@ namespace LanleVia.ViewModel
             {
                 return Tuple.Create(false, "请求练习列表失败");
             }
+            // A paper without an end or start time (unset: the default time) is refused rather
+            // than opened.
+            if (AnswEndTime == default(DateTime))
+            {
+                return Tuple.Create(false, "请设置答题结束时间!");
+            }
+            if (AnswBeginTime == default(DateTime))
+            {
+                return Tuple.Create(false, "请设置开始结束时间!");
+            }
             StageAnswerSheetId = res.Data.answerSheetId;
             StageAnswerSheetStatus = res.Data.answerSheetStatus;
             var questions = await Task.Run(() => ApiHelper.GetPaperQuestionList(null, "", courseware.PaperId).Data?.data ?? new List<QuestionInfo>());

@@ -158,12 +158,11 @@ namespace LanleVia.ViewModel
             {
                 Task.Run(() => OpenMedia(_subjectName));
             }
-            else if (CoursewareType == CourseWareTypeCode.TYPE_PAPER)
+            else if (CoursewareType == CourseWareTypeCode.TYPE_VIDEO_AGAIN)
             {
-                // 练习：做题，做过的看学习报告
-                _ = string.IsNullOrEmpty(Paper?.StageAnswerSheetId) ? Paper?.DoExercise(this, ChaptName) : Paper?.ViewStudyReport(this, ChaptName);
+                Task.Run(() => OpenMedia(_subjectName));
             }
-            else if (CoursewareType == CourseWareTypeCode.TYPE_LIVE)
+            else if (CoursewareType == CourseWareTypeCode.TYPE_LIVE || CoursewareType == CourseWareTypeCode.TYPE_LIVE_OFFLINE_AVAILABLE)
             {
                 ClientNetProcesser.SendClientLink(Command.JoinClassRoom, new
                 {

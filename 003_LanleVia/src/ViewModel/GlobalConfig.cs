@@ -14,9 +14,14 @@ namespace LanleVia.ViewModel
     internal static class CourseWareTypeCode
     {
         public const string TYPE_DOC = "1";
-        public const string TYPE_PAPER = "2";
         public const string TYPE_VIDEO = "3";
         public const string TYPE_LIVE = "4";
+
+        /// <summary>
+        /// 代码另分的两种（视频再看、可离线看的直播）；课程目录不用这两个值
+        /// </summary>
+        public const string TYPE_VIDEO_AGAIN = "5";
+        public const string TYPE_LIVE_OFFLINE_AVAILABLE = "6";
     }
 
     /// <summary>
@@ -42,7 +47,7 @@ namespace LanleVia.ViewModel
     /// </summary>
     internal class LaunchPlayerInfo
     {
-        public string Path => Environment.CurrentDirectory + "\\LaunchPlayer.exe";
+        public string Path => AppDomain.CurrentDomain.BaseDirectory + "LaunchPlayer.exe";
 
         public bool HasInstall => File.Exists(Path);
 

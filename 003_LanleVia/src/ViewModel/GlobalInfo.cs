@@ -10,11 +10,11 @@ namespace LanleVia.ViewModel
     internal static class GlobalInfo
     {
         /// <summary>
-        /// 提示用户：设置即在界面线程上显示
+        /// 提示用户：设置即以消息框显示
         /// </summary>
         public static string MessageTip
         {
-            set { Application.Current.Dispatcher.BeginInvoke(new System.Action(() => MessageBox.Show(value))); }
+            set { MessageBox.Show(value); }
         }
 
         /// <summary>

@@ -121,11 +121,6 @@ namespace LanleVia.ViewModel
         private static readonly Dictionary<string, string> messages = new Dictionary<string, string>
         {
             { "tools.button.ok", "确定" },
-            { "Login_MessageBox_MobileIsRequired", "请输入手机号" },
-            { "Login_MessageBox_MobileFormatError", "手机号格式不正确" },
-            { "Login_MessageBox_MobileIsNotExist", "手机号不存在" },
-            { "Login_MessageBox_PasswordIsRequired", "请输入密码" },
-            { "Login_MessageBox_PasswordIsError", "密码错误" },
         };
 
         public static string getMsg(string key)

@@ -404,7 +404,7 @@ namespace LanleVia.ViewModel
         protected async Task Login(Window window, Action next)
         {
             // Only the phone and SMS types are checked here. A WeChat login (3) goes straight to
-            // model validation.
+            // the login request.
             if (LoginType == (byte)LoginTypeNum.手机密码登录)
             {
                 if (string.IsNullOrWhiteSpace(Mobile) || string.IsNullOrWhiteSpace(Password) || string.IsNullOrWhiteSpace(ImageCodeText))

@@ -94,7 +94,18 @@ namespace LanleVia.ViewModel
         /// </summary>
         public async Task SendPhoneCode()
         {
-            var res = await Task.Run(() => ApiHelper.SendPhoneCode(this.Mobile));
+            ApiResult res;
+            try
+            {
+                res = await Task.Run(() => ApiHelper.SendPhoneCode(this.Mobile));
+            }
+            catch (BusinessException ex)
+            {
+                // Sent too often: the message goes where the window's ShowMsg puts it (this mode's
+                // error text).
+                ErrorText = ex.Message;
+                return;
+            }
             if (res.Code == 0)
             {
                 // A new timer is started only when the send request returns code 0. On any other
@@ -161,6 +172,11 @@ namespace LanleVia.ViewModel
                 // The user profile is fetched with the new token, and the user (phone number and
                 // profile) is saved by the after-login step, which also closes the window.
                 var userInfo = await Task.Run(() => ApiHelper.UserInfo(_result.Data.token));
+                if (userInfo.Code != 0)
+                {
+                    window.ShowMsg(String.IsNullOrWhiteSpace(userInfo.msg) ? "网络错误" : userInfo.msg);
+                    return;
+                }
                 await LoginLaterOperation(window, GetUserModel(userInfo.Data, _result.Data.token, phone, null, LoginTypeNum.短信验证码));
                 return;
             }

@@ -1,11 +1,7 @@
-using System;
 using System.Collections.Generic;
-using System.Linq;
 using System.Security.Cryptography;
 using System.Threading.Tasks;
 using System.Windows;
-using ClientCommon.Data;
-using ClientCommon.Model;
 using Common.Dealer;
 using Common.Model;
 using LanleVia.View;
@@ -20,26 +16,10 @@ namespace LanleVia.ViewModel
         }
         /// <summary>
         /// Offline variant of the login: it never sends credentials and only shows a one-button
-        /// notice that the network should be checked. An attempt with a saved account is kept in
-        /// the offline login log, which the next online login reports (LoginLaterOperation).
+        /// notice that the network should be checked.
         /// </summary>
         public new async Task Login(LoginView window)
         {
-            var user = list.FirstOrDefault(x => x.login_username == Mobile);
-            if (user != null)
-            {
-                new UserOffLineLoginLogSQL().InsertUserOffLineLoginLog(new UserOffLineLoginLogModel
-                {
-                    LogId = Guid.NewGuid(),
-                    UserId = user.UserId,
-                    UserName = user.UserName,
-                    UserYoulunum = user.UserYoulunum,
-                    LoginTime = DateTime.Now,
-                    OSName = Environment.OSVersion.ToString(),
-                    Version = typeof(NoNetWorkLoginViewModel).Assembly.GetName().Version.ToString()
-                });
-            }
-
             // The dialog is owned by the login window, so the notice appears over it.
             var dealer = new DialogDealer
             {

@@ -103,8 +103,8 @@ namespace LanleVia.ViewModel
                 SchemeStatus = "";
                 if (WeChatQrCodeStatusTimer != null)
                 {
-                    // Only drops the reference; the old timer is neither stopped nor disposed
-                    // here.
+                    // The old timer is stopped, so only the new case is polled.
+                    WeChatQrCodeStatusTimer.Stop();
                     WeChatQrCodeStatusTimer = null;
                 }
                 WeChatQrCodeStatusTimer = new System.Timers.Timer(2000);//实例化Timer类，设置间隔时间为2000毫秒(2)；   
