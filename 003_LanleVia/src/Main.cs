@@ -162,7 +162,7 @@ namespace LanleVia
 
 		/// <summary>
 		/// 打开课程的视频下载窗口。args：课程的 Id（JSON：classId、classTypeId、ctapId、subjectId、modulId、courseModulId、courseId，
-		/// 可有目录 catalogId）；窗口属于打开着的视频窗口，没有时新建一个
+		/// 可有目录 catalogId）；窗口属于 Main，用打开着的视频窗口，没有时新建一个
 		/// </summary>
 		public void DownVideo( string args )
 		{
