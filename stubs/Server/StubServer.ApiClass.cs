@@ -9,83 +9,13 @@ namespace LanleVia.Server
 {
     /// <summary>
     /// Stands in for the API server's class tree (ApiHelper's ClassLessonDetailApi, ClassLessonDrillExtendApi,
-    /// LockLessonNewApi, ClassLessonSelectiveCourseApi, CatalogApi, CoursewareInfo, UserCenterApi class
-    /// requests, DownLoadApi lists, live info): the user's classes of data/api/catalog.json, each level with
+    /// LockLessonNewApi, CoursewareInfo, CourseWareDocumentConvertApi, UserCenterApi keyframe, DownLoadApi
+    /// video link, live info): the user's classes of data/api/catalog.json, each level with
     /// its study status, counts and lock state worked out from the records the client posted.
     /// Courseware types: 1 document, 2 paper, 3 video, 4 live.
     /// </summary>
     public partial class StubServer
     {
-        private List<JObject> ApiClasses(JObject user)
-        {
-            return ReadData("api/catalog.json")["classes"].Children<JObject>().Where(c => c["userIds"].Values<int>().Contains((int)user["id"])).ToList();
-        }
-
-        [Route("POST", "/api/UserCenterApi/newUserClassList")]
-        private Response ApiClassIds(Request request)
-        {
-            return ApiAuth(request, user =>
-            {
-                var data = ApiClasses(user).Select(c => new { classId = c["classId"], ctapId = c["ctapId"], classtypeId = c["classTypeId"], projectId = c["projectId"] }).ToList();
-                return ApiOk(new { data, count = data.Count });
-            });
-        }
-
-        [Route("POST", "/api/ClassLessonDetailApi/getNewUserClassList")]
-        private Response ApiClassList(Request request)
-        {
-            return ApiAuth(request, user =>
-            {
-                int size = (int?)ApiGet(request.Json, "pageSize") ?? 0, index = Math.Max((int?)ApiGet(request.Json, "pageIndex") ?? 1, 1);
-                var classes = ApiClasses(user);
-                var played = ApiPlayed(user);
-                var last = ApiMine("plays", user).LastOrDefault();
-                var data = classes.Skip(size > 0 ? (index - 1) * size : 0).Take(size > 0 ? size : classes.Count).Select(c =>
-                {
-                    var nodes = ApiNodes(user, new JObject { ["classId"] = c["classId"] });
-                    var counts = ApiCounts(user, nodes);
-                    var recent = nodes.FirstOrDefault(n => last != null && (string)n.Courseware["coursewareId"] == (string)last["coursewareId"])?.Courseware;
-                    return new
-                    {
-                        projectId = c["projectId"],
-                        projectName = ApiProject((string)c["projectId"])?["projectName"],
-                        classId = c["classId"],
-                        className = c["className"],
-                        classCoverpic = BaseUrl + c["classPicurl"],
-                        studentclassGift = "N",
-                        studentclassExpiredate = DateTime.Parse((string)c["expireDate"]),
-                        studentclassCreateddate = c["createdDate"],
-                        paperId = recent?["paperId"],
-                        coursewareId = recent?["coursewareId"],
-                        coursewareName = recent?["coursewareName"],
-                        coursewareType = recent?["coursewareType"],
-                        coursewareLiveurl = recent?["liveUrl"] == null ? null : BaseUrl + recent["liveUrl"],
-                        keepStudystatus = recent != null ? "Y" : "N",
-                        ucarCwcount = counts["totalCoursewareCount"],
-                        ucarLearnedcount = counts["learnedCoursewareCount"],
-                        ucarDurationcount = counts["learnedTime"],
-                        ucarRate = nodes.Count == 0 ? "0%" : (100 * (int)counts["learnedCoursewareCount"] / nodes.Count) + "%"
-                    };
-                }).ToList();
-                return ApiOk(new { data, count = classes.Count, classIds = string.Join(",", classes.Select(c => (string)c["classId"])) });
-            });
-        }
-
-        [Route("POST", "/api/UserCenterApi/classInfo")]
-        private Response ApiClassInfo(Request request)
-        {
-            return ApiAuth(request, user =>
-            {
-                var n = ApiNodes(user, request.Json).FirstOrDefault();
-                return n == null ? ApiFail(10020, "课件不存在") : ApiOk(new
-                {
-                    classId = n.Class["classId"], ctapId = n.Class["ctapId"], classtypeId = n.Class["classTypeId"], projectId = n.Class["projectId"], pypId = n.Class["pypId"],
-                    subjectId = n.Subject["subjectId"], subjectName = n.Subject["subjectName"], modulId = n.Module["modulId"], modulName = n.Module["modulName"],
-                    courseModulId = n.Course["courseModulId"], courseId = n.Course["courseId"], courseName = n.Course["courseName"]
-                });
-            });
-        }
-
         [Route("POST", "/api/ClassLessonDetailApi/getClassSubjectMenuData")]
         private Response ApiSubjects(Request request)
         {
@@ -199,24 +129,6 @@ namespace LanleVia.Server
             });
         }
 
-        [Route("POST", "/api/ClassLessonSelectiveCourseApi/userClassModules")]
-        private Response ApiClassModules(Request request)
-        {
-            return ApiAuth(request, user =>
-            {
-                var classNodes = ApiNodes(user, request.Json);
-                return ApiOk(classNodes.GroupBy(n => n.Module).Select(g =>
-                {
-                    var state = ApiLock(user, classNodes, g.Key);
-                    return new
-                    {
-                        moduleId = g.Key["modulId"], moduleName = g.Key["modulName"], studyStatus = ApiStudyStatus(user, g),
-                        lockedStatus = state["lockedStatus"], frontModuleIds = state["frontModuleIds"], lockedTip = state["lockedTip"]
-                    };
-                }));
-            });
-        }
-
         [Route("POST", "/api/ClassLessonDrillExtendApi/getChapterIdCoursewareExtendData")]
         private Response ApiCoursewareCounts(Request request)
         {
@@ -272,57 +184,6 @@ namespace LanleVia.Server
             });
         }
 
-        [Route("POST", "/api/CatalogApi/catalog")]
-        private Response ApiCatalog(Request request)
-        {
-            return ApiAuth(request, user =>
-            {
-                var n = ApiNodes(user, request.Json).FirstOrDefault();
-                if (n == null) return ApiFail(10020, "课件不存在");
-                var learned = ApiLearned(user);
-                return ApiOk(new
-                {
-                    projectId = n.Class["projectId"], classId = n.Class["classId"], subjectId = n.Subject["subjectId"], className = n.Class["className"],
-                    modulId = n.Module["modulId"], courseModulId = n.Course["courseModulId"], courseId = n.Course["courseId"], modulName = n.Module["modulName"],
-                    courseName = n.Course["courseName"], classPicurl = BaseUrl + n.Class["classPicurl"],
-                    catalogs = n.Course["catalogs"].Select(ca => new
-                    {
-                        catalogName = ca["catalogName"], catalogId = ca["catalogId"], catalogPastperiod = ApiExpired(n.Class) ? "Y" : "N",
-                        coursewares = ca["coursewares"].Children<JObject>().Select((cw, i) => new
-                        {
-                            coursewareId = cw["coursewareId"], coursewareName = cw["coursewareName"], coursewareType = cw["coursewareType"],
-                            coursewareDownloadurl = cw["url"] == null ? null : BaseUrl + cw["url"], coursewareOnlineurl = cw["url"] == null ? null : BaseUrl + cw["url"],
-                            paperId = cw["paperId"], coursewareHandoutonlineurl = (string)cw["coursewareType"] == "1" ? BaseUrl + cw["url"] : null,
-                            coursewareElectivestatus = "N", coursewareGroupname = ca["catalogName"], studyStatus = learned(cw) ? "passed" : "waiting",
-                            coursewareHandoutpdfurl = ApiHandouts(cw).Select(h => BaseUrl + h["path"]).FirstOrDefault(),
-                            coursewareLiveurl = cw["liveUrl"] == null ? null : BaseUrl + cw["liveUrl"], catalogId = ca["catalogId"], catalogName = ca["catalogName"],
-                            cwCoursepreviousstatus = "N", subjectId = n.Subject["subjectId"], subjectName = n.Subject["subjectName"], SortId = i + 1,
-                            coursewareVideoprividers = cw["provider"], coursewareDuration = cw["duration"]
-                        })
-                    })
-                });
-            });
-        }
-
-        [Route("POST", "/api/CatalogApi/catalogVideo")]
-        private Response ApiCatalogVideos(Request request)
-        {
-            return ApiAuth(request, user =>
-            {
-                var learned = ApiLearned(user);
-                var downloads = ApiMine("downloads", user).Select(d => (string)d["coursewareId"]).ToList();
-                var videos = ApiNodes(user, request.Json).Select(n => n.Courseware).Where(cw => (string)cw["coursewareType"] == "3");
-                return ApiOk(new
-                {
-                    data = videos.Select((cw, i) => new
-                    {
-                        coursewareId = cw["coursewareId"], coursewareName = cw["coursewareName"], coursewareDownloadurl = BaseUrl + cw["url"], coursewareOnlineurl = BaseUrl + cw["url"],
-                        coursewareSeq = i + 1, coursewareVideoprividers = cw["provider"], downStatus = downloads.Contains((string)cw["coursewareId"]) ? 1 : 0, progress = learned(cw) ? 100 : 0
-                    })
-                });
-            });
-        }
-
         /// <summary>The lecture files of a courseware: a document is its own, a video has its resources.</summary>
         private static IEnumerable<JObject> ApiHandouts(JObject cw)
         {
@@ -357,16 +218,6 @@ namespace LanleVia.Server
                     coursewareHandouts = g.Where(n => (string)n.Courseware["coursewareType"] != "1").SelectMany(n => ApiHandouts(n.Courseware).Select(h => file(n, h)))
                 })
             };
-        }
-
-        [Route("POST", "/api/DownLoadApi/DownListApi")]
-        private Response ApiChapterDocuments(Request request)
-        {
-            return ApiAuth(request, user =>
-            {
-                var catalogs = ApiIds(ApiGet(request.Json, "catalogIds"));
-                return ApiOk(ApiDocuments(user, ApiNodes(user, request.Json).Where(n => catalogs.Contains((string)n.Catalog["catalogId"])).ToList()));
-            });
         }
 
         /// <summary>The documents of the course of a courseware, less the chapters already downloaded (catalogIds).</summary>
@@ -436,66 +287,6 @@ namespace LanleVia.Server
                         answersheetStatus = sheets.LastOrDefault(s => (string)s["paperId"] == (string)k["paperId"])?["answersheetStatus"] ?? "N"
                     })
                 });
-            });
-        }
-
-        [Route("POST", "/api/UserCenterApi/GradeExpire")]
-        [Route("POST", "/api/UserCenterApi/GradeExpireList")]
-        private Response ApiExpireDates(Request request)
-        {
-            return ApiAuth(request, user =>
-            {
-                var asked = ApiIds(ApiGet(request.Json, "classIdTypes"));
-                var data = ApiClasses(user).Where(c => asked.Count == 0 || asked.Contains((string)c["classId"])).Select(c => new { classId = c["classId"], studentclassExpiredate = c["expireDate"] }).ToList();
-                return ApiOk(new { data, count = data.Count });
-            });
-        }
-
-        [Route("POST", "/api/UserCenterApi/negotiatedRule")]
-        private Response ApiAgreement(Request request)
-        {
-            return ApiAuth(request, user =>
-            {
-                var cl = ApiClasses(user).FirstOrDefault(c => (string)c["classId"] == ApiStr(request.Json, "classId"));
-                var rule = cl?["agreement"];
-                return rule == null ? ApiFail(10021, "班级不存在") : ApiOk(new
-                {
-                    CourseAgreementRuleId = rule["ruleId"], AgreeStatus = rule["agreeStatus"], LookClient = rule["lookClient"], CameraStatus = rule["cameraStatus"],
-                    AgreementContent = rule["content"], IsSignStatus = ApiMine("agreements", user).Any(a => (string)a["classId"] == (string)cl["classId"]) ? "Y" : "N"
-                });
-            });
-        }
-
-        [Route("POST", "/api/OtherApi/classPeriodApi")]
-        private Response ApiClassPeriod(Request request)
-        {
-            return ApiAuth(request, user =>
-            {
-                var cl = ApiClasses(user).FirstOrDefault(c => (string)c["classId"] == ApiStr(request.Json, "classId"));
-                if (cl == null) return ApiFail(10021, "班级不存在");
-                var period = (JObject)cl["period"].DeepClone();
-                period["classId"] = cl["classId"];
-                return ApiOk(period);
-            });
-        }
-
-        [Route("POST", "/api/WisdomLearningApi/projectinfo")]
-        private Response ApiProjectInfo(Request request)
-        {
-            return ApiAuth(request, user =>
-            {
-                var project = ReadData("api/catalog.json")["projects"].FirstOrDefault(p => (string)p["projectId"] == ApiStr(request.Json, "projectId") || (string)p["projectSeocode"] == ApiStr(request.Json, "projectSeocode"));
-                return project == null ? ApiFail(10024, "项目不存在") : ApiOk(project);
-            });
-        }
-
-        [Route("POST", "/api/WisdomLearningApi/wisdomEnable")]
-        private Response ApiWisdomEnable(Request request)
-        {
-            return ApiAuth(request, user =>
-            {
-                var cl = ApiClasses(user).FirstOrDefault(c => (string)c["classId"] == ApiStr(request.Json, "classId"));
-                return cl == null ? ApiFail(10021, "班级不存在") : ApiOk(cl["wisdomTypes"].Values<string>().Contains(ApiStr(request.Json, "type")) ? "Y" : "N");
             });
         }
     }

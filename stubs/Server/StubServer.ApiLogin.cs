@@ -13,7 +13,7 @@ namespace LanleVia.Server
     /// <summary>
     /// Stands in for the API server's sign-in (ApiHelper's CaptchaApi and LoginApi requests): image captcha,
     /// password login (password DES-encrypted with config.json's aesKey), SMS code and phone login,
-    /// WeChat QR login and binding (GET /api/wechat/scan?caseId=&amp;openId= is the phone's scan), heartbeat,
+    /// WeChat QR login and binding (GET /api/wechat/scan?caseId=&amp;openId= is the phone's scan),
     /// user info. Codes and SMS codes sent are written to the log.
     /// </summary>
     public partial class StubServer
@@ -23,7 +23,6 @@ namespace LanleVia.Server
         private readonly Dictionary<string, Tuple<string, DateTime>> apiSmsCodes = new Dictionary<string, Tuple<string, DateTime>>();
         private readonly Dictionary<string, JObject> apiQrCases = new Dictionary<string, JObject>();
 
-        [Route("POST", "/api/CaptchaApi/captcha")]
         [Route("POST", "/api/CaptchaApi/captchaToken")]
         private Response ApiCaptcha(Request request)
         {
@@ -213,28 +212,6 @@ namespace LanleVia.Server
                 data["userMobile"] = user["phone"];
             }
             return ApiOk(data);
-        }
-
-        [Route("POST", "/api/LoginApi/judgeBindingWechat")]
-        private Response ApiWechatBound(Request request)
-        {
-            return ApiAuth(request, user => ApiOk(new { linkResult = string.IsNullOrEmpty((string)user["openId"]) ? "N" : "Y" }));
-        }
-
-        /// <summary>Keeps the session; only the PC terminal may study here.</summary>
-        [Route("POST", "/api/LoginApi/heart")]
-        private Response ApiHeart(Request request)
-        {
-            return ApiAuth(request, user => ApiStr(request.Json, "terminalType") != "PC"
-                ? ApiFail(10003, "当前终端不支持学习，请使用其他终端")
-                : ApiOk(new { status = ApiStr(request.Json, "status"), serverTime = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") }));
-        }
-
-        /// <summary>5002: the session is online.</summary>
-        [Route("POST", "/api/LoginApi/judgeIsDropline")]
-        private Response ApiDropline(Request request)
-        {
-            return ApiAuth(request, user => ApiFail(5002, "在线"));
         }
 
         [Route("POST", "/api/UserCenterApi/userinfo")]

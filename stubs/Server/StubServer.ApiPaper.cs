@@ -113,22 +113,6 @@ namespace LanleVia.Server
             });
         }
 
-        [Route("POST", "/api/UserCenterApi/paperQuestionCard")]
-        private Response ApiQuestionCard(Request request)
-        {
-            return ApiAuth(request, user =>
-            {
-                var paper = ApiPaper(ApiStr(request.Json, "paperId"));
-                if (paper == null) return ApiFail(10030, "试卷不存在");
-                var data = ApiQuestions(paper).Select(q => new
-                {
-                    paperquestiondetailId = paper["paperId"] + "-" + q.Question["questionId"], questionId = q.Question["questionId"],
-                    questionType = q.Question["questionType"], paperquestiondetailSeq = q.Seq, papersubjectId = q.Section["papersubjectId"]
-                }).ToList();
-                return ApiOk(new { count = data.Count, data });
-            });
-        }
-
         [Route("POST", "/api/UserCenterApi/paperQuestionList")]
         private Response ApiQuestionList(Request request)
         {
@@ -319,42 +303,6 @@ namespace LanleVia.Server
             return ApiAuth(request, user => ApiOk(ApiCoursewarePaperId(user, request.Json)));
         }
 
-        [Route("POST", "/api/WisdomLearningApi/queryPaperStatus")]
-        private Response ApiWisdomPaperStatus(Request request)
-        {
-            return ApiAuth(request, user =>
-            {
-                string paperId = ApiCoursewarePaperId(user, request.Json);
-                return ApiOk(ApiMine("sheets", user).Any(s => (string)s["paperId"] == paperId && (string)s["answersheetStatus"] == "Y") ? "Y" : "N");
-            });
-        }
-
-        [Route("POST", "/api/ClassLessonDrillExtendApi/newLoginAddnewCoursewareStudyStateMark")]
-        private Response ApiWisdomStates(Request request)
-        {
-            return ApiAuth(request, user =>
-            {
-                var done = new HashSet<string>(ApiMine("sheets", user).Where(s => (string)s["answersheetStatus"] == "Y").Select(s => (string)s["paperId"]));
-                return ApiOk(ApiIds(ApiGet(request.Json, "coursewareIds")).Select(id =>
-                {
-                    string paperId = ApiCoursewarePaperId(user, new JObject { ["classId"] = ApiStr(request.Json, "classId"), ["coursewareId"] = id });
-                    return new { coursewareId = id, paperStatus = paperId == null ? "0" : done.Contains(paperId) ? "2" : "1" };
-                }));
-            });
-        }
-
-        [Route("POST", "/api/WisdomLearningApi/coursewarePaperStatistics")]
-        private Response ApiWisdomStatistics(Request request)
-        {
-            return ApiAuth(request, user =>
-            {
-                string paperId = ApiCoursewarePaperId(user, request.Json);
-                var answers = ApiMine("sheets", user).Where(s => (string)s["paperId"] == paperId).SelectMany(s => s["answers"]).ToList();
-                int right = answers.Count(a => (string)a["decide"] == "right");
-                return ApiOk(new { answerstatisticsTotal = answers.Count, answerstatisticsRighttotal = right, answerstatisticsRightRate = answers.Count == 0 ? "0%" : Math.Round(100.0 * right / answers.Count, 2) + "%" });
-            });
-        }
-
         /// <summary>A sheet's transcript, by question type.</summary>
         [Route("POST", "/api/WisdomLearningApi/commonTranscript")]
         private Response ApiTranscript(Request request)
@@ -452,35 +400,6 @@ namespace LanleVia.Server
             {
                 data = ApiCollected(user, request.Json).GroupBy(t => (string)t.Item1.Question["questionType"]).Select(g => new { questionType = g.Key, questionTypeAmount = g.Count() })
             }));
-        }
-
-        [Route("POST", "/api/CollectQuestionApi/CollectListData")]
-        private Response ApiCollectQuestions(Request request)
-        {
-            return ApiAuth(request, user =>
-            {
-                var ids = ApiIds(ApiGet(request.Json, "questionIds"));
-                int size = (int?)ApiGet(request.Json, "pageSize") ?? 10, index = Math.Max((int?)ApiGet(request.Json, "pageIndex") ?? 1, 1);
-                var list = ApiCollected(user, request.Json).Where(t => ids.Count == 0 || ids.Contains((string)t.Item1.Question["questionId"])).ToList();
-                var everyone = ApiRecords("sheets").SelectMany(s => s["answers"]).ToList();
-                return ApiOk(new
-                {
-                    count = list.Count,
-                    data = list.Skip((index - 1) * size).Take(size).Select(t =>
-                    {
-                        var q = t.Item1.Question;
-                        var answered = everyone.Where(a => (string)a["questionId"] == (string)q["questionId"] && (string)a["decide"] != "none").ToList();
-                        return new
-                        {
-                            questionId = q["questionId"], questionType = q["questionType"], collectId = t.Item2["recordId"], questionTitle = q["questionTitle"],
-                            questionContent = q["questionContent"], questionAnswer = q["questionAnswer"], questionAnswerparse = q["questionAnswerparse"],
-                            collectCreatedate = t.Item2["recordTime"], questionstemContent = t.Item1.Section["papersubjectMemo"], questionstemId = t.Item1.Section["papersubjectId"],
-                            collectStatus = "Y", questionComplexity = q["questionComplexity"],
-                            questionRightrate = answered.Count == 0 ? "0%" : Math.Round(100.0 * answered.Count(a => (string)a["decide"] == "right") / answered.Count, 2) + "%"
-                        };
-                    })
-                });
-            });
         }
     }
 }

@@ -7,8 +7,8 @@ using Newtonsoft.Json.Linq;
 namespace LanleVia.Server
 {
     /// <summary>
-    /// Stands in for the API server's records and logs (ApiHelper's DownLoadApi uploads, CoursewareDownApi,
-    /// LiveApi, AbnormalStudyLogApi, FileUploadApi): each posted record is stored in
+    /// Stands in for the API server's records (ApiHelper's DownLoadApi play records, CoursewareDownApi,
+    /// FileUploadApi): each posted record is stored in
     /// data/api/records/{kind}.json with the user and the time; play and download records feed the study
     /// progress the class tree answers. Uploaded files go to data/www/uploads/{userId}/.
     /// </summary>
@@ -26,35 +26,10 @@ namespace LanleVia.Server
             });
         }
 
-        [Route("POST", "/api/DownLoadApi/UploadDownApi")]
         [Route("POST", "/api/CoursewareDownApi/saveDownLog")]
         private Response ApiDownloadRecord(Request request)
         {
             return ApiAuth(request, user => ApiOk(ApiAppend("downloads", user, request.Json)["recordId"]));
-        }
-
-        [Route("POST", "/api/DownLoadApi/UploadPaperLineApi")]
-        private Response ApiPaperLine(Request request)
-        {
-            return ApiAuth(request, user => ApiOk(ApiAppend("paperlines", user, request.Json)["recordId"]));
-        }
-
-        [Route("POST", "/api/LiveApi/liveMonitorData")]
-        private Response ApiLiveMonitor(Request request)
-        {
-            return ApiAuth(request, user => ApiOk(ApiAppend("monitors", user, request.Json)["recordId"]));
-        }
-
-        [Route("POST", "/api/AbnormalStudyLogApi/abnormalStudyLogApi")]
-        private Response ApiAbnormalStudy(Request request)
-        {
-            return ApiAuth(request, user => ApiOk(ApiAppend("abnormal", user, request.Json)["recordId"]));
-        }
-
-        [Route("POST", "/api/LiveApi/liveAssistRecordSoftListAPi")]
-        private Response ApiRecordSoftware(Request request)
-        {
-            return ApiAuth(request, user => ApiOk(new { RecordSoftList = ReadData("api/recordsoft.json").Where(s => (string)s["SoftwareAvlstatus"] == "Y") }));
         }
 
         [Route("POST", "/api/FileUploadApi/uploadToken")]
@@ -64,7 +39,6 @@ namespace LanleVia.Server
         }
 
         /// <summary>A multipart/form-data upload: each file part is saved under www/uploads/{userId}/.</summary>
-        [Route("POST", "/api/FileUploadApi/upload")]
         private Response ApiUpload(Request request)
         {
             return ApiAuth(request, user =>

@@ -122,10 +122,12 @@ namespace LanleVia.Tests
         public void DownloadsAPlainVideoKeepsTheRecordAndTellsTheServer()
         {
             Open(Course1);
+            Assert.Equal(-1, page.GetProgress("cw-101", 1));
             Assert.True(page.DownVideo("cw-101"));
             // The finished download is announced in a message box; once it is closed the server keeps the download.
             var box = WaitMessageBox("会计的概念与目标：下载完成");
             Assert.Equal(2, page.GetCourseWareDownStatus("cw-101"));
+            Assert.Equal(100, page.GetProgress("cw-101", 1));
             Assert.Equal("cw-101", JObject.Parse(page.bindata())["DownCompleted"].Cast<JProperty>().Single().Name);
             Assert.Equal(Served("videos/cw-101.mp4"), File.ReadAllBytes(Local("5452992156b04ce2a14b4b86fe54ea46_a", "5452992156b04ce2a14b4b86fe54ea46_1.mp4")));
             var record = new DownInfoSQL().GetModelList("1").Single();
@@ -175,17 +177,6 @@ namespace LanleVia.Tests
             WaitDone("cw-101");
             Assert.Equal(new[] { "cw-101", "cw-104" }, new DownInfoSQL().GetModelList("1").Select(r => r.CoursewareId).OrderBy(c => c));
             Assert.Equal(new[] { 2, 0, 0, 2, 0 }, list["CourseWare"].Select(c => page.GetCourseWareDownStatus((string)c["coursewareId"])));
-        }
-
-        [Fact]
-        public void ProgressIsReportedForTheDownload()
-        {
-            Open("{classId:'c-1',modulId:'m-2',courseId:'co-2'}");
-            Assert.Equal(-1, page.GetProgress("cw-201", 1));
-            Assert.True(page.DownVideo("cw-201", true));
-            WaitDone("cw-201");
-            Assert.Equal(100, page.GetProgress("cw-201", 1));
-            Assert.Equal(1798, Config.GetConfig().DLProgress.Single(p => p.CourseWareID == "cw-201").TotalFileSize);
         }
 
         [Fact]

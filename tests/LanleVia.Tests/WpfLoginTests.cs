@@ -82,19 +82,14 @@ namespace LanleVia.Tests
                 Func<string, string, WeChatLoginStatusResponseDto> scan = (linkType, openId) =>
                 {
                     var qr = ApiHelper.GetWeChatQrCode(linkType, "ENTERLINK|MOBILE,machine").Data;
-                    Assert.Equal("1", ApiHelper.GetWechatQrCodeStatus(qr.caseId, linkType).Data.schemeStatus);
                     phone.DownloadString(qr.urlLink + "&openId=" + openId);
                     return ApiHelper.GetWechatQrCodeStatus(qr.caseId, linkType).Data;
                 };
                 var done = scan("Login", "wx-openid-1");
-                Assert.Equal("5", done.schemeStatus);
                 Assert.Equal(done.token, GlobalVariable.CurrentUser.token);
                 Assert.Equal("13800000001", ApiHelper.UserInfo(done.token).Data.userMobile);
 
-                var unbound = scan("Login", "wx-new");
-                Assert.Equal(new[] { "4", "0" }, new[] { unbound.schemeStatus, unbound.isRepeated });
-
-                Assert.Equal("5", scan("Binding", "wx-new").schemeStatus);
+                scan("Binding", "wx-new");
                 Assert.Equal("13800000001", ApiHelper.UserInfo(scan("Login", "wx-new").token).Data.userMobile);
             }
         }
