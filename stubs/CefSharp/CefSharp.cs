@@ -51,23 +51,10 @@ namespace CefSharp
         IBrowserHost GetHost();
     }
 
-    public interface IWebBrowser : IDisposable
+    public interface IWebBrowser
     {
-        string Address { get; }
-        bool IsBrowserInitialized { get; }
-        bool IsLoading { get; }
         IBrowser GetBrowser();
         void Load(string url);
-        event EventHandler<FrameLoadStartEventArgs> FrameLoadStart;
-        event EventHandler<FrameLoadEndEventArgs> FrameLoadEnd;
-        event EventHandler<LoadErrorEventArgs> LoadError;
-        event EventHandler<LoadingStateChangedEventArgs> LoadingStateChanged;
-        event EventHandler<AddressChangedEventArgs> AddressChanged;
-        ILoadHandler LoadHandler { get; set; }
-        IContextMenuHandler MenuHandler { get; set; }
-        IJsDialogHandler JsDialogHandler { get; set; }
-        ILifeSpanHandler LifeSpanHandler { get; set; }
-        IKeyboardHandler KeyboardHandler { get; set; }
         IDownloadHandler DownloadHandler { get; set; }
     }
 
@@ -112,7 +99,6 @@ namespace CefSharp
     public class DownloadItem
     {
         public string Url { get; set; }
-        public string SuggestedFileName { get; set; }
         public override string ToString() { return Url; }
     }
 
@@ -125,9 +111,8 @@ namespace CefSharp
         void OnDownloadUpdated(IWebBrowser chromiumWebBrowser, IBrowser browser, DownloadItem downloadItem, IDownloadItemCallback callback);
     }
 
-    public interface IJavascriptCallback : IDisposable
+    public interface IJavascriptCallback
     {
-        bool CanExecute { get; }
         Task<JavascriptResponse> ExecuteAsync(params object[] parms);
     }
 
@@ -138,28 +123,16 @@ namespace CefSharp
         public object Result { get; set; }
     }
 
-    public class FrameLoadStartEventArgs : EventArgs
-    {
-        public FrameLoadStartEventArgs(IBrowser browser, IFrame frame) { Browser = browser; Frame = frame; Url = frame.Url; }
-        public IBrowser Browser { get; }
-        public IFrame Frame { get; }
-        public string Url { get; }
-    }
+    public class FrameLoadStartEventArgs : EventArgs { }
 
     public class FrameLoadEndEventArgs : EventArgs
     {
-        public FrameLoadEndEventArgs(IBrowser browser, IFrame frame, int httpStatusCode) { Browser = browser; Frame = frame; Url = frame.Url; HttpStatusCode = httpStatusCode; }
-        public IBrowser Browser { get; }
+        public FrameLoadEndEventArgs(IFrame frame) { Frame = frame; }
         public IFrame Frame { get; }
-        public string Url { get; }
-        public int HttpStatusCode { get; }
     }
 
     public class LoadErrorEventArgs : EventArgs
     {
-        public LoadErrorEventArgs(IBrowser browser, IFrame frame, CefErrorCode errorCode, string errorText, string failedUrl) { Browser = browser; Frame = frame; ErrorCode = errorCode; ErrorText = errorText; FailedUrl = failedUrl; }
-        public IBrowser Browser { get; }
-        public IFrame Frame { get; }
         public CefErrorCode ErrorCode { get; }
         public string ErrorText { get; }
         public string FailedUrl { get; }
@@ -172,12 +145,7 @@ namespace CefSharp
         public bool IsLoading { get; }
     }
 
-    public class AddressChangedEventArgs : EventArgs
-    {
-        public AddressChangedEventArgs(IBrowser browser, string address) { Browser = browser; Address = address; }
-        public IBrowser Browser { get; }
-        public string Address { get; }
-    }
+    public class AddressChangedEventArgs : EventArgs { }
 
     public class IsBrowserInitializedChangedEventArgs : EventArgs
     {
@@ -197,7 +165,6 @@ namespace CefSharp
         public BrowserCore(IWebBrowser owner) { this.owner = owner; }
 
         public string Url { get; set; }
-        public string Html { get; set; }
         public bool IsMain { get { return true; } }
         public IFrame MainFrame { get { return this; } }
         public IBrowserHost GetHost() { return this; }
@@ -218,7 +185,7 @@ namespace CefSharp
 
         public void StartDownload(string url)
         {
-            owner.DownloadHandler?.OnBeforeDownload(owner, this, new DownloadItem { Url = url, SuggestedFileName = System.IO.Path.GetFileName(new Uri(url).LocalPath) }, null);
+            owner.DownloadHandler?.OnBeforeDownload(owner, this, new DownloadItem { Url = url }, null);
         }
     }
 
@@ -245,11 +212,7 @@ namespace CefSharp
             return Core(browser).EvaluateScriptAsync(GetScriptForJavascriptMethodWithArgs(methodName, args));
         }
 
-        public static void LoadHtml(this IWebBrowser browser, string html, string url = "http://rendering/")
-        {
-            Core(browser).Html = html;
-            browser.Load(url);
-        }
+        public static void LoadHtml(this IWebBrowser browser, string html, string url = "http://rendering/") { browser.Load(url); }
 
         public static void ShowDevTools(this IWebBrowser browser) { }
 

@@ -1,3 +1,5 @@
+// Stand-in for the program's servers (API, sign-in, video SDK, live upload, notices): the server program that
+// listens on 127.0.0.1 at the port given and answers from the data folder (see StubServer.cs).
 using System;
 using System.IO;
 using System.Threading;

@@ -1,3 +1,5 @@
+// Stand-in for the program's servers: the HTTP listener, its routing to the [Route] handlers of the partial
+// StubServer.*.cs files, and the data folder's files.
 using System;
 using System.Collections.Generic;
 using System.Collections.Specialized;

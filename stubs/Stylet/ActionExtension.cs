@@ -11,10 +11,6 @@ namespace Stylet.Xaml
     [MarkupExtensionReturnType(typeof(ICommand))]
     public class ActionExtension : MarkupExtension
     {
-        public ActionExtension()
-        {
-        }
-
         public ActionExtension(string method)
         {
             Method = method;

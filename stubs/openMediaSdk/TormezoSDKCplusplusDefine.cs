@@ -41,7 +41,6 @@ namespace LanleVia.PlayerSDK.Tormezo.openMediaSdk
             public string text;
             public int fontSize;
             public uint fontColor;
-            public int animation;
         }
 
         private static bool inited;
@@ -90,15 +89,9 @@ namespace LanleVia.PlayerSDK.Tormezo.openMediaSdk
 
         public static int plv_player_set_osd(IntPtr player, OSDConfigInfo osd) { return Use(player, p => p.Osd = osd.text); }
 
-        public static long plv_player_get_position(IntPtr player) { Player p = Find(player); return p == null ? 0 : p.Position; }
-
-        public static long plv_player_get_duration(IntPtr player) { Player p = Find(player); return p == null ? 0 : p.Duration; }
-
         public static int plv_player_get_volume(IntPtr player) { Player p = Find(player); return p == null ? 0 : p.Volume; }
 
         public static double plv_player_get_speed(IntPtr player) { Player p = Find(player); return p == null ? 0 : p.Speed; }
-
-        public static int plv_player_get_state(IntPtr player) { Player p = Find(player); return p == null ? 0 : (int)p.Current; }
 
         public static int plv_player_destroy(IntPtr player)
         {
@@ -123,7 +116,7 @@ namespace LanleVia.PlayerSDK.Tormezo.openMediaSdk
         }
 
         /// <summary>The duration in milliseconds from the 'mvhd' box of an mp4 (0 when there is none).</summary>
-        public static long ReadMp4Duration(byte[] data)
+        private static long ReadMp4Duration(byte[] data)
         {
             for (int i = 4; i + 32 <= data.Length; i++)
             {

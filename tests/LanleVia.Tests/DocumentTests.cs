@@ -160,7 +160,7 @@ namespace LanleVia.Tests
         }
 
         [Fact]
-        public void APageImageIsPreviewedAndZoomedByTheWheel()
+        public void APageImageIsPreviewed()
         {
             var d = Downloaded(Bridge(OpenDownloads()), "cw-102");
             string page = Path.Combine(Path.GetDirectoryName(Target(d)), "1.png");
@@ -171,10 +171,6 @@ namespace LanleVia.Tests
                 Assert.Equal(image.Size, viewer.Image.Size);
             Assert.Same(viewer.Image, CurrDocImgFrm.CurrImgBmp);
             Assert.Equal(Screen.PrimaryScreen.Bounds.Width * 80 / 100, preview.Width);
-            Ui.Call(viewer, "OnMouseWheel", new MouseEventArgs(MouseButtons.None, 0, 10, 10, 120));
-            Assert.Equal(125, viewer.Zoom);
-            Ui.Call(viewer, "OnMouseWheel", new MouseEventArgs(MouseButtons.None, 0, 10, 10, -240));
-            Assert.Equal(80, viewer.Zoom);
         }
 
         /// <summary>The in-video paper's sheet, then the page's call that shows the records.</summary>

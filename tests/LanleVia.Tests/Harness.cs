@@ -106,9 +106,7 @@ namespace LanleVia.Tests
     public class Callback : CefSharp.IJavascriptCallback
     {
         public object Result;
-        public bool CanExecute => true;
         public System.Threading.Tasks.Task<CefSharp.JavascriptResponse> ExecuteAsync(params object[] parms) { Result = parms[0]; return System.Threading.Tasks.Task.FromResult(new CefSharp.JavascriptResponse { Success = true }); }
-        public void Dispose() { }
     }
 
     [CollectionDefinition("app")]

@@ -21,8 +21,8 @@ namespace CCWin.SkinControl
 
     public class SkinCheckBox : CheckBox
     {
-        public enum MarkStyleEnum { Default, CheckIcon }
-        public enum SkinCheckBoxAlignmentStyle { LeftAlignment, RightAlignment }
+        public enum MarkStyleEnum { CheckIcon }
+        public enum SkinCheckBoxAlignmentStyle { LeftAlignment }
 
         public Size MarkIconLocation { get; set; }
         public Size MarkIconSize { get; set; }

@@ -19,10 +19,8 @@ namespace CefSharp.WinForms
 
         public string Address { get; private set; }
         public bool IsBrowserInitialized { get; private set; }
-        public bool IsLoading { get; private set; }
 
         public event EventHandler<IsBrowserInitializedChangedEventArgs> IsBrowserInitializedChanged;
-        public event EventHandler<FrameLoadStartEventArgs> FrameLoadStart;
         public event EventHandler<FrameLoadEndEventArgs> FrameLoadEnd;
         public event EventHandler<LoadErrorEventArgs> LoadError;
         public event EventHandler<LoadingStateChangedEventArgs> LoadingStateChanged;
@@ -32,7 +30,6 @@ namespace CefSharp.WinForms
         public IContextMenuHandler MenuHandler { get; set; }
         public IJsDialogHandler JsDialogHandler { get; set; }
         public ILifeSpanHandler LifeSpanHandler { get; set; }
-        public IKeyboardHandler KeyboardHandler { get; set; }
         public IDownloadHandler DownloadHandler { get; set; }
 
         /// <summary>The objects registered for the page's scripts, by name.</summary>
@@ -91,17 +88,14 @@ namespace CefSharp.WinForms
                 {
                     return;
                 }
-                IsLoading = true;
                 LoadingStateChanged?.Invoke(this, new LoadingStateChangedEventArgs(core, true));
                 LoadHandler?.OnLoadingStateChange(this, new LoadingStateChangedEventArgs(core, true));
                 Address = url;
                 core.Url = url;
-                AddressChanged?.Invoke(this, new AddressChangedEventArgs(core, url));
-                FrameLoadStart?.Invoke(this, new FrameLoadStartEventArgs(core, core));
-                LoadHandler?.OnFrameLoadStart(this, new FrameLoadStartEventArgs(core, core));
-                FrameLoadEnd?.Invoke(this, new FrameLoadEndEventArgs(core, core, 200));
-                LoadHandler?.OnFrameLoadEnd(this, new FrameLoadEndEventArgs(core, core, 200));
-                IsLoading = false;
+                AddressChanged?.Invoke(this, new AddressChangedEventArgs());
+                LoadHandler?.OnFrameLoadStart(this, new FrameLoadStartEventArgs());
+                FrameLoadEnd?.Invoke(this, new FrameLoadEndEventArgs(core));
+                LoadHandler?.OnFrameLoadEnd(this, new FrameLoadEndEventArgs(core));
                 LoadingStateChanged?.Invoke(this, new LoadingStateChangedEventArgs(core, false));
                 LoadHandler?.OnLoadingStateChange(this, new LoadingStateChangedEventArgs(core, false));
             }

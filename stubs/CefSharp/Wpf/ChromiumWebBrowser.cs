@@ -8,35 +8,24 @@ namespace CefSharp.Wpf
     public class ChromiumWebBrowser : Control, IWebBrowser
     {
         private readonly BrowserCore core;
+        private bool initialized;
 
         public ChromiumWebBrowser()
         {
             core = new BrowserCore(this);
             Loaded += (s, e) =>
             {
-                if (!IsBrowserInitialized)
+                if (!initialized)
                 {
-                    IsBrowserInitialized = true;
+                    initialized = true;
                     IsBrowserInitializedChanged?.Invoke(this, new DependencyPropertyChangedEventArgs());
                 }
             };
         }
 
-        public string Address { get; private set; }
-        public bool IsBrowserInitialized { get; private set; }
-        public bool IsLoading { get; private set; }
-
         public event DependencyPropertyChangedEventHandler IsBrowserInitializedChanged;
-        public event EventHandler<FrameLoadStartEventArgs> FrameLoadStart;
         public event EventHandler<FrameLoadEndEventArgs> FrameLoadEnd;
-        public event EventHandler<LoadErrorEventArgs> LoadError;
-        public event EventHandler<LoadingStateChangedEventArgs> LoadingStateChanged;
-        public event EventHandler<AddressChangedEventArgs> AddressChanged;
 
-        public ILoadHandler LoadHandler { get; set; }
-        public IContextMenuHandler MenuHandler { get; set; }
-        public IJsDialogHandler JsDialogHandler { get; set; }
-        public ILifeSpanHandler LifeSpanHandler { get; set; }
         public IKeyboardHandler KeyboardHandler { get; set; }
         public IDownloadHandler DownloadHandler { get; set; }
 
@@ -44,17 +33,8 @@ namespace CefSharp.Wpf
 
         public void Load(string url)
         {
-            IsLoading = true;
-            LoadingStateChanged?.Invoke(this, new LoadingStateChangedEventArgs(core, true));
-            Address = url;
             core.Url = url;
-            AddressChanged?.Invoke(this, new AddressChangedEventArgs(core, url));
-            FrameLoadStart?.Invoke(this, new FrameLoadStartEventArgs(core, core));
-            FrameLoadEnd?.Invoke(this, new FrameLoadEndEventArgs(core, core, 200));
-            IsLoading = false;
-            LoadingStateChanged?.Invoke(this, new LoadingStateChangedEventArgs(core, false));
+            FrameLoadEnd?.Invoke(this, new FrameLoadEndEventArgs(core));
         }
-
-        public void Dispose() { }
     }
 }
