@@ -33,11 +33,6 @@ namespace LanleVia
         /// </summary>
         public bool IsDocumentDownload { get; set; }
 
-        /// <summary>
-        /// 正在下载的文档数
-        /// </summary>
-        public int DownloadNum => downloadNum;
-
         public void AddDownloadNum()
         {
             Interlocked.Increment(ref downloadNum);

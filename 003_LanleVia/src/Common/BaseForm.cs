@@ -10,11 +10,6 @@ namespace LanleVia.Common
     public class BaseForm : Form
     {
         /// <summary>
-        /// 浏览器初始化完成后的重新加载事件
-        /// </summary>
-        public event Action SideWindowReload;
-
-        /// <summary>
         /// 侧窗口消息循环
         /// </summary>
         public event Action<Action<Message>> OnSideWindowLoop;
@@ -30,9 +25,8 @@ namespace LanleVia.Common
         /// <summary>
         /// 浏览器初始化完成
         /// </summary>
-        public virtual void OnSideWindowReload()
+        public void OnSideWindowReload()
         {
-            SideWindowReload?.Invoke();
         }
     }
 }

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
-using ToastNotifications.Animations;
 using ToastNotifications.Enum;
 using ToastNotifications.Sender;
 using ToastNotifications.Styles;
@@ -14,12 +13,8 @@ namespace ToastNotifications.Enum
     /// </summary>
     public enum NotificationPosition
     {
-        TopLeft,
         TopCenter,
-        TopRight,
         MiddleCenter,
-        BottomLeft,
-        BottomCenter,
         BottomRight
     }
 }
@@ -52,28 +47,9 @@ namespace ToastNotifications.Sender
     }
 }
 
+// MainBase names this namespace; nothing of it is used
 namespace ToastNotifications.Animations
 {
-    /// <summary>
-    /// 淡入
-    /// </summary>
-    public static class FadeAnimation
-    {
-        public static void FadeIn(Form form)
-        {
-            form.Opacity = 0;
-            var timer = new Timer { Interval = 30 };
-            timer.Tick += (s, e) =>
-            {
-                form.Opacity = Math.Min(1, form.Opacity + 0.2);
-                if (form.Opacity >= 1)
-                {
-                    timer.Dispose();
-                }
-            };
-            timer.Start();
-        }
-    }
 }
 
 namespace ToastNotifications.WinForm
@@ -176,17 +152,12 @@ namespace ToastNotifications.WinForm
         public void PositionWindow()
         {
             var area = owner != null && owner.Visible ? owner.Bounds : Screen.PrimaryScreen.WorkingArea;
-            int left = area.Left + 10, center = area.Left + (area.Width - Width) / 2, right = area.Right - Width - 10;
-            int top = area.Top + 40, middle = area.Top + (area.Height - Height) / 2, bottom = area.Bottom - Height - 10;
+            int center = area.Left + (area.Width - Width) / 2;
             switch (options.Position)
             {
-                case NotificationPosition.TopLeft: Location = new Point(left, top); break;
-                case NotificationPosition.TopCenter: Location = new Point(center, top); break;
-                case NotificationPosition.TopRight: Location = new Point(right, top); break;
-                case NotificationPosition.MiddleCenter: Location = new Point(center, middle); break;
-                case NotificationPosition.BottomLeft: Location = new Point(left, bottom); break;
-                case NotificationPosition.BottomCenter: Location = new Point(center, bottom); break;
-                default: Location = new Point(right, bottom); break;
+                case NotificationPosition.TopCenter: Location = new Point(center, area.Top + 40); break;
+                case NotificationPosition.MiddleCenter: Location = new Point(center, area.Top + (area.Height - Height) / 2); break;
+                default: Location = new Point(area.Right - Width - 10, area.Bottom - Height - 10); break;
             }
         }
 
@@ -204,7 +175,6 @@ namespace ToastNotifications.WinForm
             if (!Visible)
             {
                 Show(owner);
-                FadeAnimation.FadeIn(this);
             }
             closeTimer.Stop();
             if (DisplayTime > 0)

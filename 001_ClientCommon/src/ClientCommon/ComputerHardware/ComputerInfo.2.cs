@@ -16,16 +16,6 @@ namespace ClientCommon.ComputerHardware
     /// </summary>
     public enum ChassisTypes
     {
-        Other = 1,
-        Unknown,
-        Desktop,
-        LowProfileDesktop,
-        PizzaBox,
-        MiniTower,
-        Tower,
-        Portable,
-        Laptop,
-        Notebook
     }
 
     public partial class ComputerInfo

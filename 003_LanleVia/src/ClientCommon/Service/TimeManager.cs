@@ -8,11 +8,7 @@ namespace ClientCommon.Service
         /// <summary>
         /// 未在学习
         /// </summary>
-        Idle,
-        /// <summary>
-        /// 学习中
-        /// </summary>
-        Studying
+        Idle
     }
 
     /// <summary>
