@@ -36,9 +36,9 @@ namespace LanleVia
             this.Hide();
         }
 
-        private FormTable GetMainForm()
+        private Main GetMainForm()
         {
-            return Application.OpenForms.OfType<FormTable>().FirstOrDefault();
+            return Application.OpenForms.OfType<Main>().FirstOrDefault();
         }
 
         private void passwordphoneBorder_Paint(object sender, PaintEventArgs e)

@@ -21,6 +21,7 @@ using System.Util;
 using Path = System.IO.Path;
 using Image = System.Drawing.Image;
 using Point = System.Drawing.Point;
+using FormTable = LanleVia.Main;
 using System.Management;
 using System.Linq;
 

@@ -26,13 +26,6 @@ namespace LanleVia
     }
 
     /// <summary>
-    /// 程序主界面类型
-    /// </summary>
-    public class FormTable : Form
-    {
-    }
-
-    /// <summary>
     /// 受限用户提示：全屏遮罩
     /// </summary>
     public class LimitUserTipForm : Form
