@@ -431,7 +431,6 @@ namespace LanleVia.ViewModel
                 DownPercentage = (int)message.RecivedPercentage;
                 if (message.Result == "error")
                 {
-                    // The address is kept and the download can be started again.
                     System.Windows.MessageBox.Show(CoursewareName + "保存失败,请重新下载");
                     IsDownComplete = false;
                     IsJoinDown = false;

@@ -29,7 +29,6 @@ namespace LanleVia.Controls.wpfcontrol
         /// <param name="e"></param>
         private void Border_MouseLeftButtonDown_1(object sender, MouseButtonEventArgs e)
         {
-            // 另一版本在此打开口令窗口（Keyworld），本程序没有该窗口
         }
     }
 }
