@@ -1,6 +1,5 @@
 using ClientCommon;
 using ClientCommon.Helper;
-using ClientCommon.Log;
 using ClientCommon.Model;
 using Common.Data;
 using Microsoft.Win32;
@@ -392,7 +391,7 @@ namespace LanleVia.ViewModel
             }
             else
             {
-                Logger.Info($"捕获错误：LoginViewModel-10-1。{resToken.Code},{resToken.msg}");
+                LogHelper.Info($"捕获错误：LoginViewModel-10-1。{resToken.code},{resToken.msg}");
             }
         }
 
@@ -464,7 +463,7 @@ namespace LanleVia.ViewModel
                     }
                 default:
                     {
-                        Logger.Info($"捕获错误：LoginViewModel-6。{response.Code},{response.msg}");
+                        LogHelper.Info($"捕获错误：LoginViewModel-6。{response.msg}");
                         break;
                     }
             }
@@ -490,7 +489,7 @@ namespace LanleVia.ViewModel
                 }
                 
                 // 登陆相关配置保存
-                Logger.Info($"{model.UserTel}登录操作触发：{DateTime.Now}");
+                LogHelper.Info($"{model.mobile}登录操作触发：{DateTime.Now}");
 
                 // 保存登录日志：离线时记下的本用户登录日志，上报后删除
                 _ = Task.Run(() =>
@@ -539,27 +538,27 @@ namespace LanleVia.ViewModel
         {
             try
             {
-                Logger.Info($"--------------Win登录时，loginview-登录上传数据开始-----------");
+                LogHelper.Info($"--------------Win登录时，loginview-登录上传数据开始-----------");
                 var user = GlobalVariable.CurrentUser;
                 // ApiHelper sends the unionid and the openid as they are; xcx_AppID is empty for
                 // phone logins and carries LoginId for WeChat logins.
                 ApiHelper.LoginPusehBehavior(user?.UserId, user?.UserName, Mobile, LoginId, clueEndnameorigin, clueEndname, clueOpenid, clueUnionid, clueNickname, clueHeadimgurl, xcx_AppID);
-                Logger.Info($"--------------Win登录时上传login数据结束-----------");
+                LogHelper.Info($"--------------Win登录时上传login数据结束-----------");
             }
             catch (Exception e)
             {
                 // Any exception here ends the upload step silently, apart from this log entry.
-                Logger.Info($"Win登录时-本窗口主数据填入异常{e.Message}");
+                LogHelper.Info($"Win登录时-本窗口主数据填入异常{e.Message}");
             }
             // This block runs even when the first one threw.
             try
             {
                 // 登陆相关配置保存
-                Logger.Info($"{model?.UserTel}登录操作触发：{DateTime.Now}");
+                LogHelper.Info($"{model?.mobile}登录操作触发：{DateTime.Now}");
             }
             catch (Exception ex)
             {
-                Logger.Info("WINInteractiveData", "WIN交互登陆操作出现异常" +
+                LogHelper.Info("WINInteractiveData", "WIN交互登陆操作出现异常" +
                     "code" + "01" +
                     " response:" + ex.Message);
             }

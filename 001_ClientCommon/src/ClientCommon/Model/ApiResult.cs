@@ -54,5 +54,10 @@ namespace ClientCommon.Model
         /// 状态码:0-成功
         /// </summary>
         public int Code { get; set; }
+
+        /// <summary>
+        /// 状态码（同 Code）
+        /// </summary>
+        internal int code => Code;
     }
 }

@@ -76,6 +76,11 @@ namespace Common.Model
         public string username { get => UserName; set => UserName = value; }
 
         /// <summary>
+        /// 手机号（同 UserTel）
+        /// </summary>
+        internal string mobile => UserTel;
+
+        /// <summary>
         /// 令牌（同 Token）
         /// </summary>
         [JsonIgnore]
