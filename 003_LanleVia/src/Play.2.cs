@@ -109,10 +109,12 @@ namespace LanleVia
             this.videoUserControl.OnMediaOpened = MediaOpened;
             this.videoUserControl.OnMediaEnded = MediaEnded;
             this.videoUserControl.OnMediaVideoBitrateChanged = bitRate => BitRate = bitRate;
+            // 打开失败：打开时即失败，或播放器随后报告出错（尚未打开）
+            this.videoUserControl.OnMediaOpenFailed = () => this.BeginInvoke((Action)(() => ShowMessagePlay("视频打开失败", "提示", this)));
             startTime = DateTime.Now;
             if (this.videoUserControl.open(flashvars, 0, ClientRun.SystemConfig.BitRate, null, 0) == 0)
             {
-                ShowMessagePlay("视频打开失败", "提示", this);
+                this.videoUserControl.OnMediaOpenFailed();
                 return;
             }
             this.playTimer.Start();

@@ -676,7 +676,7 @@ namespace LanleVia
 			this.CaptionGradient = true;
 			this.CaptionGradientColor = System.Drawing.Color.FromArgb(91, 122, 166);
 			this.CaptionHeight = 32;
-			this.ClientSize = new System.Drawing.Size(900, 610);
+			this.ClientSize = new System.Drawing.Size(900, 640);
 			base.ControlBox = false;
 			base.Controls.Add(this.TipPanel);
 			base.Controls.Add(this.pictureBox1);

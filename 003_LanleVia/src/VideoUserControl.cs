@@ -30,6 +30,8 @@ namespace LanleVia
         public PlayerSDKEvent.OnMediaVideoBitrateChangeHandler OnMediaVideoBitrateChanged;
 
         public PlayerSDKEvent.OnMediaEndedHandler OnMediaEnded;
+
+        public Action OnMediaOpenFailed;
         private Play playFrm;
 
         private string scrollingText;
@@ -92,6 +94,7 @@ namespace LanleVia
                 playerSDK.OnMediaOpened = MediaOpened;
                 playerSDK.OnMediaVideoBitrateChanged = MediaVideoBitrateChanged;
                 playerSDK.OnMediaEnded = MediaEnded;
+                playerSDK.OnMediaOpenFailed = () => OnMediaOpenFailed?.Invoke();
             }
             return playerSDK;
         }

@@ -97,6 +97,15 @@ namespace LanleVia.Tests
         }
 
         [Fact]
+        public void TheClickRowsAndTheSaveAndCancelButtonsLieInsideTheWindow()
+        {
+            var form = Open();
+            foreach (var name in new[] { "skinCheckBox1", "label9", "textBox3", "label10", "textBox2", "button1", "button2" })
+                Assert.True(Ui.Run(() => form.ClientRectangle.Contains(Ui.Field<Control>(form, name).Bounds)), name);
+            Ui.Run(() => form.Close());
+        }
+
+        [Fact]
         public void CancelAndTitleBarCloseLeaveTheSettingsUnchanged()
         {
             var form = Open();

@@ -94,6 +94,25 @@ namespace LanleVia.Tests
         }
 
         [Fact]
+        public void AVideoWhoseFileIsMissingShowsThatItCouldNotBeOpened()
+        {
+            string file = Path.Combine(fixture.Server.DataDir, "www", "videos", "cw-301.mp4");
+            File.Move(file, file + ".away");
+            try
+            {
+                new JsPlayEvent(null).OpenDotVidemo("cw-301", "424a7cc34c722df904188882ee4a4017_a");
+                Ui.WaitFor(() => (play = Ui.Run(() => Application.OpenForms.OfType<Play>().FirstOrDefault())) != null);
+                Form toast = null;
+                Ui.WaitFor(() => (toast = Ui.Run(() => Application.OpenForms.OfType<ToastNotifications.WinForm.NotificationWindow>().FirstOrDefault(w => w.Visible && Ui.Field<Label>(w, "messageLabel").Text.EndsWith("视频打开失败")))) != null);
+                Ui.Run(() => toast.Controls.OfType<Button>().Single().PerformClick());
+            }
+            finally
+            {
+                File.Move(file + ".away", file);
+            }
+        }
+
+        [Fact]
         public void PauseStopsThePositionAndPlayResumesIt()
         {
             Open();

@@ -25,6 +25,7 @@ namespace LanleVia.PlayerSDK
         public Event.PlayerSDKEvent.OnMediaOpenedHandler OnMediaOpened;
         public Event.PlayerSDKEvent.OnMediaVideoBitrateChangeHandler OnMediaVideoBitrateChanged;
         public Event.PlayerSDKEvent.OnMediaEndedHandler OnMediaEnded;
+        public System.Action OnMediaOpenFailed;
         protected System.Action showLoading;
         protected System.Action hidLoading;
         protected System.Action loadcompleted;

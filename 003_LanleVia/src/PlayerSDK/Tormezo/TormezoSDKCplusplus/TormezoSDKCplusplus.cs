@@ -289,6 +289,10 @@ namespace LanleVia.PlayerSDK.Tormezo.TormezoSDKCplusplus
                     isOpening = false;
                     hidLoading?.Invoke();
                     appLog.Error("视频播放出错：" + videoPath);
+                    if (!isDealOpenMedia)
+                    {
+                        OnMediaOpenFailed?.Invoke();
+                    }
                     break;
             }
         }
