@@ -100,6 +100,15 @@ namespace LanleVia.Tests
         }
 
         [Fact]
+        public void PopupContentKeepsAnAddressWhole()
+        {
+            var popup = Create("PopupWindowViewModel");
+            string message = "是否下载上课助手云客户端：http://127.0.0.1:8814/client/LaunchPlayer.exe";
+            Set(popup, "Content", message);
+            Assert.Equal(message, Get(popup, "Content"));
+        }
+
+        [Fact]
         public void PopupCountdownCountsDownOnTheOkButton()
         {
             var popup = Create("PopupWindowViewModel");

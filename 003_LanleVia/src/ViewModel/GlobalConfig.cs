@@ -147,11 +147,21 @@ namespace LanleVia.ViewModel
 
         public event Action<object, System.Windows.Forms.DialogResult> DialogShowEvent;
 
+        /// <summary>
+        /// 取消（及标题栏关闭）关闭窗口；确定只隐藏窗口而不运行确定的动作，故窗口未关闭而对话结束即为确定
+        /// </summary>
         public bool? ShowDialog()
         {
+            bool closed = false;
             var popup = new PopupWindowView(message, () => DialogShowEvent?.Invoke(this, System.Windows.Forms.DialogResult.Cancel), () => DialogShowEvent?.Invoke(this, System.Windows.Forms.DialogResult.OK), Title);
+            popup.Closed += (s, e) => closed = true;
             popup.Owner = Owner;
-            return popup.ShowDialog();
+            bool? result = popup.ShowDialog();
+            if (!closed)
+            {
+                DialogShowEvent?.Invoke(this, System.Windows.Forms.DialogResult.OK);
+            }
+            return result;
         }
     }
 }

@@ -100,8 +100,8 @@ namespace LanleVia.ViewModel
             {
                 value = LanguageHelper.getMsg(value);
                 // For "key:detail" only the part before the first colon is translated again;
-                // anything after a second colon is dropped, so "a:b:c" keeps only "a" and "b".
-                string[] splits = value.Split(':');
+                // the detail is kept whole, further colons included.
+                string[] splits = value.Split(new[] { ':' }, 2);
                 if (splits.Length > 1)
                 {
                     value = LanguageHelper.getMsg(splits[0]) + ":" + splits[1];
