@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Threading;
+using System.Windows.Forms;
 using ClientCommon.Dto;
 using ClientCommon.Log;
 using ClientCommon.Model;
@@ -25,7 +26,8 @@ namespace LanleVia
 
     /// <summary>
     /// 一个视频课件的下载任务：已有下载记录的不再下载；用 MireMex.DownLoadVideo 下载到设置的视频目录，
-    /// 下载中记进度（Config.DLProgress）和“下载中”的下载记录，结束时记录改为“已完成”或删除，再回调结果
+    /// 下载中记进度（Config.DLProgress）和“下载中”的下载记录，结束时记录改为“已完成”或删除，
+    /// 让出队列的位置，再在窗口的界面线程上回调结果
     /// </summary>
     public class DownProcess
     {
@@ -35,12 +37,15 @@ namespace LanleVia
 
         private readonly VideoDto course;
 
-        public DownProcess(CourseWareVideo video, Action<DownResult> callback, int processorCount, VideoDto course)
+        private readonly Control window;
+
+        public DownProcess(CourseWareVideo video, Action<DownResult> callback, int processorCount, VideoDto course, Control window)
         {
             this.video = video;
             this.callback = callback;
             this.ProcessorCount = processorCount;
             this.course = course;
+            this.window = window;
         }
 
         /// <summary>
@@ -48,7 +53,7 @@ namespace LanleVia
         /// </summary>
         public int ProcessorCount { get; }
 
-        public void Run()
+        public void Run(Action release)
         {
             DownResult result;
             try
@@ -60,14 +65,18 @@ namespace LanleVia
                 Logger.Error("下载 {} 异常 {}", video.CourseWareID, ex);
                 result = new DownResult { ResultStutatus = DownIngEnum.Error, ResultMsg = ex.Message };
             }
-            try
+            release();
+            window.BeginInvoke(new Action(() =>
             {
-                callback(result);
-            }
-            catch (Exception ex)
-            {
-                Logger.Error("下载结果处理异常 {}", ex);
-            }
+                try
+                {
+                    callback(result);
+                }
+                catch (Exception ex)
+                {
+                    Logger.Error("下载结果处理异常 {}", ex);
+                }
+            }));
         }
 
         private DownResult Download()
@@ -148,15 +157,14 @@ namespace LanleVia
                 {
                     var task = tasks.Dequeue();
                     running++;
-                    new Thread(() =>
+                    new Thread(() => task.Run(() =>
                     {
-                        task.Run();
                         lock (tasks)
                         {
                             running--;
                         }
                         Next();
-                    }) { IsBackground = true }.Start();
+                    })) { IsBackground = true }.Start();
                 }
             }
         }

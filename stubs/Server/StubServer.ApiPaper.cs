@@ -70,7 +70,8 @@ namespace LanleVia.Server
                 var sheet = sheets.Children<JObject>().FirstOrDefault(s => (string)s["answersheetId"] == ApiStr(request.Json, "answersheetId") && (int)s["userId"] == (int)user["id"]);
                 if (sheet == null)
                 {
-                    sheet = new JObject { ["answersheetId"] = Guid.NewGuid().ToString("N"), ["userId"] = user["id"], ["paperId"] = paper["paperId"], ["recordTime"] = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") };
+                    // one '_'-separated piece per question, the shape the records window reads
+                    sheet = new JObject { ["answersheetId"] = Guid.NewGuid().ToString("N") + string.Concat(ApiQuestions(paper).Skip(1).Select(q => "_" + q.Seq)), ["userId"] = user["id"], ["paperId"] = paper["paperId"], ["recordTime"] = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") };
                     sheets.Add(sheet);
                 }
                 foreach (var name in new[] { "answersheetStatus", "answersheetDurationtime", "classUniquecode", "answersheetSourcetype", "projectCode", "classId", "modulId", "sourceId", "papertypeCode" })

@@ -87,7 +87,7 @@ namespace LanleVia.Tests
             var score = ApiHelper.PaperScore(null, "p-201").Data;
             Assert.Equal(3.0, score.answerScore);
             Assert.Equal(2, score.rightquestionTotal);
-            string sheetId = ApiHelper.PaperAnswer("p-201", "cw-103", "c-1").Data.answerSheetId;
+            string sheetId = ApiHelper.PaperAnswer("p-201", "103", "c-1").Data.answerSheetId;
             Assert.Equal(new[] { "q-2", "q-4" }, ApiHelper.PaperAnswerBrief(null, sheetId, "wrong").Data.data.SelectMany(s => s.questionList).Select(q => q.questionId));
 
             Assert.Equal(0, ApiHelper.CollectAdd(null, new CollectAddRequest { collectContent = "q-2", subjectId = "s-1" }).Code);
@@ -99,12 +99,12 @@ namespace LanleVia.Tests
         public void PlayAndDownloadRecordsAreReadBack()
         {
             LogIn("student2", "pass5678");
-            ApiHelper.UploadPlayRecord(new PlayRecordRequest { playrds = new List<PlayRecordDto> { new PlayRecordDto { classId = "c-1", coursewareId = "cw-301", playrdDuration = 200 } } });
-            Ui.WaitFor(() => ApiHelper.GetClassCourseWareExpendList("ct-1", "pyp-1", "c-1", "ctap-1", "s-2", "m-3", "co-3", null).Single(w => w.coursewareId == "cw-301").studyDuration == 200);
+            ApiHelper.UploadPlayRecord(new PlayRecordRequest { playrds = new List<PlayRecordDto> { new PlayRecordDto { classId = "c-1", coursewareId = "301", playrdDuration = 200 } } });
+            Ui.WaitFor(() => ApiHelper.GetClassCourseWareExpendList("ct-1", "pyp-1", "c-1", "ctap-1", "s-2", "m-3", "3", null).Single(w => w.coursewareId == "301").studyDuration == 200);
             Assert.Equal("blocked", ApiHelper.GetClassModuls("c-1", "s-2", "ct-1", "ctap-1").Single().studyStatus);
 
-            Assert.NotEmpty(ApiHelper.CoursewareDownLogSave("m-3", "co-3", "ca-4", "cw-302", "c-1"));
-            Assert.Equal(1, ApiHelper.GetClassCourseWareList("ct-1", "c-1", "ctap-1", "s-2", "m-3", "cm-3", "co-3", "ca-4").Single(w => w.coursewareId == "cw-302").downStatus);
+            Assert.NotEmpty(ApiHelper.CoursewareDownLogSave("m-3", "3", "ca-4", "302", "c-1"));
+            Assert.Equal(1, ApiHelper.GetClassCourseWareList("ct-1", "c-1", "ctap-1", "s-2", "m-3", "cm-3", "3", "ca-4").Single(w => w.coursewareId == "302").downStatus);
             Assert.Equal(1, ApiHelper.GetClassCourseExpend("ct-1", "pyp-1", "c-1", "ctap-1", "s-2", "m-3").Single().learnedCoursewareCount);
         }
 

@@ -35,8 +35,8 @@ namespace LanleVia.Tests
             string token = ApiHelper.GetCaptChaToken().Data.captchaToken;
             Ui.WaitFor(() => Logged("api captcha " + token + " ") != null);
             Assert.Equal(0, ApiHelper.Login("student1", "pass1234", token, Logged("api captcha " + token + " ")).Code);
-            string video = ApiHelper.GetDotVideoUrl(null, new DotVideoRequest { coursewareId = "cw-104" }).Data.videoAddress;
-            play = Ui.Run(() => { var p = new Play(video, Vid, "视频") { PlayId = "cw-104" }; p.Show(); return p; });
+            string video = ApiHelper.GetDotVideoUrl(null, new DotVideoRequest { coursewareId = "104" }).Data.videoAddress;
+            play = Ui.Run(() => { var p = new Play(video, Vid, "视频") { PlayId = "104" }; p.Show(); return p; });
         }
 
         public void Dispose()
@@ -103,19 +103,19 @@ namespace LanleVia.Tests
         {
             var bridge = Bridge(OpenDownloads());
             var documents = Documents(bridge);
-            Assert.Equal(new[] { "cw-102", "cw-101" }, documents.Select(d => (string)d["coursewareid"]));
+            Assert.Equal(new[] { "102", "101" }, documents.Select(d => (string)d["coursewareid"]));
             var d = documents[0];
             File.Delete(Target(d));
-            new global::Common.Service.DownResService().ClearCatalogDocument("cw-102");
+            new global::Common.Service.DownResService().ClearCatalogDocument("102");
             Assert.Equal(0, Status(bridge, d));
 
             Assert.True(bridge.DownDocument(d));
             Ui.WaitFor(() => Status(bridge, d) == 2);
-            Assert.Equal(File.ReadAllBytes(Path.Combine(fixture.Server.DataDir, "www", "docs", "cw-102.pdf")), File.ReadAllBytes(Target(d)));
+            Assert.Equal(File.ReadAllBytes(Path.Combine(fixture.Server.DataDir, "www", "docs", "102.pdf")), File.ReadAllBytes(Target(d)));
             Assert.True(File.Exists(Path.Combine(Path.GetDirectoryName(Target(d)), "2.png")));
-            Assert.Equal(100, bridge.GetProgress("cw-102", 1));
-            Assert.Equal(100, bridge.GetProgress("cw-102", 2));
-            Assert.Equal(Target(d), global::ClientCommon.Utils.bll.libDocPlayer.GetPlayerShowByCourseWareId("cw-102").TargetFile);
+            Assert.Equal(100, bridge.GetProgress("102", 1));
+            Assert.Equal(100, bridge.GetProgress("102", 2));
+            Assert.Equal(Target(d), global::ClientCommon.Utils.bll.libDocPlayer.GetPlayerShowByCourseWareId("102").TargetFile);
         }
 
         [Fact]
@@ -134,7 +134,7 @@ namespace LanleVia.Tests
             bridge = Bridge(OpenDownloads());
             Assert.Equal(2, Status(bridge, documents[0]));
             bridge.DownDocument(documents[0]);
-            Ui.WaitFor(() => new global::Common.Service.DownResService().GetCatalogDocumentIng().Any(p => p.CourseWareId == "cw-102" && p.Step == global::Common.Base.Enums.DownIngEnum.FinishDown));
+            Ui.WaitFor(() => new global::Common.Service.DownResService().GetCatalogDocumentIng().Any(p => p.CourseWareId == "102" && p.Step == global::Common.Base.Enums.DownIngEnum.FinishDown));
             Assert.Equal(written, File.GetLastWriteTimeUtc(Target(documents[0])));
         }
 
@@ -142,7 +142,7 @@ namespace LanleVia.Tests
         public void AFailedDownloadIsCancelledAndTold()
         {
             var bridge = Bridge(OpenDownloads());
-            var d = new Dictionary<string, object> { ["coursewareid"] = "cw-302", ["courseware"] = "不存在", ["docName"] = "none.pdf", ["docMd5"] = "0", ["url"] = fixture.Server.BaseUrl + "docs/none.pdf" };
+            var d = new Dictionary<string, object> { ["coursewareid"] = "302", ["courseware"] = "不存在", ["docName"] = "none.pdf", ["docMd5"] = "0", ["url"] = fixture.Server.BaseUrl + "docs/none.pdf" };
             bridge.DownDocument(d);
             Ui.WaitFor(() => Status(bridge, d) == 3);
             Assert.Contains("文档下载失败", Opened<RePopupFrm>().Message);
@@ -155,14 +155,14 @@ namespace LanleVia.Tests
             var tip = (JsTipEvent)form.crBrowser.GetBrowser().JsObjects["bowserMessage"];
             string logs = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Logs", "client_" + DateTime.Now.ToString("yyyy-MM-dd") + ".log");
             int before = File.Exists(logs) ? File.ReadAllLines(logs).Length : 0;
-            tip.OpenLink("ftp://127.0.0.1/docs/cw-102.pdf");
-            Assert.Contains(File.ReadAllLines(logs).Skip(before), l => l.EndsWith("打开链接 ftp://127.0.0.1/docs/cw-102.pdf?reffer=client"));
+            tip.OpenLink("ftp://127.0.0.1/docs/102.pdf");
+            Assert.Contains(File.ReadAllLines(logs).Skip(before), l => l.EndsWith("打开链接 ftp://127.0.0.1/docs/102.pdf?reffer=client"));
         }
 
         [Fact]
         public void APageImageIsPreviewedAndZoomedByTheWheel()
         {
-            var d = Downloaded(Bridge(OpenDownloads()), "cw-102");
+            var d = Downloaded(Bridge(OpenDownloads()), "102");
             string page = Path.Combine(Path.GetDirectoryName(Target(d)), "1.png");
             new JsPlayEvent(play).ShowImg(page, 0);
             var preview = Opened<DocumentImgFrm>();
@@ -218,19 +218,22 @@ namespace LanleVia.Tests
         [Fact]
         public void APapersParseIsGivenAndShownOverTheVideo()
         {
-            var bridge = ShowRecords(out string sheet);
-            var parse = JObject.Parse(bridge.GetPaperParse(sheet, "p-203", true));
+            var bridge = ShowRecords(out _);
+            // A sheet of three questions (the parse reads a piece of the sheet's id for each): right, not answered, wrong.
+            string sheet = (string)JObject.Parse(new JsExamEvent(play).SubmitAnswer(new { paperId = "p-202", answersheetStatus = "Y", userAnswers = "[{\"questionId\":\"q-5\",\"userAnswer\":\"ABD\"},{\"questionId\":\"q-7\",\"userAnswer\":\"出纳|结出\"}]" }))["answersheetId"];
+            var parse = JObject.Parse(bridge.GetPaperParse(sheet, "p-202", true));
             Assert.Equal("true", (string)parse["msg"]);
-            Assert.Equal("0", (string)parse["userAnswerSheet"]["score"]);
-            var question = JArray.Parse((string)parse["userAnswerData"]["dataSet"]).Single();
-            Assert.Equal("A", (string)question["rightMsg"][0]["answerDetail"]);
-            Assert.Equal("B", (string)question["anomalyMsg"][0]["answerDetail"]);
+            Assert.Equal("2", (string)parse["userAnswerSheet"]["score"]);
+            // The question not answered (not decided) is left out.
+            var questions = JArray.Parse((string)parse["userAnswerData"]["dataSet"]);
+            Assert.Equal(new[] { "ABD", "出纳|结出余额" }, questions.Select(q => (string)q["rightMsg"][0]["answerDetail"]));
+            Assert.Equal(new[] { "ABD", "出纳|结出" }, questions.Select(q => (string)q["anomalyMsg"][0]["answerDetail"]));
 
-            bridge.ShowParseFrom(sheet, "p-203", "false", "false", "1", "1");
+            bridge.ShowParseFrom(sheet, "p-202", "false", "false", "1", "1");
             Ui.WaitFor(() => Ui.Field<Panel>(play, "videoPanel").Controls.OfType<wisdom_Dalbevo_listAnalysis>().Any());
             Assert.False(play.webBrowser.Visible);
             var list = Ui.Field<Panel>(play, "videoPanel").Controls.OfType<wisdom_Dalbevo_listAnalysis>().Single().Controls.OfType<ListBox>().Single();
-            Assert.Equal("1. 你的答案：B  正确答案：A", list.Items.Cast<string>().Single());
+            Assert.Equal(new[] { "2. 你的答案：  正确答案：现金使用范围、库存限额、收支规定。", "3. 你的答案：出纳|结出  正确答案：出纳|结出余额" }, list.Items.Cast<string>());
         }
     }
 }

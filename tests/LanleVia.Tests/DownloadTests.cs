@@ -20,7 +20,7 @@ namespace LanleVia.Tests
     [Collection("app")]
     public class DownloadTests : IDisposable
     {
-        private const string Course1 = "{classId:'c-1',classTypeId:'ct-1',ctapId:'ctap-1',subjectId:'s-1',modulId:'m-1',courseModulId:'cm-1',courseId:'co-1'}";
+        private const string Course1 = "{classId:'c-1',classTypeId:'ct-1',ctapId:'ctap-1',subjectId:'s-1',modulId:'m-1',courseModulId:'cm-1',courseId:'1'}";
         private readonly ServerFixture fixture;
         private readonly List<string> log = new List<string>();
         private Main main;
@@ -87,7 +87,7 @@ namespace LanleVia.Tests
             Ui.WaitFor(() => !Config.GetConfig().DownIng.ContainsKey(id));
         }
 
-        /// <summary>The message box showing the text (shown by the download's thread).</summary>
+        /// <summary>The message box showing the text (shown on the window thread).</summary>
         private Form WaitMessageBox(string text)
         {
             Form box = null;
@@ -104,14 +104,14 @@ namespace LanleVia.Tests
         public void ListsTheCoursesCoursewaresWithTheirDownloadStatus()
         {
             var list = Open(Course1);
-            Assert.Equal(new[] { "cw-101", "cw-102", "cw-103", "cw-104", "cw-105" }, list["CourseWare"].Select(c => (string)c["coursewareId"]));
+            Assert.Equal(new[] { "101", "102", "103", "104", "105" }, list["CourseWare"].Select(c => (string)c["coursewareId"]));
             Assert.Equal(new[] { "3", "1", "2", "3", "4" }, list["CourseWare"].Select(c => (string)c["courseWareType"]));
             Assert.Equal("ca-2", (string)list["CourseWare"][3]["PID"]);
             Assert.Empty(list["DownIng"]);
             Assert.Empty(list["DownCompleted"]);
             Assert.All(list["CourseWare"], c => Assert.Equal(0, page.GetCourseWareDownStatus((string)c["coursewareId"])));
             // Only videos are downloaded.
-            Assert.False(page.DownVideo("cw-102", true));
+            Assert.False(page.DownVideo("102", true));
             // The hidden video window made for the download window goes with it.
             Ui.Run(() => window.Close());
             window = null;
@@ -122,26 +122,41 @@ namespace LanleVia.Tests
         public void DownloadsAPlainVideoKeepsTheRecordAndTellsTheServer()
         {
             Open(Course1);
-            Assert.True(page.DownVideo("cw-101"));
+            Assert.True(page.DownVideo("101"));
             // The finished download is announced in a message box; once it is closed the server keeps the download.
             var box = WaitMessageBox("会计的概念与目标：下载完成");
-            Assert.Equal(2, page.GetCourseWareDownStatus("cw-101"));
-            Assert.Equal("cw-101", JObject.Parse(page.bindata())["DownCompleted"].Cast<JProperty>().Single().Name);
-            Assert.Equal(Served("videos/cw-101.mp4"), File.ReadAllBytes(Local("5452992156b04ce2a14b4b86fe54ea46_a", "5452992156b04ce2a14b4b86fe54ea46_1.mp4")));
+            Assert.Equal(2, page.GetCourseWareDownStatus("101"));
+            Assert.Equal("101", JObject.Parse(page.bindata())["DownCompleted"].Cast<JProperty>().Single().Name);
+            Assert.Equal(Served("videos/101.mp4"), File.ReadAllBytes(Local("5452992156b04ce2a14b4b86fe54ea46_a", "5452992156b04ce2a14b4b86fe54ea46_1.mp4")));
             var record = new DownInfoSQL().GetModelList("1").Single();
-            Assert.Equal(new object[] { "cw-101", "c-1", "co-1", "ca-1", 3, (long)Served("videos/cw-101.mp4").Length }, new object[] { record.CoursewareId, record.ClassId, record.CourseId, record.CatalogId, record.Status, record.Size });
+            Assert.Equal(new object[] { "101", "c-1", "1", "ca-1", 3, (long)Served("videos/101.mp4").Length }, new object[] { record.CoursewareId, record.ClassId, record.CourseId, record.CatalogId, record.Status, record.Size });
             box.BeginInvoke((Action)box.Close);
-            Ui.WaitFor(() => Play().htmlBrowser1.Scripts.Contains("changeNodeStatus(co-1,cw-101,'Complete');"));
-            Assert.Equal(1, ApiHelper.GetClassCourseWareList("ct-1", "c-1", "ctap-1", "s-1", "m-1", "cm-1", "co-1", "ca-1").Single(w => w.coursewareId == "cw-101").downStatus);
+            Ui.WaitFor(() => Play().htmlBrowser1.Scripts.Contains("changeNodeStatus(1,101,'Complete');"));
+            Assert.Equal(1, ApiHelper.GetClassCourseWareList("ct-1", "c-1", "ctap-1", "s-1", "m-1", "cm-1", "1", "ca-1").Single(w => w.coursewareId == "101").downStatus);
+        }
+
+        /// <summary>A finished download frees its place in the queue before its message box is answered.</summary>
+        [Fact]
+        public void TheNextQueuedVideoStartsBeforeTheMessageIsAnswered()
+        {
+            Open(Course1);
+            int count = ClientRun.SystemConfig.DownCount;
+            ClientRun.SystemConfig.DownCount = 1;
+            Assert.True(page.DownVideo("101"));
+            Assert.True(page.DownVideo("104", true));
+            var box = WaitMessageBox("会计的概念与目标：下载完成");
+            WaitDone("104");
+            box.BeginInvoke((Action)box.Close);
+            ClientRun.SystemConfig.DownCount = count;
         }
 
         [Fact]
         public void DownloadsAnEncryptedVideoWithItsKeyAndSegments()
         {
             Open(Course1);
-            Assert.True(page.DownVideo("cw-104", true));
-            WaitDone("cw-104");
-            Assert.Equal(2, page.GetCourseWareDownStatus("cw-104"));
+            Assert.True(page.DownVideo("104", true));
+            WaitDone("104");
+            Assert.Equal(2, page.GetCourseWareDownStatus("104"));
             string vid = "8495819ccd4057a6212a9d1424ee5c48_a", res = "8495819ccd4057a6212a9d1424ee5c48_1";
             var m3u8 = File.ReadAllLines(Local(vid, res + ".m3u8"));
             Assert.Contains("#EXT-X-KEY:METHOD=AES-128,URI=\"" + Local(vid, res + ".key") + "\"", m3u8);
@@ -168,53 +183,53 @@ namespace LanleVia.Tests
             dynamic chapters = new ExpandoObject();
             chapters.pids = new List<object> { "ca-2" };
             Assert.True(page.bulkDown(chapters));
-            WaitDone("cw-104");
-            Assert.Equal("cw-104", new DownInfoSQL().GetModelList("1").Single().CoursewareId);
+            WaitDone("104");
+            Assert.Equal("104", new DownInfoSQL().GetModelList("1").Single().CoursewareId);
 
             Assert.True(page.BulkDownVideo(null));
-            WaitDone("cw-101");
-            Assert.Equal(new[] { "cw-101", "cw-104" }, new DownInfoSQL().GetModelList("1").Select(r => r.CoursewareId).OrderBy(c => c));
+            WaitDone("101");
+            Assert.Equal(new[] { "101", "104" }, new DownInfoSQL().GetModelList("1").Select(r => r.CoursewareId).OrderBy(c => c));
             Assert.Equal(new[] { 2, 0, 0, 2, 0 }, list["CourseWare"].Select(c => page.GetCourseWareDownStatus((string)c["coursewareId"])));
         }
 
         [Fact]
         public void ProgressIsReportedForTheDownload()
         {
-            Open("{classId:'c-1',modulId:'m-2',courseId:'co-2'}");
-            Assert.Equal(-1, page.GetProgress("cw-201", 1));
-            Assert.True(page.DownVideo("cw-201", true));
-            WaitDone("cw-201");
-            Assert.Equal(100, page.GetProgress("cw-201", 1));
-            Assert.Equal(1798, Config.GetConfig().DLProgress.Single(p => p.CourseWareID == "cw-201").TotalFileSize);
+            Open("{classId:'c-1',modulId:'m-2',courseId:'2'}");
+            Assert.Equal(-1, page.GetProgress("201", 1));
+            Assert.True(page.DownVideo("201", true));
+            WaitDone("201");
+            Assert.Equal(100, page.GetProgress("201", 1));
+            Assert.Equal(1798, Config.GetConfig().DLProgress.Single(p => p.CourseWareID == "201").TotalFileSize);
         }
 
         [Fact]
         public void ResumesAStoppedDownloadFromWhereItStopped()
         {
-            Open("{classId:'c-1',modulId:'m-3',courseId:'co-3'}");
-            byte[] whole = Served("videos/cw-301.mp4");
+            Open("{classId:'c-1',modulId:'m-3',courseId:'3'}");
+            byte[] whole = Served("videos/301.mp4");
             string path = Local("424a7cc34c722df904188882ee4a4017_a", "424a7cc34c722df904188882ee4a4017_1.mp4");
             Directory.CreateDirectory(Path.GetDirectoryName(path));
             File.WriteAllBytes(path, whole.Take(900).ToArray());
 
-            Assert.True(page.DownVideo("cw-301", true));
-            WaitDone("cw-301");
+            Assert.True(page.DownVideo("301", true));
+            WaitDone("301");
             // Had the download started over, the first 900 bytes would stand twice.
             Assert.Equal(whole, File.ReadAllBytes(path));
-            Assert.Equal(2, page.GetCourseWareDownStatus("cw-301"));
+            Assert.Equal(2, page.GetCourseWareDownStatus("301"));
         }
 
         [Fact]
         public void ASecondRequestOfADownloadedVideoIsRefused()
         {
-            Open("{classId:'c-2',modulId:'m-4',courseId:'co-4'}");
-            Assert.True(page.DownVideo("cw-401", true));
-            WaitDone("cw-401");
+            Open("{classId:'c-2',modulId:'m-4',courseId:'4'}");
+            Assert.True(page.DownVideo("401", true));
+            WaitDone("401");
             string path = Local("f2c87120b4daddb16f7a27bb79d9b23f_a", "f2c87120b4daddb16f7a27bb79d9b23f_1.mp4");
             File.Delete(path);
 
-            Assert.True(page.DownVideo("cw-401", true));
-            WaitDone("cw-401");
+            Assert.True(page.DownVideo("401", true));
+            WaitDone("401");
             Ui.WaitFor(() => Play().htmlBrowser1.Scripts.Contains("bulkDownVideoEvent.callback()"));
             Assert.False(File.Exists(path));
             Assert.Single(new DownInfoSQL().GetModelList("1"));
@@ -225,9 +240,9 @@ namespace LanleVia.Tests
         {
             Open(Course1);
             string vid = "00000000000000000000000000000000_a";
-            Play().CURCOURSE.CourseWare.Add(new ClientCommon.Dto.CourseWareVideo { coursewareId = "cw-x", coursewareName = "无此视频", courseWareType = "3", Vid = vid });
-            Assert.True(page.DownVideo("cw-x", true));
-            WaitDone("cw-x");
+            Play().CURCOURSE.CourseWare.Add(new ClientCommon.Dto.CourseWareVideo { coursewareId = "999", coursewareName = "无此视频", courseWareType = "3", Vid = vid });
+            Assert.True(page.DownVideo("999", true));
+            WaitDone("999");
 
             Ui.WaitFor(() => Logged("video error log ") != null);
             var sent = JArray.Parse(File.ReadAllText(Path.Combine(fixture.Server.DataDir, "video", "elog.json")));

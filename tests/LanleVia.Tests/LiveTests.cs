@@ -13,7 +13,7 @@ using Xunit;
 namespace LanleVia.Tests
 {
     /// <summary>
-    /// The live window (002 EvvaVik's LivePlay) of lesson cw-105 of class c-1 for student1, camera on, against
+    /// The live window (002 EvvaVik's LivePlay) of lesson 105 of class c-1 for student1, camera on, against
     /// the server stand-in; its page (WebView2) does not run here.
     /// </summary>
     [Collection("app")]
@@ -60,7 +60,7 @@ namespace LanleVia.Tests
             live = Ui.Run(() =>
             {
                 var window = new LivePlay();
-                window.UpdateLivePlaySource(page + "live/cw-105.html", "c-1", "cw-105", true, page + "live/cw-105.html?cid=cw-105", AppVariable.configerModel);
+                window.UpdateLivePlaySource(page + "live/105.html", "c-1", "105", true, page + "live/105.html?cid=105", AppVariable.configerModel);
                 window.Show();
                 return window;
             });
@@ -79,7 +79,7 @@ namespace LanleVia.Tests
             Assert.NotNull(Ui.Field<PictureBox>(live, "skinPictureBox4").Image);
             Ui.WaitFor(() => Uploaded() >= before + 2);
             var photo = (JObject)JArray.Parse(File.ReadAllText(records)).Last();
-            Assert.StartsWith("livePhotos/livedemo/cw-105/d7af4e36-e1dc-a6fd-7087-cb2040ea8756/1/", (string)photo["path"]);
+            Assert.StartsWith("livePhotos/livedemo/105/d7af4e36-e1dc-a6fd-7087-cb2040ea8756/1/", (string)photo["path"]);
             using (var image = System.Drawing.Image.FromFile(Directory.GetFiles(uploads, "upload_camera_image_*.jpg").First()))
                 Assert.Equal(1920, image.Width);
         }

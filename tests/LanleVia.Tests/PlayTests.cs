@@ -59,8 +59,8 @@ namespace LanleVia.Tests
 
         private JsExamEvent Exam => (JsExamEvent)play.webBrowser.JsObjects["jsExamEvent"];
 
-        /// <summary>The page's call that opens the video of a courseware (cw-104: 900 s, a paper at 300 s).</summary>
-        private void Open(string coursewareId = "cw-104", string vid = Vid)
+        /// <summary>The page's call that opens the video of a courseware (104: 900 s, a paper at 300 s).</summary>
+        private void Open(string coursewareId = "104", string vid = Vid)
         {
             new JsPlayEvent(null).OpenDotVidemo(coursewareId, vid);
             Ui.WaitFor(() => (play = Ui.Run(() => Application.OpenForms.OfType<Play>().FirstOrDefault())) != null);
@@ -84,11 +84,11 @@ namespace LanleVia.Tests
         {
             Open();
             Assert.Equal(900, Ui.Field<TrackBar>(play, "progressBar").Maximum);
-            Assert.Equal("cw-104", play.PlayId);
+            Assert.Equal("104", play.PlayId);
             Assert.Equal(Vid, play.VideoId);
             Assert.Equal("c-1", play.ClassId);
             Assert.Equal(300, play.KeyFrames.Single().keyframeTime);
-            Assert.EndsWith("play.html?coursewareId=cw-104&vid=" + Vid, play.webBrowser.Address);
+            Assert.EndsWith("play.html?coursewareId=104&vid=" + Vid, play.webBrowser.Address);
             Assert.IsType<JsPlayEvent>(play.webBrowser.JsObjects["jsPlayEvent"]);
             Ui.WaitFor(() => Position >= 1);
         }
@@ -128,13 +128,13 @@ namespace LanleVia.Tests
         [Fact]
         public void AtTheEndThePlayRecordIsSavedAndPosted()
         {
-            Open("cw-101", "5452992156b04ce2a14b4b86fe54ea46_a");
+            Open("101", "5452992156b04ce2a14b4b86fe54ea46_a");
             Ui.Run(() => Ui.Field<ComboBox>(play, "speedBox").SelectedIndex = 4);
             Thread.Sleep(1200);
             Seek(596);
             Ui.WaitFor(() => Ui.Field<Button>(play, "playButton").Text == "播放" && Position >= 600);
             string plays = Path.Combine(fixture.Server.DataDir, "api", "records", "plays.json");
-            Ui.WaitFor(() => File.Exists(plays) && JArray.Parse(File.ReadAllText(plays)).Any(p => (string)p["coursewareId"] == "cw-101" && (string)p["classId"] == "c-1" && (int)p["playrdDuration"] >= 4));
+            Ui.WaitFor(() => File.Exists(plays) && JArray.Parse(File.ReadAllText(plays)).Any(p => (string)p["coursewareId"] == "101" && (string)p["classId"] == "c-1" && (int)p["playrdDuration"] >= 4));
             Ui.WaitFor(() => new global::Common.Data.PlayRecordSQL().GetList("1").Count == 0);
         }
 
@@ -193,7 +193,7 @@ namespace LanleVia.Tests
         public void OpenPaperShowsThePaperAndItsLastSheetInThePage()
         {
             play = Ui.Run(() => new Play("", Vid, "视频"));
-            new JsPlayEvent(play).OpenPaper("p-201", "cw-103", "会计概述章节练习", "c-1", "ctap-1");
+            new JsPlayEvent(play).OpenPaper("p-201", "103", "会计概述章节练习", "c-1", "ctap-1");
             Assert.Equal(new[] { "q-1", "q-2", "q-3", "q-4" }, play.PaperQuestions.Select(q => q.questionId));
             string script = play.webBrowser.Scripts.Single();
             var paper = JObject.Parse(script.Substring("openPaper(".Length, script.Length - "openPaper()".Length));

@@ -79,7 +79,7 @@ namespace LanleVia.Tests
             int learned = (int)Get(modules[0], "CompleteTaskTotalCount");
 
             // A video played to its end counts as learned, with its time.
-            ApiHelper.UploadPlayRecord(new PlayRecordRequest { playrds = new List<PlayRecordDto> { new PlayRecordDto { classId = "c-1", coursewareId = "cw-101", playrdDuration = 600 } } });
+            ApiHelper.UploadPlayRecord(new PlayRecordRequest { playrds = new List<PlayRecordDto> { new PlayRecordDto { classId = "c-1", coursewareId = "101", playrdDuration = 600 } } });
             Ui.WaitFor(() => ApiHelper.GetClassModlusExtend("c-1", "pyp-1", "ct-1", "ctap-1", "s-1").First().learnedTime >= 600);
             modules = load();
             Assert.Equal(learned + 1, Get(modules[0], "CompleteTaskTotalCount"));
@@ -99,7 +99,7 @@ namespace LanleVia.Tests
             Ui.Run(() => module.GetType().GetMethod("GetClassCourseList").Invoke(module, null));
             Ui.WaitFor(() => Items(module, "CourseList").Any(c => (bool)Get(c, "IsShowStudyProgress")));
             var course = Items(module, "CourseList").Single();
-            Assert.Equal(new object[] { "co-1", "cm-1", "第一章 总论", 5 }, new[] { Get(course, "CourseId"), Get(course, "CourseModulId"), Get(course, "CourseName"), Get(course, "TaskTotalCount") });
+            Assert.Equal(new object[] { "1", "cm-1", "第一章 总论", 5 }, new[] { Get(course, "CourseId"), Get(course, "CourseModulId"), Get(course, "CourseName"), Get(course, "TaskTotalCount") });
         }
 
         [Fact]
@@ -114,13 +114,13 @@ namespace LanleVia.Tests
                 Assert.True((bool)Get(c, "IsExExtend"));
                 return c;
             };
-            var first = course("m-1", "co-1", "cm-1", false);
+            var first = course("m-1", "1", "cm-1", false);
             Assert.Equal(new object[] { "第一章 总论", 5 }, new[] { Get(first, "CourseName"), Get(first, "TaskTotalCount") });
             var list = Items(first, "ChaptList");
             Assert.Equal(new[] { "1.1 会计概述", "1.2 会计要素" }, list.Select(c => Get(c, "ChaptName")));
-            Assert.Equal(new[] { "ca-1", "co-1", "cm-1" }, new[] { Get(list[0], "ChaptId"), Get(list[0], "CourseId"), Get(list[0], "CourseModulId") });
+            Assert.Equal(new[] { "ca-1", "1", "cm-1" }, new[] { Get(list[0], "ChaptId"), Get(list[0], "CourseId"), Get(list[0], "CourseModulId") });
             Assert.Contains(Get(list[0], "chapterCompletedNumber"), new[] { "未完成", "学习中", "已完成" });
-            Assert.All(Items(course("m-2", "co-2", "cm-2", true), "ChaptList"), c => Assert.Equal(new object[] { "已锁定", true }, new[] { Get(c, "chapterCompletedNumber"), Get(c, "IsLock") }));
+            Assert.All(Items(course("m-2", "2", "cm-2", true), "ChaptList"), c => Assert.Equal(new object[] { "已锁定", true }, new[] { Get(c, "chapterCompletedNumber"), Get(c, "IsLock") }));
         }
 
         [Fact]
@@ -128,7 +128,7 @@ namespace LanleVia.Tests
         {
             Func<string, object> chapter = id =>
             {
-                var c = Create("ClassCourseChaptViewModel", "c-1", "ctap-1", "ct-1", "s-1", "m-1", "cm-1", false, "pyp-1", "co-1", false);
+                var c = Create("ClassCourseChaptViewModel", "c-1", "ctap-1", "ct-1", "s-1", "m-1", "cm-1", false, "pyp-1", "1", false);
                 Set(c, "ChaptId", id);
                 return c;
             };
@@ -139,13 +139,13 @@ namespace LanleVia.Tests
             Ui.WaitFor(() => Get(chapt, "CourseWareList") != null);
             var wares = Items(chapt, "CourseWareList");
             Assert.Equal(new[] { "3", "1", "2" }, wares.Select(w => Get(w, "CoursewareType")));
-            Assert.Equal(new object[] { "会计的概念与目标", "00:10:00", "ca-1", "co-1" }, new[] { Get(wares[0], "CoursewareName"), Get(wares[0], "CoursewareDurationText"), Get(wares[0], "ChaptId"), Get(wares[0], "CourseId") });
-            Assert.EndsWith("/docs/cw-102.pdf", (string)Get(wares[1], "CoursewareDownloadUrl"));
+            Assert.Equal(new object[] { "会计的概念与目标", "00:10:00", "ca-1", "1" }, new[] { Get(wares[0], "CoursewareName"), Get(wares[0], "CoursewareDurationText"), Get(wares[0], "ChaptId"), Get(wares[0], "CourseId") });
+            Assert.EndsWith("/docs/102.pdf", (string)Get(wares[1], "CoursewareDownloadUrl"));
             var paper = Get(wares[2], "Paper");
             Assert.Equal(new object[] { "p-201", 4 }, new[] { Get(paper, "StagePaperId"), Get(paper, "QuestionTotal") });
 
             // A chapter with a courseware of this user's downloads shows its red dot.
-            new DownInfoSQL().Add(new DownInfoModel { DownGuid = Guid.NewGuid().ToString("N"), UserID = GlobalVariable.CurrentUser.UserId, ClassID = "c-1", CatalogId = "ca-2", CoursewareId = "cw-104" });
+            new DownInfoSQL().Add(new DownInfoModel { DownGuid = Guid.NewGuid().ToString("N"), UserID = GlobalVariable.CurrentUser.UserId, ClassID = "c-1", CatalogId = "ca-2", CoursewareId = "104" });
             var second = chapter("ca-2");
             Assert.True((bool)Get(second, "IsChaptShow"));
             Assert.False((bool)Get(chapter("ca-1"), "IsChaptShow"));
@@ -161,14 +161,14 @@ namespace LanleVia.Tests
             var main = Ui.Run(() => { var m = new Main(); m.Show(); return m; });
             try
             {
-                var ware = Create("ClassCourseWareViewModel", "c-1", "ctap-1", "ct-1", "s-1", "m-1", "cm-1", false, "pyp-1", "ca-2", "1.2 会计要素", "co-1", false);
-                Set(ware, "CoursewareId", "cw-104");
+                var ware = Create("ClassCourseWareViewModel", "c-1", "ctap-1", "ct-1", "s-1", "m-1", "cm-1", false, "pyp-1", "ca-2", "1.2 会计要素", "1", false);
+                Set(ware, "CoursewareId", "104");
                 Set(ware, "Vid", "8495819ccd4057a6212a9d1424ee5c48_a");
                 Ui.Call(ware, "OpenMedia", "会计实务");
                 Play play = null;
                 Ui.WaitFor(() => (play = Ui.Run(() => System.Windows.Forms.Application.OpenForms.OfType<Play>().FirstOrDefault())) != null);
-                Assert.Equal("cw-104", play.PlayId);
-                Ui.Call(ware, "CloseMediaWithCourseId", "cw-104");
+                Assert.Equal("104", play.PlayId);
+                Ui.Call(ware, "CloseMediaWithCourseId", "104");
                 Ui.WaitFor(() => play.IsDisposed || !Ui.Run(() => play.Visible));
             }
             finally
@@ -189,22 +189,22 @@ namespace LanleVia.Tests
             var sql = new DownInfoSQL();
             try
             {
-                var ware = Create("ClassCourseWareViewModel", "c-1", "ctap-1", "ct-1", "s-1", "m-1", "cm-1", false, "pyp-1", "ca-1", "1.1 会计概述", "co-1", false);
-                Set(ware, "CoursewareId", "cw-102");
+                var ware = Create("ClassCourseWareViewModel", "c-1", "ctap-1", "ct-1", "s-1", "m-1", "cm-1", false, "pyp-1", "ca-1", "1.1 会计概述", "1", false);
+                Set(ware, "CoursewareId", "102");
                 Set(ware, "CoursewareName", "会计概述讲义");
                 Set(ware, "CoursewareType", "1");
-                Set(ware, "CoursewareDownloadUrl", server.BaseUrl + "docs/cw-102.pdf");
+                Set(ware, "CoursewareDownloadUrl", server.BaseUrl + "docs/102.pdf");
                 Ui.Run(() => { ware.GetType().GetMethod("DownCourseWare").Invoke(ware, new object[] { main, "会计实务" }); ((IDisposable)ware).Dispose(); });
                 Assert.True((bool)Get(ware, "IsJoinDown"));
-                Ui.WaitFor(() => sql.GetModelList("2").Any(r => r.CoursewareId == "cw-102"), 30000);
-                var record = sql.GetModelList("2").Single(r => r.CoursewareId == "cw-102");
-                Assert.Equal(new[] { "c-1", "co-1", "ca-1" }, new[] { record.ClassId, record.CourseId, record.CatalogId });
-                Assert.Equal(System.IO.File.ReadAllBytes(System.IO.Path.Combine(server.DataDir, "www", "docs", "cw-102.pdf")), System.IO.File.ReadAllBytes(record.LocalPath));
-                Assert.Equal(1, ApiHelper.GetClassCourseWareList("ct-1", "c-1", "ctap-1", "s-1", "m-1", "cm-1", "co-1", "ca-1").Single(w => w.coursewareId == "cw-102").downStatus);
+                Ui.WaitFor(() => sql.GetModelList("2").Any(r => r.CoursewareId == "102"), 30000);
+                var record = sql.GetModelList("2").Single(r => r.CoursewareId == "102");
+                Assert.Equal(new[] { "c-1", "1", "ca-1" }, new[] { record.ClassId, record.CourseId, record.CatalogId });
+                Assert.Equal(System.IO.File.ReadAllBytes(System.IO.Path.Combine(server.DataDir, "www", "docs", "102.pdf")), System.IO.File.ReadAllBytes(record.LocalPath));
+                Assert.Equal(1, ApiHelper.GetClassCourseWareList("ct-1", "c-1", "ctap-1", "s-1", "m-1", "cm-1", "1", "ca-1").Single(w => w.coursewareId == "102").downStatus);
             }
             finally
             {
-                sql.GetModelList("2").Where(r => r.CoursewareId == "cw-102").ToList().ForEach(r => sql.Del(r.DownGuid));
+                sql.GetModelList("2").Where(r => r.CoursewareId == "102").ToList().ForEach(r => sql.Del(r.DownGuid));
                 if (System.IO.Directory.Exists("download"))
                     System.IO.Directory.Delete("download", true);
                 Ui.Run(() => main.Dispose());
@@ -214,9 +214,9 @@ namespace LanleVia.Tests
         [Fact]
         public void LiveLessonSignInTakesItsStateFromTheServer()
         {
-            var ware = Create("ClassCourseWareViewModel", "c-1", "ctap-1", "ct-1", "s-1", "m-1", "cm-1", false, "pyp-1", "ca-2", "1.2 会计要素", "co-1", false);
-            Set(ware, "CoursewareId", "cw-105");
-            Assert.True(((Task<bool>)Ui.Call(ware, "SetStudentSignType", "cw-105")).Result);
+            var ware = Create("ClassCourseWareViewModel", "c-1", "ctap-1", "ct-1", "s-1", "m-1", "cm-1", false, "pyp-1", "ca-2", "1.2 会计要素", "1", false);
+            Set(ware, "CoursewareId", "105");
+            Assert.True(((Task<bool>)Ui.Call(ware, "SetStudentSignType", "105")).Result);
             // 2026-01-10 19:00 to 21:00: ended (3) after it.
             Assert.Equal(DateTime.Now > new DateTime(2026, 1, 10, 21, 0, 0) ? "3" : "1", Get(ware, "CoursewareBeginState"));
         }

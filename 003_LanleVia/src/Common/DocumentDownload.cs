@@ -168,10 +168,12 @@ namespace ClientCommon.Utils.bll
                 Courseware = c, CourseWareId = doc.CourseWareId, CourseWare = doc.Courseware, DocName = doc.DocName, DocMd5 = doc.DocMd5, Url = doc.Url,
                 DocType = (int)enmDownDocType.CourseFile, TargetFile = Path.Combine(folder, doc.DocName), IsDownloading = true, Status = (int)DownDocIngStatus.doing, EditTime = DateTime.Now
             };
-            // 文件已在且 MD5 相同：已下载过
+            // 文件已在且 MD5 相同：已下载过，记录（下载前清除的）记为已下载
             if (File.Exists(x.TargetFile) && Md5(x.TargetFile) == doc.DocMd5)
             {
                 c.Status = (int)DownDocIngStatus.done;
+                x.IsLoadPackage = x.IsLoadCatalogPackage = true;
+                service.SetCatalogDocumentDone(x);
                 return x;
             }
             service.SaveCatalogDocument(x);

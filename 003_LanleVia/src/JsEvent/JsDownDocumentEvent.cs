@@ -200,9 +200,12 @@ namespace LanleVia.JsEvent
                 var DownInfo = CoursewareApi.GetDownInfo(coursewareid) as dynamic;
                 if (DownInfo == null || string.IsNullOrEmpty(DownInfo.url))
                 {
+                    form.Dispatcher.Invoke(() =>
+                    {
                     form.Hide();
 
                     new RePopupFrm(RePopupFrm.CloseType.CloseTimer, "", "获取'" + courseware + "'下载地址失败!", (int)AnimatedType.CenterToSides, RePopupFrm.MsgType.Error).Show();
+                    });
                     return true;
                 }
                 playershow = new PlayerShow();

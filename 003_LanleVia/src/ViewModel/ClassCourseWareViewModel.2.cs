@@ -115,7 +115,7 @@ namespace LanleVia.ViewModel
                     ApiHelper.CoursewareDownLogSave(ModuleId, CourseId, ChaptId, CoursewareId, ClassId);
                 }
                 main.OnDownProgress(new DownMessage { Id = CoursewareId, Result = completed ? "" : "error", RecivedPercentage = completed ? 100 : 0, RecivedLength = completed ? 0 : -1, TotalLength = completed ? 0 : -1 });
-            }, ClientRun.SystemConfig.DownCount > 0 ? ClientRun.SystemConfig.DownCount : 2, course));
+            }, ClientRun.SystemConfig.DownCount > 0 ? ClientRun.SystemConfig.DownCount : 2, course, main));
         }
 
         /// <summary>
