@@ -16,6 +16,7 @@ namespace LanleVia
 
         /// <summary>
         /// 默认皮肤：面板高度以窗体为准（登录按钮在窗体内），记下设计位置，先显示账号密码登录
+        /// （空的发送按钮边框隐藏，不盖住手机登录按钮）
         /// </summary>
         private void ReadSkinIni()
         {
@@ -24,16 +25,20 @@ namespace LanleVia
             this.passwordPanelLoaction = this.PasswordLoginPanel.Location;
             this.phonecodeImageCodeLocation = this.phonecodeimagecodePanel.Location;
             this.PhonecodeLoginPanel.Visible = false;
+            this.phonecodesendbuttonBorder.Visible = false;
         }
 
         /// <summary>
-        /// 关闭登录窗口
+        /// 关闭登录窗口（在窗口线程执行，登录线程也可调用）
         /// </summary>
         private void CloseModel()
         {
-            this.sendPhoneCodeTimer.Enabled = false;
-            this.UninstallHook();
-            this.Hide();
+            this.UIHandle(() =>
+            {
+                this.sendPhoneCodeTimer.Enabled = false;
+                this.UninstallHook();
+                this.Hide();
+            });
         }
 
         private FormTable GetMainForm()

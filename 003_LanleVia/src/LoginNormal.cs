@@ -822,7 +822,6 @@ namespace LanleVia
             if (this.passwordPanelLoaction != null)
             {
                 panel7Location = this.passwordPanelLoaction;
-                panel7Location.X = 0;
                 this.PhonecodeLoginPanel.Location = panel7Location;
             }
 
@@ -1364,7 +1363,7 @@ namespace LanleVia
             this.verificationcodeiamge.Location = new System.Drawing.Point(388, 15);
             this.verificationcodeiamge.Name = "verificationcodeiamge";
             this.verificationcodeiamge.Size = new System.Drawing.Size(97, 57);
-            this.verificationcodeiamge.SizeMode = System.Windows.Forms.PictureBoxSizeMode.CenterImage;
+            this.verificationcodeiamge.SizeMode = System.Windows.Forms.PictureBoxSizeMode.StretchImage;
             this.verificationcodeiamge.TabIndex = 23;
             this.verificationcodeiamge.TabStop = false;
             this.verificationcodeiamge.Tag = "Control/RenewPictureBox_Bangshuaxinmum";
@@ -1577,7 +1576,7 @@ namespace LanleVia
             this.phonecodeimage.Location = new System.Drawing.Point(384, 15);
             this.phonecodeimage.Name = "phonecodeimage";
             this.phonecodeimage.Size = new System.Drawing.Size(101, 57);
-            this.phonecodeimage.SizeMode = System.Windows.Forms.PictureBoxSizeMode.CenterImage;
+            this.phonecodeimage.SizeMode = System.Windows.Forms.PictureBoxSizeMode.StretchImage;
             this.phonecodeimage.TabIndex = 23;
             this.phonecodeimage.TabStop = false;
             this.phonecodeimage.Tag = "Control/RenewPictureBox_Bangshuaxinmum";
@@ -1756,7 +1755,7 @@ namespace LanleVia
             // 
             this.label5.AutoSize = true;
             this.label5.Font = new System.Drawing.Font("微软雅黑", 12F);
-            this.label5.Location = new System.Drawing.Point(-9, 310);
+            this.label5.Location = new System.Drawing.Point(0, 310);
             this.label5.Name = "label5";
             this.label5.Size = new System.Drawing.Size(158, 30);
             this.label5.TabIndex = 27;

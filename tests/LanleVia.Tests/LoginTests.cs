@@ -180,6 +180,9 @@ namespace LanleVia.Tests
             Type("phonecodeimagecode", captcha);
             Ui.Call(login, "SendPhoneCode");
             Type("phonecodeText", Logged("sms 13800000002 "));
+            // Nothing covers the 登 录 button: a mouse click at its place reaches it.
+            var button = Ui.Field<Button>(login, "skinButton2");
+            Assert.Same(button, Ui.Run(() => button.Parent.GetChildAtPoint(new System.Drawing.Point(button.Left + 5, button.Top + 5), GetChildAtPointSkip.Invisible)));
             Click("skinButton2");
 
             Ui.WaitFor(() => main.LoginUser != null);
