@@ -16,12 +16,13 @@ namespace LanleVia
 
         /// <summary>
         /// 默认皮肤：面板高度以窗体为准（登录按钮在窗体内），记下设计位置，先显示账号密码登录
-        /// （空的发送按钮边框隐藏，不盖住手机登录按钮）
+        /// （空的发送按钮边框隐藏，不盖住手机登录按钮；协议一行在登录按钮下，窗体内）
         /// </summary>
         private void ReadSkinIni()
         {
             this.PasswordLoginPanel.Height = 700;
             this.PhonecodeLoginPanel.Height = 700;
+            this.label3.Top = this.linkAgree.Top = 70;
             this.passwordPanelLoaction = this.PasswordLoginPanel.Location;
             this.phonecodeImageCodeLocation = this.phonecodeimagecodePanel.Location;
             this.PhonecodeLoginPanel.Visible = false;
