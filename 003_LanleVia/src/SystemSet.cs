@@ -347,7 +347,7 @@ namespace LanleVia
 			this.label1.AutoSize = true;
 			this.label1.Font = new System.Drawing.Font("Microsoft YaHei UI", 10f);
 			this.label1.ForeColor = System.Drawing.Color.FromArgb(30, 29, 69);
-			this.label1.Location = new Point(431, 200);
+			this.label1.Location = new Point(431, 211);
 			this.label1.Name = "label1";
 			this.label1.Size = new System.Drawing.Size(189, 23);
 			this.label1.TabIndex = 1;
@@ -646,7 +646,7 @@ namespace LanleVia
 			this.TipLabel.BackColor = System.Drawing.Color.SlateGray;
 			this.TipLabel.Font = new System.Drawing.Font("Microsoft YaHei UI", 9f);
 			this.TipLabel.ForeColor = System.Drawing.Color.White;
-			this.TipLabel.Location = new Point(838, 376);
+			this.TipLabel.Location = new Point(640, 376);
 			this.TipLabel.Name = "TipLabel";
 			this.TipLabel.Size = new System.Drawing.Size(234, 23);
 			this.TipLabel.TabIndex = 217;
