@@ -47,46 +47,21 @@ namespace LanleVia
             return Application.OpenForms.OfType<Main>().FirstOrDefault();
         }
 
-        private void passwordphoneBorder_Paint(object sender, PaintEventArgs e)
-        {
-            DrawBorder(this.passwordphoneBorder, e);
-        }
-
-        private void passwordloginpasswordBorder_Paint(object sender, PaintEventArgs e)
-        {
-            DrawBorder(this.passwordloginpasswordBorder, e);
-        }
-
-        private void imageverificationcodeBorder_Paint(object sender, PaintEventArgs e)
-        {
-            DrawBorder(this.imageverificationcodeBorder, e);
-        }
-
-        private void phonecodephoneBorder_Paint(object sender, PaintEventArgs e)
-        {
-            DrawBorder(this.phonecodephoneBorder, e);
-        }
-
-        private void phonecodeimagecodeBorderPanel_Paint(object sender, PaintEventArgs e)
-        {
-            DrawBorder(this.phonecodeimagecodeBorderPanel, e);
-        }
-
-        private void phonecodecodeBorder_Paint(object sender, PaintEventArgs e)
-        {
-            DrawBorder(this.phonecodecodeBorder, e);
-        }
-
-        private void phonecodesendbuttonBorder_Paint(object sender, PaintEventArgs e)
-        {
-            DrawBorder(this.phonecodesendbuttonBorder, e);
-        }
+        // 设计器给每个输入框边框挂了各自的 Paint 处理，画的是同样的边框
+        private void passwordphoneBorder_Paint(object sender, PaintEventArgs e) => DrawBorder(sender, e);
+        private void passwordloginpasswordBorder_Paint(object sender, PaintEventArgs e) => DrawBorder(sender, e);
+        private void imageverificationcodeBorder_Paint(object sender, PaintEventArgs e) => DrawBorder(sender, e);
+        private void phonecodephoneBorder_Paint(object sender, PaintEventArgs e) => DrawBorder(sender, e);
+        private void phonecodeimagecodeBorderPanel_Paint(object sender, PaintEventArgs e) => DrawBorder(sender, e);
+        private void phonecodecodeBorder_Paint(object sender, PaintEventArgs e) => DrawBorder(sender, e);
+        private void phonecodesendbuttonBorder_Paint(object sender, PaintEventArgs e) => DrawBorder(sender, e);
 
         /// <summary>
         /// 输入框边框：框内有焦点时为绿色
         /// </summary>
-        private static void DrawBorder(Control panel, PaintEventArgs e)
+        private static void DrawBorder(object sender, PaintEventArgs e)
         {
+            var panel = (Control)sender;
             var color = panel.ContainsFocus ? Color.FromArgb(139, 195, 28) : Color.FromArgb(220, 220, 220);
             using (var pen = new Pen(color, 2))
             {

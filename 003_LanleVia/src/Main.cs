@@ -166,13 +166,8 @@ namespace LanleVia
 		/// </summary>
 		public void DownVideo( string args )
 		{
-			Play play = null;
-			foreach (Form form in Application.OpenForms)
-			{
-				play = play ?? form as Play;
-			}
-			Play opened = play;
-			play = play ?? new Play( "" , "" , "下载视频" );
+			Play opened = Application.OpenForms.OfType<Play>( ).FirstOrDefault( );
+			Play play = opened ?? new Play( "" , "" , "下载视频" );
 			play.CURCOURSE = JsonConvert.DeserializeObject<global::ClientCommon.Dto.VideoDto>( args );
 			var window = new DownVideo( play );
 			if (opened == null)

@@ -67,11 +67,6 @@ namespace LanleVia
         public List<QuestionInfo> PaperQuestions { get; set; } = new List<QuestionInfo>();
 
         /// <summary>
-        /// 当前码率
-        /// </summary>
-        public int BitRate { get; private set; }
-
-        /// <summary>
         /// 执行播放页面的脚本
         /// </summary>
         public void JsExcut(string script)
@@ -108,7 +103,6 @@ namespace LanleVia
             this.webBrowser.Load(ConfigurationManager.AppSettings["playUrl"] + "?coursewareId=" + Uri.EscapeDataString(PlayId ?? "") + "&vid=" + Uri.EscapeDataString(VideoId ?? ""));
             this.videoUserControl.OnMediaOpened = MediaOpened;
             this.videoUserControl.OnMediaEnded = MediaEnded;
-            this.videoUserControl.OnMediaVideoBitrateChanged = bitRate => BitRate = bitRate;
             // 打开失败：打开时即失败，或播放器随后报告出错（尚未打开）
             this.videoUserControl.OnMediaOpenFailed = () => this.BeginInvoke((Action)(() => ShowMessagePlay("视频打开失败", "提示", this)));
             startTime = DateTime.Now;

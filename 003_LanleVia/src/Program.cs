@@ -1,11 +1,20 @@
 using System;
 using System.Drawing;
+using System.Linq;
 using System.Windows.Forms;
 
 namespace LanleVia
 {
-    public static partial class Program
+    public static class Program
     {
+        /// <summary>
+        /// 主窗体
+        /// </summary>
+        public static Main mainForm
+        {
+            get { return Application.OpenForms.OfType<Main>().FirstOrDefault(); }
+        }
+
         /// <summary>
         /// 应用程序的主入口点
         /// </summary>

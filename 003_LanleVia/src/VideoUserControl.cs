@@ -56,16 +56,9 @@ namespace LanleVia
             playWindow.DoubleClick += playWindow_DoubleClick;
         }
 
-        /// <summary>
-        /// WPF 界面中的播放视图（VideoXaml）
-        /// </summary>
         public UserControl GetVideoUserControl()
         {
-            if (videoXaml == null)
-            {
-                videoXaml = new VideoXaml(scrollingText, RefreshVideo);
-            }
-            return videoXaml.GetLoadUserControl();
+            return null;
         }
 
         private void Close()
@@ -80,7 +73,7 @@ namespace LanleVia
         //设置码率
         public int OnPlayRateChange(int bitRate)
         {
-            return playerSDK == null ? 0 : playerSDK.ChangeViedeoRite(bitRate);
+            return 0;
         }
 
         /// <summary>
@@ -165,7 +158,7 @@ namespace LanleVia
 
         public UserControl GetLoadVideoControl()
         {
-            return GetVideoUserControl();
+            return null;
         }
 
         #region 视频播放相关
@@ -195,18 +188,8 @@ namespace LanleVia
             OnMediaEnded?.Invoke(sender, e);
         }
         #endregion
-        /// <summary>
-        /// WPF 播放视图的 SDK 初始化完成：取其播放器
-        /// </summary>
         private void RefreshVideo()
         {
-            playerSDK = videoXaml.GetSDKBase();
-            if (playerSDK != null)
-            {
-                playerSDK.OnMediaOpened = MediaOpened;
-                playerSDK.OnMediaVideoBitrateChanged = MediaVideoBitrateChanged;
-                playerSDK.OnMediaEnded = MediaEnded;
-            }
         }
     }
 }

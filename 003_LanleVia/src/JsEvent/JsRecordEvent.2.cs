@@ -13,7 +13,7 @@ namespace LanleVia.JsEvent
         /// </summary>
         private static string JsonFormat(string json)
         {
-            var token = JsonConvert.DeserializeObject<JToken>(json, new JsonSerializerSettings { DateParseHandling = DateParseHandling.DateTime });
+            var token = JToken.Parse(json);
             return JsonConvert.SerializeObject(token, new JsonSerializerSettings { DateFormatString = "yyyy-MM-dd HH:mm:ss" });
         }
 

@@ -3,7 +3,6 @@ using Newtonsoft.Json.Linq;
 using System.Runtime.InteropServices;
 using System.Threading.Tasks;
 using LanleVia.Common;
-using SytaVex;
 
 namespace LanleVia.Tormezo
 {
@@ -25,7 +24,7 @@ namespace LanleVia.Tormezo
         private IntPtr downloader;
 
         /// 日志
-        private LogWrite appLog = LogWrite.CreateInstance();
+        private LogWrite appLog;
 
         /// 下载错误处理
         PlvPlayerSDK.OnDownloadErrorHandler downloadErrorHandler;
