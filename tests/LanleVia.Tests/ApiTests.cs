@@ -1,9 +1,6 @@
-using System.Collections.Generic;
 using System.IO;
-using System.Linq;
 using System.Net;
 using System.Net.Sockets;
-using ClientCommon.ApiDto;
 using ClientCommon.Helper;
 using ClientCommon.Model;
 using Common.Model;
@@ -15,30 +12,17 @@ namespace LanleVia.Tests
     [Collection("app")]
     public class ApiTests
     {
-        private readonly List<string> log = new List<string>();
+        private readonly ServerProcess server;
 
         public ApiTests(ServerFixture f)
         {
-            f.Server.Log += line => { lock (log) log.Add(line); };
-        }
-
-        /// <summary>The last value the server logged after the prefix (a captcha or SMS code).</summary>
-        private string Logged(string prefix)
-        {
-            Ui.WaitFor(() => { lock (log) return log.Any(l => l.StartsWith(prefix)); });
-            lock (log) return log.Last(l => l.StartsWith(prefix)).Substring(prefix.Length);
-        }
-
-        private ApiResult<loginResponse> LogIn(string user, string password)
-        {
-            string token = ApiHelper.GetCaptChaToken().Data.captchaToken;
-            return ApiHelper.Login(user, password, token, Logged("api captcha " + token + " "));
+            server = f.Server;
         }
 
         [Fact]
         public void CaptchaPasswordAndSmsLogin()
         {
-            var login = LogIn("student1", "pass1234");
+            var login = server.LogIn("student1", "pass1234");
             Assert.Equal(0, login.Code);
             Assert.True(login.Data.isEndHaveOpen);
             Assert.Equal(login.Data.token, GlobalVariable.CurrentUser.token);
@@ -46,7 +30,7 @@ namespace LanleVia.Tests
 
             Assert.Equal(0, ApiHelper.SendPhoneCode("13800000002").Code);
             Assert.Throws<BusinessException>(() => ApiHelper.SendPhoneCode("13800000002"));
-            var phone = ApiHelper.PhoneLogin("13800000002", Logged("api sms 13800000002 "));
+            var phone = ApiHelper.PhoneLogin("13800000002", server.Logged("api sms 13800000002 "));
             Assert.Equal("2", phone.Data.userId);
         }
 

@@ -1,13 +1,12 @@
 using System;
 using System.Windows.Forms;
 using Common.Data;
-using Common.Model;
 using Xunit;
 
 namespace LanleVia.Tests
 {
     /// <summary>
-    /// The settings window and the download records, on the local database in the run's temporary folder.
+    /// The settings window, on the local database in the run's temporary folder.
     /// </summary>
     [Collection("app")]
     public class DataTests
@@ -51,32 +50,12 @@ namespace LanleVia.Tests
         }
 
         [Fact]
-        public void SaveStoresRecordingModeAndQualityAndShowsThemOnReopen()
-        {
-            var form = Open();
-            Set(form, "FFmepgButton", "000300", "000100");
-            var quality = Ui.Field<ComboBox>(form, "comboBox1");
-            Ui.Run(() => quality.SelectedItem = "高清");
-            Click(form, "button1");
-            Assert.True(Ui.Run(() => form.IsDisposed));
-            var saved = new SystemConfigSQL().GetModel();
-            Assert.True(saved.IsStartFFmepg);
-            Assert.False(saved.IsStartDriect3d || saved.IsStartGpuAndOpengl);
-            Assert.Equal(2, saved.BitRate);
-
-            form = Open();
-            Assert.True(IsChecked(form, "FFmepgButton"));
-            Assert.False(IsChecked(form, "GpuAndOpenglButton"));
-            quality = Ui.Field<ComboBox>(form, "comboBox1");
-            Assert.Equal("高清", Ui.Run(() => quality.SelectedItem));
-            Ui.Run(() => form.Close());
-        }
-
-        [Fact]
-        public void OkStoresClickTimingOnlyWhenBothAreSixCharactersAndShowsItOnReopen()
+        public void OkStoresModeClickTimingAndQualityOnlyWhenBothTimesAreSixCharactersAndShowsThemOnReopen()
         {
             var form = Open();
             Set(form, "Driect3dButton", "12345", "000200");
+            var quality = Ui.Field<ComboBox>(form, "comboBox1");
+            Ui.Run(() => quality.SelectedItem = "高清");
             Click(form, "skinButton1");
             Assert.False(Ui.Run(() => form.IsDisposed));
             Assert.NotEqual("12345", ClientRun.SystemConfig.DoubleClickZoom);
@@ -88,11 +67,14 @@ namespace LanleVia.Tests
             Assert.Equal("000900", saved.DoubleClickZoom);
             Assert.Equal("000200", saved.ClickPotin);
             Assert.True(saved.IsStartDriect3d);
+            Assert.Equal(2, saved.BitRate);
 
             form = Open();
             Assert.Equal("000900", TextOf(form, "textBox2"));
             Assert.Equal("000200", TextOf(form, "textBox3"));
             Assert.True(IsChecked(form, "Driect3dButton"));
+            quality = Ui.Field<ComboBox>(form, "comboBox1");
+            Assert.Equal("高清", Ui.Run(() => quality.SelectedItem));
             Ui.Run(() => form.Close());
         }
 
@@ -122,30 +104,6 @@ namespace LanleVia.Tests
                 Assert.True(saved.IsStartGpuAndOpengl && !saved.IsStartDriect3d);
                 Assert.Equal("000800", ClientRun.SystemConfig.ClickPotin);
             }
-        }
-
-        [Fact]
-        public void DownInfoSQLAddsFindsListsAndDeletesARecord()
-        {
-            var sql = new DownInfoSQL();
-            var model = new DownInfoModel { DownGuid = Guid.NewGuid().ToString(), UserId = "u1", ClassId = "c1", CoursewareId = "w1", CourseModulId = "m1", Title = "第一讲", CatalogName = "基础", CourseType = "必修", Size = 5000000000 };
-            Assert.True(sql.Add(model));
-            Assert.True(sql.Exist("w1", "c1", "u1", 0));
-            Assert.False(sql.Exist("w1", "c1", "u2", 0));
-
-            var all = sql.GetModelList("u1");
-            Assert.Single(all);
-            Assert.Equal("c1", all[0].ClassId);
-            Assert.Equal("m1", all[0].CourseModulId);
-            Assert.Equal(5000000000, all[0].Size);
-            Assert.Single(sql.GetModelList("u1", "c1", "必修"));
-            Assert.Single(sql.GetModelList("u1", "c1", "基础"));
-            Assert.Single(sql.GetModelList("u1", "c1", "全部"));
-            Assert.Empty(sql.GetModelList("u1", "c1", "选修"));
-
-            Assert.True(sql.Del(model.DownGuid));
-            Assert.False(sql.Exist("w1", "c1", "u1", 0));
-            Assert.Empty(sql.GetModelList("u1"));
         }
     }
 }

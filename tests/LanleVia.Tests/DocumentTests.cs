@@ -25,34 +25,19 @@ namespace LanleVia.Tests
     {
         private const string Vid = "8495819ccd4057a6212a9d1424ee5c48_a";
         private readonly ServerFixture fixture;
-        private readonly List<string> log = new List<string>();
         private readonly Play play;
 
         public DocumentTests(ServerFixture fixture)
         {
             this.fixture = fixture;
-            fixture.Server.Log += Record;
-            string token = ApiHelper.GetCaptChaToken().Data.captchaToken;
-            Ui.WaitFor(() => Logged("api captcha " + token + " ") != null);
-            Assert.Equal(0, ApiHelper.Login("student1", "pass1234", token, Logged("api captcha " + token + " ")).Code);
+            Assert.Equal(0, fixture.Server.LogIn("student1", "pass1234").Code);
             string video = ApiHelper.GetDotVideoUrl(null, new DotVideoRequest { coursewareId = "104" }).Data.videoAddress;
             play = Ui.Run(() => { var p = new Play(video, Vid, "视频") { PlayId = "104" }; p.Show(); return p; });
         }
 
         public void Dispose()
         {
-            fixture.Server.Log -= Record;
             Ui.Run(() => { foreach (var form in Application.OpenForms.Cast<Form>().Where(f => f != play).ToList()) form.Close(); play.Close(); });
-        }
-
-        private void Record(string line)
-        {
-            lock (log) log.Add(line);
-        }
-
-        private string Logged(string prefix)
-        {
-            lock (log) return log.LastOrDefault(l => l.StartsWith(prefix))?.Substring(prefix.Length);
         }
 
         private static T Opened<T>() where T : Form

@@ -22,7 +22,6 @@ namespace LanleVia.Tests
     {
         private const string Course1 = "{classId:'c-1',classTypeId:'ct-1',ctapId:'ctap-1',subjectId:'s-1',modulId:'m-1',courseModulId:'cm-1',courseId:'1'}";
         private readonly ServerFixture fixture;
-        private readonly List<string> log = new List<string>();
         private Main main;
         private DownVideo window;
         private JsDownVideoEvent page;
@@ -30,11 +29,8 @@ namespace LanleVia.Tests
         public DownloadTests(ServerFixture f)
         {
             fixture = f;
-            f.Server.Log += Record;
             Environment.SetEnvironmentVariable("TORMEZO_KEY_URL", f.Server.BaseUrl);
-            string token = ApiHelper.GetCaptChaToken().Data.captchaToken;
-            Ui.WaitFor(() => Logged("api captcha " + token + " ") != null);
-            ApiHelper.Login("student1", "pass1234", token, Logged("api captcha " + token + " "));
+            f.Server.LogIn("student1", "pass1234");
             var sql = new DownInfoSQL();
             sql.GetModelList("1").ForEach(r => sql.Del(r.DownGuid));
             if (Directory.Exists(Constant.LocalCookpath + "video"))
@@ -44,18 +40,7 @@ namespace LanleVia.Tests
 
         public void Dispose()
         {
-            fixture.Server.Log -= Record;
             Ui.Run(() => { window?.Close(); main?.Dispose(); });
-        }
-
-        private void Record(string line)
-        {
-            lock (log) log.Add(line);
-        }
-
-        private string Logged(string prefix)
-        {
-            lock (log) return log.LastOrDefault(l => l.StartsWith(prefix))?.Substring(prefix.Length);
         }
 
         /// <summary>Main opens the download window of a course; the page's bridge lists its coursewares.</summary>
@@ -235,7 +220,7 @@ namespace LanleVia.Tests
             Assert.True(page.DownVideo("999", true));
             WaitDone("999");
 
-            Ui.WaitFor(() => Logged("video error log ") != null);
+            Ui.WaitFor(() => fixture.Server.Logged("video error log ").Contains(vid));
             var sent = JArray.Parse(File.ReadAllText(Path.Combine(fixture.Server.DataDir, "video", "elog.json")));
             Assert.Contains(sent, l => ((string)l["log"]).StartsWith("{\"errCode\":-4,\"errMsg\":\"" + vid + " get videojson error"));
             string playLog = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Logs", "PlayLog_" + DateTime.Now.ToString("yyyy-MM-dd") + ".txt");

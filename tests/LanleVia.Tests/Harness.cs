@@ -1,6 +1,8 @@
 using System;
+using System.Collections.Generic;
 using System.Configuration;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
@@ -55,11 +57,12 @@ namespace LanleVia.Tests
 
     /// <summary>
     /// The server stand-in (Server.exe) run as its own process, as in a real start; the lines it
-    /// writes (captcha codes, SMS codes, ...) are raised as Log.
+    /// writes (captcha codes, SMS codes, ...) are kept.
     /// </summary>
     public class ServerProcess
     {
         private readonly Process process;
+        private readonly List<string> lines = new List<string>();
 
         public ServerProcess(int port, string dataDir)
         {
@@ -80,7 +83,7 @@ namespace LanleVia.Tests
             {
                 if (e.Data == null) return;
                 if (e.Data.StartsWith("listening")) started.Set();
-                Log?.Invoke(e.Data);
+                lock (lines) lines.Add(e.Data);
             };
             process.Exited += (s, e) => started.Set();
             process.EnableRaisingEvents = true;
@@ -94,7 +97,19 @@ namespace LanleVia.Tests
 
         public string BaseUrl { get; }
 
-        public event Action<string> Log;
+        /// <summary>The rest of the last line the server wrote that starts with the prefix (a captcha or SMS code, ...), once there is one.</summary>
+        public string Logged(string prefix)
+        {
+            Ui.WaitFor(() => { lock (lines) return lines.Any(l => l.StartsWith(prefix)); });
+            lock (lines) return lines.Last(l => l.StartsWith(prefix)).Substring(prefix.Length);
+        }
+
+        /// <summary>The API login (ApiHelper.Login) with the captcha the server wrote for it.</summary>
+        public ClientCommon.Model.ApiResult<ClientCommon.ApiDto.loginResponse> LogIn(string user, string password)
+        {
+            string token = ClientCommon.Helper.ApiHelper.GetCaptChaToken().Data.captchaToken;
+            return ClientCommon.Helper.ApiHelper.Login(user, password, token, Logged("api captcha " + token + " "));
+        }
 
         public void Stop()
         {

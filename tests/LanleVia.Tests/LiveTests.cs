@@ -1,10 +1,8 @@
 using System;
-using System.Collections.Generic;
 using System.Configuration;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
-using ClientCommon.Helper;
 using EvvaVik;
 using EvvaVik.Common;
 using Newtonsoft.Json.Linq;
@@ -19,14 +17,14 @@ namespace LanleVia.Tests
     [Collection("app")]
     public class LiveTests : IDisposable
     {
-        private readonly List<string> log = new List<string>();
+        private readonly ServerProcess server;
         private readonly string uploads;
         private readonly string records;
         private LivePlay live;
 
         public LiveTests(ServerFixture f)
         {
-            f.Server.Log += line => { lock (log) log.Add(line); };
+            server = f.Server;
             uploads = Path.Combine(f.Server.DataDir, "www", "uploads", "1");
             records = Path.Combine(f.Server.DataDir, "api", "records", "livephotos.json");
             FileFactory.imageFilePath = Directory.CreateDirectory(Path.Combine(f.Folder, "live")).FullName;
@@ -46,16 +44,9 @@ namespace LanleVia.Tests
             });
         }
 
-        private void LogIn()
-        {
-            string captcha = ApiHelper.GetCaptChaToken().Data.captchaToken;
-            Ui.WaitFor(() => { lock (log) return log.Any(l => l.StartsWith("api captcha " + captcha + " ")); });
-            lock (log) ApiHelper.Login("student1", "pass1234", captcha, log.Last(l => l.StartsWith("api captcha " + captcha + " ")).Split(' ').Last());
-        }
-
         private void Open()
         {
-            LogIn();
+            server.LogIn("student1", "pass1234");
             string page = ConfigurationManager.AppSettings["requestUrl"];
             live = Ui.Run(() =>
             {
@@ -130,7 +121,7 @@ namespace LanleVia.Tests
         {
             Open();
             var user = ClientCommon.Model.GlobalVariable.CurrentUser;
-            LogIn();
+            server.LogIn("student1", "pass1234");
             ClientCommon.Model.GlobalVariable.CurrentUser = user;
             Form told = null;
             Ui.WaitFor(() => (told = Application.OpenForms.OfType<CSkinWindow2>().FirstOrDefault()) != null);

@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
@@ -13,14 +12,12 @@ namespace LanleVia.Tests
     public class LoginTests : IDisposable
     {
         private readonly ServerFixture fixture;
-        private readonly List<string> log = new List<string>();
         private readonly Main main;
         private readonly LoginNormal login;
 
         public LoginTests(ServerFixture fixture)
         {
             this.fixture = fixture;
-            fixture.Server.Log += Record;
             main = Ui.Run(() => { var m = new Main(); m.Show(); return m; });
             Ui.WaitFor(() => main.OwnedForms.OfType<LoginNormal>().Any());
             login = Ui.Run(() => main.OwnedForms.OfType<LoginNormal>().Single());
@@ -28,23 +25,12 @@ namespace LanleVia.Tests
 
         public void Dispose()
         {
-            fixture.Server.Log -= Record;
             Ui.Run(() => main.Close());
-        }
-
-        private void Record(string line)
-        {
-            lock (log) log.Add(line);
-        }
-
-        private string Logged(string prefix)
-        {
-            lock (log) return log.LastOrDefault(l => l.StartsWith(prefix))?.Substring(prefix.Length);
         }
 
         private string Captcha()
         {
-            return Logged("captcha " + login.captoken + " ");
+            return fixture.Server.Logged("captcha " + login.captoken + " ");
         }
 
         private void Type(string box, string text)
@@ -77,14 +63,12 @@ namespace LanleVia.Tests
         public void CaptchaShowsInBothBoxesAndClickingTheImageFetchesANewOne()
         {
             string first = Captcha();
-            Assert.True(first != null, string.Join("|", log) + " token=" + login.captoken);
             Assert.NotNull(Ui.Field<PictureBox>(login, "verificationcodeiamge").Image);
             Assert.NotNull(Ui.Field<PictureBox>(login, "phonecodeimage").Image);
 
             var image = Ui.Field<PictureBox>(login, "verificationcodeiamge");
-            lock (log) log.Clear();
             Ui.Call(image, "OnClick", EventArgs.Empty);
-            Assert.NotNull(Captcha());
+            Ui.WaitFor(() => Captcha() != first);
         }
 
         [Fact]
@@ -164,7 +148,7 @@ namespace LanleVia.Tests
             Type("phonecodeimagecode", Captcha());
             Ui.Call(login, "SendPhoneCode");
 
-            Assert.NotNull(Logged("sms 13800000001 "));
+            fixture.Server.Logged("sms 13800000001 ");
             Assert.Contains("13800000001", File.ReadAllText(Path.Combine(fixture.Server.DataDir, "outbox", "sms.txt")));
             var label = Ui.Field<Label>(login, "phonecodesendbuttonLabel");
             Assert.False(Ui.Run(() => label.Enabled));
@@ -179,7 +163,7 @@ namespace LanleVia.Tests
             Type("phonecodephone", "13800000002");
             Type("phonecodeimagecode", captcha);
             Ui.Call(login, "SendPhoneCode");
-            Type("phonecodeText", Logged("sms 13800000002 "));
+            Type("phonecodeText", fixture.Server.Logged("sms 13800000002 "));
             // Nothing covers the 登 录 button: a mouse click at its place reaches it.
             var button = Ui.Field<Button>(login, "skinButton2");
             Assert.Same(button, Ui.Run(() => button.Parent.GetChildAtPoint(new System.Drawing.Point(button.Left + 5, button.Top + 5), GetChildAtPointSkip.Invisible)));

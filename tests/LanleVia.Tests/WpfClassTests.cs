@@ -22,19 +22,12 @@ namespace LanleVia.Tests
     [Collection("app")]
     public class WpfClassTests
     {
-        private readonly List<string> log = new List<string>();
         private readonly ServerProcess server;
 
         public WpfClassTests(ServerFixture f)
         {
             server = f.Server;
-            f.Server.Log += line => { lock (log) log.Add(line); };
-            string token = ApiHelper.GetCaptChaToken().Data.captchaToken;
-            string prefix = "api captcha " + token + " ";
-            Ui.WaitFor(() => { lock (log) return log.Any(l => l.StartsWith(prefix)); });
-            string code;
-            lock (log) code = log.Last(l => l.StartsWith(prefix)).Substring(prefix.Length);
-            Assert.Equal(0, ApiHelper.Login("student2", "pass5678", token, code).Code);
+            Assert.Equal(0, server.LogIn("student2", "pass5678").Code);
         }
 
         private static object Create(string viewModel, params object[] args)
