@@ -72,7 +72,7 @@ namespace LanleVia
             sheet.QuestionInfo = questions;
             sheet.PaperAnswerDetail = new PaperAnswerDetail
             {
-                Rows = sheets.Select(s => new AnswerSheetRow { AnswerSheetUniqueCode = s.answersheetId, RecordDate = s.answersheetRecorddate, Score = s.answersheetTotal }).ToList(),
+                Rows = sheets.Select(s => new AnswerSheetRow { AnswerSheetUniqueCode = s.answersheetId }).ToList(),
                 Groups = sections.Where(g => g.questionList.Count > 0).Select(g => new AnswerSheetGroup
                 {
                     No = g.papersubjectSeq,
@@ -89,7 +89,7 @@ namespace LanleVia
                             No = q.paperquestiondetailSeq, Status = q.answersheetdetailId, AnswerSheetUniqueCode = sheet.answersheetId,
                             AnswerContent = q.answersheetdetailUseranswer ?? "", AnswerParsing = parse?.questionAnswerparse, QuestionAnswerResult = parse?.questionAnswer ?? "",
                             AnswerDecideStatus = Decide(q.answersheetdetailDecidestatus), LockStatus = q.answersheetdetailAllowmodify == "N" ? 1 : 0,
-                            QuestionType = question?.questionType ?? 0, QuestionStatusCode = ((EQuestionType)(question?.questionType ?? 0)).ToString(), CollectStatus = question?.collectStatus
+                            QuestionStatusCode = ((EQuestionType)(question?.questionType ?? 0)).ToString(), CollectStatus = question?.collectStatus
                         };
                     }).ToList()
                 }).ToList()

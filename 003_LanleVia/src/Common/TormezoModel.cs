@@ -47,8 +47,6 @@ namespace Common.Model.TormezoModel
     {
         public int No { get; set; }
         public string AnswerSheetUniqueCode { get; set; }
-        public string RecordDate { get; set; }
-        public string Score { get; set; }
     }
 
     /// <summary>

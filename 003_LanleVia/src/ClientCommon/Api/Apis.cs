@@ -29,9 +29,9 @@ namespace ClientCommon.Api
         public class saveOffLineLoginLog : ApiRequest<saveOffLineLoginLogParams, object> { }
         public class coachListQRCode : ApiRequest<NewCoachParams, WeChatLoginResponDto> { }
         public class coachQRCodeScanningStatus : ApiRequest<coachQRCodeScanningStatusParams, WeChatLoginStatusResponseDto> { }
-        public class judgeBindingWechat : ApiRequest<JudgeBindingWechatParams, WeChatLoginStatusResponseDto> { }
+        public class judgeBindingWechat : ApiRequest<object, WeChatLoginStatusResponseDto> { }
         public class heart : ApiRequest<heartParams, object> { }
-        public class judgeIsDropline : ApiRequest<judgeIsDroplineParams, object> { }
+        public class judgeIsDropline : ApiRequest<object, object> { }
     }
 
     /// <summary>
@@ -51,7 +51,7 @@ namespace ClientCommon.Api
         public class paper_question_parse : ApiRequest<paper_question_parseParams, QuestionParse> { }
         public class GradeExpireList : ApiRequest<GradeExpireParams, GradeExpireReponse> { }
         public class GradeExpire : ApiRequest<UserCenter.GradeExpire.GradeExpireParams, GradeExpireReponse> { }
-        public class negotiatedRule : ApiRequest<negotiatedRuleParams, CourseAgreementRuleInfoDto> { }
+        public class negotiatedRule : ApiRequest<getClassSubjectMenuDataParams, CourseAgreementRuleInfoDto> { }
         public class newUserClassList : ApiRequest<object, ClassResponseDto> { }
         public class classInfo : ApiRequest<object, ClassDto> { }
     }
@@ -142,7 +142,7 @@ namespace ClientCommon.Api
     /// </summary>
     public static class ClassLessonSelectiveCourseApi
     {
-        public class userClassModules : ApiRequest<userClassModulesParams, List<UserClassModuleDto>> { }
+        public class userClassModules : ApiRequest<getClassSubjectMenuDataParams, List<UserClassModuleDto>> { }
     }
 
     /// <summary>
@@ -173,10 +173,10 @@ namespace ClientCommon.Api
         public class projectinfo : ApiRequest<ProjectInfoRequest, ProjectInfoResponse> { }
         public class wisdomEnable : ApiRequest<wisdomEnableParams, object> { }
         public class queryPaperStatus : ApiRequest<queryPaperStatusParams, object> { }
-        public class coursewarePaper : ApiRequest<coursewarePaperParams, object> { }
+        public class coursewarePaper : ApiRequest<getRelevantInfoParams, object> { }
         public class wisdomAnswerResult : ApiRequest<WisdomPaperAnswer, object> { }
         public class commonTranscript : ApiRequest<CommonTranscriptRequest, CommonTranscriptResponse> { }
-        public class coursewarePaperStatistics : ApiRequest<CoursewarePaperStatisticsRequest, CoursewarePaperStatisticsResponse> { }
+        public class coursewarePaperStatistics : ApiRequest<queryPaperStatusParams, CoursewarePaperStatisticsResponse> { }
     }
 
     /// <summary>
@@ -184,7 +184,7 @@ namespace ClientCommon.Api
     /// </summary>
     public static class FileUploadApi
     {
-        public class uploadToken : ApiRequest<uploadTokenParams, FileUploadTokenDto> { }
+        public class uploadToken : ApiRequest<object, FileUploadTokenDto> { }
     }
 
     /// <summary>
@@ -194,7 +194,7 @@ namespace ClientCommon.Api
     {
         public class liveMonitorData : ApiRequest<liveMonitorDataParam, object> { }
         public class liveAssistGetInfo : ApiRequest<liveAssistGetInfoParams, CoureseWareLiveInfoDto> { }
-        public class liveAssistRecordSoftListAPi : ApiRequest<liveAssistRecordSoftListParams, RecordSoftListReponse> { }
+        public class liveAssistRecordSoftListAPi : ApiRequest<object, RecordSoftListReponse> { }
     }
 
     /// <summary>

@@ -110,13 +110,6 @@ namespace ClientCommon.ApiDto
     }
 
     /// <summary>
-    /// 是否绑定微信
-    /// </summary>
-    public class JudgeBindingWechatParams
-    {
-    }
-
-    /// <summary>
     /// 心跳
     /// </summary>
     public class heartParams
@@ -128,13 +121,6 @@ namespace ClientCommon.ApiDto
         public string networkIp { get; set; }
 
         public string status { get; set; }
-    }
-
-    /// <summary>
-    /// 是否掉线
-    /// </summary>
-    public class judgeIsDroplineParams
-    {
     }
 
     /// <summary>
@@ -308,28 +294,6 @@ namespace ClientCommon.ApiDto
     }
 
     /// <summary>
-    /// 课件智习试卷
-    /// </summary>
-    public class coursewarePaperParams
-    {
-        public string coursewareId { get; set; }
-
-        public string classId { get; set; }
-    }
-
-    /// <summary>
-    /// 课件智习统计
-    /// </summary>
-    public class CoursewarePaperStatisticsRequest
-    {
-        public string coursewareId { get; set; }
-
-        public string classId { get; set; }
-
-        public string modulId { get; set; }
-    }
-
-    /// <summary>
     /// 课件试卷统计
     /// </summary>
     public class paperAuthenicationParams
@@ -341,29 +305,6 @@ namespace ClientCommon.ApiDto
         public string classId { get; set; }
 
         public string sourceType { get; set; }
-    }
-
-    /// <summary>
-    /// 班期模块
-    /// </summary>
-    public class userClassModulesParams
-    {
-        public string classId { get; set; }
-    }
-
-    /// <summary>
-    /// 协议规则
-    /// </summary>
-    public class negotiatedRuleParams
-    {
-        public string classId { get; set; }
-    }
-
-    /// <summary>
-    /// 上传Token
-    /// </summary>
-    public class uploadTokenParams
-    {
     }
 
     /// <summary>
@@ -394,13 +335,6 @@ namespace ClientCommon.ApiDto
         public string referer { get; set; }
 
         public string networkIp { get; set; }
-    }
-
-    /// <summary>
-    /// 可疑录播软件列表
-    /// </summary>
-    public class liveAssistRecordSoftListParams
-    {
     }
 
     /// <summary>

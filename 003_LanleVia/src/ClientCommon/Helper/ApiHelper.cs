@@ -15,6 +15,12 @@ using ClientCommon.Service;
 using ClientCommon.Log;
 using System.Runtime.CompilerServices;
 using System.Security.Cryptography.X509Certificates;
+using coursewarePaperParams = ClientCommon.ApiDto.getRelevantInfoParams;
+using CoursewarePaperStatisticsRequest = ClientCommon.ApiDto.queryPaperStatusParams;
+using JudgeBindingWechatParams = System.Object;
+using judgeIsDroplineParams = System.Object;
+using uploadTokenParams = System.Object;
+using liveAssistRecordSoftListParams = System.Object;
 
 namespace ClientCommon.Helper
 {
