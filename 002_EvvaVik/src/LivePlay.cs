@@ -340,6 +340,11 @@ namespace EvvaVik
                         File.AppendAllText(Path.Combine(FileFactory.livePlayFilePath, "LivePlay-1.txt"),"DeleteError"+ emsg.Message+"\n"+emsg.StackTrace);
                     }
                 }
+                else if (isStartCamera)
+                {
+                    // 否: the student stays in the lesson, so the paused snapshot uploads go on.
+                    cameraImageViewModel.timer.Start();
+                }
             }
         }
 
