@@ -1,7 +1,6 @@
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using System;
-using System.Configuration;
 using System.IO;
 using System.Net;
 using System.Text;
@@ -97,9 +96,9 @@ namespace SytaVex {
 			return result;
 		}
 		private void initJsonUrl(string videoId) {
-			jsonUrls[0] = string.Format(ConfigurationManager.AppSettings["videoJsonUrl1"], videoId);
-			jsonUrls[1] = string.Format(ConfigurationManager.AppSettings["videoJsonUrl2"], videoId);
-			jsonUrls[2] = string.Format(ConfigurationManager.AppSettings["videoJsonUrl3"], videoId);
+			jsonUrls[0] = string.Format("http://player.tormezo.net/videojson/{0}.js", videoId);
+			jsonUrls[1] = string.Format("https://player.tormezo.net/videojson/{0}.js", videoId);
+			jsonUrls[2] = string.Format("https://v3.tormezo.net/videojson/{0}.js", videoId);
 		}
 	}
 }

@@ -111,10 +111,7 @@ namespace SytaVex
 
         public void Write(string content)
         {
-            lock (objLock)
-            {
-                WriteLog(content, INFO);
-            }
+            Info(content);
         }
 
         private void WriteLog(string content, short type)

@@ -14,18 +14,9 @@ namespace LanleVia
         /// </summary>
         public class CommonConfig
         {
-            public enum ReleaseType { Default, E8P, Quaberextoa, Mellenex }
-
             public static CommonConfig Instance { get; } = new CommonConfig();
 
-            public ReleaseType CurrentReleaseType
-            {
-                get
-                {
-                    ReleaseType type;
-                    return System.Enum.TryParse(System.Configuration.ConfigurationManager.AppSettings["releaseType"], out type) ? type : ReleaseType.Default;
-                }
-            }
+            public string CurrentReleaseType => System.Configuration.ConfigurationManager.AppSettings["releaseType"];
         }
     }
 }

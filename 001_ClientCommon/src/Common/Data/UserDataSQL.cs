@@ -60,7 +60,7 @@ namespace Common.Data
 
         public void UpdateLastWeChatBidingRemind(string userId)
         {
-            DbHelper.DbSQLite.Execute("UPDATE DM_USER_DATA SET LastWeChatBidingRemind=@now WHERE UserId=@userId", new { now = DateTime.Now, userId });
+
         }
 
         public bool AddColumn(string columnName, Type type)
