@@ -90,7 +90,7 @@ namespace Common.Data
             sql += " ORDER BY title";
             // The anonymous object supplies the values for @UserId, @ClassId and @CatalogName.
             // catalogName is passed even when the SQL has no @CatalogName placeholder.
-            return DbHelper.DownInfo.Query<DownInfoModel>(sql, new { UserId, ClassId = classId, CatalogName = catalogName })?.ToList();
+            return DbHelper.DownInfo.Query<DownInfoModel>(sql, new { UserId, classId, catalogName })?.ToList();
         }
 
         /// <summary>
