@@ -189,14 +189,15 @@ namespace LanleVia.Server
             return list.Any(n => learned(n.Courseware) || played.ContainsKey((string)n.Courseware["coursewareId"])) ? "blocked" : "waiting";
         }
 
-        /// <summary>Totals of coursewares, learned ones and seconds played.</summary>
-        private JObject ApiCounts(JObject user, IEnumerable<ApiNode> nodes)
+        /// <summary>A level's id (idName) with its totals of coursewares, learned ones and seconds played.</summary>
+        private JObject ApiCounts(JObject user, IGrouping<JObject, ApiNode> nodes, string idName)
         {
             var learned = ApiLearned(user);
             var played = ApiPlayed(user);
             var list = nodes.ToList();
             return new JObject
             {
+                [idName] = nodes.Key[idName],
                 ["totalCoursewareCount"] = list.Count,
                 ["learnedCoursewareCount"] = list.Count(n => learned(n.Courseware)),
                 ["learnedTime"] = list.Sum(n => played.TryGetValue((string)n.Courseware["coursewareId"], out int s) ? s : 0)
@@ -212,8 +213,7 @@ namespace LanleVia.Server
             return new JObject
             {
                 ["lockedStatus"] = open.Count > 0 ? "locked" : "unlock",
-                ["lockedTip"] = open.Count > 0 ? "请先学完" + string.Join("、", names.Select(n => "《" + n + "》")) : "",
-                ["frontModuleIds"] = new JArray(open)
+                ["lockedTip"] = open.Count > 0 ? "请先学完" + string.Join("、", names.Select(n => "《" + n + "》")) : ""
             };
         }
 

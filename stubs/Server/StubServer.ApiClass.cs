@@ -26,8 +26,8 @@ namespace LanleVia.Server
                 var cl = nodes[0].Class;
                 return ApiOk(new
                 {
-                    projectId = cl["projectId"], projectName = ApiProject((string)cl["projectId"])?["projectName"], pypId = cl["pypId"], classTypeId = cl["classTypeId"],
-                    subjectList = nodes.GroupBy(n => n.Subject).Select((g, i) => new { subjectId = g.Key["subjectId"], subjectName = g.Key["subjectName"], subjectSeq = (i + 1).ToString(), studyStatus = ApiStudyStatus(user, g) == "passed" ? "1" : "0" })
+                    projectId = cl["projectId"], pypId = cl["pypId"], classTypeId = cl["classTypeId"],
+                    subjectList = nodes.GroupBy(n => n.Subject).Select(g => new { subjectId = g.Key["subjectId"], subjectName = g.Key["subjectName"], studyStatus = ApiStudyStatus(user, g) == "passed" ? "1" : "0" })
                 });
             });
         }
@@ -35,20 +35,20 @@ namespace LanleVia.Server
         [Route("POST", "/api/ClassLessonDetailApi/getClassModulsData")]
         private Response ApiModules(Request request)
         {
-            return ApiAuth(request, user => ApiOk(ApiNodes(user, ApiGet(request.Json, "modulInfoList")?.FirstOrDefault()).GroupBy(n => n.Module).Select((g, i) => new
+            return ApiAuth(request, user => ApiOk(ApiNodes(user, ApiGet(request.Json, "modulInfoList")?.FirstOrDefault()).GroupBy(n => n.Module).Select(g => new
             {
                 modulId = g.Key["modulId"], modulName = g.Key["modulName"], moduleStudyAdvice = g.Key["advice"], moduleUpdateTimeDesc = g.Key["updateDesc"],
-                modulSeq = i + 1, studyStatus = ApiStudyStatus(user, g)
+                studyStatus = ApiStudyStatus(user, g)
             })));
         }
 
         [Route("POST", "/api/ClassLessonDetailApi/getClassModulsInfo")]
         private Response ApiCourses(Request request)
         {
-            return ApiAuth(request, user => ApiOk(ApiNodes(user, ApiGet(request.Json, "classCourseInfo")).GroupBy(n => n.Course).Select((g, i) => new
+            return ApiAuth(request, user => ApiOk(ApiNodes(user, ApiGet(request.Json, "classCourseInfo")).GroupBy(n => n.Course).Select(g => new
             {
-                courseModulId = g.Key["courseModulId"], courseId = g.Key["courseId"], courseName = g.Key["courseName"], courseElectiveStatus = "N", catalogShowStatus = "Y",
-                courseSeq = i + 1, courseScheduleStatus = ApiStudyStatus(user, g) == "passed" ? "Y" : "N", studyStatus = ApiStudyStatus(user, g)
+                courseModulId = g.Key["courseModulId"], courseId = g.Key["courseId"], courseName = g.Key["courseName"], courseElectiveStatus = "N",
+                studyStatus = ApiStudyStatus(user, g)
             })));
         }
 
@@ -73,7 +73,7 @@ namespace LanleVia.Server
                 {
                     coursewareId = cw["coursewareId"], coursewareName = cw["coursewareName"], coursewareDuration = cw["duration"],
                     coursewareDownloadUrl = cw["url"] == null ? null : BaseUrl + cw["url"], vid = cw["vid"], coursewareVideoProvider = cw["provider"],
-                    coursewareLiveUrl = cw["liveUrl"] == null ? null : BaseUrl + cw["liveUrl"], teacherId = cw["teacherId"], teacherName = cw["teacherName"],
+                    coursewareLiveUrl = cw["liveUrl"] == null ? null : BaseUrl + cw["liveUrl"],
                     paperId = cw["paperId"], coursewareElectiveStatus = "N", keepStatus = played.ContainsKey((string)cw["coursewareId"]) ? "Y" : "N",
                     coursewareType = cw["coursewareType"], coursewareStartTime = cw["startTime"], coursewareEndTime = cw["endTime"],
                     coursewareBeginState = ApiBeginState(cw), remindStatus = "N", remindStatusName = "未提醒",
@@ -94,23 +94,13 @@ namespace LanleVia.Server
         [Route("POST", "/api/ClassLessonDrillExtendApi/getMosaicAchievementModulsData")]
         private Response ApiModuleCounts(Request request)
         {
-            return ApiAuth(request, user => ApiOk(ApiNodes(user, ApiGet(request.Json, "classInfoList")).GroupBy(n => n.Module).Select(g =>
-            {
-                var counts = ApiCounts(user, g);
-                counts.AddFirst(new JProperty("modulId", g.Key["modulId"]));
-                return counts;
-            })));
+            return ApiAuth(request, user => ApiOk(ApiNodes(user, ApiGet(request.Json, "classInfoList")).GroupBy(n => n.Module).Select(g => ApiCounts(user, g, "modulId"))));
         }
 
         [Route("POST", "/api/ClassLessonDrillExtendApi/getClassCourseExtendData")]
         private Response ApiCourseCounts(Request request)
         {
-            return ApiAuth(request, user => ApiOk(ApiNodes(user, ApiGet(request.Json, "modulInfo")).GroupBy(n => n.Course).Select(g =>
-            {
-                var counts = ApiCounts(user, g);
-                counts.AddFirst(new JProperty("courseId", g.Key["courseId"]));
-                return counts;
-            })));
+            return ApiAuth(request, user => ApiOk(ApiNodes(user, ApiGet(request.Json, "modulInfo")).GroupBy(n => n.Course).Select(g => ApiCounts(user, g, "courseId"))));
         }
 
         [Route("POST", "/api/LockLessonNewApi/getChapterAvalModules")]
@@ -155,8 +145,7 @@ namespace LanleVia.Server
                         coursewarePaper = paper == null ? null : new
                         {
                             paperId, questionTotal = ApiQuestions(paper).Count(), answerQuestionTotal = sheet?["answers"]?.Count(a => !string.IsNullOrEmpty((string)a["userAnswer"])) ?? 0,
-                            answerTimeType = "N", answerNumType = "N", answerStyle = paper["answerStyle"], subjectiveQuestionGradingMethod = "self",
-                            sysTimestamp = DateTimeOffset.Now.ToUnixTimeMilliseconds().ToString()
+                            answerTimeType = "N", answerNumType = "N", answerStyle = paper["answerStyle"], subjectiveQuestionGradingMethod = "self"
                         }
                     };
                 }));
@@ -170,16 +159,9 @@ namespace LanleVia.Server
             {
                 var n = ApiNodes(user, request.Json).FirstOrDefault();
                 if (n == null) return ApiFail(10020, "课件不存在");
-                var inClass = ApiNodes(user, new JObject { ["classId"] = n.Class["classId"] });
-                Func<Func<ApiNode, JObject>, string, int> seq = (level, id) => inClass.Select(x => (string)level(x)[id]).Distinct().ToList().IndexOf((string)level(n)[id]) + 1;
                 return ApiOk(new
                 {
-                    modulId = n.Module["modulId"], courseId = n.Course["courseId"], catalogId = n.Catalog["catalogId"], modulName = n.Module["modulName"],
-                    courseName = n.Course["courseName"], catalogName = n.Catalog["catalogName"], classExpiredate = n.Class["expireDate"],
-                    classPicurl = BaseUrl + n.Class["classPicurl"], classId = n.Class["classId"], className = n.Class["className"],
-                    coursewareId = n.Courseware["coursewareId"], coursewareName = n.Courseware["coursewareName"],
-                    classCoursewareseq = seq(x => x.Courseware, "coursewareId"), projectId = n.Class["projectId"], modulSeq = seq(x => x.Module, "modulId"),
-                    courseSeq = seq(x => x.Course, "courseId"), catalogSeq = seq(x => x.Catalog, "catalogId")
+                    modulId = n.Module["modulId"], courseId = n.Course["courseId"], catalogId = n.Catalog["catalogId"], classId = n.Class["classId"], projectId = n.Class["projectId"]
                 });
             });
         }
@@ -264,11 +246,7 @@ namespace LanleVia.Server
             return ApiAuth(request, user =>
             {
                 var cw = ApiNodes(user, request.Json).Select(n => n.Courseware).FirstOrDefault(x => (string)x["coursewareType"] == "4");
-                return cw == null ? ApiFail(10023, "直播不存在") : ApiOk(new
-                {
-                    title = cw["coursewareName"], coursewareLiveurl = BaseUrl + cw["liveUrl"], coursewareType = cw["coursewareType"], playrdMcc = "3",
-                    coursewareBeginstate = ApiBeginState(cw), source = cw["provider"], scheduleId = cw["scheduleId"], coursewareVideoprividers = cw["provider"]
-                });
+                return cw == null ? ApiFail(10023, "直播不存在") : ApiOk(new { coursewareBeginstate = ApiBeginState(cw) });
             });
         }
 
@@ -278,15 +256,7 @@ namespace LanleVia.Server
             return ApiAuth(request, user =>
             {
                 var cw = ApiNodes(user, new JObject { ["coursewareId"] = ApiStr(request.Json, "coursewareId") }).Select(n => n.Courseware).FirstOrDefault();
-                var sheets = ApiMine("sheets", user).ToList();
-                return ApiOk(new
-                {
-                    data = (cw?["keyframes"]?.Children<JObject>() ?? Enumerable.Empty<JObject>()).Select((k, i) => new
-                    {
-                        keyframeId = k["keyframeId"], keyframeName = k["keyframeName"], keyframeTime = k["keyframeTime"], paperId = k["paperId"], keyframeSeq = i + 1,
-                        answersheetStatus = sheets.LastOrDefault(s => (string)s["paperId"] == (string)k["paperId"])?["answersheetStatus"] ?? "N"
-                    })
-                });
+                return ApiOk(new { data = cw?["keyframes"] ?? new JArray() });
             });
         }
     }

@@ -88,7 +88,7 @@ namespace LanleVia.Server
             var user = ReadData("users.json").FirstOrDefault(u => (string)u["username"] == name || (string)u["phone"] == name);
             if (user == null || password == null || (string)user["password"] != password)
                 return ApiFail(10014, "账号或密码错误");
-            return ApiLoggedIn((int)user["id"], password);
+            return ApiLoggedIn((int)user["id"]);
         }
 
         [Route("POST", "/api/LoginApi/phoneLogin")]
@@ -99,21 +99,16 @@ namespace LanleVia.Server
             if (!apiSmsCodes.TryGetValue(phone ?? "", out sent) || sent.Item1 != ApiStr(request.Json, "phonecode") || DateTime.Now - sent.Item2 > TimeSpan.FromMinutes(5))
                 return ApiFail(10015, "短信验证码错误或已过期");
             apiSmsCodes.Remove(phone);
-            return ApiLoggedIn((int)ReadData("users.json").First(u => (string)u["phone"] == phone)["id"], null);
+            return ApiLoggedIn((int)ReadData("users.json").First(u => (string)u["phone"] == phone)["id"]);
         }
 
-        /// <summary>loginResponse: the token, whether the password is weak, whether an ended class still has videos open.</summary>
-        private Response ApiLoggedIn(int userId, string password)
+        /// <summary>loginResponse: the token, whether an ended class still has videos open.</summary>
+        private Response ApiLoggedIn(int userId)
         {
-            var user = ApiAccount(userId);
-            bool weak = password != null && (password.Length < 8 || password.All(char.IsLetter) || password.All(char.IsDigit));
             return ApiOk(new
             {
                 userId = userId.ToString(),
                 token = ApiIssueToken(userId),
-                isRegist = "Y",
-                isWeakPassword = weak ? "Y" : "N",
-                loginId = (string)user["username"],
                 isEndHaveOpen = ReadData("api/catalog.json")["classes"].Any(c => c["userIds"].Values<int>().Contains(userId) && ApiExpired((JObject)c))
             });
         }
@@ -199,7 +194,7 @@ namespace LanleVia.Server
                 return ApiFail(10016, "二维码不存在");
             if ((string)qr["status"] == "1" && DateTime.Now - (DateTime)qr["created"] > TimeSpan.FromMinutes(5))
                 qr["status"] = "2";
-            var data = new JObject { ["schemeStatus"] = qr["status"], ["linkType"] = qr["linkType"] };
+            var data = new JObject { ["schemeStatus"] = qr["status"] };
             if ((string)qr["status"] == "4")
                 data["isRepeated"] = "0";
             if ((string)qr["status"] == "5" && (string)qr["linkType"] == "Login")

@@ -108,7 +108,7 @@ namespace LanleVia.Server
                 {
                     questionTotal = ApiQuestions(paper).Count(), examDuration = paper["examDuration"], paperName = paper["paperName"],
                     paperScoretotal = ApiQuestions(paper).Sum(q => (double)q.Question["score"]), papertypeCode = paper["papertypeCode"],
-                    classUniquecode = ApiTree(user).Select(n => n.Class["classId"]).FirstOrDefault(), projectId = paper["projectId"],
+                    classUniquecode = ApiTree(user).FirstOrDefault(n => (string)n.Courseware["paperId"] == (string)paper["paperId"] || (string)n.Courseware["wisdomPaperId"] == (string)paper["paperId"])?.Class["classId"], projectId = paper["projectId"],
                     projectCode = ApiProject((string)paper["projectId"])?["projectCode"]
                 });
             });
@@ -151,9 +151,7 @@ namespace LanleVia.Server
                 var questions = ApiQuestions(ApiPaper((string)sheet["paperId"])).ToList();
                 var data = questions.GroupBy(q => q.Section).Select((g, i) => new
                 {
-                    papersubjectName = g.Key["papersubjectName"], questionType = g.Key["questionType"], papersubjectSeq = i + 1,
-                    papersubjectTotalscore = g.Sum(q => (double)q.Question["score"]),
-                    papersubjectAveragescore = g.Average(q => (double)q.Question["score"]), questionTotal = g.Count(), papersubjectMemo = g.Key["papersubjectMemo"],
+                    papersubjectName = g.Key["papersubjectName"], questionType = g.Key["questionType"], papersubjectSeq = i + 1, papersubjectMemo = g.Key["papersubjectMemo"],
                     questionList = g.Select(q => new { q, a = sheet["answers"].First(a => (string)a["questionId"] == (string)q.Question["questionId"]) })
                         .Where(x => string.IsNullOrEmpty(decide) || (string)x.a["decide"] == decide).Select(x => new
                         {
@@ -171,16 +169,13 @@ namespace LanleVia.Server
         private object ApiSheetSummary(JObject sheet, JObject paper)
         {
             var answers = sheet["answers"].ToList();
-            int answered = answers.Count(a => (string)a["decide"] != "none"), right = answers.Count(a => (string)a["decide"] == "right");
-            int seconds = (int?)sheet["answersheetDurationtime"] ?? 0;
+            int right = answers.Count(a => (string)a["decide"] == "right");
             return new
             {
-                paperId = paper["paperId"], paperName = paper["paperName"], papertypeId = paper["papertypeId"], papertypeName = paper["papertypeName"],
+                paperId = paper["paperId"], paperName = paper["paperName"],
                 answersheetStatus = sheet["answersheetStatus"], answersheetId = sheet["answersheetId"], questionTotal = answers.Count,
-                answersheetRecorddate = sheet["modifiedTime"], answersheetDurationtime = seconds, answerRightprob = answers.Count == 0 ? 0 : Math.Round(100.0 * right / answers.Count, 2),
-                answersheetTotal = sheet["score"].ToString(), answerquestionTotal = answered, errorAnswerquestionTotal = answers.Count(a => (string)a["decide"] == "wrong"),
-                examDuration = paper["examDuration"], timeConvert = TimeSpan.FromSeconds(seconds).ToString(@"hh\:mm\:ss"), answerscore = sheet["score"].ToString(),
-                objerrorquestionTotal = answers.Count(a => (string)a["decide"] == "wrong")
+                answersheetRecorddate = sheet["modifiedTime"], answersheetDurationtime = (int?)sheet["answersheetDurationtime"] ?? 0, answerRightprob = answers.Count == 0 ? 0 : Math.Round(100.0 * right / answers.Count, 2),
+                answersheetTotal = sheet["score"].ToString()
             };
         }
 
@@ -191,21 +186,7 @@ namespace LanleVia.Server
             {
                 var ids = ApiIds(ApiGet(request.Json, "paperIds"));
                 var sheet = ApiMine("sheets", user).LastOrDefault(s => ids.Contains((string)s["paperId"]));
-                if (sheet == null) return ApiFail(10031, "答题记录不存在");
-                var paper = ApiPaper((string)sheet["paperId"]);
-                var answers = sheet["answers"].ToList();
-                var everyone = ApiRecords("sheets").Where(s => (string)s["paperId"] == (string)paper["paperId"]).Select(s => (double)s["score"]).ToList();
-                int seconds = (int?)sheet["answersheetDurationtime"] ?? 0;
-                return ApiOk(new
-                {
-                    answerScore = sheet["score"], answersheetDurationtime = seconds,
-                    rankingpassRate = Math.Round(100.0 * everyone.Count(s => s <= (double)sheet["score"]) / everyone.Count, 2),
-                    questionTotal = answers.Count, answerquestionTotal = answers.Count(a => (string)a["decide"] != "none"),
-                    rightquestionTotal = answers.Count(a => (string)a["decide"] == "right"),
-                    rightRate = Math.Round(100.0 * answers.Count(a => (string)a["decide"] == "right") / answers.Count, 2),
-                    paperScore = ApiQuestions(paper).Sum(q => (double)q.Question["score"]), examDurationtime = (int)paper["examDuration"] * 60,
-                    timeConvert = TimeSpan.FromSeconds(seconds).ToString(@"hh\:mm\:ss")
-                });
+                return sheet == null ? ApiFail(10031, "答题记录不存在") : ApiOk(new { answerScore = sheet["score"] });
             });
         }
 
@@ -268,15 +249,7 @@ namespace LanleVia.Server
         {
             return ApiAuth(request, user =>
             {
-                var ids = ApiIds(ApiGet(request.Json, "paperIds"));
-                var classOf = ApiTree(user).Where(n => n.Courseware["paperId"] != null).GroupBy(n => (string)n.Courseware["paperId"]).ToDictionary(g => g.Key, g => g.First().Class["classId"]);
-                var data = ids.Select(ApiPaper).Where(p => p != null).Select(p => new
-                {
-                    paperId = p["paperId"], classId = classOf.TryGetValue((string)p["paperId"], out JToken c) ? c : null, subjectId = p["subjectId"], paperName = p["paperName"],
-                    paperSummary = p["paperSummary"], paperMemo = p["paperMemo"], paperScoretotal = ApiQuestions(p).Sum(q => (double)q.Question["score"]),
-                    paperCreateddate = p["createdDate"], paperLockstatus = "N", paperAvlstatus = "Y", paperDelstatus = "N", paperPublicstatus = "Y",
-                    paperYear = p["paperYear"], papertypeCode = p["papertypeCode"], papertypeId = p["papertypeId"], examDuration = p["examDuration"]
-                }).ToList();
+                var data = ApiIds(ApiGet(request.Json, "paperIds")).Select(ApiPaper).Where(p => p != null).Select(p => new { paperId = p["paperId"], paperCreateddate = p["createdDate"] }).ToList();
                 return ApiOk(new { count = data.Count, data });
             });
         }
@@ -319,7 +292,6 @@ namespace LanleVia.Server
                 {
                     answersheetTotal = sheet["score"].ToString(), answersheetDurationtime = (long?)sheet["answersheetDurationtime"] ?? 0, answersheetRecorddate = sheet["recordTime"],
                     answersheetModifieddate = sheet["modifiedTime"], subQuestiontotal = answers.Count, subAnswerquestiontotal = answers.Count(a => (string)a["decide"] != "none"),
-                    subQuestionscore = answers.Sum(a => (double)a["score"]), subAnswerscore = score(answers), subToestimatequestiontotal = answers.Count(a => (string)a["decide"] == "estimate"),
                     cusObjRightRate = objective.Count == 0 ? "0" : Math.Round(100.0 * objective.Count(a => (string)a["decide"] == "right") / objective.Count, 2).ToString(),
                     uasList = answers.GroupBy(a => (string)a["questionType"]).Select(g => new
                     {

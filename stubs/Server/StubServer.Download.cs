@@ -3,13 +3,12 @@ using System.IO;
 using System.Linq;
 using System.Security.Cryptography;
 using System.Text;
-using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 
 namespace LanleVia.Server
 {
     /// <summary>
-    /// Stands in for the video SDK's servers that the downloader (MireMex.DownLoadVideo, SytaVex.VideoInfo)
+    /// Stands in for the video SDK's servers that the downloader (MireMex.DownLoadVideo)
     /// and the native key call (stubs/TormezoCore) use: the video JSON of a vid (the coursewares of
     /// data/api/catalog.json), the m3u8 of an encrypted video, the key issued for it (data/video/keys.json)
     /// and the error log. The files are served from www/: a plain video is its courseware's url (mp4); a
@@ -18,7 +17,7 @@ namespace LanleVia.Server
     /// </summary>
     public partial class StubServer
     {
-        /// <summary>The video JSON (setting videoJsonUrl1..3): rates, sizes, urls, duration and keyframes.</summary>
+        /// <summary>The video JSON (setting videoJsonUrl1..3): rates, sizes and urls.</summary>
         [Route("GET", "/videojson")]
         private Response VideoJson(Request request)
         {
@@ -33,15 +32,12 @@ namespace LanleVia.Server
             string package = "hls/" + vid + "/package_" + res + "_1.zip";
             bool encrypted = File.Exists(Path.Combine(DataDir, "www", package));
             long mp4Size = File.Exists(mp4) ? new FileInfo(mp4).Length : 0;
-            var keyframes = (cw["keyframes"] as JArray ?? new JArray()).Select(k => new JObject { ["keytime"] = k["keyframeTime"], ["keycontext"] = k["keyframeName"] });
             return Response.Json(new JObject
             {
-                ["vid"] = vid, ["title"] = cw["coursewareName"], ["duration"] = cw["duration"], ["seed"] = encrypted ? 1 : 0, ["df_num"] = 1,
-                ["outflow"] = false, ["timeoutflow"] = false,
+                ["seed"] = encrypted ? 1 : 0, ["df_num"] = 1, ["outflow"] = false, ["timeoutflow"] = false,
                 ["mp4"] = new JArray(BaseUrl + cw["url"]), ["filesize"] = new JArray(encrypted ? 0 : mp4Size), ["source_filesize"] = mp4Size,
                 ["hls"] = new JArray(BaseUrl + "videohls?file=" + res + "_1.m3u8"),
-                ["packageUrl"] = new JArray(BaseUrl + package), ["tsfilesize"] = new JArray(encrypted ? new FileInfo(Path.Combine(DataDir, "www", package)).Length : 0),
-                ["videokeyframes"] = JsonConvert.SerializeObject(keyframes)
+                ["packageUrl"] = new JArray(BaseUrl + package), ["tsfilesize"] = new JArray(encrypted ? new FileInfo(Path.Combine(DataDir, "www", package)).Length : 0)
             });
         }
 

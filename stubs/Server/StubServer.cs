@@ -176,7 +176,7 @@ namespace LanleVia.Server
                     }
                 }
             }
-            if (request.Method == "GET" || request.Method == "HEAD")
+            if (request.Method == "GET")
             {
                 return ServeFile(request.Path, range);
             }
