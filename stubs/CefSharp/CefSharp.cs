@@ -8,18 +8,18 @@ using System.Threading.Tasks;
 
 namespace CefSharp
 {
-    public enum CefMenuCommand { NotFound = -1 }
+    public enum CefMenuCommand { }
 
     [Flags]
-    public enum CefEventFlags { None = 0 }
+    public enum CefEventFlags { }
 
-    public enum CefJsDialogType { Alert, Confirm, Prompt }
+    public enum CefJsDialogType { }
 
-    public enum WindowOpenDisposition { Unknown, CurrentTab, NewForegroundTab, NewBackgroundTab, NewPopup, NewWindow }
+    public enum WindowOpenDisposition { }
 
-    public enum KeyType { RawKeyDown, KeyDown, KeyUp, Char }
+    public enum KeyType { KeyUp }
 
-    public enum CefErrorCode { None = 0, Failed = -2, Aborted = -3 }
+    public enum CefErrorCode { }
 
     public interface IContextMenuParams { }
     public interface IRunContextMenuCallback { }
@@ -233,8 +233,8 @@ namespace CefSharp
 
 namespace CefSharp.Internals
 {
+    /// <summary>A type of the namespace, which the program names in a using directive.</summary>
     public static class JavascriptObjectNames
     {
-        public const string Prefix = "cefSharp";
     }
 }
