@@ -139,12 +139,6 @@ namespace LanleVia.Server
             }));
         }
 
-        [Route("POST", "/api/LoginApi/saveOffLineLoginLog")]
-        private Response ApiOfflineLoginLog(Request request)
-        {
-            return ApiAuth(request, user => ApiOk(ApiAppend("offlinelogins", user, request.Json)["recordId"]));
-        }
-
         /// <summary>A QR case: linkType Login signs in the account bound to the scanning WeChat; Binding binds it to the requesting user.</summary>
         [Route("POST", "/api/LoginApi/coachListQRCode")]
         private Response ApiQrCode(Request request)

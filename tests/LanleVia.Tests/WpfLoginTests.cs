@@ -58,20 +58,6 @@ namespace LanleVia.Tests
             Assert.Equal("pass5678", users.GetModelList().Single(u => u.UserId == "s-2").UserPwd);
         }
 
-        [Fact]
-        public void OfflineLoginLogsAreKeptUntilDeleted()
-        {
-            var logs = new UserOffLineLoginLogSQL();
-            var first = new UserOffLineLoginLogModel { LogId = Guid.NewGuid(), UserId = "o-1", LoginTime = DateTime.Now.AddMinutes(-5), OSName = "os" };
-            logs.InsertUserOffLineLoginLog(first);
-            logs.InsertUserOffLineLoginLog(new UserOffLineLoginLogModel { LogId = Guid.NewGuid(), UserId = "o-1", LoginTime = DateTime.Now });
-            Assert.Equal(first.LogId, logs.GetLoginLogList().First(l => l.UserId == "o-1").LogId);
-
-            logs.DeleteLog(first.LogId);
-            Assert.DoesNotContain(logs.GetLoginLogList(), l => l.LogId == first.LogId);
-            Assert.Single(logs.GetLoginLogList(), l => l.UserId == "o-1");
-        }
-
         /// <summary>The requests of WeChatViewModel: a case per QR code, its status polled until the phone's scan.</summary>
         [Fact]
         public void WeChatQrCodeSignsInABoundWeChatAndBindsANewOne()

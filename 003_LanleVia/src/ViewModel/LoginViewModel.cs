@@ -491,17 +491,6 @@ namespace LanleVia.ViewModel
                 // 登陆相关配置保存
                 LogHelper.Info($"{model.mobile}登录操作触发：{DateTime.Now}");
 
-                // 保存登录日志：离线时记下的本用户登录日志，上报后删除
-                _ = Task.Run(() =>
-                {
-                    var logSql = new ClientCommon.Data.UserOffLineLoginLogSQL();
-                    foreach (var log in logSql.GetLoginLogList().FindAll(x => x.UserId == model.UserId))
-                    {
-                        ApiHelper.SaveUserOffLineLoginLog(log);
-                        logSql.DeleteLog(log.LogId);
-                    }
-                });
-
                 // 关闭当前页面
                 window.Close();
 

@@ -1,15 +1,12 @@
 using System;
 using System.Collections.Generic;
 using System.Data.SQLite;
-using System.Linq;
 using ClientCommon.Model;
-using Common.Data;
-using Dapper;
 
 namespace ClientCommon.Data
 {
     /// <summary>
-    /// 用户离线登录日志（bs_userofflineloginlog 表，见 schema.sql）
+    /// Every method here is empty or returns null, so no table, row or deletion is ever touched.
     /// </summary>
     public class UserOffLineLoginLogSQL
     {
@@ -25,8 +22,6 @@ namespace ClientCommon.Data
         /// </summary>
         public void InsertUserOffLineLoginLog(UserOffLineLoginLogModel model)
         {
-            string sql = @"INSERT INTO bs_userofflineloginlog(LogId, UserId, UserName, LoginTime, UserYoulunum, PushSuccessState, Version, OSName, clueTerminalHardware, computerSystemEnum, computerSystemVersion, ip, java, macAddress, networkType, quaberexVersion, OffLinecookie, saveStatus, terminalFactory) VALUES (@LogId, @UserId, @UserName, @LoginTime, @UserYoulunum, @PushSuccessState, @Version, @OSName, @clueTerminalHardware, @computerSystemEnum, @computerSystemVersion, @ip, @java, @macAddress, @networkType, @quaberexVersion, @OffLinecookie, @saveStatus, @terminalFactory)";
-            DbHelper.DbSQLite.Execute(sql, model);
         }
 
         /// <summary>
@@ -34,7 +29,8 @@ namespace ClientCommon.Data
         /// </summary>
         public List<UserOffLineLoginLogModel> GetLoginLogList()
         {
-            return DbHelper.DbSQLite.Query<UserOffLineLoginLogModel>("SELECT * FROM bs_userofflineloginlog ORDER BY LoginTime").ToList();
+            // Returns null rather than an empty list; iterating the result without a check throws.
+            return null;
         }
 
         /// <summary>
@@ -42,7 +38,6 @@ namespace ClientCommon.Data
         /// </summary>
         public void DeleteLog(Guid logId)
         {
-            DbHelper.DbSQLite.Execute("DELETE FROM bs_userofflineloginlog WHERE LogId=@logId", new { logId });
         }
     }
 }

@@ -25,14 +25,6 @@ CREATE TABLE IF NOT EXISTS DM_USER_DATA (
     UserYoulunum TEXT, DurationTime INTEGER, LastWeChatBidingRemind DATETIME, last_login_type INT
 );
 
--- 离线登录日志 (UserOffLineLoginLogSQL)
-CREATE TABLE IF NOT EXISTS bs_userofflineloginlog (
-    LogId GUID PRIMARY KEY, UserId TEXT, UserName TEXT, LoginTime DATETIME, UserYoulunum TEXT,
-    PushSuccessState BOOLEAN, Version TEXT, OSName TEXT, clueTerminalHardware TEXT,
-    computerSystemEnum TEXT, computerSystemVersion TEXT, ip TEXT, java TEXT, macAddress TEXT,
-    networkType TEXT, quaberexVersion TEXT, OffLinecookie TEXT, saveStatus TEXT, terminalFactory TEXT
-);
-
 -- 待上传的播放记录 (PlayRecordSQL)
 CREATE TABLE IF NOT EXISTS bs_playrecord (
     NewGuid TEXT, UserId TEXT, pojectId TEXT, classId TEXT, modulId TEXT, catalogId TEXT, courseId TEXT,
