@@ -2,7 +2,6 @@ using LanleVia.View;
 using Stylet;
 using System;
 using System.Collections.Generic;
-using System.Linq;
 using System.Threading.Tasks;
 using System.Windows;
 using System.Windows.Controls;
@@ -36,7 +35,7 @@ namespace LanleVia.ViewModel
         /// </summary>
         public static void ShowIndexView(LoginUser user)
         {
-            System.Windows.Forms.Application.OpenForms.OfType<Main>().First().UpdateLoginStateAndDisplayUser(user);
+            Program.mainForm.UpdateLoginStateAndDisplayUser(user);
         }
     }
 

@@ -1,7 +1,6 @@
 using System.Windows.Media.Animation;
 using Common.Data;
 using ClientCommon.Model;
-using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 
@@ -32,7 +31,7 @@ namespace LanleVia.Controls.wpfcontrol
             userbll = new UserDataSQL();
             userbll.ClearUserLoginMessage(GlobalVariable.CurrentUser?.UserId);
             Window.GetWindow(this).Close();
-            System.Windows.Forms.Application.OpenForms.OfType<Main>().First().ReLogin();
+            Program.mainForm.ReLogin();
         }
     }
 }
