@@ -164,7 +164,7 @@ namespace LanleVia.Tests
                 var ware = Create("ClassCourseWareViewModel", "c-1", "ctap-1", "ct-1", "s-1", "m-1", "cm-1", false, "pyp-1", "ca-2", "1.2 会计要素", "1", false);
                 Set(ware, "CoursewareId", "104");
                 Set(ware, "Vid", "8495819ccd4057a6212a9d1424ee5c48_a");
-                Ui.Call(ware, "OpenMedia", "会计实务");
+                Ui.Call(ware, "OpenMedia");
                 Play play = null;
                 Ui.WaitFor(() => (play = Ui.Run(() => System.Windows.Forms.Application.OpenForms.OfType<Play>().FirstOrDefault())) != null);
                 Assert.Equal("104", play.PlayId);

@@ -43,9 +43,8 @@ namespace LanleVia.View
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public PopupWindowView(string popupContent, Action _closeAction, Action _okAction, bool _isContentBold = false, string _title = "温馨提示", string _okButtonContent = "确定", string _cancelButtonContent = "取消")
-            : this(popupContent, _closeAction, _okAction, _title, _okButtonContent, _cancelButtonContent)
         {
-            ((PopupWindowViewModel)DataContext).IsContentBold = _isContentBold;
+            InitializeComponent();
         }
 
         /// <summary>
@@ -72,13 +71,6 @@ namespace LanleVia.View
         public PopupWindowView(string popupContent, Action _okAction, byte _countDown, string _okButtonContent = "确定", string _title = "温馨提示")
         {
             InitializeComponent();
-            DataContext = new PopupWindowViewModel(_okAction, _countDown, this)
-            {
-                IsTitleShow = true,
-                Title = _title,
-                Content = popupContent,
-                OkButtonplaintext = _okButtonContent
-            };
         }
     }
 }

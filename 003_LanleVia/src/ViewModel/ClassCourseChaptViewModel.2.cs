@@ -84,13 +84,5 @@ namespace LanleVia.ViewModel
             }
             return courseWare;
         }
-
-        /// <summary>
-        /// 下载章节的一个课件
-        /// </summary>
-        void DownCourseWare(Main main, ClassCourseWareViewModel ware, string subjectName)
-        {
-            ware.DownCourseWare(main, subjectName);
-        }
     }
 }

@@ -120,7 +120,7 @@ namespace LanleVia.ViewModel
                 {
                     try
                     {
-                        this.DownCourseWare(main, ware, _subjectName);
+                        ware.DownCourseWare(main, _subjectName);
                     }
                     catch (Exception ex)
                     {

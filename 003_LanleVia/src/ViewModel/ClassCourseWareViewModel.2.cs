@@ -32,7 +32,7 @@ namespace LanleVia.ViewModel
         /// <summary>
         /// 播放视频课件：视频窗口（Play）播放，同播放页面的 OpenDotVidemo
         /// </summary>
-        private void OpenMedia(string subjectName)
+        private void OpenMedia()
         {
             new JsEvent.JsPlayEvent(null).OpenDotVidemo(CoursewareId, Vid);
         }

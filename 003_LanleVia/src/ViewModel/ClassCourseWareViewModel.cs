@@ -156,11 +156,11 @@ namespace LanleVia.ViewModel
         {
             if (CoursewareType == CourseWareTypeCode.TYPE_VIDEO)
             {
-                Task.Run(() => OpenMedia(_subjectName));
+                Task.Run(() => OpenMedia());
             }
             else if (CoursewareType == CourseWareTypeCode.TYPE_VIDEO_AGAIN)
             {
-                Task.Run(() => OpenMedia(_subjectName));
+                Task.Run(() => OpenMedia());
             }
             else if (CoursewareType == CourseWareTypeCode.TYPE_LIVE || CoursewareType == CourseWareTypeCode.TYPE_LIVE_OFFLINE_AVAILABLE)
             {

@@ -122,12 +122,6 @@ namespace LanleVia.ViewModel
         private object _updateTimeDesc;
         public string UpdateTimeDesc { get { return (string)_updateTimeDesc; } set { SetAndNotify(ref _updateTimeDesc, value); } }
 
-        /// <summary>
-        /// 已学完
-        /// </summary>
-        private bool _isFinished;
-        public bool IsFinished { get { return _isFinished; } set { SetAndNotify(ref _isFinished, value); } }
-
         private bool isRequest = false;
         #endregion
         /// <summary>

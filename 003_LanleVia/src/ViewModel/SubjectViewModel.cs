@@ -99,8 +99,7 @@ namespace LanleVia.ViewModel
                         ModuleStudyAdvice = item.moduleStudyAdvice,
                         IsModuleStudyAdviceShow = !string.IsNullOrEmpty(item.moduleStudyAdvice),
                         UpdateTimeDesc = item.moduleUpdateTimeDesc,
-                        IsShowUpdateTime = !string.IsNullOrEmpty(item.moduleUpdateTimeDesc),
-                        IsFinished = item.studyStatus == "passed"
+                        IsShowUpdateTime = !string.IsNullOrEmpty(item.moduleUpdateTimeDesc)
                     });
                 }
                 // Runs only when the module call succeeds; the later calls expect ModuleList to be
