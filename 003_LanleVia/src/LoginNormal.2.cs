@@ -44,7 +44,7 @@ namespace LanleVia
 
         private Main GetMainForm()
         {
-            return Application.OpenForms.OfType<Main>().FirstOrDefault();
+            return Program.mainForm;
         }
 
         // 设计器给每个输入框边框挂了各自的 Paint 处理，画的是同样的边框

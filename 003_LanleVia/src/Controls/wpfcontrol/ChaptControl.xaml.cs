@@ -45,7 +45,7 @@ namespace LanleVia.Controls.wpfcontrol
         }
 
         /// <summary>
-        /// 点击课件：打开、播放、下载、进入直播或做练习（当前科目的）
+        /// 点击课件：播放、进入直播，其他的已下载则打开、否则下载（当前科目的）
         /// </summary>
         private void Border_MouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
