@@ -218,12 +218,13 @@ namespace LanleVia.Server
             return File.Exists(file) ? JToken.Parse(File.ReadAllText(file)) : null;
         }
 
-        /// <summary>Writes a JSON file of the data folder.</summary>
+        /// <summary>Writes a JSON file of the data folder whole (a reader never sees it half written).</summary>
         protected void WriteData(string name, JToken value)
         {
             string file = Path.Combine(DataDir, name);
             Directory.CreateDirectory(Path.GetDirectoryName(file));
-            File.WriteAllText(file, value.ToString(Formatting.Indented));
+            File.WriteAllText(file + ".tmp", value.ToString(Formatting.Indented));
+            if (File.Exists(file)) File.Replace(file + ".tmp", file, null); else File.Move(file + ".tmp", file);
         }
     }
 }
