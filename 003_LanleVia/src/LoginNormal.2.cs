@@ -23,6 +23,8 @@ namespace LanleVia
             this.PasswordLoginPanel.Height = 700;
             this.PhonecodeLoginPanel.Height = 700;
             this.label3.Top = this.linkAgree.Top = 70;
+            this.PasswordLoginBottomPanel.Controls.Add(this.linkLabel1);
+            this.linkLabel1.Location = new Point(0, 70);
             this.passwordPanelLoaction = this.PasswordLoginPanel.Location;
             this.phonecodeImageCodeLocation = this.phonecodeimagecodePanel.Location;
             this.PhonecodeLoginPanel.Visible = false;
