@@ -112,7 +112,8 @@ namespace LanleVia.Tests
             // The finished download is announced in a message box; once it is closed the server keeps the download.
             var box = WaitMessageBox("会计的概念与目标：下载完成");
             Assert.Equal(2, page.GetCourseWareDownStatus("101"));
-            Assert.Equal(100, page.GetProgress("101", 1));
+            // The ended download's progress rows are dropped, so a later try is measured alone.
+            Assert.Equal(-1, page.GetProgress("101", 1));
             Assert.Equal("101", JObject.Parse(page.bindata())["DownCompleted"].Cast<JProperty>().Single().Name);
             Assert.Equal(Served("videos/101.mp4"), File.ReadAllBytes(Local("5452992156b04ce2a14b4b86fe54ea46_a", "5452992156b04ce2a14b4b86fe54ea46_1.mp4")));
             var record = new DownInfoSQL().GetModelList("1").Single();

@@ -147,7 +147,7 @@ namespace LanleVia.JsEvent
                 {
                     if (!isBulk)
                     {
-                        MessageBox.Show("only video course ware can download");
+                        form.InvokeOnUiThreadIfRequired(() => MessageBox.Show("only video course ware can download"));
                     }
                     return false;
                 }
@@ -228,7 +228,7 @@ namespace LanleVia.JsEvent
             {
                 if (isShowMsg)
                 {
-                    MessageBox.Show(string.Format("{0}({1})", dto.DLTitle, EnumHelper.GetEnumDesc(DownIngEnum.Ing)));
+                    form.InvokeOnUiThreadIfRequired(() => MessageBox.Show(string.Format("{0}({1})", dto.DLTitle, EnumHelper.GetEnumDesc(DownIngEnum.Ing))));
                 }
                 return 1;
             }
@@ -265,9 +265,7 @@ namespace LanleVia.JsEvent
                             var pros = Config.GetConfig().DLProgress;
                             if (pros.Any())
                             {
-                                // The filtered list is only kept in the local variable; Config's
-                                // DLProgress itself is not reassigned here.
-                                pros = pros.Where(p => p.CourseWareID != dto.DLID).ToList();
+                                Config.GetConfig().DLProgress = pros.Where(p => p.CourseWareID != dto.DLID).ToList();
                             }
                             ///10002是删除任务以后的状态
                             if (rs.ResultStutatus == DownIngEnum.Error && Convert.ToString(rs.ResultMsg) == "10002")
