@@ -4,6 +4,7 @@ using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
 using LanleVia.Common;
+using LanleVia.JsEvent;
 using ToastNotifications.WinForm;
 using Xunit;
 
@@ -141,8 +142,12 @@ namespace LanleVia.Tests
         [Fact]
         public void ExpiredTokenClosesTheWindowAndTellsTheUser()
         {
+            fixture.Server.LogIn("student1", "pass1234");
             var main = Ui.Run(() => { var m = new Main(); m.Show(); return m; });
             Ui.WaitFor(() => main.OwnedForms.OfType<LoginNormal>().Any(f => f.Visible));
+            // The video window, shown modal as the page opens it, is open too.
+            new JsPlayEvent(null).OpenDotVidemo("104", "8495819ccd4057a6212a9d1424ee5c48_a");
+            Ui.WaitFor(() => Ui.Run(() => Application.OpenForms.OfType<Play>().Any()));
             string told = null;
             ClickWhenShown(() =>
             {
@@ -156,6 +161,7 @@ namespace LanleVia.Tests
             new Thread(() => TokenLoseEfficacyV1.LoseEfficacyAction?.Invoke()).Start();
             Ui.WaitFor(() => main.IsDisposed);
             Assert.Equal(VersionOperation.E.TokenExpiredValue, told);
+            Assert.False(Ui.Run(() => Application.OpenForms.OfType<Play>().Any()));
         }
     }
 }

@@ -270,7 +270,19 @@ namespace LanleVia.Common
                             // closes. The message comes first: when the form is the program's main
                             // window, closing it ends the message loop the message would need.
                             ClientMessageBox.MessageBoxShow(VersionOperation.E.TokenExpiredValue);
-                            form.Close();
+                            // Open modal windows (the video window) are closed first. The form closes when
+                            // none is modal any more, outside their message loops, where closing it ends the program.
+                            foreach (var dialog in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList())
+                                dialog.Close();
+                            EventHandler close = null;
+                            close = (sender, e) =>
+                            {
+                                if (Application.OpenForms.Cast<Form>().Any(f => f.Modal))
+                                    return;
+                                Application.Idle -= close;
+                                form.Close();
+                            };
+                            Application.Idle += close;
                         });
                 };
         }
