@@ -203,6 +203,19 @@ namespace LanleVia.Tests
         }
 
         [Fact]
+        public void TheKeysCallThePagesFunctions()
+        {
+            play = Ui.Run(() => new Play("", Vid, "视频"));
+            int before = play.webBrowser.Scripts.Count;
+            var bridge = new JsPlayEvent(play);
+            bridge.Left();
+            bridge.Right();
+            bridge.Space();
+            bridge.SetFocus();
+            Assert.Equal(new[] { "unity.Left()", "unity.Right()", "unity.Space()", "SetFouce()" }, play.webBrowser.Scripts.Skip(before));
+        }
+
+        [Fact]
         public void GetAnswerStatScoresEachQuestionType()
         {
             play = Ui.Run(() => new Play("", Vid, "视频"));

@@ -74,7 +74,6 @@ namespace LanleVia.JsEvent
                 {
                     Program.mainForm.webBrowser.Dispose();
                     Program.mainForm.Dispose();
-                    Application.Restart();//重启
                     Application.ExitThread();
                     Environment.Exit(0);
                 }));
@@ -269,7 +268,7 @@ namespace LanleVia.JsEvent
         /// </summary>
         public void Space()
         {
-            form.webBrowser.ExecuteScriptAsync("unity.Space");
+            form.webBrowser.ExecuteScriptAsync("unity.Space()");
         }
 
         public void Esc()
@@ -291,12 +290,12 @@ namespace LanleVia.JsEvent
         /// </summary>
         public void Left()
         {
-            form.webBrowser.ExecuteScriptAsync("unity.Left");
+            form.webBrowser.ExecuteScriptAsync("unity.Left()");
         }
 
         public void SetFocus()
         {
-            form.webBrowser.ExecuteScriptAsync("SetFouce");
+            form.webBrowser.ExecuteScriptAsync("SetFouce()");
         }
 
         /// <summary>
@@ -304,7 +303,7 @@ namespace LanleVia.JsEvent
         /// </summary>
         public void Right()
         {
-            form.webBrowser.ExecuteScriptAsync("unity.Right");
+            form.webBrowser.ExecuteScriptAsync("unity.Right()");
         }
 
         /// <summary>
