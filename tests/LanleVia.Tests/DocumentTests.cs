@@ -216,5 +216,17 @@ namespace LanleVia.Tests
             var list = Ui.Field<Panel>(play, "videoPanel").Controls.OfType<wisdom_Dalbevo_listAnalysis>().Single().Controls.OfType<ListBox>().Single();
             Assert.Equal(new[] { "2. 你的答案：  正确答案：现金使用范围、库存限额、收支规定。", "3. 你的答案：出纳|结出  正确答案：出纳|结出余额" }, list.Items.Cast<string>());
         }
+
+        [Fact]
+        public void AParseGivesAQuestionWithoutAReferenceAnswer()
+        {
+            var bridge = ShowRecords(out _);
+            string sheet = (string)JObject.Parse(new JsExamEvent(play).SubmitAnswer(new { paperId = "p-204", answersheetStatus = "Y", userAnswers = "[{\"questionId\":\"q-9\",\"userAnswer\":\"爱岗敬业\"}]" }))["answersheetId"];
+            var parse = JObject.Parse(bridge.GetPaperParse(sheet, "p-204", true));
+            Assert.Equal("true", (string)parse["msg"]);
+            var right = JArray.Parse((string)parse["userAnswerData"]["dataSet"]).Single()["rightMsg"].Single();
+            Assert.Equal("", (string)right["answerDetail"]);
+            Assert.Equal(10, (int)right["abcValue"]);
+        }
     }
 }

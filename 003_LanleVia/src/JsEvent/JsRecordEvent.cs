@@ -135,7 +135,7 @@ namespace LanleVia.JsEvent
                             int row = 0;
                             foreach (var rw in rows)
                             {
-                                var item = d.QuestionSheetInfo.FirstOrDefault(u => u.No == rw);
+                                var item = d.QuestionSheetInfo.FirstOrDefault(u => u.No == rw) ?? new QuestionSheetInfo();
                                 // An empty Status is given a new GUID and written back onto the
                                 // item, so every row sends the page an identifier.
                                 if (item.Status.IsNullOrEmpty())
@@ -262,8 +262,8 @@ namespace LanleVia.JsEvent
 
         /// <summary>
         /// answersheetId is split on '_', and each piece is looked up by the question's position in
-        /// QuestionParseDetail. Ids shorter than the question list therefore fail on the later
-        /// questions.
+        /// QuestionParseDetail. An empty piece marks a blank row; questions past the id's last
+        /// piece count as not blank.
         /// </summary>
         public string GetPaperParse(string answersheetId, string paperId, bool isAll = false)
         {
@@ -351,11 +351,11 @@ namespace LanleVia.JsEvent
                 }));
                 // A question whose DecideStatus is "0" is always left out. Unless isAll is set,
                 // only questions with AllCorrect equal to 0 are kept. In auto-study mode, a
-                // question that is not all correct is also dropped when its id piece equals "_".
+                // question that is not all correct is also dropped when its id piece is empty.
                 var userAnswerData = JsonFormat(Newtonsoft.Json.JsonConvert.SerializeObject(new
                 {
                     dataSet = JsonFormat(Newtonsoft.Json.JsonConvert.SerializeObject(paperAnswerParse.QuestionParseDetail.Where(k =>
-                    !(this.playFrm.PlayInfo.StudyMode == CCLiveStudyType.AutoStudy && k.AllCorrect == 0 && answersheetId.Split('_')[paperAnswerParse.QuestionParseDetail.IndexOf(k)] == "_" || k.DecideStatus == 0.ToStr())
+                    !(this.playFrm.PlayInfo.StudyMode == CCLiveStudyType.AutoStudy && k.AllCorrect == 0 && answersheetId.Split('_').ElementAtOrDefault(paperAnswerParse.QuestionParseDetail.IndexOf(k)) == "" || k.DecideStatus == 0.ToStr())
                     && ((isAll) ? true : k.AllCorrect == 0)
                       ).Select(d => new AnswerSheetQuestion()
                       {
@@ -375,11 +375,11 @@ namespace LanleVia.JsEvent
                           // isRecogniz
                           isRecognize = d.ImageAnalyze,
                           // 注释动画类型
-                          animationType = (answersheetId == "_____") ? "0" : ((answersheetId.Split('_')[paperAnswerParse.QuestionParseDetail.IndexOf(d)] == "_") ? 0 : 1),
+                          animationType = (answersheetId == "_____") ? "0" : ((answersheetId.Split('_').ElementAtOrDefault(paperAnswerParse.QuestionParseDetail.IndexOf(d)) == "") ? 0 : 1),
                           // 识别结果(图片路径) --AllResultInfo
                           recognizeMap = d.Identification,
                           // 正确答案-- AllResultInfo
-                          rightMsg = d.QuestionAnswerResult.Split(new string[] { "^|,|" }, StringSplitOptions.RemoveEmptyEntries).Select(t => t.Split(new string[] { "*|$|" }, StringSplitOptions.RemoveEmptyEntries)).Select(t => new AnswerContents()
+                          rightMsg = d.QuestionAnswerResult.Split(new string[] { "^|,|" }, StringSplitOptions.RemoveEmptyEntries).Select(t => t.Split(new string[] { "*|$|" }, StringSplitOptions.None)).Select(t => new AnswerContents()
                           {
                               answerDetail = t[0],
                               abcValue = t[1].ToStr().Length > 0 ? t[1].ToInt() : 0
