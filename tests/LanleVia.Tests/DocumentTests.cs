@@ -131,6 +131,18 @@ namespace LanleVia.Tests
             bridge.DownDocument(d);
             Ui.WaitFor(() => Status(bridge, d) == 3);
             Assert.Contains("文档下载失败", Opened<RePopupFrm>().Message);
+            // the failed download is no longer counted as pending
+            Ui.WaitFor(() => Ui.Field<int>(play, "downloadNum") == 0);
+        }
+
+        [Fact]
+        public void ADocumentRecordedWithoutItsMd5IsDoneWhenAskedWithIt()
+        {
+            var bridge = Bridge(OpenDownloads());
+            var d = Documents(bridge).Single(x => (string)x["coursewareid"] == "101");
+            new global::Common.Service.DownResService().ClearCatalogDocument("101");
+            bridge.DownDocument(new Dictionary<string, object>(d) { ["docMd5"] = "" });
+            Ui.WaitFor(() => Status(bridge, d) == 2);
         }
 
         [Fact]

@@ -92,7 +92,7 @@ namespace LanleVia.JsEvent
             }
 
             var document = form._resService.GetCatalogDocument(checkObj);
-            if (document == null && string.IsNullOrEmpty(docMd5))
+            if (document == null && !string.IsNullOrEmpty(docMd5))
             {
                 document = form._resService.GetCatalogDocument($"{CourseWareId}");
             }
@@ -180,9 +180,9 @@ namespace LanleVia.JsEvent
                 new RePopupFrm(RePopupFrm.CloseType.CloseTimer, "", "文档转换失败，请检查您的网络。", (int)AnimatedType.CenterToSides, RePopupFrm.MsgType.Error).Show();
                 return true;
             }
-            // The download counter is raised before any early return below. It is lowered only on
-            // the successful conversion path, and only when a progress entry keyed by the bare id
-            // exists.
+            // The download counter is raised before any early return below, and lowered on each
+            // path that ends the download; on the successful conversion path only when a progress
+            // entry keyed by the bare id exists.
             playFrm.AddDownloadNum();
             // A non-numeric id leaves cwId at 0, so the folder paths and catalog lookup below use
             // "0".
@@ -206,6 +206,7 @@ namespace LanleVia.JsEvent
 
                     new RePopupFrm(RePopupFrm.CloseType.CloseTimer, "", "获取'" + courseware + "'下载地址失败!", (int)AnimatedType.CenterToSides, RePopupFrm.MsgType.Error).Show();
                     });
+                    playFrm.RemoveDownloadNum();
                     return true;
                 }
                 playershow = new PlayerShow();
@@ -302,6 +303,7 @@ namespace LanleVia.JsEvent
                         if (messageBoxResult == System.Windows.Forms.DialogResult.OK)
                         {
                             OperationLog.Write(1, "" + coursewareid + ":DownDocument:文档转换信息获取失败");
+                            playFrm.RemoveDownloadNum();
                             return;
                         }
                     }
@@ -385,6 +387,7 @@ namespace LanleVia.JsEvent
                         });
 
                     }
+                    playFrm.RemoveDownloadNum();
                     return;
                 }
 
@@ -479,6 +482,7 @@ namespace LanleVia.JsEvent
                     // On failure the progress entry for the bare id is removed, so the page no
                     // longer shows it as running.
                     view.DownCatalogDocumentIng.Remove(view.DownCatalogDocumentIng.FirstOrDefault(d => d.CourseWareId == coursewareid));
+                    playFrm.RemoveDownloadNum();
                 }
 
             });
