@@ -89,8 +89,10 @@ namespace LanleVia.PlayerSDK.Tormezo.TormezoSDKCSharp
         public override int ChangeViedeoRite(int bitRate)
         {
             _bitRate = bitRate;
-            // Changing Source reloads the file, and nothing here restores the position afterwards.
+            // Changing Source reloads the file from the start, so the position is kept and put back.
+            TimeSpan position = _media.Position;
             _media.Source = new Uri(_player.PlayerSDKValue.Folder + "\\Download\\" + _player.PlayerSDKValue.Vid.Substring(0, 10) + "\\" + _player.VideoBitRate[bitRate] + ".mp4");
+            SetVideoPosition(position);
             logger.Debug("切换视频 清晰度：" + _player.PlayerSDKValue.PlayerDefinition + " 地址：" + _player.PlayerSDKValue.PlayerAddress);
             return 0;
         }
@@ -218,13 +220,12 @@ namespace LanleVia.PlayerSDK.Tormezo.TormezoSDKCSharp
         }
 
 
+        // The watched progress last reported as advanced; kept between calls.
+        private long progressTime;
+
         private async void ReportPlayProgress()
         {
 
-                // progressTime is local and starts equal to VideoSeekTime on every call, so the
-                // later comparison only succeeds if VideoSeekTime changes during the awaited
-                // delay.
-                long progressTime = _player.PlayerSDKValue.VideoSeekTime;
                 logger.Debug("心跳日志：" + _player.PlayerSDKValue.VideoSeekTime + "/" + _player.PlayerSDKValue.VideoTotalDuration);
                 await Task.Delay(10);
                 // Fire-and-forget: the task is discarded, so failures are not observed here.
