@@ -40,7 +40,7 @@ namespace LanleVia.Common
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static decimal GetDpi()
         {
-            Graphics currentGraphics = Graphics.FromHdc(IntPtr.Zero);
+            Graphics currentGraphics = Graphics.FromHwnd(IntPtr.Zero);
             // DpiY reads 96 at 100% scaling and 144 at 150%, so 144 / 96 gives a factor of 1.5.
             decimal dpivalue = (decimal)currentGraphics.DpiY / 96;  //这个数值是按照100%缩放的，放大1.5倍就会变成144，这个函数是系统自带的，参考链接： https://msdn.microsoft.com/zh-cn/library/system.drawing.graphics.dpix(v=vs.110).aspx
             currentGraphics.Dispose();
@@ -52,15 +52,11 @@ namespace LanleVia.Common
         [MethodImpl(MethodImplOptions.NoInlining)]
         public decimal changeDpivalue()
         {
-            // The native reading is tried first. A zero result falls back to the GDI reading only
-            // when the awareness check reports failure; otherwise the method returns 0.
+            // The native reading is tried first. A zero result falls back to the GDI reading.
             decimal dpivalue = Dpivalue = Helpers.NativeMethods.GetDpi();
             if (dpivalue == 0)
             {
-                if (Helpers.NativeMethods.FAILED(Helpers.NativeMethods.IsDpiAware()))
-                {
-                    dpivalue = Dpivalue = GetDpi();
-                }
+                dpivalue = Dpivalue = GetDpi();
             }
             return dpivalue;
         }
@@ -93,8 +89,7 @@ namespace LanleVia.Common
             decimal dpivalue = Dpivalue = Helpers.NativeMethods.GetDpi();
             if (dpivalue == 0)
             {
-                if (Helpers.NativeMethods.FAILED(Helpers.NativeMethods.IsDpiAware()))
-                    dpivalue = Dpivalue = GetDpi();
+                dpivalue = Dpivalue = GetDpi();
             }
             // A factor of 1 means 100% scaling, so nothing is touched. This also leaves
             // SetOriginalFormSize at its default.
@@ -252,15 +247,15 @@ namespace LanleVia.Common
                                 return;
                             try
                             {
-                                // Top-level controls are disposed in parallel. If one is already
-                                // disposing, the remaining iterations stop.
-                                Parallel.ForEach(form.Controls.Cast<Control>().ToList(), (Control control, ParallelLoopState state) =>
-                                 {
-                                     if (control.Disposing)
-                                         state.Stop();
-                                     else
-                                         control.Dispose();
-                                 });
+                                // Top-level controls are disposed one by one on the form's thread. If one is
+                                // already disposing, the remaining ones are left.
+                                foreach (Control control in form.Controls.Cast<Control>().ToList())
+                                {
+                                    if (control.Disposing)
+                                        break;
+                                    else
+                                        control.Dispose();
+                                }
                             }
                             catch (ObjectDisposedException ex)
                             {

@@ -89,24 +89,24 @@ namespace LanleVia.Drag
                 RGNDATAHEADER structure = (RGNDATAHEADER)Marshal.PtrToStructure(ptr2, typeof(RGNDATAHEADER));
                 // The RECT array starts right after the header, dwSize bytes from the start of the
                 // buffer.
-                IntPtr ptr3 = (IntPtr)(ptr2.ToInt32() + structure.dwSize);
+                IntPtr ptr3 = IntPtr.Add(ptr2, structure.dwSize);
                 for (int i = 0; i < structure.nCount; i++)
                 {
                     checked
                     {
                         RECT rect = (RECT)Marshal.PtrToStructure(ptr3, typeof(RECT));
                         // Each rectangle is clamped to start at 0 or more and to end at or before
-                        // the given right and bottom values.
+                        // the region's right and bottom edges.
                         rect.Left = Math.Max(0, rect.Left);
                         rect.Top = Math.Max(0, rect.Top);
-                        rect.Right = Math.Min(right, rect.Right);
-                        rect.Bottom = Math.Min(bottom, rect.Bottom);
+                        rect.Right = Math.Min(num2, rect.Right);
+                        rect.Bottom = Math.Min(num, rect.Bottom);
                         Marshal.StructureToPtr(rect, ptr3, false);
                         // Advance one RECT (16 bytes) to the next rectangle.
-                        ptr3 = (IntPtr)(ptr3.ToInt32() + Marshal.SizeOf(typeof(RECT)));
+                        ptr3 = IntPtr.Add(ptr3, Marshal.SizeOf(typeof(RECT)));
                     }
                 }
-                IntPtr num14 = ExtCreateRegion(IntPtr.Zero, (uint)structure.nRgnSize, ptr2);
+                IntPtr num14 = ExtCreateRegion(IntPtr.Zero, dataSize, ptr2);
                 SetWindowRgn(hwnd, num14, true);
                 DeleteObject(num14);
             }
@@ -255,6 +255,9 @@ namespace LanleVia.Drag
                     // becomes 11.25pt. The control's style is kept.
                     control1.Font = new Font(control1.Font.FontFamily, (float)((decimal)controlDataConfig.FontSize * dpivalue), control1.Font.Style);
                 }
+                // The control's own layout waits while it and its children are scaled, so anchored
+                // and docked children are not stretched by its new size before they are scaled.
+                control1.SuspendLayout();
                 #region 根据不同控件的不同方面进行相应设置
                 if (control1 is Form)
                 {
@@ -276,6 +279,7 @@ namespace LanleVia.Drag
                 // Children are scaled before their parent is moved. Their positions are relative
                 // to the parent, so the order does not change where they end up.
                 LoopControl(control1, dpivalue, controlDataConfigs);
+                control1.ResumeLayout();
                 control1.Location = DpiChangePoint(control1.Location, dpivalue);
             }
             ResumeLayout();
