@@ -352,7 +352,8 @@ namespace LanleVia.ViewModel
                                             }
 
                                             mw1.Title = "温馨提示";
-                                            mw1.ShowDialog();
+                                            // 下载在后台线程上，窗口在界面线程上显示
+                                            System.Windows.Application.Current.Dispatcher.Invoke(() => mw1.ShowDialog());
                                         }
                                         else
                                         {
@@ -386,8 +387,12 @@ namespace LanleVia.ViewModel
         private void ShowAlert(string msg)
         {
             MessageWindow messageWindow = new MessageWindow(msg);
-            messageWindow.Owner = System.Windows.Application.Current.MainWindow;
-            messageWindow.ShowDialog();
+            // 也从后台线程提示：窗口在界面线程上显示
+            System.Windows.Application.Current.Dispatcher.Invoke(() =>
+            {
+                messageWindow.Owner = System.Windows.Application.Current.MainWindow;
+                messageWindow.ShowDialog();
+            });
         }
 
         #endregion

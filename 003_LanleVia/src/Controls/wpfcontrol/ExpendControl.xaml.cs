@@ -54,7 +54,7 @@ namespace LanleVia.Controls.wpfcontrol
         /// </summary>
         public static readonly DependencyProperty IsShowExpendHeadProperty =
             DependencyProperty.Register(
-                "ShowExpendHead",
+                nameof(IsShowExpendHead),
                 typeof(bool),
                 typeof(ExpendControl),
                 new PropertyMetadata(true, OnIsShowExpendHeadChanged));
