@@ -427,7 +427,7 @@ namespace LanleVia
                     // dispatcher.
                     MainModel._main.Dispatcher.Invoke(() =>
                     {
-                        MainModel._main.notifyIcon.ShowBalloonTip(5, "", "", System.Windows.Forms.ToolTipIcon.Error);//添加失败提示
+                        MainModel._main.notifyIcon.ShowBalloonTip(5, "", "下载失败：" + exx.Message, System.Windows.Forms.ToolTipIcon.Error);//添加失败提示
                     });
 
                     // The status is set before the history row is written, so the row and the

@@ -295,11 +295,13 @@ namespace MireMex
                         {
                             ret = -4;
                             mylog.Error(videoId + ":get videojson error:ret = -4");
+                            continue;
                         }
                         else if (videoJson.Equals("NETERROR"))
                         {
                             ret = -4;
                             mylog.Error(videoId + ":get videojson error:ret = -4");
+                            continue;
                         }
                         else
                         {
@@ -542,9 +544,9 @@ namespace MireMex
                         }
 
                         // Codes above -6 end the retry loop: success, pause or delete, bad rate
-                        // (-5), quota flags (-2, -3) and videojson failures (-4). Codes -6 and
-                        // below retry with the next videojson host. For example, a key failure
-                        // (-6) on host 0 retries from host 1.
+                        // (-5) and quota flags (-2, -3). Codes -6 and below, like videojson
+                        // failures (-4) above, retry with the next videojson host. For example, a
+                        // key failure (-6) on host 0 retries from host 1.
                         if (ret > -6)
                         {
                             break;
@@ -594,8 +596,8 @@ namespace MireMex
         }
 
         /// <summary>
-        /// Only sets the flag; the running download notices it at its next check. A 0/0 progress
-        /// event tells listeners the download stopped.
+        /// Only sets the flag; the running download notices it at its next check and then frees the
+        /// instance (currentVid). A 0/0 progress event tells listeners the download stopped.
         /// </summary>
         public void pauseDownload()
         {
@@ -603,7 +605,6 @@ namespace MireMex
             if (currentVid.Length != 0)
             {
                 OnDownloadProgress?.Invoke(currentVid, 0, 0, this);
-                currentVid = "";
             }
         }
         #endregion
@@ -626,7 +627,6 @@ namespace MireMex
                 }
 
                 deleteVideoLater(videoId, bitRate, directPath);
-                currentVid = "";
 
             }
             catch (Exception e)

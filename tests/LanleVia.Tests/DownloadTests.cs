@@ -3,6 +3,8 @@ using System.Collections.Generic;
 using System.Dynamic;
 using System.IO;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
 using System.Security.Cryptography;
 using System.Threading.Tasks;
 using System.Windows.Forms;
@@ -10,6 +12,7 @@ using CefSharp;
 using ClientCommon.Helper;
 using Common.Data;
 using Common.Dto;
+using Common.Model;
 using LanleVia.Common;
 using LanleVia.JsEvent;
 using Newtonsoft.Json.Linq;
@@ -228,6 +231,84 @@ namespace LanleVia.Tests
             Assert.Contains(File.ReadAllLines(playLog), l => l.Contains("[ERROR]  " + vid + ":get videojson error:ret = -4"));
             Assert.Empty(new DownInfoSQL().GetModelList("1"));
             Assert.Contains("bulkDownVideoEvent.callback()", Play().htmlBrowser1.Scripts);
+        }
+
+        [Fact]
+        public void ARequestForACoursewareNotInTheCourseLeavesItFree()
+        {
+            Open(Course1);
+            var dto = new DownInfoModel { DLID = "999", DLTitle = "无此课件" };
+            Assert.Equal(-1, page.down(dto, false, true));
+            Assert.Equal(0, page.GetCourseWareDownStatus("999"));
+            // A later request is not refused as already downloading.
+            Assert.Equal(-1, page.down(dto, false, true));
+        }
+
+        /// <summary>
+        /// The downloader (of video 101) in a domain of its own, whose settings point the first of the three
+        /// videojson hosts (videoJsonUrl1) at a closed port.
+        /// </summary>
+        [Fact]
+        public void AnUnreachableFirstVideoJsonHostIsPassedOver()
+        {
+            string file = Path.Combine(fixture.Folder, "hosts.config");
+            File.WriteAllText(file, File.ReadAllText(AppDomain.CurrentDomain.SetupInformation.ConfigurationFile).Replace("\"videoJsonUrl1\" value=\"" + fixture.Server.BaseUrl, "\"videoJsonUrl1\" value=\"http://127.0.0.1:1/"));
+            Assert.Contains("http://127.0.0.1:1/", File.ReadAllText(file));
+            var domain = AppDomain.CreateDomain("hosts", null, new AppDomainSetup { ApplicationBase = AppDomain.CurrentDomain.BaseDirectory, ConfigurationFile = file });
+            domain.SetData("dir", Constant.LocalCookpath);
+            domain.DoCallBack(DownloadVideo101);
+            int ret = (int)domain.GetData("ret");
+            AppDomain.Unload(domain);
+            Assert.Equal(0, ret);
+            Assert.Equal(Served("videos/101.mp4"), File.ReadAllBytes(Local("5452992156b04ce2a14b4b86fe54ea46_a", "5452992156b04ce2a14b4b86fe54ea46_1.mp4")));
+        }
+
+        private static void DownloadVideo101()
+        {
+            var domain = AppDomain.CurrentDomain;
+            domain.SetData("ret", new MireMex.DownLoadVideo().downloadVideo("5452992156b04ce2a14b4b86fe54ea46_a", 1, (string)domain.GetData("dir")));
+        }
+
+        /// <summary>A whole video on disk with no download record: the server answers the range past its end with 416.</summary>
+        [Fact]
+        public void AVideoAlreadyWholeOnDiskCompletes()
+        {
+            Open("{classId:'c-2',modulId:'m-4',courseId:'4'}");
+            string path = Local("f2c87120b4daddb16f7a27bb79d9b23f_a", "f2c87120b4daddb16f7a27bb79d9b23f_1.mp4");
+            Directory.CreateDirectory(Path.GetDirectoryName(path));
+            File.WriteAllBytes(path, Served("videos/401.mp4"));
+
+            Assert.True(page.DownVideo("401", true));
+            WaitDone("401");
+            Assert.Equal(2, page.GetCourseWareDownStatus("401"));
+            Assert.Equal(Served("videos/401.mp4"), File.ReadAllBytes(path));
+        }
+
+        /// <summary>A paused download still running (here in the key request, which a silent server holds) keeps its downloader until it ends.</summary>
+        [Fact]
+        public void ADownloaderPausedButStillRunningTakesNoSecondVideo()
+        {
+            var silent = new TcpListener(IPAddress.Loopback, 0);
+            silent.Start();
+            Environment.SetEnvironmentVariable("TORMEZO_KEY_URL", "http://127.0.0.1:" + ((IPEndPoint)silent.LocalEndpoint).Port + "/");
+            try
+            {
+                var downloader = new MireMex.DownLoadVideo();
+                var first = Task.Run(() => downloader.downloadVideo("8495819ccd4057a6212a9d1424ee5c48_a", 1, Constant.LocalCookpath));
+                Ui.WaitFor(() => silent.Pending());
+                downloader.pauseDownload();
+                var second = Task.Run(() => downloader.downloadVideo("8495819ccd4057a6212a9d1424ee5c48_a", 1, Constant.LocalCookpath));
+                Assert.True(second.Wait(5000));
+                Assert.Equal(-12, second.Result);
+                silent.Stop();
+                Assert.True(first.Wait(10000));
+                Assert.Equal(1, first.Result);
+            }
+            finally
+            {
+                silent.Stop();
+                Environment.SetEnvironmentVariable("TORMEZO_KEY_URL", fixture.Server.BaseUrl);
+            }
         }
     }
 }

@@ -218,7 +218,7 @@ namespace LanleVia.JsEvent
         /// <summary>
         /// Returns 1 when the id is already downloading, 0 when a task was queued, and -1 when the
         /// current course (playFrm.CURCOURSE) has no courseware with this id. The id is put in
-        /// DownIng before the lookup, so on -1 it stays marked as downloading.
+        /// DownIng before the lookup and taken out again on -1.
         /// </summary>
         public int down(DownInfoModel dto, bool isShowMsg = true, bool isBulk = false)
         {
@@ -328,7 +328,10 @@ namespace LanleVia.JsEvent
                         return 0;
                     }
                     else
+                    {
+                        curData.TryRemove(dto.DLID, out _);
                         return -1;
+                    }
                 }
                 else
                     return -1;

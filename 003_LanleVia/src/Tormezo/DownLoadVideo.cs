@@ -15,6 +15,8 @@ namespace LanleVia.Tormezo
         private int _bitRate = 0;
         /// 停止下载
         private bool isAbort = false;
+        /// 超时计数(下载进度回调时重置)
+        private int breakCount;
 
         /// 下载结果
         private int downloadResult;
@@ -119,6 +121,7 @@ namespace LanleVia.Tormezo
             appLog.Write("downloadVideo bitRate" + bitRate);
             // 处理下载能力完成前,需要清空保存的下载结果
             downloadResult = -1;
+            isAbort = false;
 
             ///播放器
             downloader = PlvPlayerSDK.pv_download(newVid,
@@ -130,9 +133,10 @@ namespace LanleVia.Tormezo
 
             return await Task.Run(() =>
             {
-                // Counts 1 ms sleeps, so the timeout is at least about 5 seconds; Sleep(1) often
-                // takes longer, so the real wait is usually longer.
-                int breakCount = 5000;
+                // Counts 1 ms sleeps since the last progress callback, so the timeout is at least
+                // about 5 seconds without progress; Sleep(1) often takes longer, so the real wait is
+                // usually longer.
+                breakCount = 5000;
                 // Polls fields that the SDK callbacks write. Codes 1, 4 and 5 come from the result
                 // callback, and a zero handle comes from the error callback.
                 while (downloadResult != 1 &&
@@ -157,9 +161,8 @@ namespace LanleVia.Tormezo
                         pauseDownload();
 
                         // 检查是否支持更低清晰度
-                        if ((bitRate == PlvBitRate.BITRATE_STAGE.GetHashCode()) ||
-                            (bitRate == PlvBitRate.BITRATE_HIGH.GetHashCode() &&
-                            getFileSize(newVid, PlvBitRate.BITRATE_STAGE.GetHashCode()) > 0))
+                        if (bitRate == PlvBitRate.BITRATE_HIGH.GetHashCode() &&
+                            getFileSize(newVid, PlvBitRate.BITRATE_STAGE.GetHashCode()) > 0)
                         {
                             // pauseDownload sets isAbort, so it must be cleared here or the next
                             // loop pass would return the cancellation result instead of waiting on
@@ -170,6 +173,7 @@ namespace LanleVia.Tormezo
                             appLog.Write("当前下载清晰度降级为：" + (PlvBitRate.BITRATE_STAGE.GetHashCode()));
                             // 重新下载低清晰度
                             newVid = currentVid + "_" + PlvBitRate.BITRATE_STAGE.GetHashCode();
+                            bitRate = PlvBitRate.BITRATE_STAGE.GetHashCode();
                             OnCurrentBitRate?.Invoke(PlvBitRate.BITRATE_STAGE.GetHashCode());
 
                             // 重新设置结果
@@ -267,6 +271,7 @@ namespace LanleVia.Tormezo
         // 自身回调下载进度
         private void sdkOnDownloadProgressHandler(IntPtr vid, Int64 receivedBytes, Int64 totalBytes, IntPtr data)
         {
+            breakCount = 5000;
             OnDownloadProgress?.Invoke(receivedBytes, totalBytes);
         }
 
