@@ -321,10 +321,11 @@ namespace LanleVia
                 else if (status == 9)
                 {
                     msg = "需二次验证";
-                    LoginNormalTwo loginNormalTowForm = new LoginNormalTwo();
-                    this.CloseModel();
-                    this.Close();
-                    Environment.Exit(0);
+                    this.Invoke(new EventHandler(delegate
+                    {
+                        LoginNormalTwo loginNormalTowForm = new LoginNormalTwo();
+                        loginNormalTowForm.Show(this);
+                    }));
                     return;
                 }
                 else if (status == 10)
@@ -401,7 +402,7 @@ namespace LanleVia
             }
             
             var thisuser = this.list.Where(c => c.username == this.passwordphonetextbox.Text).FirstOrDefault();
-            if(thisuser==null)
+            if(thisuser==null || string.IsNullOrEmpty(thisuser.savepassword))
             {
                 this.LoginFail("账号或者密码错误");
                 return;
@@ -513,10 +514,11 @@ namespace LanleVia
                 else if (status == 9)
                 {
                     msg = "需二次验证";
-                    LoginNormalTwo loginNormalTowForm = new LoginNormalTwo();
-                    this.CloseModel();
-                    this.Close();
-                    Environment.Exit(0);
+                    this.Invoke(new EventHandler(delegate
+                    {
+                        LoginNormalTwo loginNormalTowForm = new LoginNormalTwo();
+                        loginNormalTowForm.Show(this);
+                    }));
                     return;
                 }
                 else if (status == 10)
@@ -568,7 +570,7 @@ namespace LanleVia
                         thisuser.username = tuple.Item1;
                         userlist.Add(thisuser);
                     }
-                    thisuser.savepassword= this.phonecodeimagecode.Text;
+                    thisuser.savepassword= null;
                     thisuser.LoginUser = result;
                     var userstr= Common.ClientBaseHandler.GetStringObject(userlist);
                     File.WriteAllText(Constant.userpath, userstr);

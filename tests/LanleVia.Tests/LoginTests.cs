@@ -128,6 +128,32 @@ namespace LanleVia.Tests
             Assert.Null(main.LoginUser);
         }
 
+        [Fact]
+        public void SecondVerificationShowsItsWindowAndItsPageResultReachesIt()
+        {
+            PasswordLogin("twostep1", "pass1234", Captcha());
+            Ui.WaitFor(() => Ui.Run(() => login.OwnedForms.OfType<LoginNormalTwo>().Any(f => f.Visible)));
+            var two = Ui.Run(() => login.OwnedForms.OfType<LoginNormalTwo>().Single());
+            var page = (JsEvent.ylapp)Ui.Run(() => two.Controls.OfType<ChromiumWebBrowser>().Single().JsObjects["ylapp"]);
+            var pageLogin = Ui.Field<LoginNormal>(page, "loginFrm");
+
+            // The page calls from the browser's thread, here the test's.
+            bool check = Control.CheckForIllegalCrossThreadCalls;
+            Control.CheckForIllegalCrossThreadCalls = true;
+            try
+            {
+                page.postMessage("验证码错误");
+                Assert.Equal("验证码错误", Ui.Run(() => two.textBox1.Text));
+                page.postMessage("success");
+            }
+            finally
+            {
+                Control.CheckForIllegalCrossThreadCalls = check;
+            }
+            Assert.True(Ui.Run(() => two.IsDisposed));
+            Assert.True(Ui.Run(() => pageLogin.IsDisposed));
+        }
+
         private void HideErrorTip()
         {
             var tip = Ui.Field<Label>(login, "errprTip");
@@ -173,6 +199,12 @@ namespace LanleVia.Tests
             Assert.Equal("李四", main.LoginUser.Name);
             var saved = ClientBaseHandler.GetListObject<global::Common.Model.UserDataModel>(File.ReadAllText(Constant.userpath));
             Assert.Equal(2, saved.Single(u => u.username == "13800000002").LoginUser.Id);
+            // No password is saved for it (the code login has none), and the offline password login refuses it.
+            Assert.Null(saved.Single(u => u.username == "13800000002").UserPwd);
+            Type("passwordphonetextbox", "13800000002");
+            Type("password", captcha);
+            Ui.Call(login, "UserLogin", (object)null);
+            Assert.Equal("账号或者密码错误", Ui.Run(() => Ui.Field<Label>(login, "errprTip").Text));
             // The play page gets the signed-in user's saved login only, as {code, data, message}.
             var page = Newtonsoft.Json.Linq.JObject.Parse(new JsEvent.JsPlayEvent(null).bindata());
             Assert.Equal(2, (int)page["data"]["LoginUser"]["Id"]);

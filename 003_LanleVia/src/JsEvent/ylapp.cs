@@ -1,4 +1,4 @@
-using System.Windows;
+using System.Windows.Forms;
 
 namespace LanleVia.JsEvent
 {
@@ -22,18 +22,18 @@ namespace LanleVia.JsEvent
             if (msg == "success")
             {
                 // Handler is attached before Close so the login window closes only after the
-                // verification window has closed, marshalled to the WPF UI thread.
-                this.form.Closed += (c, b) => Application.Current.Dispatcher.Invoke(new System.Action(() =>
+                // verification window has closed, all on the windows' thread.
+                this.form.Invoke(new MethodInvoker(() =>
                 {
-                    this.CloseLogin();
+                    this.form.Closed += (c, b) => this.CloseLogin();
+                    form.ShowInTaskbar = false;
+                    form.Close();
                 }));
-                form.ShowInTaskbar = false;
-                form.Close();
             }
             else
             {
                 // Any message other than "success" is shown to the user instead.
-                this.form.textBox1.Text = msg;
+                this.form.Invoke(new MethodInvoker(() => this.form.textBox1.Text = msg));
             }
         }
 
