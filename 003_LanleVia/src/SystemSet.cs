@@ -146,6 +146,8 @@ namespace LanleVia
 		{
 			if (this.IsMove && Environment.OSVersion.Platform == PlatformID.Win32NT)
 			{
+				// The move loop takes the button's release, so no MouseUp comes to clear the flag.
+				this.IsMove = false;
 				SystemSet.ReleaseCapture();
 				// Sending 161 (WM_NCLBUTTONDOWN) with 2 (HTCAPTION) makes Windows treat the press
 				// as a title-bar grab, so the borderless dialog moves with the mouse.
@@ -177,10 +179,9 @@ namespace LanleVia
 			{
 				return;
 			}
-			// textBox2 sits beside the single-click label but is stored as DoubleClickZoom.
-			// textBox3 sits beside the double-click label but is stored as ClickPotin.
-			this.model.DoubleClickZoom = this.textBox2.Text;
-			this.model.ClickPotin = this.textBox3.Text;
+			// textBox3 sits beside the double-click label, textBox2 beside the single-click label.
+			this.model.DoubleClickZoom = this.textBox3.Text;
+			this.model.ClickPotin = this.textBox2.Text;
 			this.model.IsStartGpuAndOpengl = this.GpuAndOpenglButton.Checked;
 			this.model.IsStartDriect3d = this.Driect3dButton.Checked;
 			this.model.IsStartFFmepg = this.FFmepgButton.Checked;
@@ -194,8 +195,8 @@ namespace LanleVia
 			this.GpuAndOpenglButton.Checked = this.model.IsStartGpuAndOpengl;
 			this.Driect3dButton.Checked = this.model.IsStartDriect3d;
 			this.FFmepgButton.Checked = this.model.IsStartFFmepg;
-			this.textBox2.Text = this.model.DoubleClickZoom;
-			this.textBox3.Text = this.model.ClickPotin;
+			this.textBox3.Text = this.model.DoubleClickZoom;
+			this.textBox2.Text = this.model.ClickPotin;
 			// 视频画质：清晰度 VideoDownLoadBitRateEnum（流畅、高清），同 WPF 设置的下载清晰度
 			this.comboBox1.Items.AddRange(new object[] { "流畅", "高清" });
 			this.comboBox1.SelectedIndex = this.model.BitRate == (int)LanleVia.Model.VideoDownLoadBitRateEnum.High ? 1 : 0;

@@ -21,8 +21,9 @@ namespace LanleVia.Tests
             var radioButton = Ui.Field<RadioButton>(form, radio);
             var capture = Ui.Field<CheckBox>(form, "skinCheckBox1");
             Ui.Run(() => { radioButton.Checked = true; capture.Checked = true; });
-            Text(form, "textBox2", doubleClick);
-            Text(form, "textBox3", click);
+            // textBox3 is on the row of 双击时间段, textBox2 on that of 单击时间段.
+            Text(form, "textBox3", doubleClick);
+            Text(form, "textBox2", click);
         }
 
         private static void Text(SystemSet form, string box, string text)
@@ -60,7 +61,7 @@ namespace LanleVia.Tests
             Assert.False(Ui.Run(() => form.IsDisposed));
             Assert.NotEqual("12345", ClientRun.SystemConfig.DoubleClickZoom);
 
-            Text(form, "textBox2", "000900");
+            Text(form, "textBox3", "000900");
             Click(form, "skinButton1");
             Assert.True(Ui.Run(() => form.IsDisposed));
             var saved = new SystemConfigSQL().GetModel();
@@ -70,12 +71,23 @@ namespace LanleVia.Tests
             Assert.Equal(2, saved.BitRate);
 
             form = Open();
-            Assert.Equal("000900", TextOf(form, "textBox2"));
-            Assert.Equal("000200", TextOf(form, "textBox3"));
+            Assert.Equal("000900", TextOf(form, "textBox3"));
+            Assert.Equal("000200", TextOf(form, "textBox2"));
             Assert.True(IsChecked(form, "Driect3dButton"));
             quality = Ui.Field<ComboBox>(form, "comboBox1");
             Assert.Equal("高清", Ui.Run(() => quality.SelectedItem));
             Ui.Run(() => form.Close());
+        }
+
+        [Fact]
+        public void EachClickTimeIsStoredAsTheSettingOfItsRow()
+        {
+            var form = Open();
+            Set(form, "Driect3dButton", "000300", "000100");
+            Click(form, "button1");
+            var saved = new SystemConfigSQL().GetModel();
+            Assert.Equal("000300", saved.DoubleClickZoom);
+            Assert.Equal("000100", saved.ClickPotin);
         }
 
         [Fact]
