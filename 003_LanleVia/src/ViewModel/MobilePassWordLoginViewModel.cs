@@ -211,11 +211,15 @@ namespace LanleVia.ViewModel
 
             var loginfailDialog = new Action<Exception>(exception =>
             {
-                // The flag is only set true by the dialog's Sure callback, so until then a failure
-                // just closes the logging-in dialog and shows no message.
+                // The flag is only set true by the dialog's Sure callback, which closes the
+                // logging-in dialog itself; until then it is closed here. Only a failure
+                // (BusinessException) shows a message.
                 if (_isDialogOk == false)
                 {
                     DialogShowService.Close(window.MainWindow.LoginPanelShowDialog);
+                }
+                if (!(exception is BusinessException))
+                {
                     return;
                 }
 
@@ -289,8 +293,8 @@ namespace LanleVia.ViewModel
            
             var result = GetUserModel(userInfo.Data, dto.token, Mobile, IsRememberPassWord ? PassWord : null, LoginTypeNum.手机密码登录);
 
-            // An empty exception is passed only to close the progress dialog; if the flag is still
-            // false the handler returns before reading its message.
+            // An empty exception is passed only to close the progress dialog; the handler shows no
+            // message for it.
             window.Dispatcher.Invoke(loginfailDialog, new Exception());
 
             // The after-login step (save the user, close the window, show the main window) runs on

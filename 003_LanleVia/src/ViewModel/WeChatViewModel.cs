@@ -97,7 +97,8 @@ namespace LanleVia.ViewModel
             using (QRCodeGenerator qRCodeGenerator = new QRCodeGenerator())
             using (QRCodeData qRCodeData = qRCodeGenerator.CreateQrCode(weChatUrl ?? "", QRCodeGenerator.ECCLevel.M))
             {
-                WeChatQrCode = new XamlQRCode(qRCodeData).GetGraphic(new Size(200, 200), false);
+                // Frozen, so the view can draw it when the timer's thread built it.
+                WeChatQrCode = (ImageSource)new XamlQRCode(qRCodeData).GetGraphic(new Size(200, 200), false).GetAsFrozen();
 
                 // Cleared so the view does not keep showing the previous round's status.
                 SchemeStatus = "";
