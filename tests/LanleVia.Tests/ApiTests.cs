@@ -63,5 +63,38 @@ namespace LanleVia.Tests
                 TokenLoseEfficacyV1.LoseEfficacyAction = null;
             }
         }
+
+        [Fact]
+        public void SocketMessagesArriveWholeAndCloseEndsTheReads()
+        {
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            var received = new System.Collections.Concurrent.ConcurrentQueue<string>();
+            var client = new SocketClient("127.0.0.1", ((IPEndPoint)listener.LocalEndpoint).Port) { OnReceive = (data, cmd) => received.Enqueue(cmd + ":" + data) };
+            using (var peer = listener.AcceptTcpClient())
+            {
+                var bytes = System.Text.Encoding.UTF8.GetBytes("{\"cmd\":\"A\",\"data\":\"" + new string('学', 600) + "\"}{\"cmd\":\"B\",\"data\":\"}\"}{\"cmd\":\"C\",\"data\":1}");
+                peer.GetStream().Write(bytes, 0, bytes.Length);
+                Ui.WaitFor(() => received.Count == 3);
+                Assert.Equal(new[] { "A:" + new string('学', 600), "B:}", "C:1" }, received);
+                client.Close();
+                System.Threading.Thread.Sleep(500);
+            }
+            listener.Stop();
+        }
+
+        [Fact]
+        public void AesDecryptReadsWhatEncryptWrote()
+        {
+            string text = "学员 student1 的登录记录";
+            Assert.Equal(text, AesHelper.Decrypt(AesHelper.Encrypt(text, "key-1"), "key-1"));
+        }
+
+        [Fact]
+        public void ReplFlagOfAnAnonymousObject()
+        {
+            Assert.True(global::Common.ExpansionHelper.IsPropertyExist(new { repl = true }, "replText"));
+            Assert.False(global::Common.ExpansionHelper.IsPropertyExist(new { repl = false }, "replText"));
+        }
     }
 }

@@ -1,4 +1,5 @@
 using Newtonsoft.Json;
+using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 
@@ -9,6 +10,7 @@ namespace LanleVia.Common
         private Socket _client;
         private IPEndPoint _ip;
         private string _cmd;
+        private byte[] _received = new byte[0];
         public DelegateMsg OnReceive;
 
         /// <summary>
@@ -58,23 +60,64 @@ namespace LanleVia.Common
 
             byte[] data = new byte[1024];
 
-            // The callback parses each completed read of up to 1024 bytes as one JSON NetMsg. It
-            // then starts the next read.
+            // The callback adds each completed read of up to 1024 bytes to what is received and
+            // parses each whole JSON NetMsg in it; the rest waits for the next read, which it
+            // then starts.
             _client.BeginReceive(data, 0, data.Length, SocketFlags.None, nu => {
-                int length = _client.EndReceive(nu);
+                int length;
+                try
+                {
+                    length = _client.EndReceive(nu);
+                }
+                catch
+                {
+                    // The socket was closed or reset during the read, so the read loop stops here.
+                    return;
+                }
                 // A zero-length read means the remote side has closed, so the read loop stops
                 // here.
                 if (length == 0)
                     return;
-                string html = System.Text.Encoding.UTF8.GetString(data, 0, length);
+                _received = _received.Concat(data.Take(length)).ToArray();
 
-                if (OnReceive != null)
+                for (int size; (size = MessageLength(_received)) > 0; _received = _received.Skip(size).ToArray())
                 {
-                    NetMsg c = JsonConvert.DeserializeObject<NetMsg>(html);
-                    OnReceive(c.data, c.cmd);
+                    string html = System.Text.Encoding.UTF8.GetString(_received, 0, size);
+                    if (OnReceive != null)
+                    {
+                        NetMsg c = JsonConvert.DeserializeObject<NetMsg>(html);
+                        OnReceive(c.data, c.cmd);
+                    }
                 }
                 Recive();
             }, null);
+        }
+
+        /// <summary>
+        /// The byte length of the first whole JSON object in bytes, or 0 while it is not all there.
+        /// Braces and quotes are single bytes in UTF-8, so the bytes are scanned as they are.
+        /// </summary>
+        private static int MessageLength(byte[] bytes)
+        {
+            int depth = 0;
+            bool quoted = false;
+            for (int i = 0; i < bytes.Length; i++)
+            {
+                if (quoted)
+                {
+                    if (bytes[i] == '\\')
+                        i++;
+                    else if (bytes[i] == '"')
+                        quoted = false;
+                }
+                else if (bytes[i] == '"')
+                    quoted = true;
+                else if (bytes[i] == '{')
+                    depth++;
+                else if (bytes[i] == '}' && --depth == 0)
+                    return i + 1;
+            }
+            return 0;
         }
 
 
