@@ -136,8 +136,9 @@ namespace EvvaVik
             await webView.EnsureCoreWebView2Async(webView2Environment);
             webView.NavigationStarting += (sender, args) =>
             {
-                // Only user-initiated navigations are checked. A URI passes when it contains any
-                // entry of DomainList as a substring. An empty DomainList leaves Cancel untouched.
+                // Only user-initiated navigations are checked. Such a navigation is cancelled unless
+                // its URI contains an entry of DomainList as a substring.
+                args.Cancel = args.IsUserInitiated;
                 if (args.IsUserInitiated)
                     foreach (var d in model.DomainList)
                     {

@@ -114,7 +114,7 @@ namespace Common
                 return true;
             if (!data.GetType().Name.ToLower().Contains("<>f__anonymoustype"))
                 return true;
-            return (bool)((dynamic)data)["repl"];
+            return (bool)data.GetType().GetProperty("repl").GetValue(data);
         }
     }
 }

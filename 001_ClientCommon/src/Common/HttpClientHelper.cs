@@ -332,13 +332,13 @@ namespace Common
                 var client = new CustomHttpClient();
 
 
-                // This task is created but never started, so Wait(2000) always times out after 2
-                // seconds and GetJson is never called. msg then stays "", and deserializing ""
-                // yields default(T).
+                // The fetch gets at most 2 seconds. If it has not returned by then, str is still "",
+                // and deserializing "" yields default(T).
                 Task task = new Task(() =>
                 {
                     str = client.GetJson(url, requestParams, out msg);
                 });
+                task.Start();
 
                 try
                 {
@@ -348,7 +348,7 @@ namespace Common
                 {
                 }
 
-                T T = JsonConvert.DeserializeObject<T>(msg);
+                T T = JsonConvert.DeserializeObject<T>(str);
                 return T;
             });
             return t.Result;

@@ -187,7 +187,8 @@ namespace EvvaVik.Controls
 
             if (createTimer)
             {
-                // Fires every 5 seconds; each tick stops and restarts the camera.
+                // Fires every 5 seconds; a tick stops and restarts the camera when it has received
+                // no frame since the tick before.
                 CameraImageStatusTimer = new System.Timers.Timer(5 * 1000);
                 ((System.Timers.Timer)CameraImageStatusTimer).Elapsed += CameraImageStatusElapsed;
                 ((System.Timers.Timer)CameraImageStatusTimer).Start();
@@ -294,9 +295,12 @@ namespace EvvaVik.Controls
                 tmimer.Stop();
                 try
                 {
-                   
-                    StopCamera();
-                    StartCamera();
+                    if (currentReceviceFrames == lastReceviceFrames)
+                    {
+                        StopCamera();
+                        StartCamera();
+                    }
+                    lastReceviceFrames = currentReceviceFrames;
                 }
                 catch (Exception ex)
                 {

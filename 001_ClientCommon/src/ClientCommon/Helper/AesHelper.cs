@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Text;
 using System.Security.Cryptography;
 
@@ -31,9 +32,9 @@ namespace ClientCommon.Helper
             rDel.Padding = PaddingMode.PKCS7; 
             ICryptoTransform cTransform = rDel.CreateEncryptor();
             // PKCS7 padding grows the output to the next 16-byte block; an empty string encrypts
-            // to one full block.
-            byte[] resultArray = cTransform.TransformFinalBlock(toEncryptArray, 0, toEncryptArray.Length);
-            // Base64 makes the ciphertext storable as text; Decrypt expects exactly this form.
+            // to one full block. The random 16-byte IV goes before it, for Decrypt to read back.
+            byte[] resultArray = rDel.IV.Concat(cTransform.TransformFinalBlock(toEncryptArray, 0, toEncryptArray.Length)).ToArray();
+            // Base64 makes the IV and ciphertext storable as text; Decrypt expects exactly this form.
             return Convert.ToBase64String(resultArray, 0, resultArray.Length);
         }
 
@@ -52,10 +53,12 @@ namespace ClientCommon.Helper
             rDel.Key = keyArray;
             rDel.Mode = CipherMode.CBC;
             rDel.Padding = PaddingMode.PKCS7;
+            // The first 16 bytes are the IV that Encrypt used.
+            rDel.IV = toEncryptArray.Take(16).ToArray();
             ICryptoTransform cTransform = rDel.CreateDecryptor();
             // A wrong key or damaged data normally surfaces here as a CryptographicException from
             // bad padding.
-            byte[] resultArray = cTransform.TransformFinalBlock(toEncryptArray, 0, toEncryptArray.Length);
+            byte[] resultArray = cTransform.TransformFinalBlock(toEncryptArray, 16, toEncryptArray.Length - 16);
             return Encoding.UTF8.GetString(resultArray);
         }
 

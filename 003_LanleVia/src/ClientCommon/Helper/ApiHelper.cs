@@ -1507,10 +1507,10 @@ namespace ClientCommon.Helper
                 Requestparams = new liveAssistRecordSoftListParams()
             };
             //注意此处必须使用异步
-            Task.Factory.StartNew(async () =>
+            TaskHelper.WaitFor(new Task(async () =>
             {
                 response = await ApiClient.Instance.RequestPostAsync(request);
-            });
+            }));
             return response.Data?.RecordSoftList;
         }
 
