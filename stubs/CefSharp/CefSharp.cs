@@ -23,7 +23,10 @@ namespace CefSharp
 
     public interface IContextMenuParams { }
     public interface IRunContextMenuCallback { }
-    public interface IJsDialogCallback { }
+    public interface IJsDialogCallback
+    {
+        void Continue(bool success, string userInput = "");
+    }
     public interface IPopupFeatures { }
     public interface IWindowInfo { }
     public interface IBrowserSettings { }

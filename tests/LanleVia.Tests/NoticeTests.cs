@@ -139,6 +139,71 @@ namespace LanleVia.Tests
             Ui.Run(() => main.close(false));
         }
 
+        /// <summary>Keeps the answer a dialog handler gives the page.</summary>
+        private class DialogAnswer : CefSharp.IJsDialogCallback
+        {
+            public bool? Success;
+            public string Input;
+
+            public void Continue(bool success, string userInput = "")
+            {
+                Success = success;
+                Input = userInput;
+            }
+        }
+
+        [Fact]
+        public void MainBrowserAnswersThePagesDialogs()
+        {
+            var main = Ui.Run(() => new Main());
+            var answer = new DialogAnswer();
+            bool suppress = false;
+            Assert.True(main.webBrowser.JsDialogHandler.OnJSDialog(main.webBrowser, null, "http://127.0.0.1/", default(CefSharp.CefJsDialogType), "请输入姓名", "张三", answer, ref suppress));
+            Assert.True(answer.Success);
+            Assert.Equal("张三", answer.Input);
+            Ui.Run(() => main.close(false));
+        }
+
+        [Fact]
+        public void MainBrowserLetsAPageWithBeforeUnloadGo()
+        {
+            var main = Ui.Run(() => new Main());
+            var handler = (JsDialogHandler)main.webBrowser.JsDialogHandler;
+            var leave = new DialogAnswer();
+            var reload = new DialogAnswer();
+            Assert.True(handler.OnJSBeforeUnload(main.webBrowser, null, "", false, leave));
+            Assert.True(handler.OnBeforeUnloadDialog(main.webBrowser, null, "", true, reload));
+            Assert.True(leave.Success);
+            Assert.True(reload.Success);
+            Ui.Run(() => main.close(false));
+        }
+
+        [Fact]
+        public void BrowserKeysReachThePage()
+        {
+            bool shortcut = false;
+            Assert.False(new KeyboardHandler().OnPreKeyEvent(null, null, CefSharp.KeyType.KeyUp, 65, 0, default(CefSharp.CefEventFlags), false, ref shortcut));
+        }
+
+        [Fact]
+        public void SideBrowserAddsItsLoopOnceForAllItsLoads()
+        {
+            var form = Ui.Run(() => new BaseForm());
+            int loads = 0;
+            var browser = Ui.Run(() =>
+            {
+                var b = new LanleVia.Browser.CrBrowser2(form, "http://127.0.0.1/a.html").GetBrowser();
+                b.FrameLoadEnd += (s, e) => Interlocked.Increment(ref loads);
+                form.Show();
+                return b;
+            });
+            Ui.WaitFor(() => loads == 1);
+            browser.Load("http://127.0.0.1/b.html");
+            Ui.WaitFor(() => loads == 2);
+            Assert.Single(Ui.Field<Action<Action<Message>>>(form, "OnSideWindowLoop").GetInvocationList());
+            Ui.Run(() => form.Close());
+        }
+
         [Fact]
         public void ExpiredTokenClosesTheWindowAndTellsTheUser()
         {

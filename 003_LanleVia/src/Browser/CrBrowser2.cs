@@ -12,6 +12,7 @@ namespace LanleVia.Browser
     {
         private BaseForm form;
         private ChromiumWebBrowser browser;
+        private bool loopSetUp;
 
         public CrBrowser2(BaseForm form, string address)
         {
@@ -49,13 +50,18 @@ namespace LanleVia.Browser
 
         public void SetupLoop()
         {
-            // Each main-frame load calls SetupLoop again, so every load adds one more handler to
-            // OnSideWindowLoop; none is ever removed.
+            // Each main-frame load calls SetupLoop again, but only the first adds the handler to
+            // OnSideWindowLoop.
+            if (loopSetUp)
+            {
+                return;
+            }
+            loopSetUp = true;
             form.OnSideWindowLoop += delegate (Action<Message> loopEvent)
             {
-                // This loop never exits, so the handler never returns to whatever raised
-                // OnSideWindowLoop, and that thread stays inside it for good.
-                while (true)
+                // The loop ends when the form is disposed, so the handler then returns to whatever
+                // raised OnSideWindowLoop.
+                while (!form.IsDisposed)
                 {
                     Message message = new Message();
 

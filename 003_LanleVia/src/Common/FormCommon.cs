@@ -135,7 +135,7 @@ namespace LanleVia.Common
         }
 
         /// <summary>
-        /// Variant meant to hide the dialog automatically after the given number of seconds,
+        /// Variant that hides the dialog automatically after the given number of seconds,
         /// clearing ButtonEvent first so a late click does nothing.
         /// </summary>
         public static void MessageBoxCustomButton(string msg, string buttonContent, Action buttonEvent, Form from, bool closeButtonShowStatus, int second, bool centerScreen = false)
@@ -157,34 +157,31 @@ namespace LanleVia.Common
 
                     return DialogResult.OK;
                 }, from);
-                // win is assigned only when the delegate runs, and nothing has shown baseForm yet
-                // at this point, so this check depends on when FormSizeBase invokes the delegate.
-                if (win != null)
+                // win is assigned only when the host form is shown and the delegate runs, so the
+                // timer is started here and its tick, seconds later, hides the window then shown.
+                MyTimer = new System.Windows.Threading.DispatcherTimer();
+                MyTimer.Interval = TimeSpan.FromSeconds(second);
+                MyTimer.Tick += (o, e) =>
                 {
-                    MyTimer = new System.Windows.Threading.DispatcherTimer();
-                    MyTimer.Interval = TimeSpan.FromSeconds(second);
-                    MyTimer.Tick += (o, e) =>
+                    try
                     {
-                        try
-                        {
-                            // Dropped before hiding so the button action cannot fire after the
-                            // timeout.
-                            win.ButtonEvent = null;
-                            win.Hide();
-                        }
-                        catch (Exception e1)
-                        {
-                            LogHelper.Error($"will be hide.", e1);
-                        }
-                        // Stops the timer after its first tick so the hide runs once.
-                        if (MyTimer != null)
-                        {
-                            MyTimer.Stop();
-                            MyTimer = null;
-                        }
-                    };
-                    MyTimer.Start();
-                }
+                        // Dropped before hiding so the button action cannot fire after the
+                        // timeout.
+                        win.ButtonEvent = null;
+                        win.Hide();
+                    }
+                    catch (Exception e1)
+                    {
+                        LogHelper.Error($"will be hide.", e1);
+                    }
+                    // Stops the timer after its first tick so the hide runs once.
+                    if (MyTimer != null)
+                    {
+                        MyTimer.Stop();
+                        MyTimer = null;
+                    }
+                };
+                MyTimer.Start();
 
                 baseForm.FormBorderStyle = FormBorderStyle.None;
                 baseForm.StartPosition = FormStartPosition.CenterScreen;

@@ -17,8 +17,8 @@ namespace LanleVia.Common
         public bool OnPreKeyEvent(IWebBrowser browserControl, IBrowser browser, KeyType type, int windowsKeyCode, int nativeKeyCode, CefEventFlags modifiers, bool isSystemKey, ref bool isKeyboardShortcut)
         {
 
-            // Returning true marks every pre-key event as handled by this handler.
-            return true;
+            // Returning false lets every pre-key event go on to the page.
+            return false;
         }
 
         public bool OnKeyEvent(IWebBrowser browserControl, IBrowser browser, KeyType type, int windowsKeyCode, int nativeKeyCode, CefEventFlags modifiers, bool isSystemKey)
@@ -45,10 +45,10 @@ namespace LanleVia.Common
                         if (msgType == 1)
                         {
                             var state = (control.IsMouseOver) ? System.Windows.Forms.PreProcessControlState.MessageNeeded : System.Windows.Forms.PreProcessControlState.MessageNotNeeded;
-                            // 0x0302 is the Win32 paste message WM_PASTE used for the Ctrl+C case
+                            // 0x0301 is the Win32 copy message WM_COPY used for the Ctrl+C case
                             // here, addressed to the host window handle.
-                            System.Windows.Forms.Message msg = System.Windows.Forms.Message.Create(hwnd.Handle, 0x0302, IntPtr.Zero, hwnd.Handle);
-                            if (TranslateAccelerator(hwnd.Handle, ref msg) != 1)
+                            System.Windows.Forms.Message msg = System.Windows.Forms.Message.Create(hwnd.Handle, 0x0301, IntPtr.Zero, hwnd.Handle);
+                            if (PostMessage(msg.HWnd, msg.Msg, msg.WParam, msg.LParam) == 0)
                             {
                             }
                             else
@@ -58,9 +58,9 @@ namespace LanleVia.Common
                         if (msgType == 3)
                         {
                             var state = (control.IsMouseOver) ? System.Windows.Forms.PreProcessControlState.MessageNeeded : System.Windows.Forms.PreProcessControlState.MessageNotNeeded;
-                            // 0x0301 is the Win32 copy message WM_COPY, used for the Ctrl+X case.
-                            System.Windows.Forms.Message msg = System.Windows.Forms.Message.Create(hwnd.Handle, 0x0301, IntPtr.Zero, hwnd.Handle);
-                            if (TranslateAccelerator(hwnd.Handle, ref msg) != 1)
+                            // 0x0300 is the Win32 cut message WM_CUT, used for the Ctrl+X case.
+                            System.Windows.Forms.Message msg = System.Windows.Forms.Message.Create(hwnd.Handle, 0x0300, IntPtr.Zero, hwnd.Handle);
+                            if (PostMessage(msg.HWnd, msg.Msg, msg.WParam, msg.LParam) == 0)
                             {
                             }
                             else
@@ -78,7 +78,7 @@ namespace LanleVia.Common
         private static extern short GetAsyncKeyState(int vKey);
 
         [DllImport("user32")]
-        private static extern int TranslateAccelerator(IntPtr hwnd, ref System.Windows.Forms.Message msg);
+        private static extern int PostMessage(IntPtr hwnd, int msg, IntPtr wParam, IntPtr lParam);
 
     }
 }
