@@ -19,7 +19,7 @@ namespace LanleVia
             ClientSize = new Size(420, 360);
             textBox1 = new TextBox { Dock = DockStyle.Bottom, ReadOnly = true };
             var browser = new ChromiumWebBrowser("") { Dock = DockStyle.Fill };
-            browser.RegisterJsObject("ylapp", new JsEvent.ylapp(this, Application.OpenForms.OfType<LoginNormal>().FirstOrDefault()));
+            browser.RegisterJsObject("ylapp", new JsEvent.ylapp(this, Application.OpenForms.OfType<LoginNormal>().LastOrDefault()));
             Controls.Add(browser);
             Controls.Add(textBox1);
         }

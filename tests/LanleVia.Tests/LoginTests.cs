@@ -151,7 +151,8 @@ namespace LanleVia.Tests
                 Control.CheckForIllegalCrossThreadCalls = check;
             }
             Assert.True(Ui.Run(() => two.IsDisposed));
-            Assert.True(Ui.Run(() => pageLogin.IsDisposed));
+            Assert.Same(login, pageLogin);
+            Assert.True(Ui.Run(() => login.IsDisposed));
         }
 
         private void HideErrorTip()
