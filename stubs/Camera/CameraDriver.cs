@@ -1,7 +1,7 @@
 // Stand-in for the live window's camera chain (ClientCommon.Driver.CameraDriver and BaseCameraView),
 // a device layer that is not in the tree: the driver opens the first capture device (the Accord
 // stand-in, stubs/Accord) at the chosen capability and hands each frame to its view model. Compiled into
-// EvvaVik (002_EvvaVik/EvvaVik.csproj), whose view models it takes.
+// EvvaVik (src/EvvaVik/EvvaVik.csproj), whose view models it takes.
 using System.Linq;
 using Accord.Video.DirectShow;
 using EvvaVik.Controls;

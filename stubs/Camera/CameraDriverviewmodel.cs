@@ -1,7 +1,7 @@
 // Stand-in for the live window's camera view models (CameraDriverviewmodel and the WPF camera control
 // LiveCameraImageWpfControl), parts of the device chain that are not in the tree: the driver's frames
 // become the camera image view model's current frame; the control renders nothing. Compiled into
-// EvvaVik (002_EvvaVik/EvvaVik.csproj), whose view model they take.
+// EvvaVik (src/EvvaVik/EvvaVik.csproj), whose view model they take.
 using Accord.Video.DirectShow;
 using System.Collections.Generic;
 using System.Drawing;

@@ -1,7 +1,7 @@
 // Stand-in for the hardware reading the live window asks for (ClientCommon.ComputerHardware's
 // HardwareManager), a device layer not in the tree: it fills 001's ComputerInfo with the machine's
 // zone, taken from its region setting.
-// Compiled into EvvaVik (002_EvvaVik/EvvaVik.csproj).
+// Compiled into EvvaVik (src/EvvaVik/EvvaVik.csproj).
 using System.Globalization;
 
 namespace ClientCommon.ComputerHardware
