@@ -835,9 +835,9 @@ namespace MireMex
                 }
                 catch (Exception e)
                 {
-                    // HTTP 416: the range starts at or past the end of the file, so the local copy
-                    // is treated as already complete.
-                    if ((e as WebException)?.Response is HttpWebResponse refused && (int)refused.StatusCode == 416)
+                    // The range starts at or past the end of the file, so the local copy is
+                    // treated as already complete.
+                    if ((e as WebException)?.Response is HttpWebResponse refused && refused.StatusCode == HttpStatusCode.RequestedRangeNotSatisfiable)
                     {
                         fs.Close();
                         return 0;
