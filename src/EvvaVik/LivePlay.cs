@@ -185,7 +185,7 @@ namespace EvvaVik
                         {
                             // An empty string means no ID was found for the name. The lookup is
                             // then repeated with the extra argument 3.
-                            string recevietIDByName = Jugicon.RecevieIDByName(model.isliveMessageData, cameraImageViewModel.globalParam.Token);
+                            string recevietIDByName = LiveGlobal.RecevieIDByName(model.isliveMessageData, cameraImageViewModel.globalParam.Token);
 
                             if (recevietIDByName != "")
                             {
@@ -195,7 +195,7 @@ namespace EvvaVik
                             }
                             else
                             {
-                                recevietIDByName = Jugicon.RecevieIDByName(model.isliveMessageData, cameraImageViewModel.globalParam.Token, 3);
+                                recevietIDByName = LiveGlobal.RecevieIDByName(model.isliveMessageData, cameraImageViewModel.globalParam.Token, 3);
 
                                 if (recevietIDByName != "")
                                 {
@@ -272,7 +272,7 @@ namespace EvvaVik
             webView.ExecuteScriptAsync(@"ControlMove();");
             skinPictureBox4.SetBtnModel(false);
 
-            Jugicon.__Layout(this);
+            LiveGlobal.__Layout(this);
         }
 
         public void LiveHide()
@@ -286,9 +286,9 @@ namespace EvvaVik
             int openid = 0;
             // IsOpenExire fills openid. The prompt text depends on whether that id is among the
             // students shown in the camera control.
-            if (Jugicon.IsOpenExire(ref openid))
+            if (LiveGlobal.IsOpenExire(ref openid))
             {
-                Jugicon.DataHandlerService.StopSendMessage(true);
+                LiveGlobal.DataHandlerService.StopSendMessage(true);
 
                 List<int> studentids = control.GetStudentids();
 
@@ -327,7 +327,7 @@ namespace EvvaVik
                         livePlay.Close();
                         webView.Dispose();
                     }
-                    Jugicon.DataHandlerService.StopSendMessage();
+                    LiveGlobal.DataHandlerService.StopSendMessage();
                     Show_(pagelist[(int)Pagesdamy.Classpage] as Classpage, false);
 
                     try
@@ -370,7 +370,7 @@ namespace EvvaVik
             webView.ExecuteScriptAsync("ControlResume()");
             skinPictureBox6.Visible = false;
             skinPictureBox4.SetBtnModel(true);
-            Jugicon.__Layout(this);
+            LiveGlobal.__Layout(this);
         }
 
         /// <summary>
@@ -418,11 +418,11 @@ namespace EvvaVik
                             // class and courseware ids. Both start at the config's upload URL.
                             if (uploadToken != null)
                             {
-                                uploadApiUrl = model.LiveCameraUploadOSSUrl + GlobalVariable.CurrentUser.Token + "/livePhotos/livedemo/" + cameraImageViewModel.cid + "/d7af4e36-e1dc-a6fd-7087-cb2040ea8756/" + Jugicon.GetStudentLatelyId() + "/" + uploadToken;
+                                uploadApiUrl = model.LiveCameraUploadOSSUrl + GlobalVariable.CurrentUser.Token + "/livePhotos/livedemo/" + cameraImageViewModel.cid + "/d7af4e36-e1dc-a6fd-7087-cb2040ea8756/" + LiveGlobal.GetStudentLatelyId() + "/" + uploadToken;
                             }
                             else
                             {
-                                uploadApiUrl = model.LiveCameraUploadOSSUrl + GlobalVariable.CurrentUser.Token + "/lives/upload/" + classId + "/" + coursewareId + "/" + Jugicon.GetStudentLatelyId();
+                                uploadApiUrl = model.LiveCameraUploadOSSUrl + GlobalVariable.CurrentUser.Token + "/lives/upload/" + classId + "/" + coursewareId + "/" + LiveGlobal.GetStudentLatelyId();
                             }
 
                             // The reply is the API's code, compared with the code of a login
@@ -448,7 +448,7 @@ namespace EvvaVik
                                                 System.Text.Encoding encoding = System.Text.Encoding.GetEncoding("GBK");
                                                 // A failure to save the config is swallowed, so the
                                                 // move to the login page still runs.
-                                                File.WriteAllText(LocalService.Filepath_Configer, JObject.FromObject(Jugicon.model).ToString(), encoding);
+                                                File.WriteAllText(LocalService.Filepath_Configer, JObject.FromObject(LiveGlobal.model).ToString(), encoding);
                                             }
                                             catch (Exception e_) { }
                                             SystemService.ToTheLoginPage(this);
@@ -620,7 +620,7 @@ namespace EvvaVik
                     livePlay.webView.Dispose();
 
                 }
-                Jugicon.DataHandlerService.StopSendMessage();
+                LiveGlobal.DataHandlerService.StopSendMessage();
                 Show_(pagelist[(int)Pagesdamy.Classpage] as Classpage, false);
                 File.Delete(Path.Combine(FileFactory.livePlayFilePath, "livePlayCancel.txt"));
             }, form, sconds: seconde);
@@ -640,8 +640,8 @@ namespace EvvaVik
             }
             LivePlayCancelDto dto = new LivePlayCancelDto()
             {
-                classindex = Jugicon.GlobalClassId,
-                cid = Jugicon.GlobalCoursewareId,
+                classindex = LiveGlobal.GlobalClassId,
+                cid = LiveGlobal.GlobalCoursewareId,
                 isStartCamera = 1
             };
             File.AppendAllText(livePlayCancelPath, Newtonsoft.Json.JsonConvert.SerializeObject(dto));
@@ -690,7 +690,7 @@ namespace EvvaVik
         /// </summary>
         private void NetWorkTimer_Elapsed(object sender, System.Timers.ElapsedEventArgs e)
         {
-            Jugicon.NetWorkSpeedUpdate(NetworkSignalPicture, NetworkSignalLabel);
+            LiveGlobal.NetWorkSpeedUpdate(NetworkSignalPicture, NetworkSignalLabel);
         }
 
         protected override void Dispose(bool disposing)

@@ -35,7 +35,7 @@ namespace LanleVia.Tests
         public void Dispose()
         {
             PublicPackage.StopOS(true);
-            Jugicon.DataHandlerService.StopSendMessage();
+            LiveGlobal.DataHandlerService.StopSendMessage();
             Ui.Run(() =>
             {
                 foreach (var alert in Application.OpenForms.OfType<CSkinWindow2>().ToList())

@@ -15,7 +15,7 @@ namespace EvvaVik.Common
     /// <summary>
     /// 直播的全局数据与服务
     /// </summary>
-    public static class Jugicon
+    public static class LiveGlobal
     {
         /// <summary>
         /// 客户端配置
