@@ -284,9 +284,9 @@ namespace EvvaVik
         {
             LivePlay livePlay = pagelist[(int)Pagesdamy.LivePlay] as LivePlay;
             int openid = 0;
-            // IsOpenExire fills openid. The prompt text depends on whether that id is among the
+            // CanEnterFreeMode fills openid. The prompt text depends on whether that id is among the
             // students shown in the camera control.
-            if (LiveGlobal.IsOpenExire(ref openid))
+            if (LiveGlobal.CanEnterFreeMode(ref openid))
             {
                 LiveGlobal.DataHandlerService.StopSendMessage(true);
 
