@@ -272,7 +272,7 @@ namespace EvvaVik
             webView.ExecuteScriptAsync(@"ControlMove();");
             skinPictureBox4.SetBtnModel(false);
 
-            LiveGlobal.__Layout(this);
+            LiveGlobal.Layout(this);
         }
 
         public void LiveHide()
@@ -370,7 +370,7 @@ namespace EvvaVik
             webView.ExecuteScriptAsync("ControlResume()");
             skinPictureBox6.Visible = false;
             skinPictureBox4.SetBtnModel(true);
-            LiveGlobal.__Layout(this);
+            LiveGlobal.Layout(this);
         }
 
         /// <summary>

@@ -49,7 +49,7 @@ namespace EvvaVik.Common
         /// <summary>
         /// 按窗体大小重新排列：按钮面板放在右上角，显示在页面之上
         /// </summary>
-        public static void __Layout(Form form)
+        public static void Layout(Form form)
         {
             foreach (Control control in form.Controls)
             {
