@@ -282,7 +282,7 @@ namespace EvvaVik
 
         private void skinPictureBox5_Click(object sender, EventArgs e)
         {
-            LivePlay livePlay = pagelist[(int)Pagesdamy.LivePlay] as LivePlay;
+            LivePlay livePlay = pagelist[(int)Pages.LivePlay] as LivePlay;
             int openid = 0;
             // CanEnterFreeMode fills openid. The prompt text depends on whether that id is among the
             // students shown in the camera control.
@@ -328,7 +328,7 @@ namespace EvvaVik
                         webView.Dispose();
                     }
                     LiveGlobal.DataHandlerService.StopSendMessage();
-                    Show_(pagelist[(int)Pagesdamy.Classpage] as Classpage, false);
+                    Show_(pagelist[(int)Pages.Classpage] as Classpage, false);
 
                     try
                     {
@@ -607,7 +607,7 @@ namespace EvvaVik
         {
             CSkinWindow2.Alert(content, buttoncontent, (object sender, EventArgs e) =>
             {
-                LivePlay livePlay = pagelist[(int)Pagesdamy.LivePlay] as LivePlay;
+                LivePlay livePlay = pagelist[(int)Pages.LivePlay] as LivePlay;
                 if (livePlay != null)
                 {
                     StopOS(true);
@@ -621,7 +621,7 @@ namespace EvvaVik
 
                 }
                 LiveGlobal.DataHandlerService.StopSendMessage();
-                Show_(pagelist[(int)Pagesdamy.Classpage] as Classpage, false);
+                Show_(pagelist[(int)Pages.Classpage] as Classpage, false);
                 File.Delete(Path.Combine(FileFactory.livePlayFilePath, "livePlayCancel.txt"));
             }, form, sconds: seconde);
         }

@@ -6,7 +6,7 @@ namespace EvvaVik.Common
     /// <summary>
     /// 程序的页面
     /// </summary>
-    public enum Pagesdamy
+    public enum Pages
     {
         Classpage,
         LivePlay
@@ -15,9 +15,9 @@ namespace EvvaVik.Common
     public partial class MainBase
     {
         /// <summary>
-        /// 已打开的页面（按 Pagesdamy 排列，页面创建时按类名登记）
+        /// 已打开的页面（按 Pages 排列，页面创建时按类名登记）
         /// </summary>
-        protected static Form[] pagelist = new Form[Enum.GetValues(typeof(Pagesdamy)).Length];
+        protected static Form[] pagelist = new Form[Enum.GetValues(typeof(Pages)).Length];
 
         /// <summary>
         /// 健康设置菜单

@@ -66,7 +66,7 @@ namespace EvvaVik.Common
    
         public MainBase()
         {
-            if (Enum.TryParse(GetType().Name, out Pagesdamy page))
+            if (Enum.TryParse(GetType().Name, out Pages page))
             {
                 pagelist[(int)page] = this;
             }
