@@ -37,10 +37,10 @@ namespace EvvaVik.Controls
         private object image;
         public object CameraImageStatusTimer;
         private double cameraImageHeight;
-        private MemoryStream cn;
+        private MemoryStream cameraImageStream;
         internal object CameraLockobject;
         private object imageSource;
-        private decimal co;
+        private decimal heightWidthRate;
         private List<CameraResolutionRatio> resolutionRatioList;
         private List<FilterInfo> cameraDeviceList;
         private object cameraCurrentDevice;
@@ -50,18 +50,18 @@ namespace EvvaVik.Controls
 
         public double CameraImageWidth { get => cameraImageWidth; set => cameraImageWidth = value; }
         public double CameraImageHeight { get => cameraImageHeight; set => cameraImageHeight = value; }
-        public MemoryStream CameraImageStream { get => cn; set => cn = value; }
+        public MemoryStream CameraImageStream { get => cameraImageStream; set => cameraImageStream = value; }
         public Bitmap ImageSource { set => imageSource = value; }
 
         public MemoryStream GetCameraImageClone()
         {
             // GetBuffer exposes the existing underlying array without copying, so the returned
-            // stream shares bytes with cn.
-            MemoryStream ms = new MemoryStream(cn.GetBuffer());
+            // stream shares bytes with cameraImageStream.
+            MemoryStream ms = new MemoryStream(cameraImageStream.GetBuffer());
             return ms;
         }
 
-        public decimal HeightWidthRate { get => co; set => co = value; }
+        public decimal HeightWidthRate { get => heightWidthRate; set => heightWidthRate = value; }
         public List<CameraResolutionRatio> ResolutionRatioList { get => resolutionRatioList; set => resolutionRatioList = value; }
 
         internal CameraImageViewModel()
@@ -204,9 +204,9 @@ namespace EvvaVik.Controls
             {
                 var ms = new MemoryStream();
                 args.Frame.Save(ms, ImageFormat.Jpeg);
-                // Each frame replaces cn with a fresh JPEG stream, so readers of CameraImageStream
+                // Each frame replaces the stream with a fresh JPEG stream, so readers of CameraImageStream
                 // see only the latest frame.
-                cn = ms;
+                cameraImageStream = ms;
                 currentReceviceFrames++;
                 if (imageSource is System.Windows.Controls.Image img && img != null)
                 {
@@ -249,14 +249,14 @@ namespace EvvaVik.Controls
             timer.Interval = 40;
             timer.Elapsed += (sender, e) =>
             {
-                if (timer != null && this.cn != null)
+                if (timer != null && this.cameraImageStream != null)
                 {
 
                     MemoryStream ms = new MemoryStream();
 
                     // ToArray copies the frame bytes, so the new CameraImageStream is detached
                     // from the stream the capture thread keeps replacing.
-                    ms.Write(this.cn.ToArray(), 0, (int)this.cn.Length);
+                    ms.Write(this.cameraImageStream.ToArray(), 0, (int)this.cameraImageStream.Length);
 
                     this.CameraImageStream = ms;
                 }
