@@ -57,8 +57,7 @@ namespace EvvaVik.Controls
         {
             // GetBuffer exposes the existing underlying array without copying, so the returned
             // stream shares bytes with cameraImageStream.
-            MemoryStream ms = new MemoryStream(cameraImageStream.GetBuffer());
-            return ms;
+            return new MemoryStream(cameraImageStream.GetBuffer());
         }
 
         public decimal HeightWidthRate { get => heightWidthRate; set => heightWidthRate = value; }
