@@ -695,12 +695,9 @@ namespace EvvaVik
 
         protected override void Dispose(bool disposing)
         {
-            // The loop runs at most once because of the break, so it acts as a null check before
-            // disposing components.
-            while (components != null)
+            if (components != null)
             {
                 components.Dispose();
-                break;
             }
             base.Dispose(disposing);
         }
