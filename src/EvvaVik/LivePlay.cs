@@ -328,7 +328,7 @@ namespace EvvaVik
                         webView.Dispose();
                     }
                     LiveGlobal.DataHandlerService.StopSendMessage();
-                    Show_(pagelist[(int)Pages.Classpage] as Classpage, false);
+                    ShowPage(pagelist[(int)Pages.Classpage] as Classpage, false);
 
                     try
                     {
@@ -621,7 +621,7 @@ namespace EvvaVik
 
                 }
                 LiveGlobal.DataHandlerService.StopSendMessage();
-                Show_(pagelist[(int)Pages.Classpage] as Classpage, false);
+                ShowPage(pagelist[(int)Pages.Classpage] as Classpage, false);
                 File.Delete(Path.Combine(FileFactory.livePlayFilePath, "livePlayCancel.txt"));
             }, form, sconds: seconde);
         }

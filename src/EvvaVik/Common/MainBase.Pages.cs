@@ -43,7 +43,7 @@ namespace EvvaVik.Common
         /// <summary>
         /// 显示页面
         /// </summary>
-        protected static void Show_(Form page, bool isTopMost)
+        protected static void ShowPage(Form page, bool isTopMost)
         {
             if (page != null)
             {
