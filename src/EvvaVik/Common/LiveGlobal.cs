@@ -15,7 +15,7 @@ namespace EvvaVik.Common
     /// <summary>
     /// 直播的全局数据与服务
     /// </summary>
-    public static class Jugicon
+    public static class LiveGlobal
     {
         /// <summary>
         /// 客户端配置
@@ -49,7 +49,7 @@ namespace EvvaVik.Common
         /// <summary>
         /// 按窗体大小重新排列：按钮面板放在右上角，显示在页面之上
         /// </summary>
-        public static void __Layout(Form form)
+        public static void Layout(Form form)
         {
             foreach (Control control in form.Controls)
             {
@@ -64,7 +64,7 @@ namespace EvvaVik.Common
         /// <summary>
         /// 能否进入自由模式：有登录的学生时可以，openid 为该学生的Id
         /// </summary>
-        public static bool IsOpenExire(ref int openid)
+        public static bool CanEnterFreeMode(ref int openid)
         {
             return int.TryParse(GetStudentLatelyId(), out openid);
         }
