@@ -284,9 +284,9 @@ namespace EvvaVik
         {
             LivePlay livePlay = pagelist[(int)Pages.LivePlay] as LivePlay;
             int openid = 0;
-            // CanEnterFreeMode fills openid. The prompt text depends on whether that id is among the
+            // IsOpenExire fills openid. The prompt text depends on whether that id is among the
             // students shown in the camera control.
-            if (LiveGlobal.CanEnterFreeMode(ref openid))
+            if (LiveGlobal.IsOpenExire(ref openid))
             {
                 LiveGlobal.DataHandlerService.StopSendMessage(true);
 

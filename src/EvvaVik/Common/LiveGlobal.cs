@@ -64,7 +64,7 @@ namespace EvvaVik.Common
         /// <summary>
         /// 能否进入自由模式：有登录的学生时可以，openid 为该学生的Id
         /// </summary>
-        public static bool CanEnterFreeMode(ref int openid)
+        public static bool IsOpenExire(ref int openid)
         {
             return int.TryParse(GetStudentLatelyId(), out openid);
         }
