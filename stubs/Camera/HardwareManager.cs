@@ -1,5 +1,5 @@
 // Stand-in for the hardware reading the live window asks for (ClientCommon.ComputerHardware's
-// HardwareManager), a device layer not in the tree: it fills 001's ComputerInfo with the machine's
+// HardwareManager), a device layer not in the tree: it fills ClientCommon's ComputerInfo with the machine's
 // zone, taken from its region setting.
 // Compiled into EvvaVik (src/EvvaVik/EvvaVik.csproj).
 using System.Globalization;

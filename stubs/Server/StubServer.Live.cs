@@ -6,7 +6,7 @@ using Newtonsoft.Json.Linq;
 namespace LanleVia.Server
 {
     /// <summary>
-    /// Stands in for the servers of the live window (002 EvvaVik): the camera snapshots it uploads under
+    /// Stands in for the servers of the live window (EvvaVik): the camera snapshots it uploads under
     /// the setting liveCameraUploadUrl, as {token}/livePhotos/livedemo/{cid}/{page id}/{studentId}/{uploadToken}
     /// (with an upload token the API issued) or {token}/lives/upload/{classId}/{coursewareId}/{studentId};
     /// the JPEG goes to data/www/uploads/{userId}/ and a record of the path to data/api/records/livephotos.json.

@@ -11,7 +11,7 @@ using Xunit;
 namespace LanleVia.Tests
 {
     /// <summary>
-    /// The live window (002 EvvaVik's LivePlay) of lesson 105 of class c-1 for student1, camera on, against
+    /// The live window (EvvaVik's LivePlay) of lesson 105 of class c-1 for student1, camera on, against
     /// the server stand-in; its page (WebView2) does not run here.
     /// </summary>
     [Collection("app")]
