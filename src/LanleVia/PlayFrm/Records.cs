@@ -59,12 +59,10 @@ namespace LanleVia.PlayFrm
 
 		private void OnLoadingStateChanged(object sender, LoadingStateChangedEventArgs args)
 		{
-			bool flag = !args.IsLoading;
-			if (flag)
+			if (!args.IsLoading)
 			{
 				// Only a non-empty showpart asks for page source once a load finishes.
-				bool flag2 = this.showpart != null && this.showpart != string.Empty;
-				if (flag2)
+				if (this.showpart != null && this.showpart != string.Empty)
 				{
 					this.Url = args.Browser.MainFrame.Url;
 					this.crBrowser.GetSourceAsync(this.showpart);
@@ -75,14 +73,12 @@ namespace LanleVia.PlayFrm
 		private void Records_FormClosed(object sender, FormClosedEventArgs e)
 		{
 			// Nulls each browser after disposing so a second close does not dispose it again.
-			bool flag = this.crBrowser != null;
-			if (flag)
+			if (this.crBrowser != null)
 			{
 				this.crBrowser.Dispose();
 				this.crBrowser = null;
 			}
-			bool flag2 = this.webBrowser != null;
-			if (flag2)
+			if (this.webBrowser != null)
 			{
 				this.webBrowser.Dispose();
 				this.webBrowser = null;
@@ -91,8 +87,7 @@ namespace LanleVia.PlayFrm
 
 		protected override void Dispose(bool disposing)
 		{
-			bool flag = disposing && this.components != null;
-			if (flag)
+			if (disposing && this.components != null)
 			{
 				this.components.Dispose();
 			}
@@ -137,8 +132,7 @@ namespace LanleVia.PlayFrm
 
 		private void ShowContent()
 		{
-			bool flag = this.showpart == null || this.showpart == string.Empty;
-			if (flag)
+			if (this.showpart == null || this.showpart == string.Empty)
 			{
 				// Browser mode drops the image panel and fills the form with a new browser
 				// instead.
