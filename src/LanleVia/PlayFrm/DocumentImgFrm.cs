@@ -63,12 +63,12 @@ namespace LanleVia.PlayFrm
 			int width = Screen.PrimaryScreen.Bounds.Width;
 			int height = Screen.PrimaryScreen.Bounds.Height;
 			// Scales full screen bounds to 80%, so a 1920x1080 screen gives a 1536x864 window.
-			int num = width * 80 / 100;
-			int num2 = height * 80 / 100;
-			this.Size = new Size(num, num2);
+			int formWidth = width * 80 / 100;
+			int formHeight = height * 80 / 100;
+			this.Size = new Size(formWidth, formHeight);
 			// Centres on working-area size while sizing from full bounds, so the taskbar shifts
 			// the centre slightly.
-			this.Location = new Point(rectangle.Width / 2 - num / 2, rectangle.Height / 2 - num2 / 2);
+			this.Location = new Point(rectangle.Width / 2 - formWidth / 2, rectangle.Height / 2 - formHeight / 2);
 			// Loads the image from ImgUrl as a file path when the form loads, so a bad path throws
 			// during Load.
 			this.ImageViewer1.Image = new Bitmap(this.ImgUrl);
@@ -77,8 +77,7 @@ namespace LanleVia.PlayFrm
 
 		protected override void Dispose(bool disposing)
 		{
-			bool flag = disposing && this.components != null;
-			if (flag)
+			if (disposing && this.components != null)
 			{
 				this.components.Dispose();
 			}
