@@ -74,9 +74,9 @@ namespace LanleVia.Drag
             // The region's right and bottom edges are the base rectangle's edges minus the given
             // margins. For example, with a client width of 800 and right = 10, the region ends at
             // x = 790.
-            int num = rectangle.Bottom - bottom;
-            int num2 = rectangle.Right - right;
-            IntPtr ptr = CreateRectRgn(left, top, num2, num);
+            int bottomEdge = rectangle.Bottom - bottom;
+            int rightEdge = rectangle.Right - right;
+            IntPtr ptr = CreateRectRgn(left, top, rightEdge, bottomEdge);
             GetWindowRgn(hwnd, ptr);
             IntPtr ptr2 = IntPtr.Zero;
             // Called with a zero size, GetRegionData only reports how many bytes the region data
@@ -99,16 +99,16 @@ namespace LanleVia.Drag
                         // the region's right and bottom edges.
                         rect.Left = Math.Max(0, rect.Left);
                         rect.Top = Math.Max(0, rect.Top);
-                        rect.Right = Math.Min(num2, rect.Right);
-                        rect.Bottom = Math.Min(num, rect.Bottom);
+                        rect.Right = Math.Min(rightEdge, rect.Right);
+                        rect.Bottom = Math.Min(bottomEdge, rect.Bottom);
                         Marshal.StructureToPtr(rect, ptr3, false);
                         // Advance one RECT (16 bytes) to the next rectangle.
                         ptr3 = IntPtr.Add(ptr3, Marshal.SizeOf(typeof(RECT)));
                     }
                 }
-                IntPtr num14 = ExtCreateRegion(IntPtr.Zero, dataSize, ptr2);
-                SetWindowRgn(hwnd, num14, true);
-                DeleteObject(num14);
+                IntPtr clippedRegion = ExtCreateRegion(IntPtr.Zero, dataSize, ptr2);
+                SetWindowRgn(hwnd, clippedRegion, true);
+                DeleteObject(clippedRegion);
             }
             else
             {
