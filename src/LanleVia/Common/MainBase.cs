@@ -49,7 +49,7 @@ namespace LanleVia.Common
             get { return _showShadow; }
             set
             {
-                // The field is stored before the native call, so SetShanshow sees the new value
+                // The field is stored before the native call, so SetShadow sees the new value
                 // even if the call fails.
                 _showShadow = value;
                 if (value)
@@ -84,12 +84,12 @@ namespace LanleVia.Common
         {
             return true;
         }
-        global::Common.Model.UserDataModel bzz;
+        global::Common.Model.UserDataModel userModel;
 
         public global::Common.Model.UserDataModel UserModel
         {
-            get { return bzz; }
-            set { bzz = value; }
+            get { return userModel; }
+            set { userModel = value; }
         }
 
         /// <summary>
@@ -487,7 +487,7 @@ namespace LanleVia.Common
             }
         }
 
-        public void SetShanshow()
+        public void SetShadow()
         {
             // Only removes the shadow; it never turns it on.
             if (!_showShadow)
