@@ -51,8 +51,7 @@ namespace LanleVia
         { 
             get
             {
-                var version = JObject.Parse(File.ReadAllText(SM.Instance.appSettingService.LocalPath.VersionFilePath))["Version"].ToObject<string>();
-                return version;
+                return JObject.Parse(File.ReadAllText(SM.Instance.appSettingService.LocalPath.VersionFilePath))["Version"].ToObject<string>();
             }
         }
     }

@@ -209,8 +209,7 @@ namespace ClientCommon.Helper
                     {
                         if (task.Result.Data?.image != null)
                         {
-                            MemoryStream stream = new MemoryStream(Convert.FromBase64String(task.Result.Data.image));
-                            return stream;
+                            return new MemoryStream(Convert.FromBase64String(task.Result.Data.image));
                         }
                     }
                     throw new BusinessException("请求验证码失败");

@@ -30,8 +30,7 @@ namespace LanleVia.Common
         [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public static bool IsFileComplete_old(string videoId, string videoFilePath, int bitRate = (int)DownBitRateEnum.audio)
         {
-            var b = true;
-            return b;
+            return true;
         }
         [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public static bool IsFileComplete(string videoId, string videoFilePath, int bitRate = (int)DownBitRateEnum.audio)
@@ -56,8 +55,7 @@ namespace LanleVia.Common
         {
             // A new empty list on every call, never null, so callers can iterate or add without a
             // check.
-            var list = new List<string>();
-            return list;
+            return new List<string>();
         }
 
         #endregion

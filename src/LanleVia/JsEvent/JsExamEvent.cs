@@ -229,8 +229,7 @@ namespace LanleVia.JsEvent
             string questionType = form.PaperQuestions.FirstOrDefault(q => q.questionId == questionId)?.questionType.ToString();
 
             // The result is spliced into the JSON raw, so it must already be valid JSON text.
-            string json = @"{""q34e"":""" + Appraise(questionType, userAnswer, parse?.questionAnswer) + @""",""qq276"":" + result + "}";
-            return json;
+            return @"{""q34e"":""" + Appraise(questionType, userAnswer, parse?.questionAnswer) + @""",""qq276"":" + result + "}";
         }
 
         /// <summary>
@@ -486,8 +485,7 @@ namespace LanleVia.JsEvent
             var source = dataResult.Data?.uasList ?? new List<CommonTranscriptDto>();
             // Transcript rows are ordered by question type.
             var ordered = source.OrderBy(e => e.uasQuestiontype).ToList();
-            var resultData = JsonConvert.SerializeObject(ordered);
-            return resultData;
+            return JsonConvert.SerializeObject(ordered);
         }
         /// <summary>
         /// 答案数据上报
