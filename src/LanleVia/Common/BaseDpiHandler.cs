@@ -19,7 +19,7 @@ namespace LanleVia.Common
         /// </summary>
         protected static decimal Dpivalue = new decimal();
         private Properties.Resources resources;
-        public Size SetOriginalFormSize;
+        public Size ScaledMinimumSize;
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public BaseDpiHandler()
@@ -73,9 +73,9 @@ namespace LanleVia.Common
             StartPosition = FormStartPosition.WindowsDefaultBounds;
             SetDpi();
             Hide();
-            // SetOriginalFormSize holds the scaled minimum size. Forms wider than 1600 after
+            // Forms whose ScaledMinimumSize is wider than 1600 after
             // scaling centre on their parent, and all others centre on the screen.
-            StartPosition = SetOriginalFormSize.Width > 1600 ? FormStartPosition.CenterParent : FormStartPosition.CenterScreen;
+            StartPosition = ScaledMinimumSize.Width > 1600 ? FormStartPosition.CenterParent : FormStartPosition.CenterScreen;
         }
 
         /// <summary>
@@ -92,13 +92,13 @@ namespace LanleVia.Common
                 dpivalue = Dpivalue = GetDpi();
             }
             // A factor of 1 means 100% scaling, so nothing is touched. This also leaves
-            // SetOriginalFormSize at its default.
+            // ScaledMinimumSize at its default.
             if (dpivalue == 1)
                 return;
             Size = DpiChangeSize(Size, dpivalue);
             // The scaled minimum size is kept so that InitializeComponentOverwriteDpi can choose
             // the start position from it.
-            SetOriginalFormSize = MinimumSize = DpiChangeSize(MinimumSize, dpivalue);
+            ScaledMinimumSize = MinimumSize = DpiChangeSize(MinimumSize, dpivalue);
             Location = DpiChangePoint(Location, dpivalue);
             StartPosition = FormStartPosition.WindowsDefaultBounds;
             // The list is a snapshot, because LoopControl can remove children from a collection
