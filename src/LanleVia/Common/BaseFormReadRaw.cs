@@ -96,8 +96,7 @@ namespace LanleVia.Common
         /// <returns></returns>
         public decimal changeDpivalue()
         {
-            decimal dpivalue = GetDpi();
-            return dpivalue;
+            return GetDpi();
         }
         /// <summary>
         /// 自动写入设置dpi

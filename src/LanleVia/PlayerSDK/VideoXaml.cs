@@ -57,8 +57,7 @@ namespace LanleVia.PlayerSDK
         {
             // Builds a new control on each call, handing it the scrolling text and completion
             // action kept from the constructor.
-            ucSdk ucSdk = new ucSdk(playerSdkConfigDto, videoScrollingText, initSDKCompleateAction);
-            return ucSdk;
+            return new ucSdk(playerSdkConfigDto, videoScrollingText, initSDKCompleateAction);
 
         }
 
@@ -67,8 +66,7 @@ namespace LanleVia.PlayerSDK
         /// </summary>
         public UserControl GetLoadUserControl()
         {
-            ucSdk_Loading ucSdk_Loading = new ucSdk_Loading();
-            return ucSdk_Loading;
+            return new ucSdk_Loading();
 
         }
     }
