@@ -23,7 +23,7 @@ namespace LanleVia.Common
         /// <summary>
         /// This is an extension on object, so it is callable on any value.
         /// </summary>
-        public static BitmapImage cdd(this object _bitmap)   // 把Bitmap结构转换为BitmapImage
+        public static BitmapImage ToBitmapImage(this object _bitmap)   // 把Bitmap结构转换为BitmapImage
         {
             return null;
         }
