@@ -114,7 +114,7 @@ namespace LanleVia.Controls
 		protected override void OnPaint(PaintEventArgs e)
 		{
 			int range = Maximum - Minimum;
-			int num = 0;
+			int fillHeight = 0;
 			// An empty or inverted range (Maximum not above Minimum) leaves the fill at zero
 			// rather than dividing by zero or drawing a negative height.
 			if (range > 0)
@@ -122,7 +122,7 @@ namespace LanleVia.Controls
 				// Fill height is the value's share of the range times the control height, rounded.
 				// Example: Minimum 0, Maximum 100, Value 25, Height 137 gives 34.25, which rounds
 				// to 34 pixels.
-				num = (int)Math.Round(((float)Value - (float)Minimum) / (float)range * (float)base.Height);
+				fillHeight = (int)Math.Round(((float)Value - (float)Minimum) / (float)range * (float)base.Height);
 			}
 			Graphics graphics = e.Graphics;
 			graphics.SmoothingMode = SmoothingMode.AntiAlias;
@@ -137,7 +137,7 @@ namespace LanleVia.Controls
 			}
 			using (SolidBrush solidBrush = new SolidBrush(SolidBrushColor))
 			{
-				graphics.FillRectangle(solidBrush, 0f, (float)(base.Height - num), width, (float)num);
+				graphics.FillRectangle(solidBrush, 0f, (float)(base.Height - fillHeight), width, (float)fillHeight);
 			}
 			base.OnPaint(e);
 		}

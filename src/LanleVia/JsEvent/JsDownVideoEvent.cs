@@ -344,11 +344,11 @@ namespace LanleVia.JsEvent
             var ret = ApiHelper.GetClassCatalogs(c.classTypeId, c.classId, c.ctapId, c.subjectId, c.modulId, c.courseModulId, playFrm.CourseId);
             if (ret != null)
             {
-                // flag is read once before the loop: when the course has no node yet, every
+                // noNodeYet is read once before the loop: when the course has no node yet, every
                 // courseware is added and NodeID ends up as the catalog of the last item
                 // processed; otherwise only items whose catalog equals the existing NodeID are
                 // kept.
-                bool flag = playFrm.CURCOURSE.NodeID == null;
+                bool noNodeYet = playFrm.CURCOURSE.NodeID == null;
                 foreach (var t in ret)
                 {
                     try
@@ -359,7 +359,7 @@ namespace LanleVia.JsEvent
                             var item = new CourseWareVideo() { coursewareId = p.coursewareId, coursewareName = p.coursewareName, courseWareType = p.coursewareType, Vid = p.vid, coursewareGroupname = t.catalogName, DownStatus = p.downStatus, Progress = p.progress };
                             item.PID = t.catalogId;
 
-                            if (flag)
+                            if (noNodeYet)
                             {
                                 playFrm.CURCOURSE.NodeID = item.PID;
                                 playFrm.CURCOURSE.CourseWare.Add(item);

@@ -459,7 +459,7 @@ namespace LanleVia.JsEvent
             }));
         }
 
-        private void btx()
+        private void ShowResultMessage()
         {
             System.Windows.Forms.MessageBox.Show("结果...");
         }
