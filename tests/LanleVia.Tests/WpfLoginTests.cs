@@ -93,7 +93,7 @@ namespace LanleVia.Tests
         public void PopupCountdownCountsDownOnTheOkButton()
         {
             var popup = Create("PopupWindowViewModel");
-            Set(popup, "OkButtonplaintext", "知道了");
+            Set(popup, "OkButtonCustomText", "知道了");
             Assert.Equal("确定", Get(popup, "OkButtonText"));
             popup.GetType().GetField("CountDownTimer", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(popup, new System.Timers.Timer());
             var tick = popup.GetType().GetMethod("CountDownTimer_Elapsed", BindingFlags.Instance | BindingFlags.NonPublic);

@@ -51,7 +51,7 @@ namespace LanleVia.View
         /// Static so one registration serves every LoginView instance. WPF dependency properties
         /// must be registered once per owner type.
         /// </summary>
-        public static readonly DependencyProperty TestPasswordProperty = DependencyProperty.Register("LoginPassword", typeof(string), typeof(LoginView), new PropertyMetadata(null, OnPasswordContentPropertyChanged));
+        public static readonly DependencyProperty LoginPasswordProperty = DependencyProperty.Register("LoginPassword", typeof(string), typeof(LoginView), new PropertyMetadata(null, OnPasswordContentPropertyChanged));
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public LoginView()
@@ -246,12 +246,12 @@ namespace LanleVia.View
             [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
-                return (string)GetValue(TestPasswordProperty);
+                return (string)GetValue(LoginPasswordProperty);
             }
             [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
-                SetValue(TestPasswordProperty, value);
+                SetValue(LoginPasswordProperty, value);
             }
         }
     }

@@ -33,7 +33,7 @@ namespace LanleVia.View
                 Title = _title,
                 Content = popupContent,
                 OkButtonText = _okButtonContent,
-                CancelButtonplaintext = _cancelButtonContent
+                CancelButtonText = _cancelButtonContent
             };
         }
 

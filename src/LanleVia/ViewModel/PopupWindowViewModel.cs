@@ -24,7 +24,7 @@ namespace LanleVia.ViewModel
         private bool _isCloseIconShow;
         private object _content;
         private object _okButtonText;
-        private string plaintext;
+        private string _okButtonCustomText;
         private byte _countDown;
         private object _cancelButtonText;
         private bool _isContentBold;
@@ -110,14 +110,14 @@ namespace LanleVia.ViewModel
             }
         }
 
-        public string OkButtonplaintext
+        public string OkButtonCustomText
         {
-            get { return (string)plaintext; }
+            get { return _okButtonCustomText; }
             set
             {
                 // Setting this text also resets the visible button label to the localized OK text.
                 OkButtonText = LanguageHelper.getMsg("tools.button.ok");
-                SetAndNotify(ref plaintext, value);
+                SetAndNotify(ref _okButtonCustomText, value);
             }
         }
         public string OkButtonText
@@ -131,7 +131,7 @@ namespace LanleVia.ViewModel
             get { return _countDown; }
             set { SetAndNotify(ref _countDown, value); }
         }
-        public string CancelButtonplaintext
+        public string CancelButtonText
         {
             get { return (string)_cancelButtonText; }
             set
@@ -224,9 +224,9 @@ namespace LanleVia.ViewModel
             {
                 ((System.Timers.Timer)CountDownTimer).Elapsed -= CountDownTimer_Elapsed;
                 CountDownTimer = null;
-                if (OkButtonplaintext != null)
+                if (OkButtonCustomText != null)
                 {
-                    OkButtonText = OkButtonplaintext;
+                    OkButtonText = OkButtonCustomText;
                 }
                 else
                 {
@@ -239,9 +239,9 @@ namespace LanleVia.ViewModel
                 // custom text is set.
                 if (CountDown >= 10)
                 {
-                    if (OkButtonplaintext != null)
+                    if (OkButtonCustomText != null)
                     {
-                       OkButtonText = OkButtonplaintext +"("+ CountDown +")";
+                       OkButtonText = OkButtonCustomText +"("+ CountDown +")";
                     }
 
                 }
