@@ -84,7 +84,7 @@ namespace LanleVia.ViewModel
         {
             get
             {
-                return (string)_imageCodeToken;
+                return _imageCodeToken;
             }
             set
             {
@@ -128,7 +128,7 @@ namespace LanleVia.ViewModel
         {
             get
             {
-                return (byte)_loginType;
+                return _loginType;
             }
             set
             {
@@ -158,7 +158,7 @@ namespace LanleVia.ViewModel
         {
             get
             {
-                return (bool)_isLogin;
+                return _isLogin;
             }
             set
             {
@@ -173,7 +173,7 @@ namespace LanleVia.ViewModel
         {
             get
             {
-                return (bool)_isShow;
+                return _isShow;
             }
             set
             {
@@ -188,7 +188,7 @@ namespace LanleVia.ViewModel
         {
             get
             {
-                return (bool)_isInternet;
+                return _isInternet;
             }
             set
             {
@@ -203,7 +203,7 @@ namespace LanleVia.ViewModel
         {
             get
             {
-                return (bool)_isEnterLoginClick;
+                return _isEnterLoginClick;
             }
             set
             {
@@ -218,7 +218,7 @@ namespace LanleVia.ViewModel
         {
             get
             {
-                return (bool)_isAgreementCheck;
+                return _isAgreementCheck;
             }
             set
             {
@@ -233,7 +233,7 @@ namespace LanleVia.ViewModel
         {
             get
             {
-                return (bool)_isTrigerAnimation;
+                return _isTrigerAnimation;
             }
             set
             {
@@ -247,7 +247,7 @@ namespace LanleVia.ViewModel
         {
             get
             {
-                return (string)_registUrl;
+                return _registUrl;
             }
             set
             {
@@ -261,7 +261,7 @@ namespace LanleVia.ViewModel
         {
             get
             {
-                return (string)_agreeUrl;
+                return _agreeUrl;
             }
             set
             {
@@ -276,7 +276,7 @@ namespace LanleVia.ViewModel
         {
             get
             {
-                return (string)_registerProtocolUrl;
+                return _registerProtocolUrl;
             }
             set
             {
@@ -291,7 +291,7 @@ namespace LanleVia.ViewModel
         {
             get
             {
-                return (string)_changePassWordUrl;
+                return _changePassWordUrl;
             }
             set
             {
@@ -307,7 +307,7 @@ namespace LanleVia.ViewModel
         {
             get
             {
-                return (string)_loginId;
+                return _loginId;
             }
             set
             {

@@ -51,7 +51,7 @@ namespace LanleVia.ViewModel
         {
             get
             {
-                return (Visibility)this._isShowImageCode;
+                return this._isShowImageCode;
             }
             set
             {
@@ -64,7 +64,7 @@ namespace LanleVia.ViewModel
         {
             get
             {
-                return (bool)this._isSendCodeInterval;
+                return this._isSendCodeInterval;
             }
             set
             {
@@ -77,7 +77,7 @@ namespace LanleVia.ViewModel
         {
             get
             {
-                return (int)this._sendCodeIntervalSecond;
+                return this._sendCodeIntervalSecond;
             }
             set
             {
