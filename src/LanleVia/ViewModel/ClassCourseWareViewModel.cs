@@ -174,7 +174,7 @@ namespace LanleVia.ViewModel
                 string folderPath = Directory.GetCurrentDirectory() + "\\download\\" + main.CurrentLogin.Result.TenantId + "\\" + _subjectName + "\\" + CoursewareName + "\\";
                 if (!Directory.Exists(folderPath))
                 {
-                    DirectoryInfo direction = Directory.CreateDirectory(folderPath);
+                    Directory.CreateDirectory(folderPath);
                 }
                 GlobalConfig.GetGlobalConfig().CurrentDownLoad = this;
                 GlobalConfig.GetGlobalConfig().CurrentSubjectName = _subjectName;
@@ -406,7 +406,7 @@ namespace LanleVia.ViewModel
                 string folderPath = Directory.GetCurrentDirectory() + "\\download\\" + main.CurrentLogin.Result.TenantId + "\\" + GlobalConfig.GetGlobalConfig().CurrentSubjectName + "\\" + CoursewareName + "\\";
                 if (!Directory.Exists(folderPath))
                 {
-                    DirectoryInfo direction = Directory.CreateDirectory(folderPath);
+                    Directory.CreateDirectory(folderPath);
                 }
                 //下载进度
                 main.DownProgressEvent += MainWindow_DownProgressEvent;

@@ -14,8 +14,7 @@ namespace LanleVia.WpfConverter
 			var angle = double.Parse(value.ToString());
 			// The parameter must read "True" or "False"; a null parameter makes bool.Parse throw.
 			var fIsEnd = bool.Parse(parameter?.ToString());
-			var result = GeneratePoint(angle, fIsEnd);
-			return result;
+			return GeneratePoint(angle, fIsEnd);
 		}
 
 		public object ConvertBack(object value, Type targetType, object parameter, CultureInfo cultureInfo)

@@ -35,8 +35,7 @@ namespace LanleVia.Controls.wpfcontrol
 
         private ImageSource GetEmbeddedResources(string path)
         {
-            ImageSource result = null;
-            return result;
+            return null;
         }
 
         private void WindowsChangeImageIcon_MouseLeave(object sender, MouseEventArgs e)
