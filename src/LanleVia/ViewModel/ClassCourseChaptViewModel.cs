@@ -164,7 +164,7 @@ namespace LanleVia.ViewModel
         void ShowChaptIsNew()
         {
             //是否显示小红点：本用户下载过的课件按章节分组
-            var hasDonEnum1 = from p in new DownInfoSQL().GetModelList(GlobalVariable.CurrentUser?.UserId) ?? new List<global::Common.Model.DownInfoModel>()
+            var downloadedChapts = from p in new DownInfoSQL().GetModelList(GlobalVariable.CurrentUser?.UserId) ?? new List<global::Common.Model.DownInfoModel>()
                               group p by new { chaptId = p.CatalogId } into g
                               select new
                               {
@@ -172,7 +172,7 @@ namespace LanleVia.ViewModel
                                   // downloaded content.
                                   g.Key.chaptId,
                               };
-            foreach (var item in hasDonEnum1)
+            foreach (var item in downloadedChapts)
             {
                 if (item.chaptId != null)
                 {

@@ -257,8 +257,8 @@ namespace LanleVia.ViewModel
                                         ShowAlert("必要文件缺失，请重试");
                                         MessageWindow mw = new MessageWindow("上课助手云客户端正在下载，点击“上课学\"\"加入直播上课");
                                         mw.Owner = window;
-                                        mw.DialogShowEvent += PptView_DialogShowEvent;
-                                        void PptView_DialogShowEvent(object obj, System.Windows.Forms.DialogResult e)
+                                        mw.DialogShowEvent += Mw_DialogShowEvent;
+                                        void Mw_DialogShowEvent(object obj, System.Windows.Forms.DialogResult e)
                                         {
                                             //如果需要重新试还是需要提醒
                                         }
@@ -295,8 +295,8 @@ namespace LanleVia.ViewModel
                                         ShowAlert("必要文件缺失，请重试");
                                         MessageWindow mw = new MessageWindow("上课助手云客户端正在下载，点击“上课学\"\"加入直播上课");
                                         mw.Owner = window;
-                                        mw.DialogShowEvent += PptView_DialogShowEvent;
-                                        void PptView_DialogShowEvent(object obj, System.Windows.Forms.DialogResult e)
+                                        mw.DialogShowEvent += Mw_DialogShowEvent;
+                                        void Mw_DialogShowEvent(object obj, System.Windows.Forms.DialogResult e)
                                         {
                                             //如果需要重新试还是需要提醒
                                         }
@@ -324,8 +324,8 @@ namespace LanleVia.ViewModel
                     {
                         MessageWindow mw = new MessageWindow($"是否下载上课助手云客户端：{GlobalConfig.GetGlobalConfig().LiveDto.Client.ClientUrl}");
                         mw.Owner = window;
-                        mw.DialogShowEvent += PptView_DialogShowEvent;
-                        void PptView_DialogShowEvent(object obj, System.Windows.Forms.DialogResult e)
+                        mw.DialogShowEvent += Mw_DialogShowEvent;
+                        void Mw_DialogShowEvent(object obj, System.Windows.Forms.DialogResult e)
                         {
                             if (e == System.Windows.Forms.DialogResult.OK)
                             {
@@ -339,8 +339,8 @@ namespace LanleVia.ViewModel
                                         {
                                             Service.StartProcess();
                                             MessageWindow mw1 = new MessageWindow("下载完成，是否进入教室");
-                                            mw1.DialogShowEvent += PptView_DialogShowEvent1;
-                                            void PptView_DialogShowEvent1(object sender1, System.Windows.Forms.DialogResult e1)
+                                            mw1.DialogShowEvent += Mw1_DialogShowEvent;
+                                            void Mw1_DialogShowEvent(object sender1, System.Windows.Forms.DialogResult e1)
                                             {
                                                 if (e1 == System.Windows.Forms.DialogResult.OK)
                                                 {

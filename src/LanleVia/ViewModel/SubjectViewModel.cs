@@ -121,14 +121,14 @@ namespace LanleVia.ViewModel
                 {
                     foreach (var item in modlus)
                     {
-                        ClassModuleViewModel temp = ModuleList.Where(x => x.ModulId == item.modulId).FirstOrDefault();
-                        if (temp != null)
+                        ClassModuleViewModel module = ModuleList.Where(x => x.ModulId == item.modulId).FirstOrDefault();
+                        if (module != null)
                         {
                             // 学习进度：课件总数、已学课件数、学习小时数（接口给秒数）
-                            temp.TaskTotalCount = item.totalCoursewareCount;
-                            temp.CompleteTaskTotalCount = item.learnedCoursewareCount;
-                            temp.StudyTotalDatetime = Math.Round(item.learnedTime / 3600.0, 1);
-                            temp.IsShowStudyProgress = true;
+                            module.TaskTotalCount = item.totalCoursewareCount;
+                            module.CompleteTaskTotalCount = item.learnedCoursewareCount;
+                            module.StudyTotalDatetime = Math.Round(item.learnedTime / 3600.0, 1);
+                            module.IsShowStudyProgress = true;
                         }
                     }
                 }
@@ -153,14 +153,14 @@ namespace LanleVia.ViewModel
                 {
                     foreach (var item in modlus)
                     {
-                        ClassModuleViewModel temp = ModuleList.Where(x => x.ModulId == item.modulId).FirstOrDefault();
-                        if (temp != null)
+                        ClassModuleViewModel module = ModuleList.Where(x => x.ModulId == item.modulId).FirstOrDefault();
+                        if (module != null)
                         {
                             // A locked module shows the server's reason, e.g. "请先学完《基础精讲》";
                             // its courses already loaded follow the lock.
-                            temp.IsLock = item.lockedStatus == "locked";
-                            temp.LockedTip = temp.IsLock ? item.lockedTip : "";
-                            temp.CourseList?.ToList().ForEach(s => s.IsLock = temp.IsLock);
+                            module.IsLock = item.lockedStatus == "locked";
+                            module.LockedTip = module.IsLock ? item.lockedTip : "";
+                            module.CourseList?.ToList().ForEach(s => s.IsLock = module.IsLock);
                         }
                     }
 

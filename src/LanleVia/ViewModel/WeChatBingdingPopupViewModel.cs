@@ -29,8 +29,8 @@ namespace LanleVia.ViewModel
             WeChatModel.GenerateQrCode("Binding");
         }
 
-        WeChatViewModel bindvm;
-        public WeChatViewModel WeChatModel { get => bindvm; set => SetAndNotify(ref bindvm, value); }
+        WeChatViewModel _weChatModel;
+        public WeChatViewModel WeChatModel { get => _weChatModel; set => SetAndNotify(ref _weChatModel, value); }
         #endregion 
     }
 }

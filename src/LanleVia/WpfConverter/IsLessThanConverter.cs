@@ -13,10 +13,10 @@ namespace LanleVia.WpfConverter
 		{
 			// Both value and parameter must be boxed doubles; a string or int parameter from XAML
 			// fails the cast.
-			double tempValue = (double)parameter;
-			double tempValue2 = (double)value;
+			double limit = (double)parameter;
+			double number = (double)value;
 			// Equal values give false.
-			return tempValue2 < tempValue;
+			return number < limit;
 		}
 		public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture)
 		{
