@@ -76,7 +76,7 @@ namespace LanleVia.View
             var list = new UserDataSQL().GetModelList();
             string machineCode = Utils.GetMachineCode();
             mobilePassWordLogin = new MobilePassWordLoginViewModel(machineCode, list);
-            mobilePassWordLogin.UpdatePassWordEvent += Loginviewmodel_UpdatePassWordEvent;
+            mobilePassWordLogin.UpdatePassWordEvent += MobilePassWordLogin_UpdatePassWordEvent;
             noNetWorkLogin = new NoNetWorkLoginViewModel(machineCode, list);
             noNetWorkLogin.UpdatePassWordEvent += NoNetWorkLogin_UpdatePassWordEvent;
             mobileCodeLogin = new MobileCodeLoginViewModel(machineCode, list);
@@ -93,7 +93,7 @@ namespace LanleVia.View
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void Window_Unloaded(object sender, RoutedEventArgs e)
         {
-            mobilePassWordLogin.UpdatePassWordEvent -= Loginviewmodel_UpdatePassWordEvent;
+            mobilePassWordLogin.UpdatePassWordEvent -= MobilePassWordLogin_UpdatePassWordEvent;
             noNetWorkLogin.UpdatePassWordEvent -= NoNetWorkLogin_UpdatePassWordEvent;
         }
 
@@ -114,7 +114,7 @@ namespace LanleVia.View
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private void Loginviewmodel_UpdatePassWordEvent(string passWord)
+        private void MobilePassWordLogin_UpdatePassWordEvent(string passWord)
         {
             LoginPassword = passWord;
         }

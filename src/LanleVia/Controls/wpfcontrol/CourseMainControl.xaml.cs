@@ -119,17 +119,17 @@ namespace LanleVia.Controls.wpfcontrol
                         if (j == index)
                         {
                             var panel = PnPackages.Children[index] as StackPanel;
-                            double u = 0;
+                            double height = 0;
 
                             for (var i = 0; i < panel.Children.Count; i++)
                             {
-                                u += (panel.Children[i] as Course).ActualHeight;
+                                height += (panel.Children[i] as Course).ActualHeight;
 
                             }
 
 
-                            panel.Height = u;
-                            this.ChromiumWebBrowser.Height = u;
+                            panel.Height = height;
+                            this.ChromiumWebBrowser.Height = height;
                             // This removes the handler from the control's own SizeChanged, not
                             // from the panel it was attached to.
                             SizeChanged -= StackPanel_SizeChanged;
@@ -152,16 +152,16 @@ namespace LanleVia.Controls.wpfcontrol
                         if (j == index)
                         {
                             var panel = PnPackages.Children[index] as StackPanel;
-                            double u = 0;
+                            double height = 0;
 
                             for (var i = 0; i < panel.Children.Count; i++)
                             {
-                                u += (panel.Children[i] as Course).ActualHeight;
+                                height += (panel.Children[i] as Course).ActualHeight;
 
                             }
 
 
-                            panel.Height = u;
+                            panel.Height = height;
                             // Same sizing as above, but the browser height is left alone.
                             SizeChanged -= StackPanel_SizeChanged_1;
                         }

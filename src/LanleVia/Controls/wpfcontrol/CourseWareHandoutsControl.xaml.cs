@@ -33,9 +33,9 @@ namespace LanleVia.Controls.wpfcontrol
 
                     var panel = PnPackages.Children[index] as StackPanel;
                     // Each handout row is taken as 40 units high, so 5 handouts give 200.
-                    double u = 40 * panel.Children.Count;
-                    panel.Height = u;
-                    Logger.Debug("高度" + u);
+                    double height = 40 * panel.Children.Count;
+                    panel.Height = height;
+                    Logger.Debug("高度" + height);
                 }
             }
             // The handler detaches itself after one run, so later size changes do not resize the
