@@ -89,7 +89,7 @@ namespace LanleVia
 
         //动态更新教师的课程
 
-        public void UpdateClassExcepend()
+        public void UpdateClassExpend()
         {
             if (main != null)
             {
