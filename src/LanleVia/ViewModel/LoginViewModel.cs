@@ -28,7 +28,7 @@ namespace LanleVia.ViewModel
         /// 登录后的用户（LoginLaterOperation）;
         /// 保存的用户见 UserDataSQL
         /// </summary>
-        protected object userDatabll;
+        protected object loginUserData;
         /// <summary>
         /// 手机号码
         /// </summary>
@@ -477,7 +477,7 @@ namespace LanleVia.ViewModel
         protected internal async Task LoginLaterOperation(LoginView window, global::Common.Model.UserDataModel model)
         {
             // 登录后续,其他程序不用管
-            userDatabll = model;
+            loginUserData = model;
             // 更新代码块
             {
                 // The scanned model is saved as the user (replacing the saved one with the same
