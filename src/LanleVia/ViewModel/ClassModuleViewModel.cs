@@ -53,47 +53,47 @@ namespace LanleVia.ViewModel
         /// 课程学习建议-显示
         /// </summary>
         private bool _isModuleStudyAdviceShow;
-        public bool IsModuleStudyAdviceShow { get { return _isModuleStudyAdviceShow; } set { SetAndNotify(ref _isModuleStudyAdviceShow, value); } }
+        public bool IsModuleStudyAdviceShow { get { return (bool)_isModuleStudyAdviceShow; } set { SetAndNotify(ref _isModuleStudyAdviceShow, value); } }
 
 
         /// <summary>
         /// 课程列表
         /// </summary>
         private ObservableCollection<ClassCourseViewModel> _courseList;
-        public ObservableCollection<ClassCourseViewModel> CourseList { get { return _courseList; } set { SetAndNotify(ref _courseList, value); } }
+        public ObservableCollection<ClassCourseViewModel> CourseList { get { return (ObservableCollection<ClassCourseViewModel>)_courseList; } set { SetAndNotify(ref _courseList, value); } }
 
         /// <summary>
         /// 展开否
         /// </summary>
         private bool _isExtend;
-        public bool IsExExtend { get { return _isExtend; } set { SetAndNotify(ref _isExtend, value); } }
+        public bool IsExExtend { get { return (bool)_isExtend; } set { SetAndNotify(ref _isExtend, value); } }
 
         /// <summary>
         /// 任务总数
         /// </summary>
         private int _taskTotalCount;
-        public int TaskTotalCount { get { return _taskTotalCount; } set { SetAndNotify(ref _taskTotalCount, value); } }
+        public int TaskTotalCount { get { return (int)_taskTotalCount; } set { SetAndNotify(ref _taskTotalCount, value); } }
         /// <summary>
         /// 任务已完成总数
         /// </summary>
         private int _completeTaskTotalCount;
-        public int CompleteTaskTotalCount { get { return _completeTaskTotalCount; } set { SetAndNotify(ref _completeTaskTotalCount, value); } }
+        public int CompleteTaskTotalCount { get { return (int)_completeTaskTotalCount; } set { SetAndNotify(ref _completeTaskTotalCount, value); } }
         /// <summary>
         /// 学习总小时数
         /// </summary>
         private double _studyTotalDatetime;
-        public double StudyTotalDatetime { get { return _studyTotalDatetime; } set { SetAndNotify(ref _studyTotalDatetime, value); } }
+        public double StudyTotalDatetime { get { return (double)_studyTotalDatetime; } set { SetAndNotify(ref _studyTotalDatetime, value); } }
 
         /// <summary>
         /// 显示学习进度
         /// </summary>
         private bool _isShowStudyProgress;
-        public bool IsShowStudyProgress { get { return _isShowStudyProgress; } set { SetAndNotify(ref _isShowStudyProgress, value); } }
+        public bool IsShowStudyProgress { get { return (bool)_isShowStudyProgress; } set { SetAndNotify(ref _isShowStudyProgress, value); } }
         /// <summary>
         /// 已锁定
         /// </summary>
         private bool _isLock;
-        public bool IsLock { get { return _isLock; } set { SetAndNotify(ref _isLock, value); } }
+        public bool IsLock { get { return (bool)_isLock; } set { SetAndNotify(ref _isLock, value); } }
         /// <summary>
         /// 锁定提示
         /// </summary>
@@ -104,20 +104,20 @@ namespace LanleVia.ViewModel
         /// 课程名占位宽度限制
         /// </summary>
         private double _moduleNameStackpanelWidht;
-        public double ModuleNameStackpanelWidht { get { return _moduleNameStackpanelWidht; } set { SetAndNotify(ref _moduleNameStackpanelWidht, value); } }
+        public double ModuleNameStackpanelWidht { get { return (double)_moduleNameStackpanelWidht; } set { SetAndNotify(ref _moduleNameStackpanelWidht, value); } }
         /// <summary>
         /// 课程名单宽度限制
         /// </summary>
         private double _moduleNameBorderMaxWidht;
-        public double ModuleNameBorderMaxWidht { get { return _moduleNameBorderMaxWidht; } set { SetAndNotify(ref _moduleNameBorderMaxWidht, value); } }
+        public double ModuleNameBorderMaxWidht { get { return (double)_moduleNameBorderMaxWidht; } set { SetAndNotify(ref _moduleNameBorderMaxWidht, value); } }
         /// <summary>
         /// 已锁定文字宽度限制
         /// </summary>
         private double _modulLcokTextBorderMaxWidth;
-        public double ModulLcokTextBorderMaxWidth { get { return _modulLcokTextBorderMaxWidth; } set { SetAndNotify(ref _modulLcokTextBorderMaxWidth, value); } }
+        public double ModulLcokTextBorderMaxWidth { get { return (double)_modulLcokTextBorderMaxWidth; } set { SetAndNotify(ref _modulLcokTextBorderMaxWidth, value); } }
         private bool isShowUpdateTime;
 
-        public bool IsShowUpdateTime { get { return isShowUpdateTime; } set { SetAndNotify(ref isShowUpdateTime, value); } }
+        public bool IsShowUpdateTime { get { return (bool)isShowUpdateTime; } set { SetAndNotify(ref isShowUpdateTime, value); } }
 
         private object _updateTimeDesc;
         public string UpdateTimeDesc { get { return (string)_updateTimeDesc; } set { SetAndNotify(ref _updateTimeDesc, value); } }
