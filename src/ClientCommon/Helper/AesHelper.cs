@@ -48,17 +48,17 @@ namespace ClientCommon.Helper
         {
             byte[] keyArray = SHA256Managed.Create().ComputeHash(System.Text.UTF8Encoding.UTF8.GetBytes(key));
             // Throws FormatException if the input is not valid Base64.
-            byte[] toEncryptArray = Convert.FromBase64String(toDecrypt);
+            byte[] toDecryptArray = Convert.FromBase64String(toDecrypt);
             RijndaelManaged rDel = new RijndaelManaged();
             rDel.Key = keyArray;
             rDel.Mode = CipherMode.CBC;
             rDel.Padding = PaddingMode.PKCS7;
             // The first 16 bytes are the IV that Encrypt used.
-            rDel.IV = toEncryptArray.Take(16).ToArray();
+            rDel.IV = toDecryptArray.Take(16).ToArray();
             ICryptoTransform cTransform = rDel.CreateDecryptor();
             // A wrong key or damaged data normally surfaces here as a CryptographicException from
             // bad padding.
-            byte[] resultArray = cTransform.TransformFinalBlock(toEncryptArray, 16, toEncryptArray.Length - 16);
+            byte[] resultArray = cTransform.TransformFinalBlock(toDecryptArray, 16, toDecryptArray.Length - 16);
             return Encoding.UTF8.GetString(resultArray);
         }
 

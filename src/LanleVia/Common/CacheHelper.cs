@@ -30,7 +30,7 @@ namespace LanleVia.Common
         /// <summary>
         /// 移除指定数据缓存
         /// </summary>
-        public static void RemoveAllCache(string cacheKey)
+        public static void RemoveCache(string cacheKey)
         {
             Cache cache = HttpRuntime.Cache;
             cache.Remove(cacheKey);

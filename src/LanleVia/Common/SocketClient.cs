@@ -82,10 +82,10 @@ namespace LanleVia.Common
 
                 for (int size; (size = MessageLength(_received)) > 0; _received = _received.Skip(size).ToArray())
                 {
-                    string html = System.Text.Encoding.UTF8.GetString(_received, 0, size);
+                    string json = System.Text.Encoding.UTF8.GetString(_received, 0, size);
                     if (OnReceive != null)
                     {
-                        NetMsg c = JsonConvert.DeserializeObject<NetMsg>(html);
+                        NetMsg c = JsonConvert.DeserializeObject<NetMsg>(json);
                         OnReceive(c.data, c.cmd);
                     }
                 }
