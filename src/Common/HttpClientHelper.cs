@@ -115,8 +115,7 @@ namespace Common
             var t = Task.Run(() =>
             {
                 var client = new CustomHttpClient();
-                var T = client.Post<dynamic, T>(url, requst);
-                return T;
+                return client.Post<dynamic, T>(url, requst);
             });
             return t.Result;
         }
@@ -206,7 +205,7 @@ namespace Common
         /// <returns></returns>
         public static T PostApiOneEncryCurrentLimiting<T>(RequestParams requst)
         {
-            // isImmediatelyRequest starts out true and nothing shown sets it to false, so normally
+            // isImmediatelyRequest starts out true and nothing sets it to false, so normally
             // only the else branch runs.
             if (!isImmediatelyRequest)
             {
@@ -223,9 +222,7 @@ namespace Common
                 task.Start();
 
 
-                var result = default(T);
-                result = PostApiOneEncry<T>(requst);
-                return result;
+                return PostApiOneEncry<T>(requst);
             }
             else
             {
@@ -285,7 +282,7 @@ namespace Common
             var task = Task.Run(() =>
             {
                 var client = new CustomHttpClient();
-                var T = client.Post<dynamic, dynamic>(url, requst);
+                client.Post<dynamic, dynamic>(url, requst);
             });
         }
         public static T PostAsync2<T>(string url, object obj, Dictionary<string, int> headers = null)
@@ -348,8 +345,7 @@ namespace Common
                 {
                 }
 
-                T T = JsonConvert.DeserializeObject<T>(str);
-                return T;
+                return JsonConvert.DeserializeObject<T>(str);
             });
             return t.Result;
 
