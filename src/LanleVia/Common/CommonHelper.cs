@@ -161,7 +161,7 @@ namespace LanleVia.Common
         }
 
         /// <summary>
-        /// Class-level cache field; nothing in the shown code assigns or reads it.
+        /// Class-level cache field; nothing assigns or reads it.
         /// </summary>
         private static string nv;
 
