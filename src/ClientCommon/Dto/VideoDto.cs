@@ -70,7 +70,7 @@ namespace ClientCommon.Dto
         }
 
         /// <summary>
-        /// This property is null unless a caller or deserializer assigns it, so code reading it
+        /// This property is null until a caller or deserializer assigns it or CourseWare is read, so code reading it
         /// must allow for null as well as an empty list.
         /// </summary>
         public List<CourseWareVideo> list
