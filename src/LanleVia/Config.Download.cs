@@ -50,7 +50,7 @@ namespace LanleVia
         /// <summary>
         /// 下载任务队列
         /// </summary>
-        public DownTaskManager V3C { get; } = new DownTaskManager();
+        public DownTaskManager DownTasks { get; } = new DownTaskManager();
 
         /// <summary>
         /// 提示文字

@@ -324,7 +324,7 @@ namespace LanleVia.JsEvent
                         }
                         // The result is handled on the thread of Main, the download window's owner, which stays
                         // when the download window is closed.
-                        Config.GetConfig().V3C.AddTask(new DownProcess(playDto, actionResult, _pc.Value, playFrm.CURCOURSE, form.Owner));
+                        Config.GetConfig().DownTasks.AddTask(new DownProcess(playDto, actionResult, _pc.Value, playFrm.CURCOURSE, form.Owner));
                         return 0;
                     }
                     else

@@ -107,7 +107,7 @@ namespace LanleVia.ViewModel
             downMain = main;
             var video = new CourseWareVideo { CourseWareID = CoursewareId, CourseWareName = CoursewareName, type = CoursewareType, Vid = Vid, coursewareGroupname = ChaptName, PID = ChaptId };
             var course = new VideoDto { classId = ClassId, classTypeId = ClassTypeId, ctapId = CtapId, subjectId = SubjectId, modulId = ModuleId, courseModulId = CourseModulId, courseId = CourseId };
-            Config.GetConfig().V3C.AddTask(new DownProcess(video, result =>
+            Config.GetConfig().DownTasks.AddTask(new DownProcess(video, result =>
             {
                 bool completed = result.ResultStutatus == DownIngEnum.Completed || Equals(result.ResultMsg, "已下载");
                 if (completed)
